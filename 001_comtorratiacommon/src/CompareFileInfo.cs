@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace com.torratia.common
+{
+    /// <summary>
+    /// Sorts FileInfo objects by creation time, length or ordinal name. Descending reverses the
+    /// sign of the result.
+    /// </summary>
+    public class CompareFileInfo : System.Collections.Generic.IComparer<FileInfo>                                                                                                                           
+	{
+		private CompareMetricTypes compareMetric;
+		private CompareDirectionTypes compareDirection;
+
+        public CompareFileInfo(CompareMetricTypes compareMetric, CompareDirectionTypes compareDirection)
+        {
+            this.compareMetric = compareMetric;
+			this.compareDirection = compareDirection;
+        }
+
+        /// <summary>
+        /// Direction defaults to ascending.
+        /// </summary>
+        public CompareFileInfo(CompareMetricTypes compareMetric)
+        {
+            this.compareMetric = compareMetric;
+			this.compareDirection = CompareDirectionTypes.Ascending;
+        }
+
+        int System.Collections.Generic.IComparer<System.IO.FileInfo>.Compare(FileInfo f1, FileInfo f2)
+		{
+			int num = 0;
+	
+			// A metric outside the three handled cases leaves num at 0, so all files compare equal
+			// and their order is not defined.
+			switch (compareMetric)
+				{															 
+					case CompareMetricTypes.CreationTime:
+					{
+						num = DateTime.Compare(f1.CreationTime, f2.CreationTime);
+						break;
+					}
+					case CompareMetricTypes.Length:
+					{
+						long num2 = f1.Length;
+						long value = f2.Length;
+
+						// Gives -1, 0 or 1. For example, lengths 10 and 300 give -1.
+						num = Math.Sign(num2 - value);
+						break;
+					}
+					case CompareMetricTypes.Name:
+					{
+						num = String.CompareOrdinal(f1.Name, f2.Name);
+						break;
+					}
+				}
+
+            // DescendingLessFileExt only reverses the order here; names are still compared with
+            // their extensions.
+            if ((compareDirection == CompareDirectionTypes.Descending)
+                || (compareDirection == CompareDirectionTypes.DescendingLessFileExt))
+			{
+				num *= -1;
+			}
+
+			return num;
+		}
+	}
+}

@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using com.torratia.logginghandler;
+using com.torratia.emaillistener;
+using com.torratia.emaillibrary;
+
+namespace com.torratia.common.controls
+{
+    public class PlugInHelper
+    {
+        /// <summary>
+        /// Reports success only when the monitored assembly list can be rebuilt from every
+        /// registered timed-process file; the clientID argument is not read.
+        /// </summary>
+        public static bool PerformRestartActions(String clientID, out String errorMessage)
+        {
+            bool flag2 = false;
+            // The list itself is discarded; this call is made only for its error message.
+            GetMonitoredAssemblies(null, out String listError);
+            if (listError.Length > 0)
+            {
+                flag2 = true;
+            }
+            if (flag2)
+            {
+                errorMessage = "Issues restarting (See logs for details)";
+            }
+            else
+            {
+                errorMessage = "Fully Restarted";
+            }
+            return !flag2;
+        }
+
+        public static int NumberOfPlugs
+        {
+            get
+            {
+                return Settings.Default.ListOfPromoterEmailPlugins.Count;
+            }
+        }
+
+        /// <summary>
+        /// Stops at no failure: every registered plugin folder is attempted, restart flags are
+        /// OR-ed together and error texts are joined with spaces.
+        /// </summary>
+        public static bool UnInstallAllPlugins(String clientID, out bool pendingRestart, out String errorMessage)
+        {
+            bool flag = true;
+            errorMessage = "";
+            pendingRestart = false;
+            // Works on a copy because UnInstallPlugin removes entries from this same collection
+            // while the loop runs.
+            String[] plugInPaths = new String[Settings.Default.ListOfPromoterEmailPlugins.Count];
+            Settings.Default.ListOfPromoterEmailPlugins.CopyTo(plugInPaths, 0);
+            foreach (String plugInPath in plugInPaths)
+            {
+                if (!UnInstallPlugin(plugInPath, clientID, out bool restartPending, out String errorMessage2))
+                {
+                    flag = false;
+                }
+                if (restartPending)
+                {
+                    pendingRestart = true;
+                }
+                if (errorMessage2 != null && errorMessage2.Length > 0)
+                {
+                    errorMessage += errorMessage2 + " ";
+                }
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Always returns true; failures are reported only through errorMessage and pendingRestart.
+        /// A missing folder still clears the plugin from settings.
+        /// </summary>
+        public static bool UnInstallPlugin(String plugInPath, String clientID, out bool pendingRestart, out String errorMessage)
+        {
+            pendingRestart = false;
+            errorMessage = "";
+            String[] files = Directory.Exists(plugInPath) ? Directory.GetFiles(plugInPath, "*.dll") : new String[0];
+            foreach (String text in files)
+            {
+                // Matching is by assembly simple name, so a timed-process file that lists the same
+                // name under another folder is also unregistered.
+                String name = AssemblyName.GetAssemblyName(text).Name;
+                // Copied first because matching entries are removed from the collection inside the
+                // inner loop.
+                String[] entries = new String[Settings.Default.InstalledPlugInsByMicroTimeStamp.Count];
+                Settings.Default.InstalledPlugInsByMicroTimeStamp.CopyTo(entries, 0);
+                foreach (String entry in entries)
+                {
+                    // A missing timed-process file is created empty by this call, so it never
+                    // matches and is left registered.
+                    XmlDocument timedProcessXml = LoadTimedProcessDocument(entry, out _);
+                    if (timedProcessXml != null && ContainsAssembly(timedProcessXml, name, out _))
+                    {
+                        try
+                        {
+                            Settings.Default.InstalledPlugInsByMicroTimeStamp.Remove(entry);
+                        }
+                        catch (Exception ex3)
+                        {
+                            errorMessage += "Removal of Setting Entry Failed: " + name + " " + ex3.Message + " ";
+                        }
+                    }
+                }
+            }
+            if (Directory.Exists(plugInPath))
+            {
+                try
+                {
+                    // Can fail while the plugin DLLs are still loaded in this process; the restart
+                    // flag asks the caller to try again after a restart.
+                    Directory.Delete(plugInPath, true);
+                }
+                catch (Exception ex2)
+                {
+                    errorMessage += "Removal of Plugin failed:" + ex2.Message + " ";
+                    pendingRestart = true;
+                }
+            }
+            if (Settings.Default.ListOfPromoterEmailPlugins.Contains(plugInPath))
+            {
+                Settings.Default.ListOfPromoterEmailPlugins.Remove(plugInPath);
+            }
+            // Saved even after partial failure so the settings no longer point at a folder that
+            // was removed.
+            Settings.Default.Save();
+            return true;
+        }
+
+        /// <summary>
+        /// Collects distinct file names without extension from every Assembly element in all
+        /// registered timed-process files. On any exception the partial list is returned and the
+        /// failure is logged.
+        /// </summary>
+        private static List<String> GetMonitoredAssemblies(Object state, out String errorMessage)
+        {
+            errorMessage = "";
+            List<String> list = new List<String>();
+            try
+            {
+                foreach (String entry in Settings.Default.InstalledPlugInsByMicroTimeStamp)
+                {
+                    XmlDocument timedProcessXml = LoadTimedProcessDocument(entry, out _);
+                    if (timedProcessXml == null)
+                    {
+                        continue;
+                    }
+                    foreach (XmlNode node in timedProcessXml.GetElementsByTagName("Assembly"))
+                    {
+                        // An Assembly element with no child node throws here and ends the whole
+                        // scan through the catch below.
+                        String item = Path.GetFileNameWithoutExtension(node.FirstChild.Value);
+                        if (!list.Contains(item))
+                        {
+                            list.Add(item);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                errorMessage = "Failed to refresh Monitored Assembly List";
+                String annotation = "Failed to refresh Monitored Assembly List\r\nPlugins Installed: " + Settings.Default.InstalledPlugInsByMicroTimeStamp.Count.ToString() + "\r\n" + ex.ToString();
+                Log.AddAnnouncement("Failed to refresh Monitored Assembly List", annotation);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Each install goes into a new folder under CommonApplicationData named by the current
+        /// tick count, so repeated installs of the same plugin never overwrite each other.
+        /// </summary>
+        public static bool InstallPlugin(String plugIn, String clientID, out bool pendingRestart, out String errorMessage)
+        {
+            pendingRestart = false;
+            String pluginRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Application.ProductName);
+            String destinationDirectory = Path.Combine(pluginRoot, DateTime.Now.Ticks.ToString());
+            Directory.CreateDirectory(destinationDirectory);
+            // Registered before copying so a partly copied folder can still be found and removed
+            // by UnInstallAllPlugins.
+            Settings.Default.ListOfPromoterEmailPlugins.Add(destinationDirectory);
+            String[] files = Directory.GetFiles(plugIn, "*.dll");
+            errorMessage = "";
+            foreach (String fileName in files)
+            {
+                String newDestinationPath = Path.Combine(destinationDirectory, Path.GetFileName(fileName));
+                try
+                {
+                    // A failed copy is only recorded; the loaded set below is whatever did land in
+                    // the folder.
+                    File.Copy(fileName, newDestinationPath, true);
+                }
+                catch (Exception ex)
+                {
+                    errorMessage += "Copy to Plugin Directoy Failed:" + Path.GetFileName(fileName) + "\r\n" + ex.Message + " ";
+                    pendingRestart = true;
+                }
+            }
+            foreach (String text in Directory.GetFiles(destinationDirectory, "*.dll"))
+            {
+                // Loads into this process, which locks the file until restart; that is why
+                // uninstall can need a restart.
+                Assembly assembly2 = Assembly.LoadFrom(text);
+                // Only the first type returned is checked for TimedProcessAttribute, so the
+                // attribute must sit on that type to be picked up.
+                Type type = assembly2.GetTypes()[0];
+                Object[] customAttributes = type.GetCustomAttributes(false);
+                foreach (Object obj in customAttributes)
+                {
+                    TimedProcessAttribute attribute = obj as TimedProcessAttribute;
+                    if (attribute != null)
+                    {
+                        Processworker.SetupWithTimedProcessInfo(attribute, assembly2);
+                    }
+                }
+            }
+            Settings.Default.Save();
+            return true;
+        }
+
+        /// <summary>
+        /// Returns the same value as isCurrent. True at once when an Assembly entry's text after
+        /// its last backslash equals assemblyPath exactly.
+        /// </summary>
+        private static Boolean IsAssemblyCurrent(XmlDocument timedProcessXml, String assemblyPath, out Boolean isCurrent, out String errorMessage)
+        {
+            errorMessage = "Success";
+            isCurrent = false;
+            XmlNodeList xmlNodeList = timedProcessXml.GetElementsByTagName("Assembly");
+            for (Int32 num = 0; num < xmlNodeList.Count; num++)
+            {
+                String type = xmlNodeList[num].FirstChild.Value;
+                if (String.Compare(type.Substring(type.LastIndexOf("\\") + 1), assemblyPath) == 0)
+                {
+                    isCurrent = true;
+                    return isCurrent;
+                }
+            }
+            // Works on a clone so the caller's document is not changed when the path is rewritten.
+            XmlDocument xmlDocument = (XmlDocument)timedProcessXml.Clone();
+            try
+            {
+                String directory = assemblyPath.Substring(0, assemblyPath.LastIndexOf("\\"));
+                FileInfo[] files = new DirectoryInfo(directory).GetFiles("*.dll");
+                CompareFileInfo comparer = new CompareFileInfo(CompareMetricTypes.CreationTime, CompareDirectionTypes.Ascending);
+                Array.Sort(files, comparer);
+                // Ascending by creation time, so the last element is the newest DLL. An empty
+                // folder throws here and yields false.
+                FileInfo fileInfo = files[files.Length - 1];
+                isCurrent = true;
+                String name = xmlDocument.GetElementsByTagName("Assembly")[0].FirstChild.Value;
+                // Joins the folder of assemblyPath with the first entry's stored value, then
+                // compares it with the newest DLL in that folder.
+                xmlDocument.GetElementsByTagName("Assembly")[0].FirstChild.Value = Path.Combine(directory, name);
+                if (String.Compare(Path.Combine(directory, fileInfo.Name), xmlDocument.GetElementsByTagName("Assembly")[0].FirstChild.Value) != 0)
+                {
+                    isCurrent = false;
+                }
+            }
+            catch (Exception)
+            {
+                isCurrent = false;
+            }
+            return isCurrent;
+        }
+
+        /// <summary>
+        /// Copies the bundle document over the client file only when the two PromoteAssembly
+        /// entries point at different folders and the checks below pass. With an empty
+        /// clientXmlPath nothing is checked and false is returned.
+        /// </summary>
+        private static Boolean CheckPromoteAssembly(XmlDocument clientXml, XmlDocument bundleXml, String clientXmlPath, String assemblyDirectory, out Boolean promoted, out String errorMessage)
+        {
+            errorMessage = "Success";
+            promoted = false;
+            XmlNodeList xmlNodeList = clientXml.GetElementsByTagName("PromoteAssembly");
+            XmlNodeList xmlNodeList2 = bundleXml.GetElementsByTagName("PromoteAssembly");
+            if (!String.IsNullOrEmpty(clientXmlPath))
+            {
+                if (xmlNodeList.Count > 1)
+                {
+                    errorMessage = "Client xml contains more than 1 promote assembly entry. Not Supported";
+                    return false;
+                }
+                if (xmlNodeList.Count == 0)
+                {
+                    errorMessage = "Client xml contains no bundle xml promote assembly, Invalid configuration";
+                    return false;
+                }
+                String value = xmlNodeList[0].FirstChild.Value;
+                // Assumes the bundle document has at least one PromoteAssembly entry.
+                String value2 = xmlNodeList2[0].FirstChild.Value;
+                String text = value.Substring(0, value.LastIndexOf("\\"));
+                String text2 = value2.Substring(0, value2.LastIndexOf("\\"));
+                if (String.Compare(text, text2) != 0)
+                {
+                    promoted = true;
+                    FileInfo[] files = new DirectoryInfo(text2).GetFiles("*.dll");
+                    CompareFileInfo compare = new CompareFileInfo(CompareMetricTypes.CreationTime, CompareDirectionTypes.Ascending);
+                    Array.Sort(files, compare);
+                    FileInfo fileInfo = files[files.Length - 1];
+                    // Compares the newest bundle DLL's base name with the last segment of the
+                    // client's folder path, not with its file name.
+                    if (String.Compare(Path.GetFileNameWithoutExtension(fileInfo.Name), Path.GetFileNameWithoutExtension(text)) != 0)
+                    {
+                        errorMessage = "Bundle xml promote assembly is newer than vr path, Not Compatible";
+                        promoted = false;
+                        return promoted;
+                    }
+                    // Case-insensitive, unlike the folder comparison above.
+                    if (String.Compare(assemblyDirectory, text2, true) != 0)
+                    {
+                        errorMessage = "Paths for assemblies do not match";
+                        promoted = false;
+                        return promoted;
+                    }
+                    try
+                    {
+                        bundleXml.Save(clientXmlPath);
+                    }
+                    catch (Exception ex)
+                    {
+                        promoted = false;
+                        errorMessage = ex.Message;
+                    }
+                }
+            }
+            return promoted;
+        }
+
+        private static XmlDocument CreateTimedProcessDocument()
+        {
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.LoadXml("<TimedProcessInformation><Assemblies /></TimedProcessInformation>");
+            return xmlDocument;
+        }
+
+        private static Boolean ContainsAssembly(XmlDocument timedProcessXml, String assemblyName, out String errorMessage)
+        {
+            errorMessage = "Success";
+            Boolean result = false;
+            XmlNodeList xmlNodeList = timedProcessXml.GetElementsByTagName("Assembly");
+            for (Int32 i = 0; i < xmlNodeList.Count; i++)
+            {
+                String value = xmlNodeList[i].FirstChild.Value;
+                if (String.Compare(Path.GetFileNameWithoutExtension(value), assemblyName, true) == 0)
+                {
+                    result = true;
+                    return true;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A missing file is created with an empty document and saved, so reading has the side
+        /// effect of creating the file. Returns null only when loading or saving throws.
+        /// </summary>
+        private static XmlDocument LoadTimedProcessDocument(String fileName, out String errorMessage)
+        {
+            errorMessage = "Success";
+            XmlDocument xmlDocument = null;
+            try
+            {
+                if (File.Exists(fileName))
+                {
+                    xmlDocument = new XmlDocument();
+                    xmlDocument.Load(fileName);
+                }
+                else
+                {
+                    xmlDocument = CreateTimedProcessDocument();
+                    xmlDocument.Save(fileName);
+                }
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message + "\r\n";
+            }
+            return xmlDocument;
+        }
+    }
+}

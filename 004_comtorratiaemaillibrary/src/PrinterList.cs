@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace com.torratia.emaillibrary
+{
+    public class PrinterList : List<Printer>
+    {
+        /// <summary>
+        /// Returns the first match, or null when none is found; duplicate IDs or names resolve to
+        /// the earliest entry.
+        /// </summary>
+        public Printer Find(int printerID)
+        {
+            return this.FirstOrDefault(x => x.ID == printerID);
+        }
+
+        /// <summary>
+        /// The name comparison is exact and case-sensitive.
+        /// </summary>
+        public Printer Find(string printerName)
+        {
+            return this.FirstOrDefault(x => x.Name == printerName);
+        }       
+    }
+}

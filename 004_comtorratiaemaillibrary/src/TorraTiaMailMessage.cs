@@ -1,0 +1,322 @@
+using Chilkat;
+using com.torratia.logginghandler;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Mail;
+using System.Security.Cryptography;
+using System.Data;
+
+namespace com.torratia.emaillibrary
+{
+    /// <summary>
+    /// Wraps a Chilkat Email and carries the processing details read from the body, plus the list
+    /// of attachments saved to disk.
+    /// </summary>
+    [Serializable]
+    public class TorraTiaMailMessage : Email
+    {
+        /// <summary>
+        /// Stays null unless the source email had mixed parts; when set, holds one entry per part
+        /// that saved without throwing.
+        /// </summary>
+        public List<AttachmentFilePathObject> AttachmentFilePathList;
+        /// <summary>
+        /// order matters, its how the worker knows what data is sent in
+        /// </summary>
+        public enum HeaderParts
+        {
+            /// <summary>
+            /// The numeric values give the position of each piece in the data the worker reads, so
+            /// reordering or renumbering these changes how incoming data is read.
+            /// </summary>
+            TorraTiaData = 0,
+            TorraTiaRequestTypes = 1,
+            TorraTiaClientID = 2
+        }
+
+        private bool _UnproccessableEmail = false;
+        public bool EmailFullyRetrieved = false;
+        public int MessageNum = 0;
+        private string _headerData;
+        private string _requestTypes;
+        private string _clientID;
+        private string _metaData;
+
+        public string HeaderData
+        {
+            get { return _headerData; }
+            set { _headerData = value; }
+        }
+
+        public string RequestTypes
+        {
+            get { return _requestTypes; }
+            set { _requestTypes = value; }
+        }
+
+        public string ClientID
+        {
+            get { return _clientID; }
+            set { _clientID = value; }
+        }
+
+        /// <summary>
+        /// Falls back to return-receipt-to, then Disposition-Notification-To, when no message-id
+        /// header exists, and returns an empty string if none of the three is present.
+        /// </summary>
+        public string MessageId
+        {
+            get
+            {
+                if (GetHeaderField("message-id") != null)
+                {
+                    return GetHeaderField("message-id");
+                }                
+                else if (GetHeaderField("return-receipt-to") != null)
+                {
+                    return GetHeaderField("return-receipt-to");
+                }
+                else if (GetHeaderField("Disposition-Notification-To") != null)
+                {
+                    return GetHeaderField("Disposition-Notification-To");
+                }
+                return "";
+            }
+            // Setting adds a header field rather than reading back through the fallback chain, so
+            // a later get can still return a fallback value.
+            set { AddHeaderField("message-id", value); }
+        }
+
+        public string Body
+        {
+            get
+            {
+                return GetBody();
+            }
+            set
+            {
+                SetBody(value);
+            }
+        }
+
+        public MailPriority Priority { get; set; }
+
+        public void SetHtmlBody(string html)
+        {
+            base.SetHtmlBody(html);
+        }
+        
+        private void ParseBody()
+        {
+            string body;
+            body = GetBody();
+            BodyToProperties(body);
+        }
+
+        /// <summary>
+        /// cleans bodydata up from elements that are in an html body
+        /// </summary>
+        /// <param name="dataString">full header data containing all the serverside processing info</param>
+        public void BodyToProperties(string dataString)
+        {
+            List<DataTable> FullDataList;
+            FullDataList = new List<DataTable>();
+
+            BodyTreeTraverser btt = new BodyTreeTraverser();
+            // The raw string is recorded in a shared static list on the traverser before traversal
+            // starts.
+            BodyTreeTraverser.accesedItemList.Add(dataString);
+            // Traversal starts at "Document[" and its results go into FullDataList, a local list
+            // that is discarded when the method returns.
+            ESBTreeTaskHandler.StartupTraverseDataString(dataString, "Document[", FullDataList, "", true);
+        }
+
+        private string ExtractMetaData(string text)
+        {
+            return "";
+        }
+
+        /// <summary>
+        /// Replaces each character that is invalid in a file name with '_'; null or empty input is
+        /// returned unchanged.
+        /// </summary>
+        private static string ToFileNameSegment(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return name;
+            }
+            char[] invalid = Path.GetInvalidFileNameChars();
+            string segment = new string(name.Select(c => invalid.Contains(c) ? '_' : c).ToArray());
+            // A name made only of dots and spaces, such as "..", would point at a relative
+            // directory, so its dots become underscores.
+            if (segment.Trim().Trim('.').Length == 0)
+            {
+                segment = segment.Replace('.', '_');
+            }
+            return segment;
+        }
+
+        private string DecodeXmlEscapes(string value)
+        {
+            // Each "_xHHHH_" token is turned back into its character; "_x005F_" becomes "_" before
+            // the later tokens are replaced, so a decoded underscore can join with following text
+            // to form a new token.
+            return value.Replace("_x002C_", ",").Replace("_x0020_", " ").Replace("_x002F_", "/")
+                .Replace("_x0027_", "'")
+                .Replace("_x005F_", "_")
+                .Replace("_x0028_", "(")
+                .Replace("_x0029_", ")")
+                .Replace("_x003C_", "<")
+                .Replace("_x003E_", ">")
+                .Replace("_x0020_", " ")
+                .Replace("_x003B_", ";");
+        }
+
+        public TorraTiaMailMessage()
+        {
+            com.torratia.emaillibrary.cEmailSDKRegistration.cEmailSDKRegistration.Init();
+        }
+
+        public TorraTiaMailMessage(string from, string to)
+        {
+            // Only an empty string is rejected here; a null address reaches SetFromAddress.
+            if (from == "")
+            {
+                throw new Exception("No From address specified");
+            }
+            else
+            {
+                SetFromAddress(from);
+            }
+            
+            if (to == "")
+            {
+                 throw new Exception("No To address specified");
+            }
+            else
+            {
+                AddTo("none", to);
+            }
+
+        }        
+
+        /// <summary>
+        /// The plain body argument is never stored; only the subject and the HTML body are set.
+        /// </summary>
+        public TorraTiaMailMessage(string from, string to, string subject, string body, string htmlBody)
+        {
+            if (from == "")
+            {
+                throw new Exception("No From address specified");
+            }
+            else
+            {
+                SetFromAddress(from);
+            }
+
+            if (to == "")
+            {
+                throw new Exception("No To address specified");
+            }
+            else
+            {
+                AddTo("none", to);
+            }
+
+            this.Subject = subject;
+            this.SetHtmlBody(htmlBody);
+        }
+
+        public TorraTiaMailMessage(Chilkat.Email email)
+        {
+            LoadFromEmail(email);
+        }
+
+        public TorraTiaMailMessage(Chilkat.Email email,int messageNum)
+        {
+            MessageNum = messageNum;
+            LoadFromEmail(email);
+        }
+
+        private void LoadFromEmail(Chilkat.Email e)
+        {
+            this.Charset = e.Charset;
+            this.SetHtmlBody(e.GetHtmlBody());
+            this.SetPlainTextAlt(e.GetPlainTextAlternative());
+            // The EML content is loaded after the HTML and plain-text parts, so it may replace
+            // what those two calls set.
+            this.SetEmlContent(e.GetEml());
+            string body;
+
+            body = e.GetTextBody();
+
+            // Prefixes a metadata block when the body lacks one, so the marker is never added
+            // twice; a null or empty body leaves the body as the EML load set it.
+            if (body != null && body != "" && !body.Contains("<TorraTiaMetaData>"))
+            {
+                string newbody;
+                newbody = "<TorraTiaMetaData>"
+                            + this.ExtractMetaData(this.GetPlainTextAlternative())
+                            + "</TorraTiaMetaData>" + body;
+                this.SetBody(newbody);
+            }
+            else if (body != null && body != "" && body.Contains("<TorraTiaMetaData>"))
+            {
+                this.SetBody(body);
+            }            
+
+            if (e.NumMixedParts != 0)
+            {
+                AttachmentFilePathList = new List<AttachmentFilePathObject>();
+                int numMixedParts = e.NumMixedParts;
+                for (int i = 0; i < numMixedParts; i++)
+                {
+                    try
+                    {
+                        int partIndex;
+                        partIndex = i;
+                        Email part = e.GetMixedPart(partIndex);
+                        // One folder per day and part subject under the temp path, e.g. a short
+                        // date "3/4/2024" and subject "Q1 report" give "3_4_2024_Q1_report".
+                        string attachmentDirectory = Path.GetTempPath() + ToFileNameSegment(DateTime.Now.ToShortDateString().Replace("/", "_") + "_" + part.SubjectDecoded.Replace(" ", "_"));
+                        string attachmentFileName = ToFileNameSegment(part.AttachmentFilename);
+                        string savedFileName = attachmentFileName;
+                        // When the folder already exists, a clashing name gets a GUID inserted
+                        // before its extension so the earlier file is not overwritten.
+                        if (Directory.Exists(attachmentDirectory))
+                        {
+                            string path = attachmentDirectory + "/" + attachmentFileName;
+                            // Replace acts on every occurrence of the extension text, not only at
+                            // the end of the name.
+                            path = (File.Exists(path) ? ToFileNameSegment(attachmentFileName.Replace(part.AttachmentExtension, "_" + Guid.NewGuid().ToString() + part.AttachmentExtension)) : attachmentFileName);
+                            Directory.CreateDirectory(attachmentDirectory);
+                            part.SaveAttachedFile(attachmentDirectory + "/" + path);
+                            savedFileName = path;
+                        }
+                        else
+                        {
+                            Directory.CreateDirectory(attachmentDirectory);
+                            part.SaveAttachedFile(attachmentDirectory + "/" + attachmentFileName);
+                        }
+                        // The path stored uses the sanitised, possibly renamed file, while the
+                        // name keeps the part's original attachment filename.
+                        AttachmentFilePathList.Add(new AttachmentFilePathObject(attachmentDirectory + "/" + savedFileName, part.AttachmentFilename));
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failure on one part is logged and skipped, so the rest of the
+                        // attachments are still saved and listed.
+                        ESBLoggingHandler.LogError(ex.Message, ex.Source, ex, TraceEventType.Error, EventIdentifierEnum.General, 0, addTimeStampToMessage: true, enableConsoleOutput: true);
+                    }
+                }
+                return;
+            }
+            return;
+        }
+    }
+}

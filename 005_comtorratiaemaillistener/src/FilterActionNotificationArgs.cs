@@ -1,0 +1,19 @@
+#region
+
+using System;
+using com.torratia.emaillibrary.ActionValues;
+
+#endregion
+
+namespace com.torratia.emaillistener
+{
+    /// <summary>
+    /// Event data raised for a filter action of a given ActionListEnum kind.
+    /// </summary>
+    public class FilterActionNotificationArgs : EventArgs
+    {
+        public FilterActionNotificationArgs(ActionListEnum actionItemType)
+        {
+        }
+    }
+}

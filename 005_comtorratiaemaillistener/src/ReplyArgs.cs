@@ -1,0 +1,29 @@
+#region
+
+using System;
+using com.torratia.emaillibrary;
+
+#endregion
+
+namespace com.torratia.emaillistener
+{
+    /// <summary>
+    /// Request to reply to a message using the named reply template.
+    /// </summary>
+    public class ReplyArgs : EventArgs
+    {
+        public string ReplyTemplateName;
+        public string MultiPartID;
+        /// <summary>
+        /// A long, so size limits above 2 GB can be expressed.
+        /// </summary>
+        public long MaximumAttachmentSize;
+        public EmailSettingsEventArgs Emailsettings;
+        public string ErrorMessage;
+
+        public ReplyArgs(TorraTiaMailMessage message, string replyTemplateName)
+        {
+        }
+
+    }
+}

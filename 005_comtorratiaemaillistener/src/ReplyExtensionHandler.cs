@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceProcess;
+using com.torratia.emaillistener.Properties;
+using System.IO;
+using System.Configuration.Install;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+
+//Chilkat
+using Chilkat;
+
+namespace com.torratia.emaillistener
+{
+    public class ReplyExtensionHandler : ExtensionHandlerBase
+    {
+        private ProcessEmail _processEmail;
+        private System.Collections.Generic.List<Type> _types;
+        public System.Collections.Generic.List<string> Names;
+
+        /// <summary>
+        /// The account is copied before LoadHandler runs, the same order AttachmentExtensionHandler
+        /// uses; a null processEmail throws here.
+        /// </summary>
+        public ReplyExtensionHandler(ProcessEmail processEmail)
+        {
+            _processEmail = processEmail;
+            this.InstallingAccount = _processEmail.InstallingAccount;
+            LoadHandler();
+        }
+
+        private void LoadHandler()
+        {
+
+        }
+
+        /// <summary>
+        /// This method never rejects an argument, because it always returns true.
+        /// </summary>
+        private bool RegexReplyMatchAction(string args)
+        {
+            return true;
+        }
+        private void _watchPath_RenamedHandler(object sender, RenamedEventArgs e)
+        {
+        }
+
+        private void _watchPath_ChangedHandler(object sender, FileSystemEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+
+namespace com.torratia.filetransfer
+{
+    /// <summary>
+    /// Provides a general interface to interrogate, and query XML content
+    /// </summary>
+    public class XMLHelper
+    {
+        ///<summary>
+        ///Uses Linq to return a child node with a specified name
+        ///</summary>
+        ///<param name="xmlNode">XmlNode containing the child node</param>
+        ///<param name="childNodeName">string of the child node name to return</param>
+        ///<remarks>No logging</remarks>
+        public static XmlNode FindChildNode(XmlNode xmlNode, string childNodeName)
+        {
+            // Returns the first child whose Name matches exactly (case-sensitive), or null when
+            // none matches.
+            return (from node in xmlNode.ChildNodes.OfType<XmlNode>()
+                    where node.Name == childNodeName
+                    select node).FirstOrDefault() as XmlNode;
+        }
+
+
+        /// <summary>
+        /// returns a list from a node
+        /// </summary>
+        public static void ExtractDirectoryFilesfromXML(XmlNode node, ref List<FileDirectoryInfo> directories, ref List<FileDirectoryInfo> files)
+        {
+
+
+            //if a directory node is able to be found
+            try
+            {
+
+                // A missing name attribute or an unparsable date throws here, and the outer catch
+                // then skips the rest of this level, including its files.
+                var foundDirs = (XmlNodeList)Linq.GetChildNodes(node, false, Constants.c_NODE_DIRECTORY);
+                //for each node found
+                if (foundDirs != null)
+                    foreach (XmlNode d in foundDirs)
+                    {
+                        //populate for next level of recursion
+                        FileDirectoryInfo f = new FileDirectoryInfo(d.Attributes[Constants.c_XML_NAME].Value);
+                        // The modified date is optional; without it the date stays at its default.
+                        if (d.Attributes[Constants.c_XML_MODIFIED] != null)
+                            f.LastModifiedDate = DateTime.Parse(d.Attributes[Constants.c_XML_MODIFIED].Value);
+                        // Added before recursing, so a failure deeper down still leaves this
+                        // directory in the list.
+                        directories.Add(f);
+
+                        //recurse next level of XML
+
+                        ExtractDirectoryFilesfromXML(d, ref f.ChildDirectories, ref f.ChildFiles);
+
+                    }// foreach directory
+                // A bad file entry ends the file loop only; directories already added stay.
+                try
+                {
+                    var foundFiles = (XmlNodeList)Linq.GetChildNodes(node, false, Constants.c_NODE_FILE);
+
+                    ///second recursion complete, now add files
+                    if (foundFiles != null)
+                        foreach (XmlNode d in foundFiles)
+                        {
+                            FileDirectoryInfo f = new FileDirectoryInfo(d.Attributes[Constants.c_XML_NAME].Value);
+                            if (d.Attributes[Constants.c_XML_MODIFIED] != null)
+                                f.LastModifiedDate = DateTime.Parse(d.Attributes[Constants.c_XML_MODIFIED].Value);
+                            // Size is required on files: a missing size attribute throws and drops
+                            // this and all later files at this level.
+                            f.Size = Int64.Parse(d.Attributes[Constants.c_XML_SIZE].Value);
+                            files.Add(f);
+                        }
+                }
+                catch
+                {
+                    //no files
+                }
+            }
+            catch
+            {
+                //no directories
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace com.torratia.filetransfer.requestobjects
+{
+    public class FileDeleteRequest : RequestBase
+    {
+        #region constructors
+        public FileDeleteRequest(string name)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using Chilkat;
+using com.torratia.logginghandler;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
+using com.torratia.filetransfer.interfaces;
+
+namespace com.torratia.filetransfer.requestobjects
+{
+    public class MakeDirectoryRequest : RequestBase
+    {
+        public string CurrentDirectory;
+        public string SelectedDirectory;
+        public DirectoryRequest DirectoryResponse;
+
+        public MakeDirectoryRequest(String name)
+        {
+        }
+    }
+}
