@@ -18,6 +18,9 @@ namespace com.torratia.emaillibrary
 
       public ActionObject(ActionValues.ActionListEnum actionObjectID, string actionObjectDescription, ActionOperatorList actionOperators)
       {
+         ID = actionObjectID;
+         Description = actionObjectDescription;
+         ActionOperators = actionOperators;
       }
    }
 }

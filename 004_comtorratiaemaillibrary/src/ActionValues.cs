@@ -1,4 +1,4 @@
-using Microsoft.Practices.EnterpriseLibrary.Logging;
+using com.torratia.logginghandler;
 using System;
 
 namespace com.torratia.emaillibrary
@@ -40,7 +40,7 @@ namespace com.torratia.emaillibrary
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }

@@ -8,8 +8,8 @@ namespace com.torratia.emaillibrary
       public static string ChilkatCodeIMAP;
       public static string ChilkatCodeMAIL;
       public static string ChilkatCodeZIP;
-      public static string FileTransferSubject;
-      public static string FileTransferReplySubject;
+      public static string FileTransferSubject = "EFTP File Transfer Request";
+      public static string FileTransferReplySubject = "EFTP File Transfer Reply";
       public Constants()
       {
       }

@@ -1,5 +1,4 @@
-using com.torratia.utilities;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
+using com.torratia.logginghandler;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +8,7 @@ namespace com.torratia.emaillibrary
     public class EmailDataHandler
     {
         public EmailFilters _filters;
+        private int _filtersAccountID;
 
         private Persist _perSistData;
         private bool _blnShowMessages;
@@ -16,26 +16,27 @@ namespace com.torratia.emaillibrary
         public EmailDataHandler() { }
 
         /// <summary>
-        /// Built once on the first call and cached, so later calls return the same set even for a
-        /// different emailAccountID.
+        /// Built on the first call and cached; a call for a different emailAccountID builds that
+        /// account's set.
         /// </summary>
         public EmailFilters Filters(int emailAccountID)
         {
             try
             {
-                if (_filters == null)
+                if (_filters == null || _filtersAccountID != emailAccountID)
                 {
                     // When the parameterless constructor was used, _perSistData is still null
                     // here.
                     _filters = new EmailFilters(ref _perSistData);
                     _filters.Build(emailAccountID);
+                    _filtersAccountID = emailAccountID;
                 }                   
 
                 return _filters;
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }
@@ -50,7 +51,7 @@ namespace com.torratia.emaillibrary
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }
@@ -76,8 +77,8 @@ namespace com.torratia.emaillibrary
                 }
 
                 // Both item lists must be non-null, otherwise Count throws, and the exception is
-                // logged and rethrown.
-                if (filter.UserSelectedFilterItems.Count == 0)
+                // logged and rethrown. A "match all messages" filter has no match rows.
+                if (filter.FilterMatchCondition != FilterMatchConditionType.MatchAllMessages && filter.UserSelectedFilterItems.Count == 0)
                 {
                     if (filterProblems == null)
                         filterProblems = new List<string>();
@@ -98,14 +99,13 @@ namespace com.torratia.emaillibrary
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }
 
         /// <summary>
-        /// Filters are read through the persistData passed in, but copies are written through this
-        /// handler's own _perSistData.
+        /// Filters are read from and copied into the persistData passed in.
         /// </summary>
         public void CopyFilters(ref Persist persistData, List<int> filterIDs, int emailAccountDestinationID)
         {
@@ -121,12 +121,12 @@ namespace com.torratia.emaillibrary
                     var filter = accountFilters.Find(filterID);
 
                     if(filter != null)                    
-                        copier.AccountFilterCopy(ref _perSistData, filter, emailAccountDestinationID);                    
+                        copier.AccountFilterCopy(ref persistData, filter, emailAccountDestinationID);                    
                 }               
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }
@@ -148,7 +148,7 @@ namespace com.torratia.emaillibrary
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }

@@ -4,7 +4,6 @@ using System.Text;
 using System.Net.Mail;
 using System.Net.Mime;
 using System.IO;
-using Chilkat;
 
 namespace com.torratia.emaillibrary
 {
@@ -214,8 +213,7 @@ namespace com.torratia.emaillibrary
                 // range and lands in the catch.
                 string[] contentSubTypeArray = contentTypeFromFile.Split(ForwardSlashChars, StringSplitOptions.RemoveEmptyEntries);
 
-                returnValue.MediaType = contentSubTypeArray[0];
-                returnValue.SubType = contentSubTypeArray[1];
+                returnValue.MediaType = contentSubTypeArray[0] + "/" + contentSubTypeArray[1];
 
 
                 warningMessage = null;

@@ -6,14 +6,22 @@ namespace com.torratia.emaillibrary
    public static class EmailServerAssemblyTypes
    {
       /// <summary>
-      /// Keyed by ServerType instances. ServerType does not override Equals, so a lookup needs the
-      /// same instance that was added.
+      /// Keyed by ServerType instances. ServerType does not override Equals, so GetAssembly
+      /// compares ServerID.
       /// </summary>
       public static Dictionary<ServerType, Assembly> EmailServerAssemblies = new Dictionary<ServerType, Assembly>();
 
       public static Assembly GetAssembly(ServerType serverType)
       {
-         return default(Assembly);
+         foreach (KeyValuePair<ServerType, Assembly> pair in EmailServerAssemblies)
+         {
+            if (string.Equals(pair.Key.ServerID, serverType.ServerID, System.StringComparison.OrdinalIgnoreCase))
+            {
+               return pair.Value;
+            }
+         }
+
+         return null;
       }
    }
 }

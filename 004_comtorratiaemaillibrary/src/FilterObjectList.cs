@@ -9,7 +9,7 @@ namespace com.torratia.emaillibrary
       /// </summary>
       public FilterObject Find(int id)
       {
-         return default(FilterObject);
+         return this.Find(delegate (FilterObject filterObject) { return filterObject.ID == id; });
       }
    }
 }

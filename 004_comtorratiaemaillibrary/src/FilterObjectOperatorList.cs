@@ -5,12 +5,12 @@ namespace com.torratia.emaillibrary
     public class FilterObjectOperatorList : List<FilterObjectOperator>
     {
         /// <summary>
-        /// Returns the first operator with a matching ChoiceID, or null when none matches.
+        /// Returns the first operator with a matching ID, or null when none matches.
         /// </summary>
         public FilterObjectOperator GetItem(int choiceID)
         {
             var item = this.Find(delegate (FilterObjectOperator fm)
-            { return fm.ChoiceID == choiceID; });
+            { return fm.ID == choiceID; });
 
             return item;
         }

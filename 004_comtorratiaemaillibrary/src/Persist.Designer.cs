@@ -16,25 +16,384 @@ namespace com.torratia.emaillibrary {
     [global::System.Xml.Serialization.XmlRootAttribute("Persist")]
     [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
     public partial class Persist : global::System.Data.DataSet {
+        private EmailAccountsDataTable tableEmailAccounts;
+        
+        private FiltersDataTable tableFilters;
+        
+        private FilterMatchChoicesDataTable tableFilterMatchChoices;
+        
+        private ActionMatchChoicesDataTable tableActionMatchChoices;
+        
+        private global::System.Data.DataRelation relationEmailAccounts_Filter;
+        
+        private global::System.Data.DataRelation relationFilters_FilterMatchChoices;
+        
+        private global::System.Data.DataRelation relationFilters_ActionMatchChoices;
+        
+        private global::System.Data.SchemaSerializationMode _schemaSerializationMode = global::System.Data.SchemaSerializationMode.IncludeSchema;
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public Persist() {
+            this.BeginInit();
+            this.InitClass();
+            global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+            base.Tables.CollectionChanged += schemaChangedHandler;
+            base.Relations.CollectionChanged += schemaChangedHandler;
+            this.EndInit();
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected Persist(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                base(info, context, false) {
+            if ((this.IsBinarySerialized(info, context) == true)) {
+                this.InitVars(false);
+                global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler1 = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+                this.Tables.CollectionChanged += schemaChangedHandler1;
+                this.Relations.CollectionChanged += schemaChangedHandler1;
+                return;
+            }
+            string strSchema = ((string)(info.GetValue("XmlSchema", typeof(string))));
+            if ((this.DetermineSchemaSerializationMode(info, context) == global::System.Data.SchemaSerializationMode.IncludeSchema)) {
+                global::System.Data.DataSet ds = new global::System.Data.DataSet();
+                ds.ReadXmlSchema(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(strSchema)));
+                if ((ds.Tables["EmailAccounts"] != null)) {
+                    base.Tables.Add(new EmailAccountsDataTable(ds.Tables["EmailAccounts"]));
+                }
+                if ((ds.Tables["Filters"] != null)) {
+                    base.Tables.Add(new FiltersDataTable(ds.Tables["Filters"]));
+                }
+                if ((ds.Tables["FilterMatchChoices"] != null)) {
+                    base.Tables.Add(new FilterMatchChoicesDataTable(ds.Tables["FilterMatchChoices"]));
+                }
+                if ((ds.Tables["ActionMatchChoices"] != null)) {
+                    base.Tables.Add(new ActionMatchChoicesDataTable(ds.Tables["ActionMatchChoices"]));
+                }
+                this.DataSetName = ds.DataSetName;
+                this.Prefix = ds.Prefix;
+                this.Namespace = ds.Namespace;
+                this.Locale = ds.Locale;
+                this.CaseSensitive = ds.CaseSensitive;
+                this.EnforceConstraints = ds.EnforceConstraints;
+                this.Merge(ds, false, global::System.Data.MissingSchemaAction.Add);
+                this.InitVars();
+            }
+            else {
+                this.ReadXmlSchema(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(strSchema)));
+            }
+            this.GetSerializationData(info, context);
+            global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+            base.Tables.CollectionChanged += schemaChangedHandler;
+            this.Relations.CollectionChanged += schemaChangedHandler;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public EmailAccountsDataTable EmailAccounts {
+            get {
+                return this.tableEmailAccounts;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public FiltersDataTable Filters {
+            get {
+                return this.tableFilters;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public FilterMatchChoicesDataTable FilterMatchChoices {
+            get {
+                return this.tableFilterMatchChoices;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public ActionMatchChoicesDataTable ActionMatchChoices {
+            get {
+                return this.tableActionMatchChoices;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.BrowsableAttribute(true)]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Visible)]
+        public override global::System.Data.SchemaSerializationMode SchemaSerializationMode {
+            get {
+                return this._schemaSerializationMode;
+            }
+            set {
+                this._schemaSerializationMode = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public new global::System.Data.DataTableCollection Tables {
+            get {
+                return base.Tables;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.DesignerSerializationVisibilityAttribute(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public new global::System.Data.DataRelationCollection Relations {
+            get {
+                return base.Relations;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override void InitializeDerivedDataSet() {
+            this.BeginInit();
+            this.InitClass();
+            this.EndInit();
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public override global::System.Data.DataSet Clone() {
+            Persist cln = ((Persist)(base.Clone()));
+            cln.InitVars();
+            cln.SchemaSerializationMode = this.SchemaSerializationMode;
+            return cln;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override bool ShouldSerializeTables() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override bool ShouldSerializeRelations() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override void ReadXmlSerializable(global::System.Xml.XmlReader reader) {
+            if ((this.DetermineSchemaSerializationMode(reader) == global::System.Data.SchemaSerializationMode.IncludeSchema)) {
+                this.Reset();
+                global::System.Data.DataSet ds = new global::System.Data.DataSet();
+                ds.ReadXml(reader);
+                if ((ds.Tables["EmailAccounts"] != null)) {
+                    base.Tables.Add(new EmailAccountsDataTable(ds.Tables["EmailAccounts"]));
+                }
+                if ((ds.Tables["Filters"] != null)) {
+                    base.Tables.Add(new FiltersDataTable(ds.Tables["Filters"]));
+                }
+                if ((ds.Tables["FilterMatchChoices"] != null)) {
+                    base.Tables.Add(new FilterMatchChoicesDataTable(ds.Tables["FilterMatchChoices"]));
+                }
+                if ((ds.Tables["ActionMatchChoices"] != null)) {
+                    base.Tables.Add(new ActionMatchChoicesDataTable(ds.Tables["ActionMatchChoices"]));
+                }
+                this.DataSetName = ds.DataSetName;
+                this.Prefix = ds.Prefix;
+                this.Namespace = ds.Namespace;
+                this.Locale = ds.Locale;
+                this.CaseSensitive = ds.CaseSensitive;
+                this.EnforceConstraints = ds.EnforceConstraints;
+                this.Merge(ds, false, global::System.Data.MissingSchemaAction.Add);
+                this.InitVars();
+            }
+            else {
+                this.ReadXml(reader);
+                this.InitVars();
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override global::System.Xml.Schema.XmlSchema GetSchemaSerializable() {
+            global::System.IO.MemoryStream stream = new global::System.IO.MemoryStream();
+            this.WriteXmlSchema(new global::System.Xml.XmlTextWriter(stream, null));
+            stream.Position = 0;
+            return global::System.Xml.Schema.XmlSchema.Read(new global::System.Xml.XmlTextReader(stream), null);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        internal void InitVars() {
+            this.InitVars(true);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        internal void InitVars(bool initTable) {
+            this.tableEmailAccounts = ((EmailAccountsDataTable)(base.Tables["EmailAccounts"]));
+            if ((initTable == true)) {
+                if ((this.tableEmailAccounts != null)) {
+                    this.tableEmailAccounts.InitVars();
+                }
+            }
+            this.tableFilters = ((FiltersDataTable)(base.Tables["Filters"]));
+            if ((initTable == true)) {
+                if ((this.tableFilters != null)) {
+                    this.tableFilters.InitVars();
+                }
+            }
+            this.tableFilterMatchChoices = ((FilterMatchChoicesDataTable)(base.Tables["FilterMatchChoices"]));
+            if ((initTable == true)) {
+                if ((this.tableFilterMatchChoices != null)) {
+                    this.tableFilterMatchChoices.InitVars();
+                }
+            }
+            this.tableActionMatchChoices = ((ActionMatchChoicesDataTable)(base.Tables["ActionMatchChoices"]));
+            if ((initTable == true)) {
+                if ((this.tableActionMatchChoices != null)) {
+                    this.tableActionMatchChoices.InitVars();
+                }
+            }
+            this.relationEmailAccounts_Filter = this.Relations["EmailAccounts_Filter"];
+            this.relationFilters_FilterMatchChoices = this.Relations["Filters_FilterMatchChoices"];
+            this.relationFilters_ActionMatchChoices = this.Relations["Filters_ActionMatchChoices"];
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private void InitClass() {
+            this.DataSetName = "Persist";
+            this.Prefix = "";
+            this.Namespace = "http://tempuri.org/Persist.xsd";
+            this.EnforceConstraints = true;
+            this.SchemaSerializationMode = global::System.Data.SchemaSerializationMode.IncludeSchema;
+            this.tableEmailAccounts = new EmailAccountsDataTable();
+            base.Tables.Add(this.tableEmailAccounts);
+            this.tableFilters = new FiltersDataTable();
+            base.Tables.Add(this.tableFilters);
+            this.tableFilterMatchChoices = new FilterMatchChoicesDataTable();
+            base.Tables.Add(this.tableFilterMatchChoices);
+            this.tableActionMatchChoices = new ActionMatchChoicesDataTable();
+            base.Tables.Add(this.tableActionMatchChoices);
+            global::System.Data.ForeignKeyConstraint fkc;
+            fkc = new global::System.Data.ForeignKeyConstraint("EmailAccounts_Filter", new global::System.Data.DataColumn[] {
+                        this.tableEmailAccounts.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableFilters.EmailAccountIDColumn});
+            this.tableFilters.Constraints.Add(fkc);
+            fkc.AcceptRejectRule = global::System.Data.AcceptRejectRule.None;
+            fkc.DeleteRule = global::System.Data.Rule.Cascade;
+            fkc.UpdateRule = global::System.Data.Rule.Cascade;
+            fkc = new global::System.Data.ForeignKeyConstraint("Filters_FilterMatchChoices", new global::System.Data.DataColumn[] {
+                        this.tableFilters.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableFilterMatchChoices.FilterIDColumn});
+            this.tableFilterMatchChoices.Constraints.Add(fkc);
+            fkc.AcceptRejectRule = global::System.Data.AcceptRejectRule.None;
+            fkc.DeleteRule = global::System.Data.Rule.Cascade;
+            fkc.UpdateRule = global::System.Data.Rule.Cascade;
+            fkc = new global::System.Data.ForeignKeyConstraint("Filters_ActionMatchChoices", new global::System.Data.DataColumn[] {
+                        this.tableFilters.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableActionMatchChoices.FilterIDColumn});
+            this.tableActionMatchChoices.Constraints.Add(fkc);
+            fkc.AcceptRejectRule = global::System.Data.AcceptRejectRule.None;
+            fkc.DeleteRule = global::System.Data.Rule.Cascade;
+            fkc.UpdateRule = global::System.Data.Rule.Cascade;
+            this.relationEmailAccounts_Filter = new global::System.Data.DataRelation("EmailAccounts_Filter", new global::System.Data.DataColumn[] {
+                        this.tableEmailAccounts.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableFilters.EmailAccountIDColumn}, false);
+            this.Relations.Add(this.relationEmailAccounts_Filter);
+            this.relationFilters_FilterMatchChoices = new global::System.Data.DataRelation("Filters_FilterMatchChoices", new global::System.Data.DataColumn[] {
+                        this.tableFilters.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableFilterMatchChoices.FilterIDColumn}, false);
+            this.Relations.Add(this.relationFilters_FilterMatchChoices);
+            this.relationFilters_ActionMatchChoices = new global::System.Data.DataRelation("Filters_ActionMatchChoices", new global::System.Data.DataColumn[] {
+                        this.tableFilters.IDColumn}, new global::System.Data.DataColumn[] {
+                        this.tableActionMatchChoices.FilterIDColumn}, false);
+            this.Relations.Add(this.relationFilters_ActionMatchChoices);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private bool ShouldSerializeEmailAccounts() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private bool ShouldSerializeFilters() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private bool ShouldSerializeFilterMatchChoices() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private bool ShouldSerializeActionMatchChoices() {
+            return false;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private void SchemaChanged(object sender, global::System.ComponentModel.CollectionChangeEventArgs e) {
+            if ((e.Action == global::System.ComponentModel.CollectionChangeAction.Remove)) {
+                this.InitVars();
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public static global::System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(global::System.Xml.Schema.XmlSchemaSet xs) {
+            Persist ds = new Persist();
+            global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
+            global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
+            global::System.Xml.Schema.XmlSchemaAny any = new global::System.Xml.Schema.XmlSchemaAny();
+            any.Namespace = ds.Namespace;
+            sequence.Items.Add(any);
+            type.Particle = sequence;
+            return type;
+        }
+        
+        public delegate void EmailAccountsRowChangeEventHandler(object sender, EmailAccountsRowChangeEvent e);
+        
+        public delegate void FiltersRowChangeEventHandler(object sender, FiltersRowChangeEvent e);
+        
+        public delegate void FilterMatchChoicesRowChangeEventHandler(object sender, FilterMatchChoicesRowChangeEvent e);
+        
+        public delegate void ActionMatchChoicesRowChangeEventHandler(object sender, ActionMatchChoicesRowChangeEvent e);
+        
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
         public partial class FilterMatchChoicesDataTable : global::System.Data.TypedTableBase<FilterMatchChoicesRow> {
             
+            private global::System.Data.DataColumn columnFilterID;
+            
+            private global::System.Data.DataColumn columnFilterObjectID;
+            
+            private global::System.Data.DataColumn columnFilterObjectOperatorID;
+            
+            private global::System.Data.DataColumn columnValue;
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public FilterMatchChoicesDataTable() {
+                this.TableName = "FilterMatchChoices";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal FilterMatchChoicesDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected FilterMatchChoicesDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
                     base(info, context) {
+                this.InitVars();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -268,20 +627,73 @@ namespace com.torratia.emaillibrary {
         [global::System.Serializable()]
         public partial class EmailAccountsDataTable : global::System.Data.TypedTableBase<EmailAccountsRow> {
             
+            private global::System.Data.DataColumn columnID;
+            
+            private global::System.Data.DataColumn columnEmailAccountName;
+            
+            private global::System.Data.DataColumn columnEmailIncomingServerAddress;
+            
+            private global::System.Data.DataColumn columnEmailUserName;
+            
+            private global::System.Data.DataColumn columnEmailPassword;
+            
+            private global::System.Data.DataColumn columnEmailServerType;
+            
+            private global::System.Data.DataColumn columnEmailIncomingServerPort;
+            
+            private global::System.Data.DataColumn columnEmailServerUseSSL;
+            
+            private global::System.Data.DataColumn columnEmailAddress;
+            
+            private global::System.Data.DataColumn columnEmailOutgoingServerAddress;
+            
+            private global::System.Data.DataColumn columnEmailOutgoingServerPort;
+            
+            private global::System.Data.DataColumn columnEmailRetrievalNumberOfDaysBack;
+            
+            private global::System.Data.DataColumn columnEmailServerOutgoingUserSSL;
+            
+            private global::System.Data.DataColumn columnEmailServerOutgoingUserName;
+            
+            private global::System.Data.DataColumn columnEmailServerOutgoingPassword;
+            
+            private global::System.Data.DataColumn columnEmailReadStatus;
+            
+            private global::System.Data.DataColumn columnGenericData2;
+            
+            private global::System.Data.DataColumn columnGenericData3;
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public EmailAccountsDataTable() {
+                this.TableName = "EmailAccounts";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal EmailAccountsDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected EmailAccountsDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
                     base(info, context) {
+                this.InitVars();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -674,20 +1086,49 @@ namespace com.torratia.emaillibrary {
         [global::System.Serializable()]
         public partial class FiltersDataTable : global::System.Data.TypedTableBase<FiltersRow> {
             
+            private global::System.Data.DataColumn columnID;
+            
+            private global::System.Data.DataColumn columnFilterName;
+            
+            private global::System.Data.DataColumn columnEmailAccountID;
+            
+            private global::System.Data.DataColumn columnEnabled;
+            
+            private global::System.Data.DataColumn columnFilterMatchCondition;
+            
+            private global::System.Data.DataColumn columnSortOrder;
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public FiltersDataTable() {
+                this.TableName = "Filters";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal FiltersDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected FiltersDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
                     base(info, context) {
+                this.InitVars();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -938,20 +1379,47 @@ namespace com.torratia.emaillibrary {
         [global::System.Serializable()]
         public partial class ActionMatchChoicesDataTable : global::System.Data.TypedTableBase<ActionMatchChoicesRow> {
             
+            private global::System.Data.DataColumn columnFilterID;
+            
+            private global::System.Data.DataColumn columnFilterActionID;
+            
+            private global::System.Data.DataColumn columnFilterActionValue;
+            
+            private global::System.Data.DataColumn columnFilterActionTarget;
+            
+            private global::System.Data.DataColumn columnFilterActionValueID;
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ActionMatchChoicesDataTable() {
+                this.TableName = "ActionMatchChoices";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal ActionMatchChoicesDataTable(global::System.Data.DataTable table) {
+                this.TableName = table.TableName;
+                if ((table.CaseSensitive != table.DataSet.CaseSensitive)) {
+                    this.CaseSensitive = table.CaseSensitive;
+                }
+                if ((table.Locale.ToString() != table.DataSet.Locale.ToString())) {
+                    this.Locale = table.Locale;
+                }
+                if ((table.Namespace != table.DataSet.Namespace)) {
+                    this.Namespace = table.Namespace;
+                }
+                this.Prefix = table.Prefix;
+                this.MinimumCapacity = table.MinimumCapacity;
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             protected ActionMatchChoicesDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
                     base(info, context) {
+                this.InitVars();
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1194,6 +1662,15 @@ namespace com.torratia.emaillibrary {
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class EmailAccountsRow : global::System.Data.DataRow {
+            
+            private EmailAccountsDataTable tableEmailAccounts;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal EmailAccountsRow(global::System.Data.DataRowBuilder rb) : 
+                    base(rb) {
+                this.tableEmailAccounts = ((EmailAccountsDataTable)(this.Table));
+            }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public int ID {
@@ -1691,6 +2168,15 @@ namespace com.torratia.emaillibrary {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class FiltersRow : global::System.Data.DataRow {
             
+            private FiltersDataTable tableFilters;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal FiltersRow(global::System.Data.DataRowBuilder rb) : 
+                    base(rb) {
+                this.tableFilters = ((FiltersDataTable)(this.Table));
+            }
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public int ID {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1857,6 +2343,15 @@ namespace com.torratia.emaillibrary {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class ActionMatchChoicesRow : global::System.Data.DataRow {
             
+            private ActionMatchChoicesDataTable tableActionMatchChoices;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal ActionMatchChoicesRow(global::System.Data.DataRowBuilder rb) : 
+                    base(rb) {
+                this.tableActionMatchChoices = ((ActionMatchChoicesDataTable)(this.Table));
+            }
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public int FilterID {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1950,6 +2445,15 @@ namespace com.torratia.emaillibrary {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class FilterMatchChoicesRow : global::System.Data.DataRow {
             
+            private FilterMatchChoicesDataTable tableFilterMatchChoices;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal FilterMatchChoicesRow(global::System.Data.DataRowBuilder rb) : 
+                    base(rb) {
+                this.tableFilterMatchChoices = ((FilterMatchChoicesDataTable)(this.Table));
+            }
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public int FilterID {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2007,6 +2511,130 @@ namespace com.torratia.emaillibrary {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
                     this.SetParentRow(value, this.Table.ParentRelations["Filters_FilterMatchChoices"]);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Row event argument class
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public class EmailAccountsRowChangeEvent : global::System.EventArgs {
+            
+            private EmailAccountsRow eventRow;
+            
+            private global::System.Data.DataRowAction eventAction;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public EmailAccountsRowChangeEvent(EmailAccountsRow row, global::System.Data.DataRowAction action) {
+                this.eventRow = row;
+                this.eventAction = action;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public EmailAccountsRow Row {
+                get {
+                    return this.eventRow;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataRowAction Action {
+                get {
+                    return this.eventAction;
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Row event argument class
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public class FiltersRowChangeEvent : global::System.EventArgs {
+            
+            private FiltersRow eventRow;
+            
+            private global::System.Data.DataRowAction eventAction;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FiltersRowChangeEvent(FiltersRow row, global::System.Data.DataRowAction action) {
+                this.eventRow = row;
+                this.eventAction = action;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FiltersRow Row {
+                get {
+                    return this.eventRow;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataRowAction Action {
+                get {
+                    return this.eventAction;
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Row event argument class
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public class FilterMatchChoicesRowChangeEvent : global::System.EventArgs {
+            
+            private FilterMatchChoicesRow eventRow;
+            
+            private global::System.Data.DataRowAction eventAction;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FilterMatchChoicesRowChangeEvent(FilterMatchChoicesRow row, global::System.Data.DataRowAction action) {
+                this.eventRow = row;
+                this.eventAction = action;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public FilterMatchChoicesRow Row {
+                get {
+                    return this.eventRow;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataRowAction Action {
+                get {
+                    return this.eventAction;
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Row event argument class
+        ///</summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
+        public class ActionMatchChoicesRowChangeEvent : global::System.EventArgs {
+            
+            private ActionMatchChoicesRow eventRow;
+            
+            private global::System.Data.DataRowAction eventAction;
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public ActionMatchChoicesRowChangeEvent(ActionMatchChoicesRow row, global::System.Data.DataRowAction action) {
+                this.eventRow = row;
+                this.eventAction = action;
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public ActionMatchChoicesRow Row {
+                get {
+                    return this.eventRow;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataRowAction Action {
+                get {
+                    return this.eventAction;
                 }
             }
         }

@@ -9,6 +9,8 @@ namespace com.torratia.emaillibrary
       public string ServerDescription;
       public ServerType(string serverID, string serverDescription)
       {
+         ServerID = serverID;
+         ServerDescription = serverDescription;
       }
    }
 }

@@ -105,6 +105,27 @@ namespace com.torratia.emaillibrary
 
         public MailPriority Priority { get; set; }
 
+        /// <summary>
+        /// The sender and header fields as a System.Net.Mail message (a copy: changes to it are not
+        /// taken back).
+        /// </summary>
+        public MailMessage Message
+        {
+            get
+            {
+                MailMessage message = new MailMessage();
+                if (!string.IsNullOrEmpty(FromAddress))
+                {
+                    message.From = new MailAddress(FromAddress, FromName);
+                }
+                for (int i = 0; i < NumHeaderFields; i++)
+                {
+                    message.Headers.Add(GetHeaderName(i), GetHeaderValue(i));
+                }
+                return message;
+            }
+        }
+
         public void SetHtmlBody(string html)
         {
             base.SetHtmlBody(html);
@@ -123,21 +144,59 @@ namespace com.torratia.emaillibrary
         /// <param name="dataString">full header data containing all the serverside processing info</param>
         public void BodyToProperties(string dataString)
         {
-            List<DataTable> FullDataList;
-            FullDataList = new List<DataTable>();
-
-            BodyTreeTraverser btt = new BodyTreeTraverser();
-            // The raw string is recorded in a shared static list on the traverser before traversal
-            // starts.
-            BodyTreeTraverser.accesedItemList.Add(dataString);
-            // Traversal starts at "Document[" and its results go into FullDataList, a local list
-            // that is discarded when the method returns.
-            ESBTreeTaskHandler.StartupTraverseDataString(dataString, "Document[", FullDataList, "", true);
+            // The block holds the pieces in HeaderParts order, separated by commas; a comma inside
+            // a piece travels as _x002C_.
+            string metaData = ExtractMetaData(dataString);
+            if (metaData.Length == 0)
+            {
+                return;
+            }
+            // Markup an html body puts around the text (line breaks, entities) is removed first.
+            metaData = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(metaData, "<[^>]*>", ""));
+            string[] parts = metaData.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+            {
+                string value = DecodeXmlEscapes(parts[i].Trim());
+                switch ((HeaderParts)i)
+                {
+                    case HeaderParts.TorraTiaData:
+                        _headerData = value;
+                        break;
+                    case HeaderParts.TorraTiaRequestTypes:
+                        _requestTypes = value;
+                        break;
+                    case HeaderParts.TorraTiaClientID:
+                        _clientID = value;
+                        break;
+                }
+            }
+            _metaData = metaData;
         }
 
+        /// <summary>
+        /// The text between &lt;TorraTiaMetaData&gt; and &lt;/TorraTiaMetaData&gt;, or "" when the
+        /// text holds no such block.
+        /// </summary>
         private string ExtractMetaData(string text)
         {
-            return "";
+            const string startTag = "<TorraTiaMetaData>";
+            const string endTag = "</TorraTiaMetaData>";
+            if (text == null)
+            {
+                return "";
+            }
+            int start = text.IndexOf(startTag, StringComparison.Ordinal);
+            if (start < 0)
+            {
+                return "";
+            }
+            start += startTag.Length;
+            int end = text.IndexOf(endTag, start, StringComparison.Ordinal);
+            if (end < 0)
+            {
+                return "";
+            }
+            return text.Substring(start, end - start);
         }
 
         /// <summary>
@@ -179,7 +238,6 @@ namespace com.torratia.emaillibrary
 
         public TorraTiaMailMessage()
         {
-            com.torratia.emaillibrary.cEmailSDKRegistration.cEmailSDKRegistration.Init();
         }
 
         public TorraTiaMailMessage(string from, string to)
@@ -205,9 +263,6 @@ namespace com.torratia.emaillibrary
 
         }        
 
-        /// <summary>
-        /// The plain body argument is never stored; only the subject and the HTML body are set.
-        /// </summary>
         public TorraTiaMailMessage(string from, string to, string subject, string body, string htmlBody)
         {
             if (from == "")
@@ -229,6 +284,7 @@ namespace com.torratia.emaillibrary
             }
 
             this.Subject = subject;
+            this.SetBody(body);
             this.SetHtmlBody(htmlBody);
         }
 
@@ -269,6 +325,7 @@ namespace com.torratia.emaillibrary
             {
                 this.SetBody(body);
             }            
+            ParseBody();
 
             if (e.NumMixedParts != 0)
             {
@@ -311,7 +368,7 @@ namespace com.torratia.emaillibrary
                     {
                         // A failure on one part is logged and skipped, so the rest of the
                         // attachments are still saved and listed.
-                        ESBLoggingHandler.LogError(ex.Message, ex.Source, ex, TraceEventType.Error, EventIdentifierEnum.General, 0, addTimeStampToMessage: true, enableConsoleOutput: true);
+                        LoggingHelper.LogError(ex);
                     }
                 }
                 return;

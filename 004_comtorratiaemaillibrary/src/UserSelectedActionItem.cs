@@ -11,6 +11,9 @@ namespace com.torratia.emaillibrary
 
       public UserSelectedActionItem(int actionObjectID, object actionTargetID, string value)
       {
+         this.actionObjectID = actionObjectID;
+         this.actionTargetID = actionTargetID;
+         Value = value;
       }
    }
 }

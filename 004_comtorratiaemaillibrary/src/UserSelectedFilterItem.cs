@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
+using com.torratia.logginghandler;
 
 namespace com.torratia.emaillibrary
 {
@@ -35,7 +35,7 @@ namespace com.torratia.emaillibrary
             }
             catch (Exception ex)
             {
-                LoggingHandler.LogError(ex);
+                LoggingHelper.LogError(ex);
                 throw;
             }
         }

@@ -76,6 +76,14 @@ namespace TorraTia.Licensing
 			get{return this.key;}
 		}
 
+		/// <summary>
+		/// The authentication key the user installed (the key text of this licence).
+		/// </summary>
+		public string AuthenticationKey
+		{
+			get{return this.key;}
+		}
+
 		public EncryptedLicense EncryptedLicense
 		{
 			get{return this.encryptedLicense;}

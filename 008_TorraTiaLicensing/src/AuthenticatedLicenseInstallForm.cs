@@ -15,7 +15,7 @@ namespace TorraTia.Licensing
 	/// uninstalling a product licence. Each ShowDialog overload returns whatever licence is
 	/// installed when the dialog closes.
 	/// </summary>
-	public class AuthenticatedLicenseInstallForm : Form
+	public partial class AuthenticatedLicenseInstallForm : Form
 	{
 		#region Components
 
@@ -53,6 +53,7 @@ namespace TorraTia.Licensing
 
 		public AuthenticatedLicenseInstallForm()
 		{
+			InitializeComponent();
 			base.AcceptButton = this.installButton;
 			base.CancelButton = this.closeButton;
 		}
@@ -243,6 +244,12 @@ namespace TorraTia.Licensing
 			}
 
 			UpdateLicenseInfo();
+
+			// An installed licence is checked with the licence server in the background.
+			if (installedLicense != null && !authenticationWorker.IsBusy)
+			{
+				authenticationWorker.RunWorkerAsync();
+			}
 		}
 
 		protected override void Dispose(bool disposing)

@@ -5,7 +5,7 @@ namespace TorraTia.Licensing
 	/// <summary>
 	/// Data of one decoded license key: the key text, its serial number and product info.
 	/// </summary>
-	public class EncryptedLicense : License
+	public partial class EncryptedLicense : License
 	{
 		private string      licenseKey;
 		private int         serialNo;

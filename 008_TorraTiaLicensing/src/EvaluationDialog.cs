@@ -44,6 +44,11 @@ namespace TorraTia.Licensing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && this.components != null)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
@@ -236,39 +241,96 @@ namespace TorraTia.Licensing
 				this.result = value;
 			}
 		}
+		/// <summary>
+		/// Shows the dialog modally and returns the button the user left it with.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public new EvaluationDialogResult ShowDialog()
 		{
+			base.ShowDialog();
 			return this.result;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public new EvaluationDialogResult ShowDialog(IWin32Window owner)
 		{
+			base.ShowDialog(owner);
 			return this.result;
 		}
+		/// <summary>
+		/// Grows the window so the whole message shows above the buttons.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void ResizeForm()
 		{
+			int needed = this.messageLabel.GetPreferredSize(new System.Drawing.Size(this.messageLabel.Width, 0)).Height;
+			if (needed > this.messageLabel.Height)
+			{
+				int grow = needed - this.messageLabel.Height;
+				this.messageLabel.Height = needed;
+				this.Height += grow;
+				foreach (Control control in new Control[] { this.evaluationDaysLabel, this.continueButton, this.installLicenseButton, this.exitButton })
+				{
+					control.Top += grow;
+				}
+			}
 		}
+		/// <summary>
+		/// Shows the days left. An expired evaluation can't be continued; during an extended trial
+		/// Continue is enabled only after the extended trial delay.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
+			this.result = EvaluationDialogResult.Exit;
+			this.timerTicks = 0;
+			this.daysRemaining = this.evaluationMonitor.TrialDays + this.evaluationMonitor.ExtendedTrialDays - this.evaluationMonitor.DaysInUse;
+			if (this.evaluationMonitor.Expired)
+			{
+				this.daysRemaining = 0;
+				this.evaluationDaysLabel.Text = Resources.EvaluationExpired;
+				this.continueButton.Enabled = false;
+				this.evaluationTimer.Enabled = false;
+			}
+			else
+			{
+				this.evaluationDaysLabel.Text = String.Format(Resources.EvaluationDaysRemaining, this.daysRemaining);
+				this.continueButton.Enabled = !this.evaluationMonitor.InExtendedTrial || this.extendedTrialDelay <= TimeSpan.Zero;
+				this.evaluationTimer.Enabled = !this.continueButton.Enabled;
+			}
+			this.ResizeForm();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnInstallLicense(object sender, System.EventArgs e)
 		{
+			this.result = EvaluationDialogResult.InstallLicense;
+			this.Close();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnContinueEvaluation(object sender, EventArgs e)
 		{
+			if (this.evaluationMonitor.Expired)
+			{
+				return;
+			}
+			this.result = EvaluationDialogResult.Continue;
+			this.Close();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnExit(object sender, EventArgs e)
 		{
+			this.result = EvaluationDialogResult.Exit;
+			this.Close();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnEvaluationTimerTick(object sender, EventArgs e)
 		{
+			this.timerTicks++;
+			if (!this.evaluationMonitor.Expired && TimeSpan.FromMilliseconds((double)this.timerTicks * this.evaluationTimer.Interval) >= this.extendedTrialDelay)
+			{
+				this.continueButton.Enabled = true;
+				this.evaluationTimer.Enabled = false;
+			}
 		}
 	}
 }

@@ -274,9 +274,9 @@ namespace TorraTia.Licensing
 		{
 			SHA1 sha = new SHA1CryptoServiceProvider();
 			byte[] hash = sha.ComputeHash(data);
-			// The hash algorithm is named by the provider's full type name, which must match the
-			// SHA1 digest computed above.
-			byte[] signature = RSAProvider.SignHash(hash,sha.GetType().FullName);
+			// The hash algorithm is named by its OID, which must match the SHA1 digest computed
+			// above (Mono knows the algorithm by OID, not by the provider's type name).
+			byte[] signature = RSAProvider.SignHash(hash,CryptoConfig.MapNameToOID("SHA1"));
 			return signature;
 		}
 		public bool VerifyData(byte[] data, byte[] signature)
@@ -285,7 +285,7 @@ namespace TorraTia.Licensing
 			byte[] hash = sha.ComputeHash(data);
 			// Uses RSAProvider from the base class, not ServerRSAProvider; returns false when the
 			// signature does not match.
-			return RSAProvider.VerifyHash(hash,sha.GetType().FullName,signature);
+			return RSAProvider.VerifyHash(hash,CryptoConfig.MapNameToOID("SHA1"),signature);
 		}
 		#endregion
 		#region Public Properties
