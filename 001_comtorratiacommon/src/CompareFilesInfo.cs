@@ -1,12 +1,12 @@
 namespace com.torratia.common
 {
     /// <summary>
-    /// Chooses which file property a comparison uses: the name, the last write time, or the size in
-    /// bytes.
+    /// Chooses which file property a comparison uses: the creation time, the size in bytes, or the
+    /// name.
     /// </summary>
     public enum CompareMetricTypes
     {
-        FileName, LastWriteTime, Size
+        CreationTime, Length, Name
     }
 
     /// <summary>
@@ -14,6 +14,6 @@ namespace com.torratia.common
     /// </summary>
     public enum CompareDirectionTypes
     {
-        Ascending, Descending
+        Ascending, Descending, DescendingLessFileExt
     }
 }

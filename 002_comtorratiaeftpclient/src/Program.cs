@@ -81,6 +81,28 @@ namespace com.torratia.eftp.client
                     {
                         Application.EnableVisualStyles();
                         Application.SetCompatibleTextRenderingDefault(false);
+
+                        // The licence: without a valid one the program runs as the evaluation and
+                        // stops when it has expired or the user exits.
+                        AuthenticatedLicenseProvider licensing = new AuthenticatedLicenseProvider(LICENSE_PARAMETERS, _licenseFile);
+                        _license = licensing.LoadLicenseFile(_licenseFile);
+                        if (_license == null || licensing.AuthenticationStatus != AuthenticationStatus.Authenticated)
+                        {
+                            EvaluationDialog evaluation = new EvaluationDialog(Application.ProductName, Application.ProductName);
+                            evaluation.TrialDays = 30;
+                            EvaluationDialogResult choice = evaluation.ShowDialog();
+                            if (choice == EvaluationDialogResult.InstallLicense)
+                            {
+                                AuthenticatedLicenseInstallForm install = new AuthenticatedLicenseInstallForm();
+                                install.LicenseProvider = licensing;
+                                _license = install.ShowDialog(Application.ProductName, _licenseFile, _license);
+                                if (licensing.AuthenticationStatus != AuthenticationStatus.Authenticated)
+                                    return;
+                            }
+                            else if (choice != EvaluationDialogResult.Continue)
+                                return;
+                        }
+
                         // Settings and data must be loaded before the window is built, since the
                         // window reads EmailData and the queue document.
                         LoadSettings();

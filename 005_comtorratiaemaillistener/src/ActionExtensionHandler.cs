@@ -23,6 +23,18 @@ namespace com.torratia.emaillistener
         public ActionExtensionHandler(ProcessEmail processEmail)
         {
             _processEmail = processEmail;
+            // request handlers: types of the loaded plug-in assemblies implementing IExtensionHandler
+            _recognizedActions = new List<Type>();
+            foreach (System.Reflection.Assembly assembly in _processEmail.PlugInAssemblies)
+            {
+                foreach (Type type in ProcessEmail.GetLoadableTypes(assembly))
+                {
+                    if (typeof(IExtensionHandler).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+                    {
+                        _recognizedActions.Add(type);
+                    }
+                }
+            }
         }
 
         private void CreateListenerDirectory()

@@ -28,7 +28,8 @@ namespace com.torratia.emaillistener
 
         public AttachmentEventArgs(AttachmentAction attachmentDirection)
         {
-            return;
+            AttachmentDirection = attachmentDirection;
+            AttachmentItems = new AttachmentItemList();
         }
         
     }

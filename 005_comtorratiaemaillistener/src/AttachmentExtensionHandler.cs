@@ -1,4 +1,3 @@
-using com.torratia.appupdaterclient;
 using System;
 using System.Collections.Generic;
 using System.ServiceProcess;
@@ -10,9 +9,6 @@ using System.ComponentModel.Design.Serialization;
 
 //Chilkat
 using Chilkat;
-using com.torratia.emaillistener.Email;
-using Crypto = com.torratia.emaillistener.Utils.Encryption;
-using EmailListenerComponentTracer = com.torratia.emaillistener.Email.Persist.EmailListenerComponentTracer;
 
 namespace com.torratia.emaillistener
 {
@@ -35,7 +31,37 @@ namespace com.torratia.emaillistener
 
         private void LoadHandler()
         {
-            
+            _types = new List<Type>();
+            Names = new List<string>();
+            foreach (Type type in _processEmail.PendingPlugInTypes)
+            {
+                // action plug-ins share this base; ProcessEmail loads those itself
+                if ((typeof(AttachmentExtensionBase).IsAssignableFrom(type) && !typeof(ActionExtensionBase).IsAssignableFrom(type))
+                    || typeof(com.torratia.emaillistener.extensions.SecurityExtensionBase).IsAssignableFrom(type))
+                {
+                    try
+                    {
+                        object extension = Activator.CreateInstance(type);
+                        if (extension is AttachmentExtensionBase)
+                        {
+                            ((AttachmentExtensionBase)extension).Initialize(type.Name);
+                            ((AttachmentExtensionBase)extension).Subscribe(_processEmail);
+                            Names.Add(((AttachmentExtensionBase)extension).Name);
+                        }
+                        else
+                        {
+                            ((com.torratia.emaillistener.extensions.SecurityExtensionBase)extension).Initialize(type.Name);
+                            ((com.torratia.emaillistener.extensions.SecurityExtensionBase)extension).Subscribe(_processEmail);
+                            Names.Add(((com.torratia.emaillistener.extensions.SecurityExtensionBase)extension).Name);
+                        }
+                        _types.Add(type);
+                    }
+                    catch (Exception ex)
+                    {
+                        _processEmail.WriteToLog("Unable to load attachment extension " + type.FullName + ": " + ex, System.Diagnostics.EventLogEntryType.Error);
+                    }
+                }
+            }
         }
 
         /// <summary>

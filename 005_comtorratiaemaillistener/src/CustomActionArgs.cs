@@ -4,14 +4,12 @@ using System.Net.Mail;
 namespace com.torratia.emaillistener
 {
     /// <summary>
-    /// Built from a mail message, but the constructor keeps nothing, so an instance carries no data
-    /// from it.
+    /// Built from a mail message, which it carries to the custom extensions.
     /// </summary>
     public class CustomActionArgs
     {
-        /// <summary>
-        /// The message argument is accepted and discarded.
-        /// </summary>
-        public CustomActionArgs(TorraTiaMailMessage message) { }
+        public TorraTiaMailMessage Message;
+
+        public CustomActionArgs(TorraTiaMailMessage message) { Message = message; }
     }
 }

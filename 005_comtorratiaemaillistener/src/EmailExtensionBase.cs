@@ -8,11 +8,12 @@ using Chilkat;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Net.Security;
-using TorraTia;
 using com.torratia.emaillibrary;
 using System.Diagnostics;
 using com.torratia.emaillistener.schema;
 using com.torratia.logginghandler;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
+using System.IO;
 
 namespace com.torratia.emaillistener
 {
@@ -59,6 +60,20 @@ namespace com.torratia.emaillistener
         /// </summary>
         public event OnPercentDoneSendEventHandler OnPercentDoneSend;
 
+        /// <summary>
+        /// Raised towards the host (ProcessEmail.emailExtension_EmailWarning, _EmailRead,
+        /// _EmailIncomingTrace, _EmailOutgoingTrace).
+        /// </summary>
+        public event EmailWarningHandler EmailWarning;
+        public event EmailExtension_EmailReadHandler EmailRead;
+        public event EmailTraceHandler EmailIncomingTrace;
+        public event EmailTraceHandler EmailOutgoingTrace;
+
+        /// <summary>
+        /// Subject of the message SendTestEmail sends and ReceiveTestEmail looks for.
+        /// </summary>
+        protected const string TestEmailSubject = "EFTP Test Email";
+
         //Public Event Handlers
         public abstract void EmailAccountAssign(string serverAddress, int serverPort, bool useSSL, string userName, string userPassword, int readTimeOutSeconds, int numDaysBack, out string errorMessage);
         public abstract void DeleteEmail(String messageID, out string errorMessage);
@@ -80,26 +95,151 @@ namespace com.torratia.emaillistener
         string thirdValue;
         Chilkat.MailMan mailMan = new Chilkat.MailMan();
         System.ComponentModel.BackgroundWorker backgroundWorker;
+        SavedEmail currentSavedEmail;
+        readonly System.Collections.Generic.Queue<SavedEmail[]> pendingSends = new System.Collections.Generic.Queue<SavedEmail[]>();
 
         private BackgroundWorker CreateBackgroundWorker()
         {
-            return null;
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.WorkerReportsProgress = true;
+            worker.WorkerSupportsCancellation = true;
+            worker.DoWork += new DoWorkEventHandler(BackgroundWorkerDoWork);
+            worker.ProgressChanged += new ProgressChangedEventHandler(BackgroundWorkerProgressChanged);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(BackgroundWorkerCompleted);
+            return worker;
         }
 
         private void BackgroundWorkerStarted(object sender, System.EventArgs e)
         {
+            OnEmailOutgoingTrace("Sending saved emails");
         }
 
         private void BackgroundWorkerProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
+            OnPercentDoneSendEventHandler handler = OnPercentDoneSend;
+            if (handler != null)
+            {
+                handler(this, new SendProgressChangedEventArgs(e.ProgressPercentage, e.UserState));
+            }
         }
 
         private void BackgroundWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            smtpClient_AllEmailsSent(this, new AsyncCompletedEventArgs(e.Error, e.Cancelled, e.Error == null && !e.Cancelled ? e.Result : null));
+            lock (pendingSends)
+            {
+                if (pendingSends.Count > 0 && !backgroundWorker.IsBusy)
+                {
+                    BackgroundWorkerStarted(this, EventArgs.Empty);
+                    backgroundWorker.RunWorkerAsync(pendingSends.Dequeue());
+                }
+            }
         }
 
+        /// <summary>
+        /// Sends each saved email (e.Argument, a SavedEmail[]) over the SMTP server stored with it.
+        /// </summary>
         private void BackgroundWorkerDoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            SavedEmail[] savedEmails = (SavedEmail[])e.Argument;
+            foreach (SavedEmail savedEmail in savedEmails)
+            {
+                if (backgroundWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                currentSavedEmail = savedEmail;
+                Exception error = null;
+                try
+                {
+                    TorraTiaMailMessage message = new TorraTiaMailMessage();
+                    message.SetEmlContent(File.ReadAllText(savedEmail.MessagePath));
+                    if (String.IsNullOrEmpty(message.FromAddress))
+                    {
+                        message.SetFromAddress(savedEmail.FromEmailAddress);
+                    }
+                    string errorMessage;
+                    Send(mailMan, savedEmail.ServerAddress, savedEmail.ServerPort, savedEmail.UseSSL, savedEmail.UserID, savedEmail.Password, message, out errorMessage);
+                    if (errorMessage.Length > 0)
+                    {
+                        error = new Exception(errorMessage);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                if (savedEmail.ResponseMessages == null)
+                {
+                    savedEmail.ResponseMessages = new System.Collections.Generic.List<string>();
+                }
+                savedEmail.SendState = error == null ? SavedEmail.SendStateType.Success : SavedEmail.SendStateType.Failed;
+                savedEmail.MessageException = error;
+                savedEmail.ResponseMessages.Add(error == null ? "Sent" : error.Message);
+                smtpClient_SendCompleted(this, new AsyncCompletedEventArgs(error, false, savedEmail));
+            }
+            currentSavedEmail = null;
+            e.Result = savedEmails;
+        }
+
+        /// <summary>
+        /// Sends a message over SMTP with the given outgoing server settings; errorMessage is "" on
+        /// success. No login is made when serverUserID is empty.
+        /// </summary>
+        protected void Send(Chilkat.MailMan smtp, string serverAddress, int serverPort, bool useSSL, string serverUserID, string serverPassword, TorraTiaMailMessage message, out string errorMessage)
+        {
+            smtp.SmtpHost = serverAddress;
+            smtp.SmtpPort = serverPort;
+            smtp.SmtpSsl = useSSL;
+            smtp.SmtpUsername = serverUserID ?? "";
+            smtp.SmtpPassword = serverPassword ?? "";
+            OnEmailOutgoingTrace(String.Format("Sending \"{0}\" to {1} over {2}:{3}", message.Subject, String.Join(", ", message.Recipients), serverAddress, serverPort));
+            if (smtp.SendEmail(ConvertToChilkatEmail(message)))
+            {
+                errorMessage = "";
+            }
+            else
+            {
+                errorMessage = smtp.LastErrorText;
+                OnEmailWarning("Email send error", errorMessage);
+            }
+        }
+
+        protected void OnEmailWarning(string warningText, string response)
+        {
+            EmailWarningHandler handler = EmailWarning;
+            if (handler != null)
+            {
+                handler(this, warningText, response);
+            }
+        }
+
+        protected void OnEmailRead(int emailID, int numberOfEmails)
+        {
+            EmailExtension_EmailReadHandler handler = EmailRead;
+            if (handler != null)
+            {
+                handler(this, emailID, numberOfEmails);
+            }
+        }
+
+        protected void OnEmailIncomingTrace(string traceText)
+        {
+            EmailTraceHandler handler = EmailIncomingTrace;
+            if (handler != null)
+            {
+                handler(this, traceText);
+            }
+        }
+
+        protected void OnEmailOutgoingTrace(string traceText)
+        {
+            EmailTraceHandler handler = EmailOutgoingTrace;
+            if (handler != null)
+            {
+                handler(this, traceText);
+            }
         }
 
         /// <summary>
@@ -115,7 +255,7 @@ namespace com.torratia.emaillistener
 
         public static int GetEnumValue(Type enumType, string enumName)
         {
-            return 0;
+            return (int)Enum.Parse(enumType, enumName, true);
         }
 
         /// <summary>
@@ -123,7 +263,11 @@ namespace com.torratia.emaillistener
         /// </summary>
         public virtual void Initialize(string name)
         {
-           
+            if (backgroundWorker == null)
+            {
+                backgroundWorker = CreateBackgroundWorker();
+                mailMan.OnPercentDone += new Chilkat.MailPercentDoneEventHandler(MailManPercentDone);
+            }
         }
 
         /// <summary>
@@ -144,119 +288,45 @@ namespace com.torratia.emaillistener
         /// <returns></returns>
         private Chilkat.Email ConvertToChilkatEmail(TorraTiaMailMessage message)
         {
-            // Created before the try so the catch can still return it; a failure partway through
-            // yields a partly filled email, not null.
+            // A copy of the whole message (headers, bodies, attachments), so the caller's message
+            // does not get the X-Mailer header.
             Chilkat.Email email = new Chilkat.Email();
-            try
-            {
-                // With a null message or no sender, nothing is copied and an empty email is
-                // returned.
-                if (message != null && message.From != null)
-                {
-                    //Set the subject
-                    email.Subject = message.Subject;
-                    email.EmbedDateHeader = message.EmbedDateHeader;
-                    //Make all the BCCs
-                    if (message.Bcc.Count > 0)
-                    {
-                        foreach (TorraTiaMailAddress address in message.Bcc)
-                        {
-                            // Addresses with an empty Address are skipped in every list, so blank
-                            // rows never reach the email.
-                            if (!String.IsNullOrEmpty(address.Address))
-                            {
-                                email.AddBcc(address.DisplayName, address.Address);
-                            }
-                        }
-                    }
-                    //Make all the CCs
-                    if (message.CC.Count > 0)
-                    {
-                        foreach (TorraTiaMailAddress address in message.CC)
-                        {
-                            if (!String.IsNullOrEmpty(address.Address))
-                            {
-                                email.AddCC(address.DisplayName, address.Address);
-                            }
-                        }
-                    }
-                    //Set From
-                    if (message.From != null)
-                    {
-                        TorraTiaMailAddress address = message.From;
-                        if (!String.IsNullOrEmpty(address.Address))
-                        {
-                            email.AddFrom(address.DisplayName, address.Address);
-                        }
-                    }
-
-                    //Set Reply To
-                    if (message.ReplyTo != null)
-                    {
-                        TorraTiaMailAddress address = message.ReplyTo;
-                        if (!String.IsNullOrEmpty(address.Address))
-                        {
-                            // Only the address is kept for Reply-To; its display name is dropped.
-                            email.ReplyTo = address.Address;
-                        }
-                    }
-
-                    //Set To
-                    if (message.To.Count > 0)
-                    {
-                        foreach (TorraTiaMailAddress address in message.To)
-                        {
-                            if (!String.IsNullOrEmpty(address.Address))
-                            {
-                                email.AddTo(address.DisplayName, address.Address);
-                            }
-                        }
-                    }
-
-                    //Process body parts
-                    if (message.BodyParts.Count > 0)
-                    {
-                        foreach (SavedAttachment savedAttachment in message.BodyParts)
-                        {
-                            // Each non-empty part replaces the body set before it, so when there
-                            // are several parts the last one decides the body.
-                            if (!String.IsNullOrEmpty(savedAttachment.Body))
-                            {
-                                //Get the encoding and determine the email type
-                                System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(savedAttachment.CharSet);
-                                if (savedAttachment.EmailType == StaticDefaults.EmailType.HTML)
-                                {
-                                    //Set the email body
-                                    email.SetHtmlBody(encoding.GetString(encoding.GetBytes(savedAttachment.Body)));
-                                }
-                                else
-                                {
-                                    //Set the email body
-                                    email.SetHtmlBody(encoding.GetString(encoding.GetBytes(savedAttachment.Body)));
-                                }
-                            }
-                        }
-                    }
-
-                    //Add the X-Mailer header
-                    email.AddCustomHeader(XMailerHeaderKey, XMailerHeaderValue);
-                }
-                return email;
-            }
-            catch (Exception errmsg)
-            {
-                // Logged as a send error because conversion runs as part of sending.
-                TorraTia.Log.Write(TorraTia.StaticText.cSTaticTextEmailListenerTitle + " Email send error!" + "\r\n" + "Error:" + "\r\n" + errmsg.ToString(), "Error");
-                return email;
-            }
+            email.SetEmlContent(message.GetEml());
+            //Add the X-Mailer header
+            email.AddCustomHeader(XMailerHeaderKey, XMailerHeaderValue);
+            return email;
         }
 
         private void MailManPercentDone(object sender, Chilkat.MailPercentDoneEventArgs e)
         {
+            // Runs on the worker thread; ReportProgress hands it to the thread that started the send.
+            if (backgroundWorker != null && backgroundWorker.IsBusy)
+            {
+                backgroundWorker.ReportProgress(e.PercentDone, currentSavedEmail);
+            }
         }
 
+        /// <summary>
+        /// Sends the saved emails on the background worker; while a send is running they wait
+        /// for it to finish.
+        /// </summary>
         public void SendEmailAsync(SavedEmail[] savedEmails)
         {
+            Initialize(Name);
+            if (savedEmails == null || savedEmails.Length == 0)
+            {
+                return;
+            }
+            lock (pendingSends)
+            {
+                if (backgroundWorker.IsBusy)
+                {
+                    pendingSends.Enqueue(savedEmails);
+                    return;
+                }
+                BackgroundWorkerStarted(this, EventArgs.Empty);
+                backgroundWorker.RunWorkerAsync(savedEmails);
+            }
         }
 
         /// <summary>
@@ -268,32 +338,42 @@ namespace com.torratia.emaillistener
         {
             try
             {
-                // WriteXml first writes plain XML to filePath, which is then read back and
-                // overwritten with the encrypted text. If a later step fails, the plain XML stays
-                // on disk.
-                providerTable.WriteXml(filePath);
-                System.IO.StreamReader reader = new System.IO.StreamReader(filePath);
-                System.String text = reader.ReadToEnd();
-                reader.Close();
-                //Encrypt password
-                text = EncryptionHandler.Encrypt(EncryptionHandler.Encrypt(text, StaticDefaults.cenKryptA), StaticDefaults.cenKryptP);
-                //Encrypt username
-                text = EncryptionHandler.Encrypt(EncryptionHandler.Encrypt(text, StaticDefaults.cenKryptA), StaticDefaults.cenKryptU);
-                System.IO.StreamWriter file = new System.IO.StreamWriter(filePath);
-                file.Write(text);
-                file.Close();
+                // The whole table (user names and passwords included) is stored encrypted.
+                System.IO.StringWriter writer = new System.IO.StringWriter();
+                providerTable.WriteXml(writer);
+                System.IO.File.WriteAllText(filePath, Common.Encrypt(writer.ToString()));
             }
             catch (Exception errmsg)
             {
                 // Errors are logged and not rethrown, so callers cannot tell whether the file was
                 // saved.
-                System.String errorMessage = StaticText.cSTaticTextEmailListenerTitle + " Email save settings error!" + "\r\n" + "error:" + "\r\n" + errmsg.ToString();
-                TorraTia.Log.Write(errorMessage, "Error");
+                Logger.Write("Email save settings error!" + "\r\n" + "error:" + "\r\n" + errmsg.ToString(), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
             }
         }
 
+        /// <summary>
+        /// Sends a test message from the account's address to itself over its outgoing server;
+        /// Passed and EmailServerErrorMessage tell the result.
+        /// </summary>
         public void SendTestEmail(TestEmailEventArgs testEmailEventArgs)
         {
+            EmailSettingsEventArgs settings = testEmailEventArgs.Emailsettings;
+            try
+            {
+                TorraTiaMailMessage message = new TorraTiaMailMessage(settings.EmailAddress, settings.EmailAddress);
+                message.Subject = TestEmailSubject;
+                message.SetBody("This message was sent to test the email account settings.");
+                string userID = settings.OutgoingRequiresAuthentification ? settings.OutgoingUserID : "";
+                string errorMessage;
+                Send(new Chilkat.MailMan(), settings.ServerOutgoingAddress, settings.ServerOutgoingPort, settings.OutgoingUseSSL, userID, settings.OutgoingPassword, message, out errorMessage);
+                testEmailEventArgs.Passed = errorMessage.Length == 0;
+                testEmailEventArgs.EmailServerErrorMessage = errorMessage;
+            }
+            catch (Exception ex)
+            {
+                testEmailEventArgs.Passed = false;
+                testEmailEventArgs.EmailServerErrorMessage = ex.Message;
+            }
         }
     }
 }

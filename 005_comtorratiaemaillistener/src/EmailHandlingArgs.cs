@@ -10,6 +10,11 @@ namespace com.torratia.emaillistener
     public class EmailHandlingArgs : EventArgs
     {
         /// <summary>
+        /// The message
+        /// </summary>
+        public TorraTiaMailMessage Message;
+
+        /// <summary>
         /// The filters
         /// </summary>
         public EmailFilters Filters;
@@ -40,7 +45,10 @@ namespace com.torratia.emaillistener
         /// <param name="message">The message.</param>
         /// <param name="messageRead">if set to <c>true</c> [message read].</param>
         public EmailHandlingArgs(TorraTiaMailMessage message, bool messageRead)
-        { }
+        {
+            Message = message;
+            MessageRead = messageRead;
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="EmailHandlingArgs" /> class.
@@ -49,6 +57,10 @@ namespace com.torratia.emaillistener
         /// <param name="filters">The filters.</param>
         /// <param name="matchFound">if set to <c>true</c> [match found].</param>
         public EmailHandlingArgs(TorraTiaMailMessage message, EmailFilters filters, bool matchFound)
-        { }
+        {
+            Message = message;
+            Filters = filters;
+            MatchFound = matchFound;
+        }
     }
 }

@@ -22,13 +22,19 @@ namespace com.torratia.emaillistener
         /// </summary>
         /// <param name="error"></param>
         public EmailMessageExceptionArgs(Exception error)
-        { }
+        {
+            Error = error;
+            Message = error.Message;
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="EmailMessageExceptionArgs"/> class.
         /// </summary>
         /// <param name="message">The message.</param>
         public EmailMessageExceptionArgs(string message)
-        { }
+        {
+            Message = message;
+            Error = new Exception(message);
+        }
     }
 }

@@ -46,5 +46,10 @@ namespace com.torratia.emaillistener
 
         public EmailExtensionBase.EmailReadStatusType EmailReadStatus;
 
+        /// <summary>
+        /// POP, IMAP... (ServerID = a name of EmailServerType).
+        /// </summary>
+        public ServerType EmailServerType;
+
     }
 }

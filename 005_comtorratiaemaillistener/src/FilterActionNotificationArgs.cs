@@ -1,7 +1,7 @@
 #region
 
 using System;
-using com.torratia.emaillibrary.ActionValues;
+using static com.torratia.emaillibrary.ActionValues;
 
 #endregion
 
@@ -12,8 +12,11 @@ namespace com.torratia.emaillistener
     /// </summary>
     public class FilterActionNotificationArgs : EventArgs
     {
+        public ActionListEnum ActionItemType;
+
         public FilterActionNotificationArgs(ActionListEnum actionItemType)
         {
+            ActionItemType = actionItemType;
         }
     }
 }

@@ -38,7 +38,15 @@ namespace com.torratia.emaillistener
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         public static global::System.Resources.ResourceManager ResourceManager
         {
-            get { return null; }
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("com.torratia.emaillistener.ListenerResources", typeof(ListenerResources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
         }
 
         /// <summary>
@@ -48,18 +56,17 @@ namespace com.torratia.emaillistener
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         public static global::System.Globalization.CultureInfo Culture
         {
-            get { return null; }
-            set { }
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
         }
 
         /// <summary>
         ///     <para>Looks up a localized string similar to
-        ///         &lt;%SUBJECT%&gt;.
-        ///         To ensure messages are recieved in a timely fashion, add your mailservice to your autorespond allow list.&lt;br&gt; This system does NOT respond to any other email service addresses other than the AutoRespond service!.</para>
+        ///         No email provider plug-in is installed. Install the email provider extension (EFTP_Server_CoreExtensions) from the Extensions window..</para>
         /// </summary>
         public static string NoEmailPlugin
         {
-            get { return ""; }
+            get { return ResourceManager.GetString("NoEmailPlugin", resourceCulture); }
         }
     }
 }

@@ -5,7 +5,7 @@ using com.torratia.emaillistener.Properties;
 using System.Configuration.Install;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
-using Licensing;
+using static com.torratia.emaillistener.Licensing;
 
 namespace com.torratia.emaillistener
 {

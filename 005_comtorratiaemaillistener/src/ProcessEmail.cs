@@ -8,8 +8,15 @@ using System.Threading;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net.Sockets;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener.extensions;
+using com.torratia.emaillistener.shared;
+using com.torratia.logginghandler;
 
 namespace com.torratia.emaillistener
 {
@@ -22,12 +29,13 @@ namespace com.torratia.emaillistener
         /// Set from outside the class; selects which loaded email assembly type is in use.
         /// </summary>
         public System.Type CurrentEmailAssembly;
-        public List<Type> LoadedEmailAssemblies;
+        public List<Type> LoadedEmailAssemblies = new List<Type>();
         public string ApplicationName = null;
         private ActionExtensionHandler _LoadedActionExtensions = null;
         private CustomExtensionHandler _LoadedCustomExtensions = null;
         private EmailExtensionHandler _LoadedEmailExtensions = null;
         private ReplyExtensionHandler _LoadedReplyExtensions = null;
+        private AttachmentExtensionHandler _LoadedAttachmentExtensions = null;
         private string _filterValue;
         public string EmailAddress;
         private bool _ErrorOccuring = false;
@@ -41,20 +49,60 @@ namespace com.torratia.emaillistener
         public EmailDataHandler emailLibraryHandler = null;
         public List<PropertiesWindowBase> PropertiesWindows;
         public List<PlugInAttribute> ExtensionsLoaded;
+        /// <summary>
+        /// Account the extension handlers are created for.
+        /// </summary>
+        public int InstallingAccount;
+        /// <summary>
+        /// Base folder of the listener's data (outbox, extension replies):
+        /// ApplicationData\TorraTia.com\&lt;ApplicationName&gt;.
+        /// </summary>
+        public string EmailBaseDirectory;
         #endregion
 
         #region Private
         private EmailExtensionBase.EmailReadStatusType _emailExtensionReadStatus;
         /// <summary>
-        /// A Windows Forms timer raises Tick on the UI thread that created it. tmr_Tick therefore
-        /// runs without cross-thread marshalling.
+        /// The outbox timer. A System.Timers timer raises Elapsed on a pool thread, so it also runs
+        /// in the service and in processes without a display.
         /// </summary>
-        private System.Windows.Forms.Timer tmr;
+        private System.Timers.Timer tmr;
         /// <summary>
         /// Tracks whether tmr has been started, so the timer is not started twice.
         /// </summary>
         private bool timerStarted = false;
+        private readonly object _outboxLock = new object();
+        /// <summary>
+        /// One check at a time per host (the provider subscribed belongs to the account being checked).
+        /// </summary>
+        private readonly object _checkEmailLock = new object();
+        /// <summary>
+        /// Saved emails handed to the provider and not finished yet (by ServerDataPath), so a
+        /// tick never sends one twice.
+        /// </summary>
+        private readonly HashSet<string> _outboxSending = new HashSet<string>();
+        private volatile bool _cancelProcessing;
+        private EmailServerType _emailServer;
+        private const int ReadTimeOutSeconds = 30;
+        private const double OutboxInterval = 5000;
+        private const double OutboxRetryInterval = 60000;
+        /// <summary>
+        /// Counters per action (and filter matches), reported by GetServerStats.
+        /// </summary>
+        private readonly Dictionary<ActionValues.ActionListEnum, int> _processHistory = new Dictionary<ActionValues.ActionListEnum, int>();
+        private int _numberOfEmails;
+        private int _numberOfErrors;
+        private readonly Dictionary<string, Licensing> _licensing = new Dictionary<string, Licensing>();
+        internal ExtensionLogger logger;
+        /// <summary>
+        /// Plug-in assemblies and [PlugIn] types found so far, and the ones found by the current scan.
+        /// </summary>
+        internal List<Assembly> PlugInAssemblies = new List<Assembly>();
+        internal List<Type> PlugInTypes = new List<Type>();
+        internal List<Type> PendingPlugInTypes = new List<Type>();
+        private readonly Dictionary<Type, PlugInAttribute> _pendingAttributes = new Dictionary<Type, PlugInAttribute>();
         #endregion
+
         #region Events
         public event EventDelegates.EmailHandlingEvent HandlingEmailNotification;
         public event EventDelegates.CheckingEmailStatusEvent CheckingEmailStatus;
@@ -117,45 +165,82 @@ namespace com.torratia.emaillistener
         /// <returns>Boolean if valid</returns>
         public static bool IsValidEmailAddress(string sEmail)
         {
-            return true;
+            if (string.IsNullOrWhiteSpace(sEmail))
+            {
+                return false;
+            }
+            try
+            {
+                MailAddress mailAddress = new MailAddress(sEmail.Trim());
+                return mailAddress.Address == sEmail.Trim() && mailAddress.Host.Length > 0 && mailAddress.User.Length > 0;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
         }
 
         public void AddExtensionsLoaded(PlugInAttribute plugInAttribute)
         {
+            if (!ExtensionsLoaded.Contains(plugInAttribute))
+            {
+                ExtensionsLoaded.Add(plugInAttribute);
+            }
+            if (ExtensionLoaded != null)
+            {
+                ExtensionLoaded(this, plugInAttribute);
+            }
         }
 
         public void AddActionValue(com.torratia.emaillibrary.ActionObject actionObject)
         {
+            if (ActionValues.ActionObjects != null && !ActionValues.ActionObjects.Exists(a => a.ID == actionObject.ID))
+            {
+                ActionValues.ActionObjects.Add(actionObject);
+            }
         }
 
         public EmailServerType EmailServer
         {
             get
             {
-                return default(EmailServerType);
+                return _emailServer;
             }
         }
 
         public bool ExtensionNameFound(string name)
         {
-            return true;
+            return ExtensionsLoaded.Exists(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         public bool ExtensionIDFound(string id)
         {
-            return true;
+            return !string.IsNullOrEmpty(id) && ExtensionsLoaded.Exists(p => string.Equals(p.ID, id, StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>
+        /// Asks HasValidLicenseEvent when the host answers it; otherwise the licence state the
+        /// plug-in's licensing component reported (none reported: not valid).
+        /// </summary>
         public bool HasValidLicense(string plugInID)
         {
-            return true;
+            HasValidLicenseEventHandler handler = HasValidLicenseEvent;
+            if (handler != null)
+            {
+                return handler(this, plugInID);
+            }
+            PlugInAttribute plugIn = ExtensionsLoaded.Find(p => string.Equals(p.ID, plugInID, StringComparison.OrdinalIgnoreCase));
+            return plugIn != null && plugIn.LicenseState != Licensing.LicenseStateEnum.NoAccess;
         }
 
+        /// <summary>
+        /// True when a file-transfer extension subscribed to FileTransferActionHandling.
+        /// </summary>
         public bool FileTransferHandlerExist
         {
             get
             {
-                return true;
+                return FileTransferActionHandling != null;
             }
         }
         #endregion
@@ -168,6 +253,7 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void smtpClient_AllEmailsSent(object sender, AsyncCompletedEventArgs e)
         {
+            WriteToLog("Saved emails sent" + (e != null && e.Error != null ? ": " + e.Error.Message : "."), Categories.EXTENSION_CATEGORY, EventLogEntryType.Information);
         }
 
         /// <summary>
@@ -176,67 +262,385 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void smtpClient_SendCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            SavedEmail savedEmail = (e != null ? e.UserState as SavedEmail : null) ?? sender as SavedEmail;
+            if (savedEmail == null)
+            {
+                return;
+            }
+            lock (_outboxSending)
+            {
+                _outboxSending.Remove(savedEmail.ServerDataPath ?? "");
+            }
+            if (e.Error == null && !e.Cancelled)
+            {
+                savedEmail.SendState = SavedEmail.SendStateType.Success;
+                string errorMessage;
+                DeleteEmailFromDisk(savedEmail, out errorMessage);
+            }
+            else
+            {
+                savedEmail.SendState = SavedEmail.SendStateType.Failed;
+                savedEmail.MessageException = e.Error;
+                WriteToLog("Unable to send saved email " + savedEmail.MessagePath + ": " + (e.Error != null ? e.Error.Message : "cancelled"), EventLogEntryType.Warning);
+            }
         }
         #endregion
 
         public ProcessEmail()
         {
+            ExtensionsLoaded = new List<PlugInAttribute>();
+            PropertiesWindows = new List<PropertiesWindowBase>();
+            logger = new ExtensionLogger(this);
+            ExtensionHandlerBase._logger = logger;
+            tmr = new System.Timers.Timer(OutboxInterval);
+            tmr.AutoReset = false;
+            tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
+            AppDomain.CurrentDomain.AssemblyResolve -= ResolveLoadedAssembly;
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveLoadedAssembly;
         }
 
         #region Licensing
+        /// <summary>
+        /// Sink for a licensing component: keeps its state for the plug-in it belongs to
+        /// (ComponentID = the plug-in's ID) and hands it to the host.
+        /// </summary>
         public void LicenseComponentInitiated(object source, Licensing licensing)
         {
+            if (licensing == null)
+            {
+                return;
+            }
+            lock (_licensing)
+            {
+                _licensing[licensing.ComponentID ?? ""] = licensing;
+            }
+            foreach (PlugInAttribute plugIn in ExtensionsLoaded)
+            {
+                ApplyLicensing(plugIn);
+            }
+            if (LicenseComponentInitiatedEvent != null)
+            {
+                LicenseComponentInitiatedEvent(source, licensing);
+            }
+        }
+
+        private void ApplyLicensing(PlugInAttribute plugIn)
+        {
+            Licensing licensing;
+            lock (_licensing)
+            {
+                if (string.IsNullOrEmpty(plugIn.ID) || !_licensing.TryGetValue(plugIn.ID, out licensing))
+                {
+                    return;
+                }
+            }
+            plugIn.LicenseState = licensing.LicenseState;
+            plugIn.LicenseKey = licensing.LicenseKey;
         }
         #endregion
 
+        /// <summary>
+        /// Creates the property windows (PropertiesWindowBase plug-ins) found by the last scan.
+        /// </summary>
         private void BuildPropertiesWindow()
         {
+            foreach (Type type in PendingPlugInTypes)
+            {
+                if (typeof(PropertiesWindowBase).IsAssignableFrom(type))
+                {
+                    try
+                    {
+                        PropertiesWindows.Add((PropertiesWindowBase)Activator.CreateInstance(type));
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteToLog("Unable to create the properties window " + type.FullName + ": " + ex.Message, EventLogEntryType.Warning);
+                    }
+                }
+            }
         }
 
         /// <summary>
         /// Timer callback; the parameter names are swapped against the usual sender/e convention
-        /// but the types match EventHandler.
+        /// but the types match EventHandler. Sends the saved emails of the outbox.
         /// </summary>
         private void tmr_Tick(object e, EventArgs a)
         {
+            bool failed = false;
+            try
+            {
+                lock (_outboxLock)
+                {
+                    SavedEmail[] savedEmails = LoadEmailsFromDisk();
+                    if (savedEmails.Length > 0)
+                    {
+                        SendSavedMessagesAsync(savedEmails);
+                        failed = savedEmails.Any(s => s.SendState == SavedEmail.SendStateType.Failed);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                failed = true;
+                WriteToLog("Outbox: " + ex.Message, EventLogEntryType.Error);
+            }
+            finally
+            {
+                lock (_outboxLock)
+                {
+                    // keep going while something is left to send; failures are retried later
+                    if (LoadEmailsFromDisk().Length > 0)
+                    {
+                        tmr.Interval = failed ? OutboxRetryInterval : OutboxInterval;
+                        tmr.Start();
+                    }
+                    else
+                    {
+                        timerStarted = false;
+                    }
+                }
+            }
         }
 
+        private void StartOutboxTimer()
+        {
+            lock (_outboxLock)
+            {
+                if (!timerStarted)
+                {
+                    timerStarted = true;
+                    tmr.Interval = OutboxInterval;
+                    tmr.Start();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Finds the plug-in assemblies (installed ones in every sub-folder of
+        /// CommonApplicationData\&lt;ApplicationName&gt;, and any *.dll directly in
+        /// ExtensionHandlerBase.PlugInFolderPath), loads the [PlugIn] types not loaded yet and
+        /// subscribes them to this host.
+        /// </summary>
         public void CheckForExtensions()
         {
+            PendingPlugInTypes = new List<Type>();
+            _pendingAttributes.Clear();
+
+            foreach (string file in PlugInAssemblyFiles())
+            {
+                Assembly assembly;
+                try
+                {
+                    assembly = LoadPlugInAssembly(file);
+                }
+                catch (Exception ex)
+                {
+                    WriteToLog("Unable to load plug-in assembly " + file + ": " + ex.Message, EventLogEntryType.Warning);
+                    continue;
+                }
+                foreach (Type type in GetLoadableTypes(assembly))
+                {
+                    if (!type.IsClass || type.IsAbstract)
+                    {
+                        continue;
+                    }
+                    object[] attributes = type.GetCustomAttributes(typeof(PlugInAttribute), false);
+                    if (attributes.Length == 0 || PlugInTypes.Exists(t => t.FullName == type.FullName))
+                    {
+                        continue;
+                    }
+                    PlugInAttribute plugInAttribute = (PlugInAttribute)attributes[0];
+                    plugInAttribute.FullPath = assembly.Location;
+                    plugInAttribute.BaseType = type.BaseType;
+                    plugInAttribute.Assembly = assembly.GetName().Name;
+                    plugInAttribute.Version = assembly.GetName().Version.ToString();
+                    plugInAttribute.Type = PlugInKind(type);
+                    ApplyLicensing(plugInAttribute);
+                    PlugInTypes.Add(type);
+                    PendingPlugInTypes.Add(type);
+                    _pendingAttributes[type] = plugInAttribute;
+                }
+            }
+
+            if (PendingPlugInTypes.Count == 0)
+            {
+                return;
+            }
+
+            _LoadedEmailExtensions = new EmailExtensionHandler(this);
+            _LoadedReplyExtensions = new ReplyExtensionHandler(this);
+            _LoadedAttachmentExtensions = new AttachmentExtensionHandler(this);
+            _LoadedCustomExtensions = new CustomExtensionHandler(this);
+            foreach (Type type in PendingPlugInTypes)
+            {
+                if (typeof(ActionExtensionBase).IsAssignableFrom(type))
+                {
+                    try
+                    {
+                        ActionExtensionBase actionExtension = (ActionExtensionBase)Activator.CreateInstance(type);
+                        actionExtension.Subscribe(this);
+                        actionExtension.ActionExtensionReply += new ActionExtensionReplyEvent(actionExtension_Reply);
+                        // the attachment types offered to print actions in the filter editor
+                        foreach (string mimeType in actionExtension.SupportedMIMETypes())
+                        {
+                            if (!FilterValues.SupportedPrintAttachmentContentTypeList.Contains(mimeType))
+                            {
+                                FilterValues.SupportedPrintAttachmentContentTypeList.Add(mimeType);
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteToLog("Unable to load action extension " + type.FullName + ": " + ex.Message, EventLogEntryType.Error);
+                    }
+                }
+            }
+            BuildPropertiesWindow();
+            _LoadedActionExtensions = new ActionExtensionHandler(this);
+
+            foreach (Type type in PendingPlugInTypes)
+            {
+                AddExtensionsLoaded(_pendingAttributes[type]);
+            }
+        }
+
+        private static string PlugInKind(Type type)
+        {
+            Type[] bases = { typeof(EmailExtensionBase), typeof(ActionExtensionBase), typeof(ReplyExtensionBase), typeof(CustomExtensionBase),
+                             typeof(AttachmentExtensionBase), typeof(SecurityExtensionBase), typeof(PropertiesWindowBase) };
+            foreach (Type baseType in bases)
+            {
+                if (baseType.IsAssignableFrom(type))
+                {
+                    return baseType.Name;
+                }
+            }
+            return type.BaseType != null ? type.BaseType.Name : "";
+        }
+
+        private List<string> PlugInAssemblyFiles()
+        {
+            List<string> files = new List<string>();
+            string installedFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), ApplicationName ?? "");
+            if (!string.IsNullOrEmpty(ApplicationName) && Directory.Exists(installedFolder))
+            {
+                foreach (string folder in Directory.GetDirectories(installedFolder))
+                {
+                    files.AddRange(Directory.GetFiles(folder, "*.dll"));
+                }
+            }
+            if (Directory.Exists(ExtensionHandlerBase.PlugInFolderPath))
+            {
+                files.AddRange(Directory.GetFiles(ExtensionHandlerBase.PlugInFolderPath, "*.dll"));
+            }
+            return files;
+        }
+
+        /// <summary>
+        /// Loads a plug-in assembly once: an assembly of the same name already in the process is
+        /// used as it is (plug-in folders also carry copies of the product's own assemblies).
+        /// </summary>
+        private Assembly LoadPlugInAssembly(string file)
+        {
+            AssemblyName assemblyName = AssemblyName.GetAssemblyName(file);
+            Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == assemblyName.Name);
+            if (assembly == null)
+            {
+                assembly = Assembly.LoadFrom(file);
+            }
+            if (!PlugInAssemblies.Contains(assembly))
+            {
+                PlugInAssemblies.Add(assembly);
+            }
+            return assembly;
+        }
+
+        /// <summary>
+        /// The types of an assembly that could be loaded (a missing optional dependency leaves the others usable).
+        /// </summary>
+        internal static Type[] GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Resolves the plug-ins' references to assemblies already loaded (the product's own, other plug-ins).
+        /// </summary>
+        private static Assembly ResolveLoadedAssembly(object sender, ResolveEventArgs args)
+        {
+            string name = new AssemblyName(args.Name).Name;
+            return AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name);
         }
 
         public void Initialize(string applicationName)
         {
+            ApplicationName = applicationName;
+            EmailBaseDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com", applicationName);
+            CheckForExtensions();
+
+            // saved emails left from an earlier run
+            if (LoadEmailsFromDisk().Length > 0)
+            {
+                StartOutboxTimer();
+            }
+        }
+
+        /// <summary>
+        /// Base folder of the program.
+        /// </summary>
+        public string GetBaseDirectory()
+        {
+            return AppDomain.CurrentDomain.BaseDirectory;
         }
 
         private void actionExtension_Reply(object sender, ExtensionReplyArgs e)
         {
+            if (!e.Success)
+            {
+                _numberOfErrors++;
+            }
+            if (ActionExtensionReply != null)
+            {
+                ActionExtensionReply(sender, e);
+            }
         }
 
         public bool CreateDefaultExtensionHandlingPermissions(int emailAccountID, out object data, out string errorMessage)
         {
-       
-         
-            // Both out values must be set on every path. A null data together with a null
-            // errorMessage goes with the true return.
+            // Both out values must be set on every path. With no extension subscribed there is
+            // nothing to create: null data, an empty errorMessage and true.
             data = null;
-            errorMessage = null;
+            errorMessage = "";
 
-            return true;
-         
+            EventDelegates.ExtensionSetDefaultPermissions handler = ExtensionSetDefaultPermissionsHandling;
+            if (handler == null)
+            {
+                return true;
+            }
+            return handler(emailAccountID, out data, out errorMessage);
         }
 
         #region Logging
         public void WriteToLog(string message)
         {
+            WriteToLog(message, Categories.EXTENSION_CATEGORY, EventLogEntryType.Information, null);
         }
 
         public void WriteToLog(string message, string category, EventLogEntryType eventLogEntryType)
         {
+            WriteToLog(message, category, eventLogEntryType, null);
         }
 
         public void WriteToLog(string message, EventLogEntryType eventLogEntryType)
         {
+            WriteToLog(message, eventLogEntryType, null);
         }
 
         /// <summary>
@@ -244,10 +648,15 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void WriteToLog(string message, EventLogEntryType eventLogEntryType, byte[] eventData)
         {
+            WriteToLog(message, eventLogEntryType == EventLogEntryType.Error ? Categories.EXCEPTION_CATEGORY : Categories.EXTENSION_CATEGORY, eventLogEntryType, eventData);
         }
 
         public void WriteToLog(string message, string category, EventLogEntryType eventLogEntryType, byte[] eventData)
         {
+            if (Logging != null)
+            {
+                Logging(this, message, category, eventLogEntryType, eventData);
+            }
         }
         #endregion
 
@@ -264,23 +673,42 @@ namespace com.torratia.emaillistener
         /// <param name="errorMessage">Error Message if any occur</param>
         public void AssignEmailAccount(string serverAddress, int serverPort, bool useSSL, string userName, string userPassword, int readTimeOutSeconds, int numDaysBack, out string errorMessage)
         {
-            // A null errorMessage is the only signal callers get from this void method. Treat
-            // non-null as the failure indicator.
-            errorMessage = null;
+            // An empty errorMessage is the success signal of this void method; anything else is
+            // the reason it failed.
+            errorMessage = "";
+            EventDelegates.EmailAccountAssignEvent handler = EmailAccountAssign;
+            if (handler == null)
+            {
+                errorMessage = ListenerResources.NoEmailPlugin;
+                return;
+            }
+            handler(serverAddress, serverPort, useSSL, userName, userPassword, readTimeOutSeconds, numDaysBack, out errorMessage);
+            errorMessage = errorMessage ?? "";
         }
 
         public bool EmailPlugInInstalled()
         {
-            return true;
+            return EmailDirector.PlugInInstalled();
         }
 
+        /// <summary>
+        /// Whether a provider plug-in serves the account's server type; serverType is that type.
+        /// </summary>
         public bool EmailPlugInInstalled(Persist persistData, int accountID, out ServerType serverType)
         {
-            // C# requires every out parameter to be assigned before returning. RECEIVE is the
-            // value callers see alongside a true result.
-            serverType = ServerType.RECEIVE;
+            serverType = null;
+            Persist.EmailAccountsRow account = persistData.EmailAccounts.FindByID(accountID);
+            if (account == null)
+            {
+                return false;
+            }
+            string serverID = Text(account, "EmailServerType");
+            EmailServerType emailServerType;
+            serverType = Enum.TryParse(serverID, true, out emailServerType)
+                ? new ServerType(emailServerType.ToString(), EmailDirector.Description(emailServerType))
+                : new ServerType(serverID, serverID);
 
-            return true;
+            return EmailDirector.Find(serverType) != null;
         }
 
 
@@ -296,21 +724,40 @@ namespace com.torratia.emaillistener
             // accountProblems straight away without a null check.
             accountProblems = new System.Collections.Hashtable();
 
-            return true;
+            EmailDataHandler dataHandler = new EmailDataHandler(ref persistData);
+            foreach (EmailFilter filter in dataHandler.Filters(accountID))
+            {
+                List<string> filterProblems;
+                if (!ValidFilter(filter, out filterProblems))
+                {
+                    accountProblems[filter.FilterName ?? filter.ID.ToString()] = string.Join(Environment.NewLine, filterProblems);
+                }
+            }
+
+            return accountProblems.Count == 0;
         }
 
         public bool ValidFilter(EmailFilter filter, out List<string> filterProblems)
         {
             // The list is always allocated, so filterProblems.Count is zero rather than a null
             // reference when nothing was recorded.
-            filterProblems = new List<string>();
+            bool valid = new EmailDataHandler().ValidateFilter(filter, out filterProblems);
+            filterProblems = filterProblems ?? new List<string>();
 
-            return true;
+            return valid && filterProblems.Count == 0;
         }
 
         public void DeleteEmailMessageByMessageID(string messageID, out string errorMessage)
         {
-            errorMessage = null;
+            errorMessage = "";
+            EventDelegates.DeleteEmailByMessageIDEvent handler = DeleteEmailByMessageID;
+            if (handler == null)
+            {
+                errorMessage = ListenerResources.NoEmailPlugin;
+                return;
+            }
+            handler(messageID, out errorMessage);
+            errorMessage = errorMessage ?? "";
         }
 
         /// <summary>
@@ -321,19 +768,52 @@ namespace com.torratia.emaillistener
         /// <param name="errorMessage">Message if any problems occur</param>
         public void DeleteEmailMessage(Persist.EmailAccountsRow accountRow, TorraTiaMailMessage message, out string errorMessage)
         {
-            errorMessage = null;
+            errorMessage = "";
+            EventDelegates.DeleteEmailEvent handler = DeleteEmail;
+            if (handler != null)
+            {
+                handler(message, out errorMessage);
+                errorMessage = errorMessage ?? "";
+            }
+            else
+            {
+                DeleteEmailMessageByMessageID(message.MessageId, out errorMessage);
+            }
         }
 
         /// <summary>
-        /// Overload taking only flags and a read status; the account-specific overload below takes
-        /// Persist by ref.
+        /// Overload taking only flags and a read status; checks the account of the last check
+        /// again (the account-specific overload below takes Persist by ref).
         /// </summary>
         public void CheckEmail(bool forceRetrieveAllMessageParts, EmailExtensionBase.EmailReadStatusType emailReadStatus)
         {
+            string errorMessage;
+            Persist persistData = PersistData;
+            CheckEmail(ref persistData, _currentEmailRetrieveID, false, forceRetrieveAllMessageParts, emailReadStatus, out errorMessage);
         }
 
+        /// <summary>
+        /// Detaches the email provider currently subscribed to this host.
+        /// </summary>
         public void UnSubscribeEmailEvents()
         {
+            EmailAccountAssign = null;
+            DeleteEmail = null;
+            DeleteEmailByMessageID = null;
+            GetEmail = null;
+            GetEmailByMessage = null;
+            GetTop = null;
+            GetEmails = null;
+            GetStats = null;
+            CloseCurrentConnection = null;
+            SendEmail = null;
+            SendEmailAsync = null;
+            SendSavedEmailsAsync = null;
+            SendTestEmail = null;
+            ReceiveTestEmail = null;
+            EmailProccessingCancel = null;
+            ResetEmailsReadEvent = null;
+            CurrentEmailAssembly = null;
         }
 
         /// <summary>
@@ -347,32 +827,687 @@ namespace com.torratia.emaillistener
         /// <returns>True if successful, otherwise false and error message contains reason.</returns>
         public bool CheckEmail(ref Persist persistData, int accountID, bool deleteReadEmailMessages, bool retrieveAllMessageParts, out string errorMessage)
         {
-
-            // The returned bool and errorMessage go together. True is paired with null, matching
-            // the documented contract that the message only explains a false result.
-            errorMessage = null;
-
-            return true;
-
+            Persist.EmailAccountsRow account = persistData.EmailAccounts.FindByID(accountID);
+            EmailExtensionBase.EmailReadStatusType readStatus;
+            if (account == null || !Enum.TryParse(Text(account, "EmailReadStatus"), true, out readStatus))
+            {
+                readStatus = EmailExtensionBase.EmailReadStatusType.New;
+            }
+            return CheckEmail(ref persistData, accountID, deleteReadEmailMessages, retrieveAllMessageParts, readStatus, out errorMessage);
         }
+
+        /// <summary>
+        /// Connects the account through its provider, runs every message through the account's
+        /// enabled filters and hands the matches to the actions. The returned bool and
+        /// errorMessage go together: true is paired with "", false with the reason.
+        /// </summary>
+        private bool CheckEmail(ref Persist persistData, int accountID, bool deleteReadEmailMessages, bool retrieveAllMessageParts, EmailExtensionBase.EmailReadStatusType readStatus, out string errorMessage)
+        {
+            lock (_checkEmailLock)
+            {
+                return CheckEmailAccount(persistData, accountID, deleteReadEmailMessages, retrieveAllMessageParts, readStatus, out errorMessage);
+            }
+        }
+
+        private bool CheckEmailAccount(Persist persistData, int accountID, bool deleteReadEmailMessages, bool retrieveAllMessageParts, EmailExtensionBase.EmailReadStatusType readStatus, out string errorMessage)
+        {
+            errorMessage = "";
+            bool connected = false;
+            _cancelProcessing = false;
+            PersistData = persistData;
+            _currentEmailRetrieveID = accountID;
+            _emailExtensionReadStatus = readStatus;
+
+            try
+            {
+                RaiseCheckingEmailStatus(EmailCheckingStatusType.Starting, 0, 0);
+
+                Persist.EmailAccountsRow account = persistData.EmailAccounts.FindByID(accountID);
+                if (account == null)
+                {
+                    errorMessage = string.Format("Email account {0} does not exist.", accountID);
+                    return false;
+                }
+                EmailAddress = Text(account, "EmailAddress");
+
+                ServerType serverType;
+                if (!EmailPlugInInstalled(persistData, accountID, out serverType) || !EmailDirector.Subscribe(serverType, this, true))
+                {
+                    errorMessage = ListenerResources.NoEmailPlugin;
+                    return false;
+                }
+                Enum.TryParse(serverType.ServerID, true, out _emailServer);
+
+                emailLibraryHandler = new EmailDataHandler(ref persistData);
+                EmailFilters filters = emailLibraryHandler.Filters(accountID);
+
+                AssignEmailAccount(Text(account, "EmailIncomingServerAddress"), Number(account, "EmailIncomingServerPort"), Flag(account, "EmailServerUseSSL"),
+                    Text(account, "EmailUserName"), Text(account, "EmailPassword"), ReadTimeOutSeconds, Number(account, "EmailRetrievalNumberOfDaysBack"), out errorMessage);
+                if (errorMessage.Length > 0)
+                {
+                    return false;
+                }
+                connected = true;
+
+                List<TorraTiaMailMessage> messages = null;
+                EventDelegates.GetEmailsEvent getEmails = GetEmails;
+                if (getEmails != null)
+                {
+                    messages = getEmails(retrieveAllMessageParts, readStatus, out errorMessage);
+                    errorMessage = errorMessage ?? "";
+                }
+                messages = messages ?? new List<TorraTiaMailMessage>();
+                if (errorMessage.Length > 0 && messages.Count == 0)
+                {
+                    return false;
+                }
+                string retrieveError = errorMessage;
+                errorMessage = "";
+
+                RaiseCheckingEmailStatus(EmailCheckingStatusType.NumberOfEmails, 0, messages.Count);
+
+                int counter = 0;
+                foreach (TorraTiaMailMessage message in messages)
+                {
+                    if (_cancelProcessing)
+                    {
+                        RaiseCheckingEmailStatus(EmailCheckingStatusType.Canceled, counter, messages.Count);
+                        break;
+                    }
+                    counter++;
+                    RaiseCheckingEmailStatus(EmailCheckingStatusType.Working, counter, messages.Count);
+                    UpdateProgressBarValue(counter, messages.Count);
+                    try
+                    {
+                        ProcessMessage(account, filters, message, deleteReadEmailMessages);
+                    }
+                    catch (Exception ex)
+                    {
+                        _numberOfErrors++;
+                        if (EmailMessageException != null)
+                        {
+                            EmailMessageException(this, new EmailMessageExceptionArgs(ex));
+                        }
+                    }
+                }
+
+                if (retrieveError.Length > 0)
+                {
+                    // some messages could not be read; the others were processed
+                    errorMessage = retrieveError;
+                }
+            }
+            catch (Exception ex)
+            {
+                _numberOfErrors++;
+                errorMessage = ex.Message;
+                WriteToLog(ex.ToString(), Categories.EXCEPTION_CATEGORY, EventLogEntryType.Error);
+            }
+            finally
+            {
+                if (connected && CloseCurrentConnection != null)
+                {
+                    try
+                    {
+                        CloseCurrentConnection();
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteToLog(ex.Message, EventLogEntryType.Warning);
+                    }
+                }
+                if (errorMessage.Length > 0 && ProcessExceptionException != null)
+                {
+                    ProcessExceptionException(this, new ProcessExceptionArgs(errorMessage));
+                }
+                RaiseCheckingEmailStatus(_cancelProcessing ? EmailCheckingStatusType.Stopped : EmailCheckingStatusType.Done, 0, 0);
+            }
+
+            return errorMessage.Length == 0;
+        }
+
+        private void RaiseCheckingEmailStatus(EmailCheckingStatusType status, int counter, int total)
+        {
+            if (CheckingEmailStatus != null)
+            {
+                CheckingEmailStatus(this, new CheckingEmailArgs(status, counter, total));
+            }
+        }
+
+        /// <summary>
+        /// One message: the custom extensions, then each enabled filter (in order) and, on a
+        /// match, its actions; then the host is told about the message.
+        /// </summary>
+        private void ProcessMessage(Persist.EmailAccountsRow account, EmailFilters filters, TorraTiaMailMessage message, bool deleteReadEmailMessages)
+        {
+            _numberOfEmails++;
+            if (CustomActionHandling != null)
+            {
+                CustomActionHandling(this, new CustomActionArgs(message));
+            }
+
+            bool matchFound = false;
+            Persist persistData = PersistData;
+            EmailFilters matchedFilters = new EmailFilters(ref persistData);
+            bool deleteMessage = false;
+            bool stopFilterExecution = false;
+            foreach (EmailFilter filter in filters)
+            {
+                if (!filter.Enabled || !FilterMatches(filter, message))
+                {
+                    continue;
+                }
+                matchFound = true;
+                matchedFilters.Add(filter);
+                RaiseFilterActionNotification(ActionValues.ActionListEnum.FilterMatch);
+
+                if (filter.UserSelectedActionItems != null)
+                {
+                    foreach (UserSelectedActionItem actionItem in filter.UserSelectedActionItems)
+                    {
+                        ActionValues.ActionListEnum actionType = (ActionValues.ActionListEnum)actionItem.actionObjectID;
+                        HandleAction(actionType, actionItem, account, message, ref deleteMessage, ref stopFilterExecution);
+                        RaiseFilterActionNotification(actionType);
+                    }
+                }
+                if (stopFilterExecution)
+                {
+                    break;
+                }
+            }
+
+            EmailHandlingArgs emailHandlingArgs = new EmailHandlingArgs(message, matchedFilters, matchFound);
+            emailHandlingArgs.MessageRead = true;
+            emailHandlingArgs.EmailAccountID = account.ID;
+            if (HandlingEmailNotification != null)
+            {
+                HandlingEmailNotification(this, emailHandlingArgs);
+            }
+            if (emailHandlingArgs.Cancel)
+            {
+                _cancelProcessing = true;
+            }
+
+            if (deleteMessage || deleteReadEmailMessages)
+            {
+                string errorMessage;
+                DeleteEmailMessage(account, message, out errorMessage);
+                if (errorMessage.Length > 0 && EmailMessageException != null)
+                {
+                    EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
+                }
+            }
+        }
+
+        private void RaiseFilterActionNotification(ActionValues.ActionListEnum actionType)
+        {
+            UpdateProcessHistory(actionType);
+            if (FilterActionNotification != null)
+            {
+                FilterActionNotification(this, new FilterActionNotificationArgs(actionType));
+            }
+        }
+
+        private void RaiseNoActionExtensionSubscribed(string action)
+        {
+            string message = string.Format("No extension is installed to handle the {0} action.", action);
+            WriteToLog(message, EventLogEntryType.Warning);
+            if (NoActionExtensionSubscribed != null)
+            {
+                NoActionExtensionSubscribed(this, new NoExtensionSubscribedArgs(message));
+            }
+        }
+
+        #region Filters
+        private bool FilterMatches(EmailFilter filter, TorraTiaMailMessage message)
+        {
+            UserSelectedFilterItemList items = filter.UserSelectedFilterItems ?? new UserSelectedFilterItemList();
+            foreach (UserSelectedFilterItem item in items)
+            {
+                item.MatchFound = filter.FilterMatchCondition == FilterMatchConditionType.MatchAllMessages || ItemMatches(item, message);
+            }
+            switch (filter.FilterMatchCondition)
+            {
+                case FilterMatchConditionType.MatchAllMessages:
+                    return true;
+                case FilterMatchConditionType.MatchAny:
+                    return items.Exists(i => i.MatchFound);
+                default:
+                    return items.Count > 0 && items.TrueForAll(i => i.MatchFound);
+            }
+        }
+
+        private bool ItemMatches(UserSelectedFilterItem item, TorraTiaMailMessage message)
+        {
+            ComparisonEnum comparison = (ComparisonEnum)item.FilterObjectOperatorID;
+            string value = item.Value ?? "";
+            switch ((FilterListEnum)item.FilterObjectID)
+            {
+                case FilterListEnum.Sender:
+                    return AnyAddressMatches(message.From, comparison, value);
+                case FilterListEnum.Recipient:
+                    return AnyAddressMatches(JoinHeaders(message, "To", "Cc"), comparison, value);
+                case FilterListEnum.Subject:
+                    return Compare(message.Subject ?? "", comparison, value);
+                case FilterListEnum.Header:
+                    return Compare(HeaderText(message), comparison, value);
+                case FilterListEnum.Body:
+                    return Compare(message.Body ?? "", comparison, value) ||
+                           (comparison != ComparisonEnum.NotEquals && comparison != ComparisonEnum.DoesNotContain && Compare(message.GetHtmlBody() ?? "", comparison, value));
+                case FilterListEnum.ReceiveDate:
+                    DateTime date;
+                    return DateTime.TryParse(value, out date) && Compare(message.EmailDate.Date.CompareTo(date.Date), comparison);
+                case FilterListEnum.AgeInDays:
+                    int days;
+                    return int.TryParse(value, out days) && Compare(((int)(DateTime.Now - message.EmailDate).TotalDays).CompareTo(days), comparison);
+                case FilterListEnum.Priority:
+                    return Compare(MessagePriority(message), comparison, TypeName(FilterValues.PriorityTypes, value));
+                case FilterListEnum.Status:
+                    string status = _emailExtensionReadStatus == EmailExtensionBase.EmailReadStatusType.Read ? "Read" : "New";
+                    string wanted = TypeName(FilterValues.StatusTypes, value);
+                    bool same = string.Equals(status, wanted, StringComparison.OrdinalIgnoreCase) ||
+                                (status == "New" && string.Equals(wanted, "Unread", StringComparison.OrdinalIgnoreCase));
+                    return comparison == ComparisonEnum.NotEquals ? !same : same;
+                case FilterListEnum.PrintAttachmentContentType:
+                    List<string> contentTypes = Attachments(message).Select(a => AttachmentContentType(a)).ToList();
+                    return comparison == ComparisonEnum.NotEquals || comparison == ComparisonEnum.DoesNotContain
+                        ? contentTypes.TrueForAll(c => Compare(c, comparison, value))
+                        : contentTypes.Exists(c => Compare(c, comparison, value));
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Text comparison, case ignored.
+        /// </summary>
+        private static bool Compare(string text, ComparisonEnum comparison, string value)
+        {
+            text = text ?? "";
+            switch (comparison)
+            {
+                case ComparisonEnum.Equals:
+                    return string.Equals(text.Trim(), value.Trim(), StringComparison.OrdinalIgnoreCase);
+                case ComparisonEnum.NotEquals:
+                    return !string.Equals(text.Trim(), value.Trim(), StringComparison.OrdinalIgnoreCase);
+                case ComparisonEnum.Contains:
+                    return text.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0;
+                case ComparisonEnum.DoesNotContain:
+                    return text.IndexOf(value, StringComparison.OrdinalIgnoreCase) < 0;
+                case ComparisonEnum.StartsWith:
+                    return text.StartsWith(value, StringComparison.OrdinalIgnoreCase);
+                case ComparisonEnum.EndsWith:
+                    return text.EndsWith(value, StringComparison.OrdinalIgnoreCase);
+                case ComparisonEnum.GreaterThan:
+                    return string.Compare(text, value, StringComparison.OrdinalIgnoreCase) > 0;
+                case ComparisonEnum.LessThan:
+                    return string.Compare(text, value, StringComparison.OrdinalIgnoreCase) < 0;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Comparison of an already compared pair (CompareTo result).
+        /// </summary>
+        private static bool Compare(int compared, ComparisonEnum comparison)
+        {
+            switch (comparison)
+            {
+                case ComparisonEnum.Equals:
+                    return compared == 0;
+                case ComparisonEnum.NotEquals:
+                    return compared != 0;
+                case ComparisonEnum.GreaterThan:
+                    return compared > 0;
+                case ComparisonEnum.LessThan:
+                    return compared < 0;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// An address list matches when the whole text or one of its addresses does (all of
+        /// them for the negative comparisons).
+        /// </summary>
+        private static bool AnyAddressMatches(string addressList, ComparisonEnum comparison, string value)
+        {
+            List<string> candidates = new List<string>();
+            try
+            {
+                MailAddressCollection addresses = new MailAddressCollection();
+                addresses.Add((addressList ?? "").Replace(';', ','));
+                candidates.AddRange(addresses.Select(a => a.Address));
+            }
+            catch (FormatException)
+            {
+            }
+            if (comparison == ComparisonEnum.NotEquals || comparison == ComparisonEnum.DoesNotContain)
+            {
+                return Compare(addressList, comparison, value) && candidates.TrueForAll(c => Compare(c, comparison, value));
+            }
+            return Compare(addressList, comparison, value) || candidates.Exists(c => Compare(c, comparison, value));
+        }
+
+        private static string JoinHeaders(TorraTiaMailMessage message, params string[] names)
+        {
+            return string.Join(", ", names.Select(n => message.GetHeaderField(n)).Where(v => !string.IsNullOrEmpty(v)));
+        }
+
+        /// <summary>
+        /// The header block of the message.
+        /// </summary>
+        private static string HeaderText(TorraTiaMailMessage message)
+        {
+            string eml = message.GetEml() ?? "";
+            int end = eml.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+            if (end < 0)
+            {
+                end = eml.IndexOf("\n\n", StringComparison.Ordinal);
+            }
+            return end < 0 ? eml : eml.Substring(0, end);
+        }
+
+        /// <summary>
+        /// High, Normal or Low from the X-Priority / Importance headers.
+        /// </summary>
+        private static string MessagePriority(TorraTiaMailMessage message)
+        {
+            string xPriority = message.GetHeaderField("X-Priority");
+            if (!string.IsNullOrEmpty(xPriority) && char.IsDigit(xPriority.Trim()[0]))
+            {
+                int priority = xPriority.Trim()[0] - '0';
+                return priority <= 2 ? "High" : priority >= 4 ? "Low" : "Normal";
+            }
+            string importance = message.GetHeaderField("Importance");
+            if (!string.IsNullOrEmpty(importance))
+            {
+                return importance.Trim();
+            }
+            return message.Priority.ToString();
+        }
+
+        /// <summary>
+        /// The name stored for a value of PriorityTypes / StatusTypes (the filter stores the number).
+        /// </summary>
+        private static string TypeName(Dictionary<string, int> types, string value)
+        {
+            int number;
+            if (int.TryParse(value, out number))
+            {
+                foreach (KeyValuePair<string, int> pair in types)
+                {
+                    if (pair.Value == number)
+                    {
+                        return pair.Key;
+                    }
+                }
+            }
+            return value;
+        }
+        #endregion
+
+        #region Actions
+        private void HandleAction(ActionValues.ActionListEnum actionType, UserSelectedActionItem actionItem, Persist.EmailAccountsRow account, TorraTiaMailMessage message, ref bool deleteMessage, ref bool stopFilterExecution)
+        {
+            // FilterActionTarget: content type of the attachments (or an operator for the whole
+            // message), reply template; FilterActionValue: printer, folder or address
+            string target = actionItem.actionTargetID == null ? "" : actionItem.actionTargetID.ToString();
+            string value = actionItem.Value ?? "";
+            switch (actionType)
+            {
+                case ActionValues.ActionListEnum.Print:
+                    if (IsContentType(target))
+                    {
+                        HandleAttachments(message, target, "", value, actionType);
+                    }
+                    else
+                    {
+                        HandleWholeMessage(new HandleEmailArgs(message, "", value), actionType);
+                    }
+                    break;
+                case ActionValues.ActionListEnum.Save:
+                    if (IsContentType(target))
+                    {
+                        HandleAttachments(message, target, value, "", actionType);
+                    }
+                    else
+                    {
+                        HandleWholeMessage(new HandleEmailArgs(message, value, ""), actionType);
+                    }
+                    break;
+                case ActionValues.ActionListEnum.Forward:
+                    ForwardMessage(account, message, value);
+                    break;
+                case ActionValues.ActionListEnum.Reply:
+                    ReplyToMessage(account, message, target);
+                    break;
+                case ActionValues.ActionListEnum.Delete:
+                    deleteMessage = true;
+                    break;
+                case ActionValues.ActionListEnum.StopFilterExecution:
+                    stopFilterExecution = true;
+                    break;
+                case ActionValues.ActionListEnum.FileTransfer:
+                    EventDelegates.FileTransferActionHandlingEvent fileTransfer = FileTransferActionHandling;
+                    if (fileTransfer == null)
+                    {
+                        RaiseNoActionExtensionSubscribed(actionType.ToString());
+                        break;
+                    }
+                    FileTransferActionArgs fileTransferArgs = new FileTransferActionArgs(message);
+                    fileTransferArgs.AccountsRow = account;
+                    if (MaxAttachmentSize > 0)
+                    {
+                        fileTransferArgs.MaximumAttachmentSize = MaxAttachmentSize;
+                    }
+                    fileTransfer(this, fileTransferArgs);
+                    if (fileTransferArgs.DeleteRequestingEmail)
+                    {
+                        deleteMessage = true;
+                    }
+                    break;
+            }
+        }
+
+        private static bool IsContentType(string target)
+        {
+            return target.IndexOf('/') > 0;
+        }
+
+        private static List<AttachmentFilePathObject> Attachments(TorraTiaMailMessage message)
+        {
+            return message.AttachmentFilePathList ?? new List<AttachmentFilePathObject>();
+        }
+
+        private static string AttachmentContentType(AttachmentFilePathObject attachment)
+        {
+            return System.Web.MimeMapping.GetMimeMapping(attachment.FileName ?? attachment.FilePath ?? "");
+        }
+
+        private void HandleWholeMessage(HandleEmailArgs handleEmailArgs, ActionValues.ActionListEnum actionType)
+        {
+            if (EmailExtensionHandling == null)
+            {
+                RaiseNoActionExtensionSubscribed(actionType.ToString());
+                return;
+            }
+            EmailExtensionHandling(this, handleEmailArgs);
+        }
+
+        /// <summary>
+        /// Hands each attachment of the content type to the attachment action extensions.
+        /// </summary>
+        private void HandleAttachments(TorraTiaMailMessage message, string contentType, string saveFilePath, string printerName, ActionValues.ActionListEnum actionType)
+        {
+            if (EmailAttachmentHandling == null)
+            {
+                RaiseNoActionExtensionSubscribed(actionType.ToString());
+                return;
+            }
+            foreach (AttachmentFilePathObject attachment in Attachments(message))
+            {
+                string attachmentContentType = AttachmentContentType(attachment);
+                if (string.Equals(attachmentContentType, contentType, StringComparison.OrdinalIgnoreCase) && File.Exists(attachment.FilePath))
+                {
+                    EmailAttachmentHandling(this, new HandleAttachmentArgs(File.ReadAllBytes(attachment.FilePath), attachment.FileName, attachmentContentType, saveFilePath, printerName));
+                }
+            }
+        }
+
+        private static string SenderAddress(TorraTiaMailMessage message)
+        {
+            try
+            {
+                return new MailAddress(message.From).Address;
+            }
+            catch (Exception)
+            {
+                return message.From;
+            }
+        }
+
+        private void ForwardMessage(Persist.EmailAccountsRow account, TorraTiaMailMessage message, string forwardAddress)
+        {
+            string html = message.GetHtmlBody();
+            TorraTiaMailMessage forward = new TorraTiaMailMessage(Text(account, "EmailAddress"), forwardAddress, "FW: " + message.Subject, message.Body, string.IsNullOrEmpty(html) ? message.Body : html);
+            string errorMessage;
+            SaveEmailToDisk(Text(account, "EmailAddress"), Text(account, "EmailOutgoingServerAddress"), Number(account, "EmailOutgoingServerPort"), Flag(account, "EmailServerOutgoingUserSSL"),
+                Text(account, "EmailServerOutgoingUserName"), Text(account, "EmailServerOutgoingPassword"), forward, out errorMessage);
+            if (errorMessage.Length > 0 && EmailMessageException != null)
+            {
+                EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
+            }
+        }
+
+        /// <summary>
+        /// Hands a reply (to the sender, with the received subject and body) to the reply
+        /// extensions; the one whose name is the template fills and saves it.
+        /// </summary>
+        private void ReplyToMessage(Persist.EmailAccountsRow account, TorraTiaMailMessage message, string replyTemplateName)
+        {
+            if (ReplyHandling == null)
+            {
+                RaiseNoActionExtensionSubscribed(ActionValues.ActionListEnum.Reply.ToString());
+                return;
+            }
+            string html = message.GetHtmlBody();
+            TorraTiaMailMessage reply = new TorraTiaMailMessage(Text(account, "EmailAddress"), SenderAddress(message), message.Subject, message.Body, string.IsNullOrEmpty(html) ? message.Body : html);
+            ReplyArgs replyArgs = new ReplyArgs(reply, replyTemplateName);
+            replyArgs.MultiPartID = message.MessageId;
+            replyArgs.MaximumAttachmentSize = MaxAttachmentSize;
+            replyArgs.Emailsettings = EmailSettingsFromAccount(account);
+            ReplyHandling(this, replyArgs);
+            if (!string.IsNullOrEmpty(replyArgs.ErrorMessage) && EmailMessageException != null)
+            {
+                EmailMessageException(this, new EmailMessageExceptionArgs(replyArgs.ErrorMessage));
+            }
+        }
+
+        private static EmailSettingsEventArgs EmailSettingsFromAccount(Persist.EmailAccountsRow account)
+        {
+            EmailSettingsEventArgs settings = new EmailSettingsEventArgs();
+            settings.Name = Text(account, "EmailAccountName");
+            settings.EmailAddress = Text(account, "EmailAddress");
+            settings.UserID = Text(account, "EmailUserName");
+            settings.Password = Text(account, "EmailPassword");
+            settings.ServerIncomingAddress = Text(account, "EmailIncomingServerAddress");
+            settings.ServerIncomingPort = Number(account, "EmailIncomingServerPort");
+            settings.UseSSL = Flag(account, "EmailServerUseSSL");
+            settings.ServerOutgoingAddress = Text(account, "EmailOutgoingServerAddress");
+            settings.ServerOutgoingPort = Number(account, "EmailOutgoingServerPort");
+            settings.OutgoingUseSSL = Flag(account, "EmailServerOutgoingUserSSL");
+            settings.OutgoingUserID = Text(account, "EmailServerOutgoingUserName");
+            settings.OutgoingPassword = Text(account, "EmailServerOutgoingPassword");
+            settings.EmailRetrievalNumberOfDaysBack = Number(account, "EmailRetrievalNumberOfDaysBack");
+            EmailServerType emailServerType;
+            if (Enum.TryParse(Text(account, "EmailServerType"), true, out emailServerType))
+            {
+                settings.EmailServerType = new ServerType(emailServerType.ToString(), EmailDirector.Description(emailServerType));
+            }
+            EmailExtensionBase.EmailReadStatusType readStatus;
+            if (Enum.TryParse(Text(account, "EmailReadStatus"), true, out readStatus))
+            {
+                settings.EmailReadStatus = readStatus;
+            }
+            settings.Found = true;
+            return settings;
+        }
+
+        private static string Text(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && !row.IsNull(column) ? Convert.ToString(row[column]) : "";
+        }
+
+        private static int Number(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && !row.IsNull(column) ? Convert.ToInt32(row[column]) : 0;
+        }
+
+        private static bool Flag(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && !row.IsNull(column) && Convert.ToBoolean(row[column]);
+        }
+        #endregion
 
         #region extension object events
         public void emailExtension_EmailWarning(object source, string warningText, string response)
         {
+            if (EmailWarning != null)
+            {
+                EmailWarning(source, warningText, response);
+            }
         }
 
         public void emailExtension_EmailRead(object source, int emailID, int numberOfEmails)
         {
+            if (EmailExtension_EmailRead != null)
+            {
+                EmailExtension_EmailRead(source, emailID, numberOfEmails);
+            }
         }
 
         public void emailExtension_EmailIncomingTrace(object source, string traceText)
         {
+            if (EmailIncomingTrace != null)
+            {
+                EmailIncomingTrace(source, traceText);
+            }
         }
 
         public void emailExtension_EmailOutgoingTrace(object source, string traceText)
         {
+            if (EmailOutgoingTrace != null)
+            {
+                EmailOutgoingTrace(source, traceText);
+            }
         }
         #endregion
+
+        /// <summary>
+        /// A provider is needed for sending even when no account was checked yet: the first one
+        /// loaded is subscribed then.
+        /// </summary>
+        private bool EnsureProviderSubscribed(ServerType serverType)
+        {
+            if (SendEmail != null || SendSavedEmailsAsync != null || SendTestEmail != null)
+            {
+                return true;
+            }
+            if (serverType != null && EmailDirector.Subscribe(serverType, this, true))
+            {
+                return true;
+            }
+            foreach (ServerType supported in EmailServerTypes.SupportedServerTypes.ToArray())
+            {
+                if (EmailDirector.Subscribe(supported, this, true))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
 
         /// <summary>
         /// Sends Email Message
@@ -387,74 +1522,218 @@ namespace com.torratia.emaillistener
         public void SendEmailMessage(string serverAddress, int serverPort, bool useSSL, string serverUserID, string serverPassword, TorraTiaMailMessage message, out string errorMessage)
         {
             // Since this method returns nothing, callers detect failure solely through
-            // errorMessage being non-null.
-            errorMessage = null;
+            // errorMessage being non-empty.
+            errorMessage = "";
+            EnsureProviderSubscribed(null);
+            EventDelegates.SendEmailEvent handler = SendEmail;
+            if (handler == null)
+            {
+                errorMessage = ListenerResources.NoEmailPlugin;
+                return;
+            }
+            handler(serverAddress, serverPort, useSSL, serverUserID, serverPassword, message, out errorMessage);
+            errorMessage = errorMessage ?? "";
         }
 
+        /// <summary>
+        /// Hands saved emails to the provider; the ones sent are removed from the outbox.
+        /// </summary>
         public void SendSavedMessagesAsync(SavedEmail[] savedEmails)
         {
+            EnsureProviderSubscribed(null);
+            EventDelegates.SendSavedEmailsEvent handler = SendSavedEmailsAsync;
+            if (handler == null)
+            {
+                WriteToLog(ListenerResources.NoEmailPlugin, EventLogEntryType.Warning);
+                return;
+            }
+            SavedEmail[] toSend;
+            lock (_outboxSending)
+            {
+                toSend = savedEmails.Where(s => _outboxSending.Add(s.ServerDataPath ?? "")).ToArray();
+            }
+            if (toSend.Length == 0)
+            {
+                return;
+            }
+            handler(toSend);
+            // a provider sending in the background reports each one to smtpClient_SendCompleted
+            foreach (SavedEmail savedEmail in toSend)
+            {
+                string errorMessage;
+                if (savedEmail.SendState == SavedEmail.SendStateType.Success)
+                {
+                    DeleteEmailFromDisk(savedEmail, out errorMessage);
+                }
+                if (savedEmail.SendState != SavedEmail.SendStateType.UnSent)
+                {
+                    lock (_outboxSending)
+                    {
+                        _outboxSending.Remove(savedEmail.ServerDataPath ?? "");
+                    }
+                }
+            }
         }
         #endregion
 
         #region Internal Helpers
         private bool IsValid8BitString(string input)
         {
-           return true;
+           return input != null && input.All(c => c <= '\u00FF');
         }
 
         private bool IsValidCharset(string input)
         {
-            return true; 
+            try
+            {
+                Encoding.GetEncoding(input);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         private bool CorrectBoundry(string input, ContentType ct)
         {
-               return true;
+               return ct != null && !string.IsNullOrEmpty(ct.Boundary) && input != null && input.Contains("--" + ct.Boundary);
         }
 
+        /// <summary>
+        /// Counts the actions taken (and filter matches) for the server statistics.
+        /// </summary>
         private void UpdateProcessHistory(ActionValues.ActionListEnum defaultActionType)
         {
+            lock (_processHistory)
+            {
+                int count;
+                _processHistory.TryGetValue(defaultActionType, out count);
+                _processHistory[defaultActionType] = count + 1;
+                if (defaultActionType != ActionValues.ActionListEnum.FilterMatch)
+                {
+                    _processHistory.TryGetValue(ActionValues.ActionListEnum.ActionTotalCounter, out count);
+                    _processHistory[ActionValues.ActionListEnum.ActionTotalCounter] = count + 1;
+                }
+            }
         }
 
         #region Network Diagnostics
         public void TestNetworkAsync(TestNetworkEventArgs testNetworkEventArgs)
         {
+            NetworkHelper.TestNetwork(testNetworkEventArgs);
         }
 
         public void SearchEmailSettingsAsync(EmailSettingsEventArgs searchEmailSettingsEventArgs)
         {
+            NetworkHelper.SearchEmailSettings(searchEmailSettingsEventArgs);
         }
         #endregion
 
+        private string OutboxDirectory
+        {
+            get
+            {
+                return Path.Combine(EmailBaseDirectory ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com", ApplicationName ?? "EFTP Server"), "Outbox");
+            }
+        }
+
+        /// <summary>
+        /// Puts a message into the outbox (its .eml and its server data); the outbox timer sends it.
+        /// </summary>
         public void SaveEmailToDisk(string fromEmailAddress, string serverAddress, int serverPort, bool useSSL, string serverUserID, string serverPassword, TorraTiaMailMessage message, out string errorMessage)
         {
-            // Same convention as SendEmailMessage: a null errorMessage means the save completed
-            // without reported error.
-            errorMessage = null;
+            // An empty errorMessage means the message was saved.
+            errorMessage = "";
+            try
+            {
+                SavedEmail savedEmail = new SavedEmail(fromEmailAddress, serverAddress, serverPort, useSSL, serverUserID, serverPassword, message);
+                string outbox = OutboxDirectory;
+                Directory.CreateDirectory(outbox);
+                string name = DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_" + Guid.NewGuid().ToString("N");
+                savedEmail.MessagePath = Path.Combine(outbox, name + ".eml");
+                savedEmail.ServerDataPath = Path.Combine(outbox, name + ".xml");
+                File.WriteAllText(savedEmail.MessagePath, message.GetEml());
+                // the server data is written last: the outbox reads only complete entries
+                string temporaryPath = savedEmail.ServerDataPath + ".tmp";
+                savedEmail.ToXML().Save(temporaryPath);
+                File.Move(temporaryPath, savedEmail.ServerDataPath);
+                StartOutboxTimer();
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+                WriteToLog("Unable to save email: " + ex, Categories.EXCEPTION_CATEGORY, EventLogEntryType.Error);
+            }
         }
 
         public bool DeleteEmailFromDisk(SavedEmail savedEmail, out string errorMessage)
         {
             // The bool result and errorMessage are both set, so callers may rely on either one to
             // decide success.
-            errorMessage = null;
-
-            return true;
+            errorMessage = "";
+            try
+            {
+                if (!string.IsNullOrEmpty(savedEmail.ServerDataPath) && File.Exists(savedEmail.ServerDataPath))
+                {
+                    File.Delete(savedEmail.ServerDataPath);
+                }
+                if (!string.IsNullOrEmpty(savedEmail.MessagePath) && File.Exists(savedEmail.MessagePath))
+                {
+                    File.Delete(savedEmail.MessagePath);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+                return false;
+            }
         }
 
+        /// <summary>
+        /// The saved emails waiting in the outbox, oldest first (an empty array when none).
+        /// </summary>
         public SavedEmail[] LoadEmailsFromDisk()
         {
-            // Callers must handle a null result here, because no array is created. Check for null
-            // before enumerating or reading Length.
-            return null;
+            List<SavedEmail> savedEmails = new List<SavedEmail>();
+            string outbox = OutboxDirectory;
+            if (Directory.Exists(outbox))
+            {
+                foreach (string file in Directory.GetFiles(outbox, "*.xml").OrderBy(f => f, StringComparer.Ordinal))
+                {
+                    try
+                    {
+                        savedEmails.Add(new SavedEmail(file));
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteToLog("Unable to read saved email " + file + ": " + ex.Message, EventLogEntryType.Warning);
+                    }
+                }
+            }
+            return savedEmails.ToArray();
         }
 
         public void SendTestEmailAsync(TestEmailEventArgs sendTestEmailEventArgs)
         {
+            EnsureProviderSubscribed(sendTestEmailEventArgs.Emailsettings != null ? sendTestEmailEventArgs.Emailsettings.EmailServerType : null);
+            EventDelegates.SendTestEmailEvent handler = SendTestEmail;
+            if (handler == null)
+            {
+                sendTestEmailEventArgs.Passed = false;
+                sendTestEmailEventArgs.EmailServerErrorMessage = ListenerResources.NoEmailPlugin;
+                return;
+            }
+            handler(sendTestEmailEventArgs);
         }
 
         public void DeleteEmailAccount(int emailAccountID)
         {
+            if (EmailAccountDeleting != null)
+            {
+                EmailAccountDeleting(this, emailAccountID);
+            }
         }
 
         /// <summary>
@@ -462,10 +1741,27 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void UpdateProgressBarValue(int progressValue, int progressTotal)
         {
+            if (UpdateProgressBarValueEvent != null)
+            {
+                UpdateProgressBarValueEvent(this, progressValue, progressTotal);
+            }
         }
 
         public void ReceiveTestEmailAsync(TestEmailEventArgs receiveTestEmailEventArgs)
         {
+            ServerType serverType = receiveTestEmailEventArgs.Emailsettings != null ? receiveTestEmailEventArgs.Emailsettings.EmailServerType : null;
+            if (serverType == null || !EmailDirector.Subscribe(serverType, this, true))
+            {
+                EnsureProviderSubscribed(null);
+            }
+            EventDelegates.ReceiveTestEmailEvent handler = ReceiveTestEmail;
+            if (handler == null)
+            {
+                receiveTestEmailEventArgs.Passed = false;
+                receiveTestEmailEventArgs.EmailServerErrorMessage = ListenerResources.NoEmailPlugin;
+                return;
+            }
+            handler(receiveTestEmailEventArgs);
         }
 
         #region Attachment Handling
@@ -473,12 +1769,16 @@ namespace com.torratia.emaillistener
         {
             get
             {
-                return true;
+                return AttachmentHandling != null;
             }
         }
 
         public void HandleAttachment(AttachmentEventArgs attachmentEventArgs)
         {
+            if (AttachmentHandling != null)
+            {
+                AttachmentHandling(this, attachmentEventArgs);
+            }
         }
       
         #endregion
@@ -488,6 +1788,11 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void CancelEmailProcessing(EmailCancelReasonType emailCancelReasonType)
         {
+            _cancelProcessing = true;
+            if (EmailProccessingCancel != null)
+            {
+                EmailProccessingCancel(this, emailCancelReasonType);
+            }
         }
 
         public int ResetEmailsRead()
@@ -495,31 +1800,63 @@ namespace com.torratia.emaillistener
             // The count starts at zero, so zero is what callers receive when no emails are reset.
             int retInt = 0;
 
+            ResetEmailsReadHandler handler = ResetEmailsReadEvent;
+            if (handler != null)
+            {
+                retInt = handler();
+            }
+
             return retInt;
         }
 
         public void UpdateStatusText(string text)
         {
+            if (UpdateStatusTextEvent != null)
+            {
+                UpdateStatusTextEvent(this, text);
+            }
         }
 
+        /// <summary>
+        /// The host's statistics (GetServerStatsEvent) or, with no host answering, this
+        /// listener's own counters.
+        /// </summary>
         public StatsData GetServerStats()
         {
-
-            // Null is returned as is, so consumers of the stats must test for null before reading
-            // any field.
             StatsData serverStatsData = null;
 
-            return serverStatsData;
+            GetServerStatsEventHandler handler = GetServerStatsEvent;
+            if (handler != null)
+            {
+                serverStatsData = handler(this);
+            }
+            if (serverStatsData == null)
+            {
+                serverStatsData = new StatsData();
+                serverStatsData.LogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com");
+                serverStatsData.NumberOfEmails = _numberOfEmails;
+                serverStatsData.NumberOfErrors = _numberOfErrors;
+                lock (_processHistory)
+                {
+                    foreach (KeyValuePair<ActionValues.ActionListEnum, int> pair in _processHistory)
+                    {
+                        serverStatsData.ActionCounterDataList.Add(new KeyValuePair<string, int>(pair.Key.ToString(), pair.Value));
+                    }
+                }
+            }
 
+            return serverStatsData;
         }
         #endregion
 
         #region Plug In Updates
+        /// <summary>
+        /// Plug-ins with a newer version available (NewVersion, UpdatePath set); no update source
+        /// is known to the listener, so none are reported.
+        /// </summary>
         public List<PlugInAttribute> CheckForPluginUpdates()
         {
-            // The result is null rather than an empty list. Callers need a null check before
-            // iterating.
-            List<PlugInAttribute> updates = null;
+            List<PlugInAttribute> updates = new List<PlugInAttribute>();
 
             return updates;
         }

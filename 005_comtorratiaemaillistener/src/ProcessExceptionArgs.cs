@@ -1,8 +1,4 @@
 using System;
-using System.Collections.Concurrent;
-using System.Data.SqlClient;
-using Chilkat;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 namespace com.torratia.emaillistener
 {

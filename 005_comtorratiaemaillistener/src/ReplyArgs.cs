@@ -12,6 +12,11 @@ namespace com.torratia.emaillistener
     /// </summary>
     public class ReplyArgs : EventArgs
     {
+        /// <summary>
+        /// The reply to send, addressed to the sender of the received message. A field, so
+        /// handlers can pass it by ref.
+        /// </summary>
+        public TorraTiaMailMessage Message;
         public string ReplyTemplateName;
         public string MultiPartID;
         /// <summary>
@@ -23,6 +28,8 @@ namespace com.torratia.emaillistener
 
         public ReplyArgs(TorraTiaMailMessage message, string replyTemplateName)
         {
+            Message = message;
+            ReplyTemplateName = replyTemplateName;
         }
 
     }

@@ -31,7 +31,32 @@ namespace com.torratia.emaillistener
 
         private void LoadHandler()
         {
-
+            _types = new List<Type>();
+            Names = new List<string>();
+            foreach (Type type in _processEmail.PendingPlugInTypes)
+            {
+                if (typeof(ReplyExtensionBase).IsAssignableFrom(type))
+                {
+                    try
+                    {
+                        ReplyExtensionBase extension = (ReplyExtensionBase)Activator.CreateInstance(type);
+                        if (extension.Subscribe(_processEmail))
+                        {
+                            _types.Add(type);
+                            Names.Add(extension.Name);
+                            // the reply templates offered by the filter editor
+                            if (!com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Contains(extension.Name))
+                            {
+                                com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Add(extension.Name);
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        _processEmail.WriteToLog("Unable to load reply extension " + type.FullName + ": " + ex, System.Diagnostics.EventLogEntryType.Error);
+                    }
+                }
+            }
         }
 
         /// <summary>

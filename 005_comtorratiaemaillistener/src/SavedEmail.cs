@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 using com.torratia.emaillibrary;
 
@@ -35,6 +36,10 @@ namespace com.torratia.emaillistener
         public string ServerDataPath;
         public SendStateType SendState;
         /// <summary>
+        /// The message to send (written to MessagePath as .eml, read back from it).
+        /// </summary>
+        public TorraTiaMailMessage Message;
+        /// <summary>
         /// Reference fields start null; create the list before adding responses.
         /// </summary>
         public List<string> ResponseMessages;
@@ -45,22 +50,62 @@ namespace com.torratia.emaillistener
 
         public SavedEmail(TorraTiaMailMessage message)
         {
-            return;
+            Message = message;
+            SendState = SendStateType.UnSent;
+            ResponseMessages = new List<string>();
         }
 
+        /// <summary>
+        /// Loads a saved email from its server data file (written by ToXML) and its .eml file.
+        /// </summary>
         public SavedEmail(string xmlDocumentPath)
         {
-            return;
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.Load(xmlDocumentPath);
+            XmlElement root = xmlDocument.DocumentElement;
+            ServerDataPath = xmlDocumentPath;
+            FromEmailAddress = root.GetAttribute("FromEmailAddress");
+            ServerAddress = root.GetAttribute("ServerAddress");
+            ServerPort = int.Parse(root.GetAttribute("ServerPort"));
+            UseSSL = bool.Parse(root.GetAttribute("UseSSL"));
+            UserID = root.GetAttribute("UserID");
+            string password = root.GetAttribute("Password");
+            Password = password.Length > 0 ? Common.Decrypt(password) : "";
+            MessagePath = root.GetAttribute("MessagePath");
+            SendState = (SendStateType)Enum.Parse(typeof(SendStateType), root.GetAttribute("SendState"));
+            ResponseMessages = new List<string>();
+            Message = new TorraTiaMailMessage();
+            Message.SetEmlContent(File.ReadAllText(MessagePath));
         }
 
         public SavedEmail(string fromEmailAddress, string serverAddress, int serverPort, bool useSSL, string userID,
-            string password, TorraTiaMailMessage message)
+            string password, TorraTiaMailMessage message) : this(message)
         {
+            FromEmailAddress = fromEmailAddress;
+            ServerAddress = serverAddress;
+            ServerPort = serverPort;
+            UseSSL = useSSL;
+            UserID = userID;
+            Password = password;
         }
 
+        /// <summary>
+        /// The server data of the saved email; the password is kept encrypted.
+        /// </summary>
         public XmlDocument ToXML()
         {
-            return null;
+            XmlDocument xmlDocument = new XmlDocument();
+            XmlElement root = xmlDocument.CreateElement("SavedEmail");
+            xmlDocument.AppendChild(root);
+            AddAttribute(xmlDocument, root, "FromEmailAddress", FromEmailAddress);
+            AddAttribute(xmlDocument, root, "ServerAddress", ServerAddress);
+            AddAttribute(xmlDocument, root, "ServerPort", ServerPort.ToString());
+            AddAttribute(xmlDocument, root, "UseSSL", UseSSL.ToString());
+            AddAttribute(xmlDocument, root, "UserID", UserID);
+            AddAttribute(xmlDocument, root, "Password", string.IsNullOrEmpty(Password) ? "" : Common.Encrypt(Password));
+            AddAttribute(xmlDocument, root, "MessagePath", MessagePath);
+            AddAttribute(xmlDocument, root, "SendState", SendState.ToString());
+            return xmlDocument;
         }
         
         /// <summary>
@@ -68,6 +113,9 @@ namespace com.torratia.emaillistener
         /// </summary>
         public void AddAttribute(XmlDocument xmlDocument, XmlNode parentNode, string name, string data)
         {
+            XmlAttribute attribute = xmlDocument.CreateAttribute(name);
+            attribute.Value = data ?? "";
+            parentNode.Attributes.Append(attribute);
         }
 
        

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using TorraTia;
 using com.torratia.emaillibrary;
-using com.torratia.emaillistener.schema.EmailListenerTableAdapters;
 using com.torratia.emaillistener.schema;
-using com.torratia.appupdaterclient;
-using System.ServiceProcess;
 
 namespace com.torratia.emaillistener
 {
@@ -21,27 +17,31 @@ namespace com.torratia.emaillistener
         {
             // Matching ignores case, and the first enum name that matches wins, so the order of
             // these checks decides which folder a name maps to.
-            if (ExtendedStringHandler.AreEqual(specialFolderString, Environment.SpecialFolder.ApplicationData.ToString(), true))
+            if (string.Equals(specialFolderString, Environment.SpecialFolder.ApplicationData.ToString(), StringComparison.OrdinalIgnoreCase))
             {
                 specialFolder = Environment.SpecialFolder.ApplicationData;
             }
-            else if (ExtendedStringHandler.AreEqual(specialFolderString, Environment.SpecialFolder.CommonApplicationData.ToString(), true))
+            else if (string.Equals(specialFolderString, Environment.SpecialFolder.CommonApplicationData.ToString(), StringComparison.OrdinalIgnoreCase))
             {
                 specialFolder = Environment.SpecialFolder.CommonApplicationData;
             }
-            else if (ExtendedStringHandler.AreEqual(specialFolderString, Environment.SpecialFolder.LocalApplicationData.ToString(), true))
+            else if (string.Equals(specialFolderString, Environment.SpecialFolder.LocalApplicationData.ToString(), StringComparison.OrdinalIgnoreCase))
             {
                 specialFolder = Environment.SpecialFolder.LocalApplicationData;
             }
-            else if (ExtendedStringHandler.AreEqual(specialFolderString, Environment.SpecialFolder.MyDocuments.ToString(), true))
+            else if (string.Equals(specialFolderString, Environment.SpecialFolder.MyDocuments.ToString(), StringComparison.OrdinalIgnoreCase))
             {
                 specialFolder = Environment.SpecialFolder.MyDocuments;
             }
-            else if (ExtendedStringHandler.AreEqual(specialFolderString, Environment.SpecialFolder.Personal.ToString(), true))
+            else if (string.Equals(specialFolderString, Environment.SpecialFolder.Personal.ToString(), StringComparison.OrdinalIgnoreCase))
             {
                 // Personal shares its value with MyDocuments, so either spelling gives the same
                 // folder.
                 specialFolder = Environment.SpecialFolder.Personal;
+            }
+            else if (!string.IsNullOrEmpty(specialFolderString) && !char.IsDigit(specialFolderString.Trim()[0]) && Enum.TryParse(specialFolderString.Trim(), true, out specialFolder))
+            {
+                // any other SpecialFolder name (MyComputer, Desktop, MyPictures...)
             }
             else
             {

@@ -5,12 +5,9 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Timers;
 using System.ComponentModel;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
 using System.Threading;
 using com.torratia.emaillibrary;
-using com.torratia.emaillibrary.ActionValues;
-using com.torratia.emaillibrary.JsonOperations;
+using static com.torratia.emaillibrary.ActionValues;
 using com.torratia.logginghandler;
 using Bootstrap;
 
@@ -82,7 +79,39 @@ namespace com.torratia.emaillistener
             this.CanPauseAndContinue = true;
 
             // The ServiceName property affects the EventLog source and the service name.
-            this.ServiceName = "WarpedEmailListener";
+            this.ServiceName = Localizer.Data.MailListenerEmailService;
+        }
+
+        /// <summary>
+        /// True when the configuration (the accounts and filters the server monitor saved) could
+        /// be loaded; otherwise the service creates nothing and stays idle.
+        /// </summary>
+        static bool happyFace
+        {
+            get
+            {
+                try
+                {
+                    return Bootstrapper.DefaultConfig != null;
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// One-off set-up before the components: the working folder and the filter and action
+        /// vocabularies.
+        /// </summary>
+        static void PrepareService(emailService service)
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            FilterValues.Initialize();
+            ActionValues.Initialize();
+            service.AutoLog = true;
+            service.CanStop = true;
         }
 
         /// <summary>
@@ -124,11 +153,15 @@ namespace com.torratia.emaillistener
                 pe.NoActionExtensionSubscribed += new EventDelegates.NoActionExtensionSubscribedEvent(pe_NoActionExtensionSubscribed);
                 pe.ActionExtensionReply += new ActionExtensionReplyEvent(pe_ActionExtensionReply);
                 pe.EmailWarning += new EmailWarningHandler(pe_EmailWarning);
+                pe.Logging += new LoggingHandler(pe_Logging);
+
+                // load the plug-ins installed for the server monitor (providers, actions, replies)
+                pe.Initialize(Bootstrapper.ProductName);
 
                 // The timer stays off after construction. Only OnStart (when accounts exist),
                 // OnContinue and DebugStart turn it on.
                 tProcessEmails.Enabled = false;
-                tProcessEmails.Elapsed += new System.Timers.ElapsedEventHandler(tProcessEmails_Elapsed);
+                tProcessEmails.Elapsed += new System.Timers.ElapsedEventHandler(tProcessEmails_Tick);
             }
         }
 
@@ -180,10 +213,13 @@ namespace com.torratia.emaillistener
         protected override void OnStop()
         {
             // write to the windows event log
-            this.EventLog.WriteEntry("In Main");
+            this.EventLog.WriteEntry("Stopping");
 
             //disable the  timer
-            this.tProcessEmails.Enabled = false;
+            if (this.tProcessEmails != null)
+            {
+                this.tProcessEmails.Enabled = false;
+            }
         }
 
         /// <summary>
@@ -195,7 +231,10 @@ namespace com.torratia.emaillistener
             // no accounts begins polling anyway.
             base.OnContinue();
             // enable the process email timer
-            this.tProcessEmails.Enabled = true;
+            if (this.tProcessEmails != null)
+            {
+                this.tProcessEmails.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -207,7 +246,10 @@ namespace com.torratia.emaillistener
             // interrupted.
             base.OnPause();
             // disables the process email timer
-            this.tProcessEmails.Enabled = false;
+            if (this.tProcessEmails != null)
+            {
+                this.tProcessEmails.Enabled = false;
+            }
         }
 
         void timer_Tick(object sender, EventArgs e)
@@ -260,35 +302,30 @@ namespace com.torratia.emaillistener
             // service.
             switch (e.ActionItemType)
             {
-                case ActionListEnum.Move:
+                case ActionListEnum.Print:
                     break;
-                case ActionListEnum.Copy:
+                case ActionListEnum.Save:
                   
                     break;
                 case ActionListEnum.Delete:
                     
                     break;
-                case ActionListEnum.Redirect:
+                case ActionListEnum.StopFilterExecution:
                  
                     break;
-                case ActionListEnum.Flag:
+                case ActionListEnum.MarkMessageAsUnRead:
                  
                     break;
                 case ActionListEnum.Forward:
                     
                     break;
-                case ActionListEnum.Create:
+                case ActionListEnum.FileTransfer:
                    
                     break;
                 case ActionListEnum.Reply:
                    
                     break;
-                case ActionListEnum.Notify:
-                    break;
-                case ActionListEnum.BulkDelete:
-                   
-                    break;
-                case ActionListEnum.BulkMove:
+                case ActionListEnum.FilterMatch:
                     break;
             }
         }
@@ -303,9 +340,9 @@ namespace com.torratia.emaillistener
             // Status changes are received without being written to the event log.
             switch (e.EmailStatus)
             {
-                case EmailCheckingStatusType.Started:
+                case EmailCheckingStatusType.Starting:
                     break;
-                case EmailCheckingStatusType.Completed:
+                case EmailCheckingStatusType.Done:
                     break;
                 case EmailCheckingStatusType.Canceled:
                     break;
@@ -328,6 +365,14 @@ namespace com.torratia.emaillistener
 
         void pe_EmailIncomingTrace(object sender, string message)
         {
+        }
+
+        /// <summary>
+        /// listener log entries go to the service's event log
+        /// </summary>
+        void pe_Logging(object source, string message, string category, EventLogEntryType eventLogEntryType, byte[] eventData)
+        {
+            this.EventLog.WriteEntry(message, eventLogEntryType);
         }
 
         /// <summary>
@@ -372,10 +417,31 @@ namespace com.torratia.emaillistener
                 if (!_processing)
                 {
                     _processing = true;
+                    try
+                    {
+                        // each account the server monitor saved, with its filters
+                        Persist config = Bootstrapper.DefaultConfig;
+                        foreach (Persist.EmailAccountsRow account in config.EmailAccounts.Select())
+                        {
+                            CurrentEmailAccountID = account.ID;
+                            string errorMessage;
+                            if (pe.CheckEmail(ref config, account.ID, false, false, out errorMessage))
+                            {
+                                _processEmailRetry = 0;
+                            }
+                            else
+                            {
+                                _processEmailRetry++;
+                                this.EventLog.WriteEntry("Email account " + account.ID + " (attempt " + _processEmailRetry + "): " + errorMessage, EventLogEntryType.Error);
+                            }
+                        }
 
-                    this.EventLog.WriteEntry("Processing complete");
-
-                    _processing = false;
+                        this.EventLog.WriteEntry("Processing complete");
+                    }
+                    finally
+                    {
+                        _processing = false;
+                    }
                 }
             }
             catch (Exception ex)

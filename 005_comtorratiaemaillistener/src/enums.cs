@@ -1,19 +1,21 @@
 namespace com.torratia.emaillistener
 {
     /// <summary>
-    /// An unassigned field of this type defaults to User, its zero value.
+    /// An unassigned field of this type defaults to UserCancel, its zero value.
     /// </summary>
     public enum EmailCancelReasonType
     {
-        User,
+        UserCancel,
         Exception,
         Connection
     }
 
     public enum EmailCheckingStatusType
     {
-        Started,
-        Completed,
+        Starting,
+        NumberOfEmails,
+        Working,
+        Done,
         Canceled,
         Stopped
     }

@@ -1,5 +1,4 @@
 using com.torratia.logginghandler;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 using System;
 using System.Linq;
 using System.Xml;
@@ -8,7 +7,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
-using com.torratia.emaillistener.Licensing;
+using static com.torratia.emaillistener.Licensing;
 using com.torratia.filetransfer.custom.data;
 using com.torratia.filetransfer.custom;
 
@@ -17,9 +16,9 @@ namespace com.torratia.filetransfer
     public class Permissions
     {
         private static string strPlatform = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        public static string PermissionOptions = strPlatform + @"\com.torratia\filetransfer\options";
-        public static string FileTransferPermissions = PermissionOptions + @"\FileTransferPermissions.xml";
-        public static string FileTransferSettings = PermissionOptions + @"\FileTransferSettings.xml";
+        public static string PermissionOptions = Path.Combine(strPlatform, "com.torratia", "filetransfer", "options");
+        public static string FileTransferPermissions = Path.Combine(PermissionOptions, "FileTransferPermissions.xml");
+        public static string FileTransferSettings = Path.Combine(PermissionOptions, "FileTransferSettings.xml");
         private static PropertyData permissionData = new PropertyData();
 
         public enum TransferPermissionType
@@ -33,6 +32,27 @@ namespace com.torratia.filetransfer
             return value == null ? null : value.Replace("'", "''");
         }
 
+        /// <summary>
+        /// The address's row, or the default "*" row when the address has none of its own.
+        /// </summary>
+        public static PropertyData.EmailAddressRow FindEmailAddress(string fromEmailAddress)
+        {
+            PropertyData.EmailAddressRow[] rows = (PropertyData.EmailAddressRow[])FileTransferData.EmailAddress.Select("EmailAddress='" + EscapeFilterValue(fromEmailAddress) + "'");
+            if (rows.Length == 0)
+                rows = (PropertyData.EmailAddressRow[])FileTransferData.EmailAddress.Select("EmailAddress='*'");
+            return rows.Length > 0 ? rows[0] : null;
+        }
+
+        /// <summary>
+        /// True when path is the folder itself or lies inside it.
+        /// </summary>
+        private static bool IsWithinDirectory(string directory, string path)
+        {
+            string root = Path.GetFullPath(directory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return full.StartsWith(root, StringComparison.Ordinal);
+        }
+
         public static string GetHomeDirectory(string fromEmailAddress)
         {
             string homeDirectory = null;
@@ -40,20 +60,13 @@ namespace com.torratia.filetransfer
             {
                 if (FileTransferData.EmailAddress != null)
                 {
-                    PropertyData.EmailAddressRow[] rows = (PropertyData.EmailAddressRow[])FileTransferData.EmailAddress.Select("Address='" + EscapeFilterValue(fromEmailAddress) + "'");
-                    if (rows.Length > 0 && rows[0] != null)
+                    PropertyData.EmailAddressRow row = FindEmailAddress(fromEmailAddress);
+                    if (row != null)
                     {
-                        homeDirectory = rows[0].HomeDirectory;
-                    }
-                    else if (FileTransferData.EmailDomain != null)
-                    {
-                        string fromEmailDomain = fromEmailAddress.Substring(fromEmailAddress.IndexOf("@") + 1);
-                        PropertyData.EmailDomainRow[] domainrows = (PropertyData.EmailDomainRow[])FileTransferData.EmailDomain.Select("Domain='" + EscapeFilterValue(fromEmailDomain) + "'");
-                        if (domainrows.Length > 0)
+                        foreach (PropertyData.DirectoriesRow directoryRow in row.GetDirectoriesRows())
                         {
-                            PropertyData.UserRow[] aRows = (PropertyData.UserRow[])FileTransferData.User.Select("UserID = " + domainrows[0].UserID);
-                            if (aRows.Length > 0)
-                                homeDirectory = aRows[0].HomeDirectory;
+                            if (!directoryRow.IsIsHomeNull() && directoryRow.IsHome)
+                                homeDirectory = directoryRow.Directory;
                         }
                     }
                 }
@@ -62,78 +75,50 @@ namespace com.torratia.filetransfer
             catch (Exception ex)
             {
                 ex.Source = MethodInfo.GetCurrentMethod().ReflectedType.FullName + "." + MethodInfo.GetCurrentMethod().Name;
-                FileTransferLogging.WriteLogEntry("Unable to location roles for home directory", TraceEventType.Error, ex);
+                LogHandler.Log("FileTransfer", "Error", "Unable to location roles for home directory: " + ex.Message);
             }
 
             return homeDirectory;
         }
 
-        public static bool HavePermission(string requestType, FileDirectoryType fileDirectoryType, string fromEmailAddress, string directory, LicenseStateEnum licenseState)
+        /// <summary>
+        /// The address (or the default "*" row) must hold the right on a folder of its own that
+        /// contains directory; then the licence state rules apply.
+        /// </summary>
+        public static bool HavePermission(string requestType, TransferPermissionType transferPermissionType, string fromEmailAddress, string directory, LicenseStateEnum licenseState)
         {
-            bool isAllow = true;
+            bool isAllow = false;
 
-            if (FileTransferData.User != null)
+            if (FileTransferData.EmailAddress != null && !string.IsNullOrEmpty(directory))
             {
-                PropertyData.EmailAddressRow[] aRows = (PropertyData.EmailAddressRow[])FileTransferData.EmailAddress.Select("Address='" + EscapeFilterValue(fromEmailAddress) + "'");
-                if (aRows.Length > 0)
+                PropertyData.EmailAddressRow aRow = FindEmailAddress(fromEmailAddress);
+                if (aRow != null)
                 {
-                    int intUserID = aRows[0].UserID;
-                    PropertyData.UserRow[] uRows = (PropertyData.UserRow[])FileTransferData.User.Select("UserID=" + intUserID);
-                    if (uRows.Length > 0)
+                    foreach (PropertyData.DirectoriesRow directoryRow in aRow.GetDirectoriesRows())
                     {
-                        PropertyData.RoleRow[] rRows = (PropertyData.RoleRow[])FileTransferData.Role.Select("RoleName='" + EscapeFilterValue(uRows[0].RoleName) + "'");
-                        if (rRows.Length > 0)
+                        if (directoryRow.IsDirectoryNull() || !IsWithinDirectory(directoryRow.Directory, directory))
+                            continue;
+                        foreach (PropertyData.EmailAddressPermissionsRow permissionRow in directoryRow.GetEmailAddressPermissionsRows())
                         {
-                            switch (requestType)
-                            {
-                                case "DIR":
-                                    if (fileDirectoryType == FileDirectoryType.Retrieve)
-                                        isAllow = rRows[0].Dir_Retrieve;
-                                    else if (fileDirectoryType == FileDirectoryType.Post)
-                                        isAllow = rRows[0].Dir_Post;
-                                    else if (fileDirectoryType == FileDirectoryType.Delete)
-                                        isAllow = rRows[0].Dir_Delete;
-                                    else if (fileDirectoryType == FileDirectoryType.Rename)
-                                        isAllow = rRows[0].Dir_Rename;
-                                    else if (fileDirectoryType == FileDirectoryType.Copy)
-                                        isAllow = rRows[0].Dir_Copy;
-                                    else if (fileDirectoryType == FileDirectoryType.Create)
-                                        isAllow = rRows[0].Dir_Create;
-                                    break;
-                                default:
-                                    if (fileDirectoryType == FileDirectoryType.Retrieve)
-                                        isAllow = rRows[0].File_Retrieve;
-                                    else if (fileDirectoryType == FileDirectoryType.Post)
-                                        isAllow = rRows[0].File_Post;
-                                    else if (fileDirectoryType == FileDirectoryType.Delete)
-                                        isAllow = rRows[0].File_Delete;
-                                    else if (fileDirectoryType == FileDirectoryType.Rename)
-                                        isAllow = rRows[0].File_Rename;
-                                    else if (fileDirectoryType == FileDirectoryType.Copy)
-                                        isAllow = rRows[0].File_Copy;
-                                    else if (fileDirectoryType == FileDirectoryType.Find)
-                                        isAllow = rRows[0].File_Find;
-                                    break;
-                            }
+                            if (permissionRow.PermissionID == (int)transferPermissionType)
+                                isAllow = true;
                         }
                     }
                 }
-                else
-                    isAllow = false;
             }
             if (requestType == "DIR")
             {
-                if (licenseState == LicenseStateEnum.Demo)
+                if (licenseState == LicenseStateEnum.Evaluation)
                 {
-                    if (fileDirectoryType == FileDirectoryType.Create || fileDirectoryType == FileDirectoryType.Rename || fileDirectoryType == FileDirectoryType.Copy || fileDirectoryType == FileDirectoryType.Delete)
+                    if (transferPermissionType == TransferPermissionType.Dir_Create || transferPermissionType == TransferPermissionType.Dir_Rename || transferPermissionType == TransferPermissionType.Dir_Copy || transferPermissionType == TransferPermissionType.Dir_Delete)
                         isAllow = false;
                 }
-                else if (licenseState == LicenseStateEnum.Expired || licenseState == LicenseStateEnum.Unlicensed)
+                else if (licenseState == LicenseStateEnum.NoAccess)
                     isAllow = false;
             }
             else
             {
-                if (licenseState == LicenseStateEnum.Expired || licenseState == LicenseStateEnum.Unlicensed)
+                if (licenseState == LicenseStateEnum.NoAccess)
                     isAllow = false;
             }
             return isAllow;
@@ -145,18 +130,21 @@ namespace com.torratia.filetransfer
             errorMessage = null;
             data = null;
 
-            PropertyData lPropertyData = new PropertyData();
+            PropertyData lPropertyData = permissionData;
+            if (lPropertyData.EmailAddress.Select("EmailAccountID=" + emailAccountID + " AND EmailAddress='*'").Length > 0)
+            {
+                data = lPropertyData;
+                return true;
+            }
             PropertyData.EmailAddressRow lDataRow = lPropertyData.EmailAddress.NewEmailAddressRow();
 
 
             lDataRow.EmailAccountID = emailAccountID;
-            lDataRow.Address = "*";
-            lDataRow.UserID = 1;
-            lDataRow.HomeDirectory = "Defaults";
-            lDataRow.AllowFileImport = false;
-            lDataRow.EffectiveDate = DateTime.Now.Date;
+            lDataRow.EmailAddress = "*";
 
             lPropertyData.EmailAddress.AddEmailAddressRow(lDataRow);
+            lPropertyData.Directories.AddDirectoriesRow(lDataRow, "Defaults", true);
+            data = lPropertyData;
             if (lPropertyData.HasChanges() && lPropertyData.Save(out errorMessage))
             {
                 flag = true;
@@ -181,7 +169,7 @@ namespace com.torratia.filetransfer
                 Directory.CreateDirectory(PermissionOptions);
             File.WriteAllText(FileTransferSettings, strData);
         }
-        public static bool AllowEncryptionKeyRetrieval { get { return !permissionData.Settings[0].PreventCertificateRetrieval; } }
+        public static bool AllowEncryptionKeyRetrieval { get { return permissionData.Settings.Count > 0 && !permissionData.Settings[0].IsAllowEncryptionKeyRetrievalNull() && permissionData.Settings[0].AllowEncryptionKeyRetrieval; } }
         public static string EncryptionKey
         {
             get
@@ -194,9 +182,6 @@ namespace com.torratia.filetransfer
         }
         public static void LoadData()
         {
-            if (File.Exists(FileTransferPermissions))
-                permissionData.Role.ReadXml(FileTransferPermissions, XmlReadMode.ReadSchema);
-
             if (File.Exists(FileTransferSettings))
             {
                 XmlDocument xdoc = new XmlDocument();
@@ -207,7 +192,14 @@ namespace com.torratia.filetransfer
                     copyDataFolder(2);
                     copyDataFolder(3);
                 }
+                permissionData.Clear();
                 permissionData.ReadXml(FileTransferSettings, XmlReadMode.ReadSchema);
+            }
+            // One Permission row per right, so rights can be granted on a folder.
+            foreach (TransferPermissionType permissionType in Enum.GetValues(typeof(TransferPermissionType)))
+            {
+                if (permissionData.Permission.FindByID((int)permissionType) == null)
+                    permissionData.Permission.AddPermissionRow((int)permissionType, permissionType.ToString(), (int)permissionType < 10 ? FileDirectoryType.File.ToString() : FileDirectoryType.Directory.ToString());
             }
         }
 

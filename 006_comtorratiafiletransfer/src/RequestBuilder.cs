@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using com.torratia.logginghandler;
-using com.torratia.licensing;
 using System.IO;
 using com.torratia.filetransfer.requestobjects;
 
@@ -26,6 +25,11 @@ namespace com.torratia.filetransfer
         private List<requestobjects.FileRequest> fileGetRequests;
         private List<requestobjects.FileMoveRequest> fileMoveRequests;
         private List<requestobjects.EncryptionKeyRequest> encryptionKeyRequests;
+
+        /// <summary>
+        /// Namespace of the emailrequests root element.
+        /// </summary>
+        public const string RequestNamespace = "http://www.torratia.com/requests";
 
         public RequestBuilder()
         {
@@ -344,26 +348,25 @@ namespace com.torratia.filetransfer
         }
 
         /// <summary>
-        /// Builds one document holding every request kind. Each kind is written into a section
-        /// found by its position among the root element's children, so the order of the blocks
-        /// below fixes which index every later block and the deletion step rely on.
+        /// Builds one document holding every request kind: under the content:emailrequests root,
+        /// one container element per kind holding its requests, then the Deletions container. The
+        /// same document carries a reply, each request with its result and payload.
         /// </summary>
         public XmlDocument ToXML(bool deleteRequestResponseEmails)
         {
-            // The document starts with no nodes at all. Every DocumentElement lookup below depends
-            // on the structure that is present when it runs.
+            // The root the ResponseHandler reads: content:emailrequests in the requests namespace.
             XmlDocument output = new XmlDocument();
+            output.AppendChild(output.CreateElement("content", "emailrequests", RequestNamespace));
             // Passed by ref to the Insert helpers, which overwrite it each time. After a call it
-            // only refers to the most recently created section element.
+            // refers to the section (container) element the following requests are appended to.
             XmlNode root_element = null;
 
             // One try covers every section. An exception anywhere is logged and the remaining
             // sections are skipped, and the document is returned in whatever state it reached.
             try
             {
-                // Creates the DirectoryRequests container under the first root child. The request
-                // elements below are prepended to that same first child rather than to this
-                // container.
+                // Creates the DirectoryRequests container under the root; the request elements
+                // below are appended to it in list order.
                 this.InsertTypedRequestRoot(output, ref root_element, "DirectoryRequests", "DirectoryRequest");
                 if (this.directoryRequests != null)
                 {
@@ -383,10 +386,8 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = current_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        // PrependChild places each new element first, so within a section the
-                        // requests end up in reverse of their list order. For example, adding A
-                        // then B yields B before A.
-                        output.DocumentElement.ChildNodes.Item(0).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, current_request);
                         LogHandler.Log("CustomCode", "Verbose", "Directory request build generated.");
 
                         // Optional children are written only when the value is non-null. An empty
@@ -413,13 +414,11 @@ namespace com.torratia.filetransfer
                         {
                             LogHandler.Log("CustomCode", "Verbose", "Generating build for child directories.");
                             XmlNode child_directories_element = output.CreateElement("ChildDirectories");
-                            // Only each child directory's Path is written. A null Path gives an
-                            // empty Directory element.
+                            // Each child directory is written with its Path, Size and date, and its
+                            // own children when the listing went deeper.
                             foreach (com.torratia.filetransfer.requestobjects.DirectoryRequest child_directory in current_request.ChildDirectories)
                             {
-                                XmlNode child_directory_element = output.CreateElement("Directory");
-                                child_directory_element.InnerText = child_directory.Path;
-                                child_directories_element.AppendChild(child_directory_element);
+                                child_directories_element.AppendChild(this.CreateDirectoryElement(output, child_directory));
                             }
                             request_element.AppendChild(child_directories_element);
                             LogHandler.Log("CustomCode", "Verbose", "Child directories build generated.");
@@ -429,13 +428,10 @@ namespace com.torratia.filetransfer
                         {
                             LogHandler.Log("CustomCode", "Verbose", "Generating build for files.");
                             XmlNode files_element = output.CreateElement("Files");
-                            // Only FileName is written for each file; format and other fields are
-                            // left out here.
+                            // Each file is written with its Name, Size and date.
                             foreach (com.torratia.filetransfer.requestobjects.FileRequest file in current_request.Files)
                             {
-                                XmlNode file_element = output.CreateElement("File");
-                                file_element.InnerText = file.FileName;
-                                files_element.AppendChild(file_element);
+                                files_element.AppendChild(this.CreateFileElement(output, file));
                             }
                             request_element.AppendChild(files_element);
                             LogHandler.Log("CustomCode", "Verbose", "Files build generated.");
@@ -450,6 +446,14 @@ namespace com.torratia.filetransfer
                         XmlNode include_children_element = output.CreateElement("IncludeChildDirectories");
                         include_children_element.InnerText = current_request.IncludeChildDirectories.ToString();
                         request_element.AppendChild(include_children_element);
+
+                        XmlNode size_element = output.CreateElement("Size");
+                        size_element.InnerText = current_request.Size.ToString();
+                        request_element.AppendChild(size_element);
+
+                        XmlNode last_modified_element = output.CreateElement("LastModifiedDate");
+                        last_modified_element.InnerText = current_request.LastModifiedDate.ToString("s");
+                        request_element.AppendChild(last_modified_element);
                     }
                     LogHandler.Log("CustomCode", "Verbose", "Directory request build generated.");
                 }
@@ -459,17 +463,15 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "DirectoryRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(0).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // The drive section uses root child index 1, and the request blocks use indices 1
-                // to 12 in the order they appear here.
                 this.InsertTypedRequestRoot(output, ref root_element, "DriveRequests", "DriveRequest");
                 if (this.driveRequests != null)
                 {
                     LogHandler.Log("CustomCode", "Verbose", "Generating build for drive requests.");
-                    // Drive requests only output their identifying attributes. ParentPath and
-                    // Drives are not serialised.
+                    // Drive requests output their identifying attributes and, in a reply, the drives
+                    // found.
                     foreach (com.torratia.filetransfer.requestobjects.DriveRequest drive_request in this.DriveRequests)
                     {
                         XmlNode request_element = output.CreateElement("DriveRequest");
@@ -482,7 +484,26 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = drive_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(1).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, drive_request);
+                        if (drive_request.Drives != null)
+                        {
+                            XmlNode drives_element = output.CreateElement("Drives");
+                            foreach (com.torratia.filetransfer.requestobjects.DriveRequest.DriveInfo drive in drive_request.Drives)
+                            {
+                                XmlElement drive_element = output.CreateElement("Drive");
+                                drive_element.SetAttribute("Name", drive.Name);
+                                drive_element.SetAttribute("RootDirectory", drive.RootDirectory);
+                                drive_element.SetAttribute("DriveType", drive.DriveType.ToString());
+                                drive_element.SetAttribute("DriveFormat", drive.DriveFormat);
+                                drive_element.SetAttribute("VolumeLabel", drive.VolumeLabel);
+                                drive_element.SetAttribute("TotalSize", drive.TotalSize.ToString());
+                                drive_element.SetAttribute("TotalFreeSpace", drive.TotalFreeSpace.ToString());
+                                drive_element.SetAttribute("AvailableFreeSpace", drive.AvailableFreeSpace.ToString());
+                                drives_element.AppendChild(drive_element);
+                            }
+                            request_element.AppendChild(drives_element);
+                        }
                     }
                     LogHandler.Log("CustomCode", "Verbose", "Drive request build generated.");
                 }
@@ -492,53 +513,7 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "DriveRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(1).PrependChild(request_element);
-                }
-
-                // The first file move block writes to index 2, and its name element carries
-                // Destination, MoveType and Overwrite as attributes.
-                this.InsertSecondSectionRoot(output, ref root_element, "FileMoveRequests");
-                if (this.fileMoveRequests != null)
-                {
-                    LogHandler.Log("CustomCode", "Verbose", "Generating build for file move requests.");
-                    foreach (com.torratia.filetransfer.requestobjects.FileMoveRequest file_move_request in this.FileMoveRequests)
-                    {
-                        XmlNode request_element = output.CreateElement("FileMoveRequest");
-                        XmlAttribute type_attribute = output.CreateAttribute("Type");
-                        type_attribute.Value = "FileMoveRequest";
-                        request_element.Attributes.Append(type_attribute);
-                        XmlAttribute id_attribute = output.CreateAttribute("ID");
-                        id_attribute.Value = file_move_request.ID;
-                        request_element.Attributes.Append(id_attribute);
-                        XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
-                        reply_to_email_attribute.Value = file_move_request.ReplyDestination;
-                        request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(2).PrependChild(request_element);
-
-                        XmlNode file_name_element = output.CreateElement("Name");
-                        file_name_element.InnerText = file_move_request.FileName;
-                        XmlAttribute destination_attribute = output.CreateAttribute("Destination");
-                        destination_attribute.Value = file_move_request.Destination;
-                        file_name_element.Attributes.Append(destination_attribute);
-                        XmlAttribute move_type_attribute = output.CreateAttribute("MoveType");
-                        // MoveType is written by enum name through ToString. Renaming enum members
-                        // changes the XML text.
-                        move_type_attribute.Value = file_move_request.MoveType.ToString();
-                        file_name_element.Attributes.Append(move_type_attribute);
-                        XmlAttribute overwrite_attribute = output.CreateAttribute("Overwrite");
-                        overwrite_attribute.Value = file_move_request.OverWrite.ToString();
-                        file_name_element.Attributes.Append(overwrite_attribute);
-                        request_element.AppendChild(file_name_element);
-                    }
-                    LogHandler.Log("CustomCode", "Verbose", "File move request build generated.");
-                }
-                else
-                {
-                    XmlNode request_element = output.CreateElement("FileMoveRequest");
-                    XmlAttribute type_attribute = output.CreateAttribute("Type");
-                    type_attribute.Value = "FileMoveRequest";
-                    request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(2).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
                 // Rename elements use the tag and Type value "Rename", not "RenameRequest". The
@@ -559,23 +534,29 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = current_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, current_request);
                         LogHandler.Log("CustomCode", "Verbose", "Rename request build generated.");
 
-                        if (current_request.OldName != null)
+                        // Full paths are written, the server needs both locations.
+                        XmlNode rename_type_element = output.CreateElement("RenameTargetType");
+                        rename_type_element.InnerText = current_request.RenameTargetType.ToString();
+                        request_element.AppendChild(rename_type_element);
+
+                        if (current_request.OriginalFullPath != null)
                         {
                             LogHandler.Log("CustomCode", "Verbose", "Generating build for old name.");
                             XmlNode old_name_element = output.CreateElement("OldName");
-                            old_name_element.InnerText = current_request.OldName;
+                            old_name_element.InnerText = current_request.OriginalFullPath;
                             request_element.AppendChild(old_name_element);
                             LogHandler.Log("CustomCode", "Verbose", "Old name build generated.");
                         }
 
-                        if (current_request.NewName != null)
+                        if (current_request.NewFullPath != null)
                         {
                             LogHandler.Log("CustomCode", "Verbose", "Generating build for new name.");
                             XmlNode new_name_element = output.CreateElement("NewName");
-                            new_name_element.InnerText = current_request.NewName;
+                            new_name_element.InnerText = current_request.NewFullPath;
                             request_element.AppendChild(new_name_element);
                             LogHandler.Log("CustomCode", "Verbose", "New name build generated.");
                         }
@@ -588,7 +569,7 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "Rename";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(3).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
                 // Delete requests use the short tag and Type value "Delete".
@@ -608,11 +589,12 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_delete_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(4).PrependChild(request_element);
-                        if (file_delete_request.FileName != null)
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_delete_request);
+                        if (file_delete_request.Name != null)
                         {
                             XmlNode file_name_element = output.CreateElement("FileName");
-                            file_name_element.InnerText = file_delete_request.FileName;
+                            file_name_element.InnerText = file_delete_request.Name;
                             request_element.AppendChild(file_name_element);
                         }
                     }
@@ -624,11 +606,10 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "Delete";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(4).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // RemoveDirectoryRequest objects built through the shown constructor have no Path
-                // set, so the Path element is written only if a caller assigns it afterwards.
+                // The folder to remove is the request's Name, written as Path.
                 this.InsertTypedRequestRoot(output, ref root_element, "RemoveDirectoryRequests", "RemoveDirectoryRequest");
                 if (this.removeDirectoryRequests != null)
                 {
@@ -645,11 +626,12 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = remove_directory_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(5).PrependChild(request_element);
-                        if (remove_directory_request.Path != null)
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, remove_directory_request);
+                        if (remove_directory_request.Name != null)
                         {
                             XmlNode path_element = output.CreateElement("Path");
-                            path_element.InnerText = remove_directory_request.Path;
+                            path_element.InnerText = remove_directory_request.Name;
                             request_element.AppendChild(path_element);
                         }
                     }
@@ -661,11 +643,9 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "RemoveDirectoryRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(5).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // This block and the file find block each add a new container under root child 1,
-                // while their requests go to indices 6 and 7.
                 this.InsertSecondSectionRoot(output, ref root_element, "MakeDirectoryRequests");
                 if (this.makeDirectoryRequests != null)
                 {
@@ -682,11 +662,12 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = make_directory_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(6).PrependChild(request_element);
-                        if (make_directory_request.Path != null)
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, make_directory_request);
+                        if (make_directory_request.Name != null)
                         {
                             XmlNode path_element = output.CreateElement("Path");
-                            path_element.InnerText = make_directory_request.Path;
+                            path_element.InnerText = make_directory_request.Name;
                             request_element.AppendChild(path_element);
                         }
                     }
@@ -698,7 +679,7 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "MakeDirectoryRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(6).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
                 this.InsertSecondSectionRoot(output, ref root_element, "FileFindRequests");
@@ -717,19 +698,35 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_find_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(7).PrependChild(request_element);
-                        if (file_find_request.RegularExpression != null)
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_find_request);
+                        // The search pattern is the request's Name.
+                        if (file_find_request.Name != null)
                         {
                             XmlNode regex_element = output.CreateElement("Regex");
-                            regex_element.InnerText = file_find_request.RegularExpression;
+                            regex_element.InnerText = file_find_request.Name;
                             request_element.AppendChild(regex_element);
                         }
 
-                        if (file_find_request.Path != null)
+                        if (file_find_request.StartingDirectory != null)
                         {
                             XmlNode path_element = output.CreateElement("Path");
-                            path_element.InnerText = file_find_request.Path;
+                            path_element.InnerText = file_find_request.StartingDirectory;
                             request_element.AppendChild(path_element);
+                        }
+
+                        if (file_find_request.Directories != null && file_find_request.Directories.Count > 0)
+                        {
+                            XmlNode found_element = output.CreateElement("Found");
+                            foreach (com.torratia.filetransfer.requestobjects.FileFindRequest.SearchObject found in file_find_request.Directories)
+                            {
+                                XmlElement search_object_element = output.CreateElement("SearchObject");
+                                search_object_element.SetAttribute("Name", found.FileDirectoryName);
+                                search_object_element.SetAttribute("Path", found.FileDirectoryPath);
+                                search_object_element.SetAttribute("Raw", found.FileDirectoryPathRaw);
+                                found_element.AppendChild(search_object_element);
+                            }
+                            request_element.AppendChild(found_element);
                         }
                     }
                     LogHandler.Log("CustomCode", "Verbose", "File find request build generated.");
@@ -740,10 +737,9 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "FileFindRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(7).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // From here the containers go under root child 2.
                 this.InsertThirdSectionRoot(output, ref root_element, "FilePutRequests");
                 if (this.filePutRequests != null)
                 {
@@ -760,27 +756,21 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_put_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(8).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_put_request);
 
                         // FileName is written even when it is null, which produces an empty
                         // element, unlike the optional fields.
                         XmlNode file_name_element = output.CreateElement("FileName");
-                        file_name_element.InnerText = file_put_request.FileName;
+                        file_name_element.InnerText = file_put_request.Name;
                         request_element.AppendChild(file_name_element);
 
                         XmlNode file_format_element = output.CreateElement("FileFormat");
-                        file_format_element.InnerText = file_put_request.FileFormat.ToString();
+                        file_format_element.InnerText = file_put_request.TransferType.ToString();
                         request_element.AppendChild(file_format_element);
 
-                        if (file_put_request.FileData != null)
-                        {
-                            XmlNode file_data_element = output.CreateElement("FileData");
-                            // Base64FormattingOptions.None keeps the encoded data on one line with
-                            // no breaks. An empty array gives an empty element, while null leaves
-                            // the element out.
-                            file_data_element.InnerText = Convert.ToBase64String(file_put_request.FileData, Base64FormattingOptions.None);
-                            request_element.AppendChild(file_data_element);
-                        }
+                        // The file data travels as attachments; their names are listed here.
+                        this.AppendTransferFields(output, request_element, file_put_request.SourcePath, file_put_request.OverWrite, file_put_request.IncludeSize, file_put_request.Size, file_put_request.LastModifiedDate, file_put_request.DirectoryStructure, file_put_request.AttachmentFilePathList);
 
                         if (file_put_request.Destination != null)
                         {
@@ -797,11 +787,11 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "FilePutRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(8).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
                 // Copy requests are serialised with the same field layout as put requests:
-                // FileName, FileFormat, optional FileData and Destination.
+                // FileName, FileFormat, Overwrite and Destination.
                 this.InsertThirdSectionRoot(output, ref root_element, "FileCopyRequests");
                 if (this.fileCopyRequests != null)
                 {
@@ -818,22 +808,20 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_copy_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(9).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_copy_request);
 
                         XmlNode file_name_element = output.CreateElement("FileName");
-                        file_name_element.InnerText = file_copy_request.FileName;
+                        file_name_element.InnerText = file_copy_request.Name;
                         request_element.AppendChild(file_name_element);
 
                         XmlNode file_format_element = output.CreateElement("FileFormat");
-                        file_format_element.InnerText = file_copy_request.FileFormat.ToString();
+                        file_format_element.InnerText = file_copy_request.CopyType.ToString();
                         request_element.AppendChild(file_format_element);
 
-                        if (file_copy_request.FileData != null)
-                        {
-                            XmlNode file_data_element = output.CreateElement("FileData");
-                            file_data_element.InnerText = Convert.ToBase64String(file_copy_request.FileData, Base64FormattingOptions.None);
-                            request_element.AppendChild(file_data_element);
-                        }
+                        XmlNode overwrite_element = output.CreateElement("Overwrite");
+                        overwrite_element.InnerText = file_copy_request.OverWrite.ToString();
+                        request_element.AppendChild(overwrite_element);
 
                         if (file_copy_request.Destination != null)
                         {
@@ -850,7 +838,7 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "FileCopyRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(9).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
                 this.InsertThirdSectionRoot(output, ref root_element, "FileGetRequests");
@@ -861,7 +849,7 @@ namespace com.torratia.filetransfer
                     {
                         // File get requests use the tag and Type value "FileRequest". The format
                         // is an attribute on FileName here, not a separate element as for put and
-                        // copy.
+                        // copy; the transfer fields follow as for put.
                         XmlNode request_element = output.CreateElement("FileRequest");
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FileRequest";
@@ -872,14 +860,23 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_get_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(10).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_get_request);
 
                         XmlNode file_name_element = output.CreateElement("FileName");
-                        file_name_element.InnerText = file_get_request.FileName;
+                        file_name_element.InnerText = file_get_request.Name;
                         XmlAttribute file_format_attribute = output.CreateAttribute("FileFormat");
-                        file_format_attribute.Value = file_get_request.FileFormat.ToString();
+                        file_format_attribute.Value = file_get_request.TransferType.ToString();
                         file_name_element.Attributes.Append(file_format_attribute);
                         request_element.AppendChild(file_name_element);
+
+                        if (file_get_request.Destination != null)
+                        {
+                            XmlNode destination_element = output.CreateElement("Destination");
+                            destination_element.InnerText = file_get_request.Destination;
+                            request_element.AppendChild(destination_element);
+                        }
+                        this.AppendTransferFields(output, request_element, file_get_request.SourcePath, false, file_get_request.IncludeSize, file_get_request.Size, file_get_request.LastModifiedDate, file_get_request.DirectoryStructure, file_get_request.AttachmentFilePathList);
                     }
                     LogHandler.Log("CustomCode", "Verbose", "File get request build generated.");
                 }
@@ -889,12 +886,10 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "FileRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(10).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // File moves are serialised a second time at index 11, this time with Destination,
-                // MoveType and Overwrite as child elements instead of attributes. Each move
-                // request therefore appears in both layouts.
+                // File moves carry Destination, MoveType and Overwrite as child elements.
                 this.InsertSecondSectionRoot(output, ref root_element, "FileMoveRequests");
                 if (this.fileMoveRequests != null)
                 {
@@ -911,15 +906,15 @@ namespace com.torratia.filetransfer
                         XmlAttribute reply_to_email_attribute = output.CreateAttribute("ReplyToEmail");
                         reply_to_email_attribute.Value = file_move_request.ReplyDestination;
                         request_element.Attributes.Append(reply_to_email_attribute);
-                        output.DocumentElement.ChildNodes.Item(11).PrependChild(request_element);
+                        root_element.AppendChild(request_element);
+                        this.AppendResult(output, request_element, file_move_request);
 
                         XmlNode file_name_element = output.CreateElement("Name");
-                        file_name_element.InnerText = file_move_request.FileName;
+                        file_name_element.InnerText = file_move_request.Name;
                         request_element.AppendChild(file_name_element);
 
                         XmlNode destination_element = output.CreateElement("Destination");
-                        // Destination is always written here, even when null, while the first move
-                        // block only sets it as an attribute.
+                        // Destination is always written here, even when null.
                         destination_element.InnerText = file_move_request.Destination;
                         request_element.AppendChild(destination_element);
 
@@ -939,11 +934,10 @@ namespace com.torratia.filetransfer
                     XmlAttribute type_attribute = output.CreateAttribute("Type");
                     type_attribute.Value = "FileMoveRequest";
                     request_element.Attributes.Append(type_attribute);
-                    output.DocumentElement.ChildNodes.Item(11).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
 
-                // Encryption key requests get no container from an Insert helper and write
-                // directly to root child index 12.
+                this.InsertTypedRequestRoot(output, ref root_element, "EncryptionKeyRequests", "EncryptionKeyRequest");
                 if (this.encryptionKeyRequests != null)
                 {
                     LogHandler.Log("CustomCode", "Verbose", "Generating build for encryption key requests.");
@@ -959,15 +953,28 @@ namespace com.torratia.filetransfer
                         XmlAttribute replyToEmailAttribute = output.CreateAttribute("ReplyToEmail");
                         replyToEmailAttribute.Value = encryptionKeyRequest.ReplyDestination;
                         requestElement.Attributes.Append(replyToEmailAttribute);
-                        output.DocumentElement.ChildNodes.Item(12).PrependChild(requestElement);
+                        root_element.AppendChild(requestElement);
+                        this.AppendResult(output, requestElement, encryptionKeyRequest);
 
-                        if (encryptionKeyRequest.KeyData != null)
+                        if (encryptionKeyRequest.EncryptionKey != null)
                         {
                             XmlNode keyElement = output.CreateElement("KeyData");
-                            // Key bytes are Base64 encoded on one line. A null KeyData leaves the
+                            // The key text is Base64 encoded on one line. A null key leaves the
                             // element out.
-                            keyElement.InnerText = Convert.ToBase64String(encryptionKeyRequest.KeyData, Base64FormattingOptions.None);
+                            keyElement.InnerText = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(encryptionKeyRequest.EncryptionKey), Base64FormattingOptions.None);
                             requestElement.AppendChild(keyElement);
+                        }
+                        if (encryptionKeyRequest.TargetEmailAddress != null)
+                        {
+                            XmlNode targetElement = output.CreateElement("TargetEmailAddress");
+                            targetElement.InnerText = encryptionKeyRequest.TargetEmailAddress;
+                            requestElement.AppendChild(targetElement);
+                        }
+                        if (encryptionKeyRequest.TargetName != null)
+                        {
+                            XmlNode targetNameElement = output.CreateElement("TargetName");
+                            targetNameElement.InnerText = encryptionKeyRequest.TargetName;
+                            requestElement.AppendChild(targetNameElement);
                         }
                     }
                     LogHandler.Log("CustomCode", "Verbose", "Encryption key request build generated.");
@@ -978,7 +985,7 @@ namespace com.torratia.filetransfer
                     XmlAttribute typeAttribute = output.CreateAttribute("Type");
                     typeAttribute.Value = "EncryptionKeyRequest";
                     request_element.Attributes.Append(typeAttribute);
-                    output.DocumentElement.ChildNodes.Item(12).PrependChild(request_element);
+                    root_element.AppendChild(request_element);
                 }
             }
             catch (Exception ex)
@@ -986,11 +993,11 @@ namespace com.torratia.filetransfer
                 LogHandler.Log("CustomCode", "Error", ex.Message);
             }
 
-            // Deletion entries are written outside the try, so an exception here is not caught and
-            // reaches the caller. Each entry repeats a request's ID and the same Type string its
-            // request element used.
+            // Deletion entries go into their own Deletions container. Each entry repeats a
+            // request's ID and the same Type string its request element used.
             if (deleteRequestResponseEmails)
             {
+                this.InsertSecondSectionRoot(output, ref root_element, "Deletions");
                 LogHandler.Log("CustomCode", "Verbose", "Generating request response email deletion information.");
                 if (this.directoryRequests != null)
                 {
@@ -1003,10 +1010,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "DirectoryRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        // Every deletion entry, whatever its kind, is prepended to root child
-                        // index 3. Later kinds therefore come first, and file moves appear twice
-                        // because they are listed in two blocks.
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1021,7 +1025,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "DriveRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1036,7 +1040,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FileMoveRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1051,7 +1055,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "Rename";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1066,7 +1070,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "Delete";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1081,7 +1085,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "RemoveDirectoryRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1096,7 +1100,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "MakeDirectoryRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1111,7 +1115,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FileFindRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1126,7 +1130,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FilePutRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1141,7 +1145,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FileCopyRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1156,22 +1160,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "FileRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
-                    }
-                }
-
-                if (this.fileMoveRequests != null)
-                {
-                    foreach (com.torratia.filetransfer.requestobjects.FileMoveRequest file_move_request in this.fileMoveRequests)
-                    {
-                        XmlNode deletion_element = output.CreateElement("Deletion");
-                        XmlAttribute id_atribute = output.CreateAttribute("ID");
-                        id_atribute.Value = file_move_request.ID;
-                        deletion_element.Attributes.Append(id_atribute);
-                        XmlAttribute type_attribute = output.CreateAttribute("Type");
-                        type_attribute.Value = "FileMoveRequest";
-                        deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1186,7 +1175,7 @@ namespace com.torratia.filetransfer
                         XmlAttribute type_attribute = output.CreateAttribute("Type");
                         type_attribute.Value = "EncryptionKeyRequest";
                         deletion_element.Attributes.Append(type_attribute);
-                        output.DocumentElement.ChildNodes.Item(3).PrependChild(deletion_element);
+                        root_element.AppendChild(deletion_element);
                     }
                 }
 
@@ -1196,9 +1185,8 @@ namespace com.torratia.filetransfer
         }
 
         /// <summary>
-        /// Creates a named container with a Type attribute and appends it under root child 0.
-        /// Appending keeps containers in call order, unlike the request elements, which are
-        /// prepended.
+        /// Creates a named container with a Type attribute and appends it under the root.
+        /// Appending keeps containers, and the requests in them, in call order.
         /// </summary>
         private void InsertTypedRequestRoot(XmlDocument document, ref XmlNode root, string element_name, string element_type)
         {
@@ -1207,31 +1195,126 @@ namespace com.torratia.filetransfer
             XmlAttribute type_attribute = document.CreateAttribute("Type");
             type_attribute.Value = element_type;
             root.Attributes.Append(type_attribute);
-            document.DocumentElement.ChildNodes.Item(0).AppendChild(root);
+            document.DocumentElement.AppendChild(root);
             LogHandler.Log("CustomCode", "Verbose", "New request element inserted into small document.");
         }
 
         /// <summary>
-        /// Appends an untyped container under root child 1. The ref parameter is reassigned but
+        /// Appends an untyped container under the root. The ref parameter is reassigned but
         /// nothing reads its earlier value.
         /// </summary>
         private void InsertSecondSectionRoot(XmlDocument document, ref XmlNode root, string element_name)
         {
             LogHandler.Log("CustomCode", "Verbose", "Inserting new request element into big document.");
             root = document.CreateElement(element_name);
-            document.DocumentElement.ChildNodes.Item(1).AppendChild(root);
+            document.DocumentElement.AppendChild(root);
             LogHandler.Log("CustomCode", "Verbose", "New request element inserted into big document.");
         }
 
         /// <summary>
-        /// Same as the second section helper but targets root child 2.
+        /// Same as the second section helper.
         /// </summary>
         private void InsertThirdSectionRoot(XmlDocument document, ref XmlNode root, string element_name)
         {
             LogHandler.Log("CustomCode", "Verbose", "Inserting new request element into big document.");
             root = document.CreateElement(element_name);
-            document.DocumentElement.ChildNodes.Item(2).AppendChild(root);
+            document.DocumentElement.AppendChild(root);
             LogHandler.Log("CustomCode", "Verbose", "New request element inserted into big document.");
+        }
+
+        /// <summary>
+        /// Writes what every request carries back in a reply: its result, the response text, the
+        /// licence state it ran under, and the attachment size limit the client chose.
+        /// </summary>
+        private void AppendResult(XmlDocument document, XmlNode request_element, RequestBase request)
+        {
+            XmlNode result_element = document.CreateElement("Result");
+            result_element.InnerText = request.Result.ToString();
+            request_element.AppendChild(result_element);
+            if (request.Response != null)
+            {
+                XmlNode response_element = document.CreateElement("Response");
+                response_element.InnerText = request.Response;
+                request_element.AppendChild(response_element);
+            }
+            XmlNode license_element = document.CreateElement("LicenseState");
+            license_element.InnerText = request.LicenseState.ToString();
+            request_element.AppendChild(license_element);
+            XmlNode size_element = document.CreateElement("EmailAttachmentSizeInBytes");
+            size_element.InnerText = request.EmailAttachmentSizeInBytes.ToString();
+            request_element.AppendChild(size_element);
+        }
+
+        /// <summary>
+        /// One directory of a listing: Path, Size and LastModified as attributes, its own child
+        /// directories and files nested inside.
+        /// </summary>
+        private XmlElement CreateDirectoryElement(XmlDocument document, requestobjects.DirectoryRequest directory)
+        {
+            XmlElement directory_element = document.CreateElement("Directory");
+            directory_element.SetAttribute("Path", directory.Path);
+            directory_element.SetAttribute("Size", directory.Size.ToString());
+            directory_element.SetAttribute("LastModified", directory.LastModifiedDate.ToString("s"));
+            if (directory.ChildDirectories != null)
+                foreach (requestobjects.DirectoryRequest child_directory in directory.ChildDirectories)
+                    directory_element.AppendChild(this.CreateDirectoryElement(document, child_directory));
+            if (directory.Files != null)
+                foreach (requestobjects.FileRequest file in directory.Files)
+                    directory_element.AppendChild(this.CreateFileElement(document, file));
+            return directory_element;
+        }
+
+        private XmlElement CreateFileElement(XmlDocument document, requestobjects.FileRequest file)
+        {
+            XmlElement file_element = document.CreateElement("File");
+            file_element.InnerText = file.Name;
+            file_element.SetAttribute("Size", file.Size.ToString());
+            file_element.SetAttribute("LastModified", file.LastModifiedDate.ToString("s"));
+            return file_element;
+        }
+
+        /// <summary>
+        /// The fields get and put share: the source path, overwrite, size, the folder tree
+        /// (DirectoryStructure) and the names of the attachments carrying the files.
+        /// </summary>
+        private void AppendTransferFields(XmlDocument document, XmlNode request_element, string sourcePath, bool overWrite, bool includeSize, long size, DateTime lastModifiedDate, XmlNode directoryStructure, List<com.torratia.emaillibrary.AttachmentFilePathObject> attachments)
+        {
+            if (sourcePath != null)
+            {
+                XmlNode source_element = document.CreateElement("SourcePath");
+                source_element.InnerText = sourcePath;
+                request_element.AppendChild(source_element);
+            }
+            XmlNode overwrite_element = document.CreateElement("Overwrite");
+            overwrite_element.InnerText = overWrite.ToString();
+            request_element.AppendChild(overwrite_element);
+            XmlNode include_size_element = document.CreateElement("IncludeSize");
+            include_size_element.InnerText = includeSize.ToString();
+            request_element.AppendChild(include_size_element);
+            XmlNode size_element = document.CreateElement("Size");
+            size_element.InnerText = size.ToString();
+            request_element.AppendChild(size_element);
+            XmlNode last_modified_element = document.CreateElement("LastModifiedDate");
+            last_modified_element.InnerText = lastModifiedDate.ToString("s");
+            request_element.AppendChild(last_modified_element);
+            if (directoryStructure != null)
+            {
+                XmlNode structure_element = document.CreateElement("DirectoryStructure");
+                foreach (XmlNode child in directoryStructure.ChildNodes)
+                    structure_element.AppendChild(document.ImportNode(child, true));
+                request_element.AppendChild(structure_element);
+            }
+            if (attachments != null && attachments.Count > 0)
+            {
+                XmlNode attachments_element = document.CreateElement("Attachments");
+                foreach (com.torratia.emaillibrary.AttachmentFilePathObject attachment in attachments)
+                {
+                    XmlNode attachment_element = document.CreateElement("Attachment");
+                    attachment_element.InnerText = attachment.FileName;
+                    attachments_element.AppendChild(attachment_element);
+                }
+                request_element.AppendChild(attachments_element);
+            }
         }
     }
 }

@@ -127,12 +127,20 @@ namespace com.torratia.filetransfer
 
         public void Initialize(string xmlString, TorraTiaMailMessage message)
         {
+            // a leading <TorraTiaMetaData> block (the client's metadata) is not part of the request xml
+            int metaDataEnd = xmlString.IndexOf(MetaDataEndTag, StringComparison.Ordinal);
+            if (metaDataEnd >= 0)
+                xmlString = xmlString.Substring(metaDataEnd + MetaDataEndTag.Length);
             // convert the email message into a well defined object model
             LoadRequests(xmlString, message);
             // check to see if our deletion flag was set in the message(this handles the deletion of the response emails)
-            if (message.Message.Headers["x-delete-request"] != null && message.Message.Headers["x-delete-request"] == bool.TrueString)
+            if (message.GetHeaderField("x-delete-request") != null && message.GetHeaderField("x-delete-request") == bool.TrueString)
                 _DeleteRequestResponseEmails = true;
         }
+
+        public const string MetaDataStartTag = "<TorraTiaMetaData>";
+        public const string MetaDataEndTag = "</TorraTiaMetaData>";
+
         /// <summary>
         /// // convert the email message into a well defined object model
         /// </summary>
@@ -144,8 +152,9 @@ namespace com.torratia.filetransfer
             xmldoc.XmlResolver = null;
             // NamespaceManager to handle querrying the XML Document
             System.Xml.XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmldoc.NameTable);
-            nsmgr.AddNamespace("content", "http://www.torratia.com/requests");
-            xmldoc.LoadXml(xmlString);
+            nsmgr.AddNamespace("content", RequestBuilder.RequestNamespace);
+            xmldoc.LoadXml(xmlString.Trim());
+            string from = message.FromAddress;
 
             //ok, we know that each request will come in as a unique XML element, and per our design, they all
             //need to be able TO BE PROCESSED individually, so we need to break each one out into it's own object 
@@ -158,312 +167,307 @@ namespace com.torratia.filetransfer
                 // if so, break out of the method.
                 if (xmldoc.SelectSingleNode("content:emailrequests", nsmgr) == null)
                     return;
-                // get the list of all requests submitted
-                XmlNodeList requests = xmldoc.SelectSingleNode("content:emailrequests", nsmgr).ChildNodes;
-                //declare the variables we'll use to create our request objects, each with the default values.
-                bool overwrite = false;
-                bool isfile = true;
-                bool recursive = false;
-                bool includeSize = false;
+                // get the list of all requests submitted: the root holds one container per kind
+                XmlNodeList requests = xmldoc.SelectSingleNode("content:emailrequests", nsmgr).SelectNodes("*/*");
 
                 // loop through each node, each node is a single request 
                 foreach (XmlNode node in requests)
                 {
-                    // here we declare the varaibles found in all types of requests
-                    string command = string.Empty;
-                    string name = string.Empty;
-                    string source = string.Empty;
-                    string destination = string.Empty;
-                    string password = string.Empty;
-                    string replyData = string.Empty;
+                    // a kind with no requests leaves an empty placeholder element without an ID
+                    if (node.Attributes["ID"] == null && node.LocalName != "Deletion")
+                        continue;
 
-                    if (node["password"] != null)
-                        password = node["password"].InnerText;
-                    // if password isn't supplied, defaults to ""
-                    if (node["replydata"] != null)
-                        replyData = node["replydata"].InnerText;
-                   
                     // acutal request processing time
                     // here we resolve the actual type of request and then create the appropriate request object
                     // to set the values.
-                    switch (node.LocalName.ToLower())
+                    try
                     {
-                        #region Delete Request Emails
-                        case "deleteemails":
-                            _DeleteRequestResponseEmails = true;
-                            break;
-                        #endregion
-                        #region Directory Requests
-                        case "directorylist":
-
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            DirectoryList list = new DirectoryList();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("directoryinformation", nsmgr);
-                                source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                command = tempnode["command"] != null ? tempnode["command"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : false;
-                                recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                                includeSize = tempnode["IncludeSize"] != null ? bool.Parse(tempnode["IncludeSize"].InnerText) : false;
-                                _DirectoryRequests.Add(new DirectoryRequest(new FileSelection(source, name, isfile, recursive), command, message.Message.From.Address, overwrite, password, includeSize, replyData));
-                            }
-                            #region Exception Handling
-                           catch (Exception)
-                            {
-                            }
+                        switch (node.LocalName.ToLower())
+                        {
+                            #region Delete Request Emails
+                            case "deletion":
+                                _DeleteRequestResponseEmails = true;
+                                break;
                             #endregion
-                            break;
-                        #endregion
-                        #region DriveRequests
-                        case "drivelist":
-                            DriveList drives = new DriveList();
-                            _DriveRequests.Add(new DriveRequest(message.Message.From.Address, replyData, password));
-                            break;
-                        #endregion
-                        #region RenameRequests
-                        case "renamefile":
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            RenameFile ren = new RenameFile();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                                source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : true;
-                                recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-
-                                tempnode = node.SelectSingleNode("newfilename", nsmgr);
-                                destination = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-
-                                _RenameRequests.Add(new RenameRequest(new FileSelection(source, name, isfile, recursive), destination, message.Message.From.Address, overwrite, password, replyData));
-
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        #region FileRequests
-                        case "filelisting":
-                            FileList list2 = new FileList();
-                            try
-                            {
-                                XmlNode tempnode = null;
-                                if (node["fileinformation"] != null)
+                            #region Directory Requests
+                            case "directoryrequest":
+                                DirectoryList list = new DirectoryList();
+                                DirectoryRequest directoryRequest = new DirectoryRequest(Text(node, "Path"));
+                                ReadBase(node, directoryRequest, from);
+                                directoryRequest.ParentPath = Text(node, "ParentPath");
+                                directoryRequest.IncludeSize = Flag(node, "IncludeSize");
+                                directoryRequest.IncludeChildDirectories = Flag(node, "IncludeChildDirectories");
+                                directoryRequest.Size = Number(node, "Size");
+                                directoryRequest.LastModifiedDate = Date(node, "LastModifiedDate", directoryRequest.LastModifiedDate);
+                                if (node["ChildDirectories"] != null)
                                 {
-                                    tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                                    source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                    command = tempnode["command"] != null ? tempnode["command"].InnerText : string.Empty;
-                                    name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                    isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : true;
-                                    recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                    password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                                   
-                                    replyData = tempnode["replydata"] != null ? tempnode["replydata"].InnerText : string.Empty;
-
-                                    _FileRequests.Add(new FileRequest(new FileSelection(source, name, isfile, recursive), command, replyData, password, message.Message.From.Address, false));
-                                    tempnode = null;
+                                    directoryRequest.ChildDirectories = new List<DirectoryRequest>();
+                                    foreach (XmlElement child in node["ChildDirectories"].SelectNodes("Directory"))
+                                        directoryRequest.ChildDirectories.Add(ReadDirectory(child));
                                 }
-                                else if (node["directoryInformation"] != null)
+                                if (node["Files"] != null)
                                 {
-                                    tempnode = node.SelectSingleNode("directoryInformation", nsmgr);
-                                    source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                    command = tempnode["command"] != null ? tempnode["command"].InnerText : string.Empty;
-                                    name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                    isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : false;
-                                    recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                    password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                                   
-                                    replyData = tempnode["replydata"] != null ? tempnode["replydata"].InnerText : string.Empty;
-
-                                    _FileRequests.Add(new FileRequest(new FileSelection(source, name, isfile, recursive), command, replyData, password, message.Message.From.Address, false));
-                                    tempnode = null;
+                                    directoryRequest.Files = new List<FileRequest>();
+                                    foreach (XmlElement child in node["Files"].SelectNodes("File"))
+                                        directoryRequest.Files.Add(ReadFile(child));
                                 }
-                                tempnode = null;
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        #region FindRequests
-                        case "findfile":
-                            FindFileName find = new FindFileName("", node["source"].InnerText, message.Message.From.Address);
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                                source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                command = tempnode["command"] != null ? tempnode["command"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : true;
-                                recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-
-                                _FileFindRequests.Add(new FileFindRequest(new FileSelection(source, name, isfile, recursive), command, replyData, password, message.Message.From.Address, false));
-                            }
-                            catch (Exception)
-                            {
-                            }
-
-
-                            break;
-
-                        #endregion
-                        #region FilePutRequests
-                        case "filedistribution":
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            FilePut filePut = new FilePut();
-                            try
-                            {
-                                // we need to determine the (singular) type of file attachment, because this will tell our processer
-                                // if it needs to unzip the file or not, and in what manner
-                                List<FileDirectoryType> Sources = new List<FileDirectoryType>();
-                                foreach (XmlNode tempnode in node.SelectNodes("source", nsmgr))
+                                _DirectoryRequests.Add(directoryRequest);
+                                break;
+                            #endregion
+                            #region DriveRequests
+                            case "driverequest":
+                                DriveList drives = new DriveList();
+                                DriveRequest driveRequest = new DriveRequest(node.Attributes["ID"].Value);
+                                ReadBase(node, driveRequest, from);
+                                if (node["Drives"] != null)
                                 {
-                                    FileDirectoryType source1 = new FileDirectoryType(tempnode["filepath"] != null ? tempnode["filepath"].InnerText : string.Empty, SendFileTransfer.FileTransferType.ZipFile);
-                                    Sources.Add(source1);
+                                    driveRequest.Drives = new List<DriveRequest.DriveInfo>();
+                                    foreach (XmlElement drive in node["Drives"].SelectNodes("Drive"))
+                                    {
+                                        DriveRequest.DriveInfo driveInfo = new DriveRequest.DriveInfo();
+                                        driveInfo.Name = drive.GetAttribute("Name");
+                                        driveInfo.RootDirectory = drive.GetAttribute("RootDirectory");
+                                        driveInfo.DriveFormat = drive.GetAttribute("DriveFormat");
+                                        driveInfo.VolumeLabel = drive.GetAttribute("VolumeLabel");
+                                        System.IO.DriveType driveType;
+                                        if (Enum.TryParse(drive.GetAttribute("DriveType"), out driveType))
+                                            driveInfo.DriveType = driveType;
+                                        long.TryParse(drive.GetAttribute("TotalSize"), out driveInfo.TotalSize);
+                                        long.TryParse(drive.GetAttribute("TotalFreeSpace"), out driveInfo.TotalFreeSpace);
+                                        long.TryParse(drive.GetAttribute("AvailableFreeSpace"), out driveInfo.AvailableFreeSpace);
+                                        driveRequest.Drives.Add(driveInfo);
+                                    }
                                 }
-                                XmlNode tempnode2 = node.SelectSingleNode("directoryinformation", nsmgr);
-                                destination = tempnode2["name"] != null ? tempnode2["name"].InnerText : string.Empty;
-                                password = tempnode2["password"] != null ? tempnode2["password"].InnerText : string.Empty;
-
-                            }
-                            catch (Exception)
-                            {
-
-                            }
-                            break;
-                        #endregion
-                        #region FileCopyRequests
-                        case "filecopy":
-
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            FileCopy copy = new FileCopy();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                                source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                command = tempnode["originalcommand"] != null ? tempnode["originalcommand"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : true;
-                                recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                               
-                                tempnode = node.SelectSingleNode("newlocation", nsmgr);
-                                destination = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-
-                                _FileCopyRequests.Add(new FileCopyRequest(new FileSelection(source, name, isfile, recursive), destination, message.Message.From.Address, overwrite, password, replyData));
-
-                            }
-                            catch (Exception)
-                            {
-
-                            }
-                            break;
-                        #endregion
-                        #region EncryptionKeyRequests
-                        case "encryptionkey":
-                            XmlNode tempnode3 = node.SelectSingleNode("EncryptionKeyUpdate", nsmgr);
-                            replyData = tempnode3["replydata"] != null ? tempnode3["replydata"].InnerText : string.Empty;
-                            string keysource =  tempnode3["source"] != null ? tempnode3["source"].InnerText : string.Empty;
-                            string originalpassword = tempnode3["originalpassword"] != null ? tempnode3["originalpassword"].InnerText : string.Empty;
-                            string newpassword = tempnode3["newpassword"] != null ? tempnode3["newpassword"].InnerText : string.Empty;
-                            _EncryptionKeyRequests.Add(new EncryptionKeyRequest(keysource, originalpassword, newpassword, replyData, message.Message.From.Address));
-                            break;
-                        #endregion
-                        #region MakeDirectoryRequests
-                        case "makedirectory":
-
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            MakeDirectory mkdir = new MakeDirectory();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("directoryinformation", nsmgr);
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                destination = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                               
-                                _MakeDirectoryRequests.Add(new MakeDirectoryRequest(name, destination, message.Message.From.Address, overwrite, password, replyData));
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        #region RemoveDirectoryRequests
-                        case "removedirectory":
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            RemoveDirectory rmdir = new RemoveDirectory();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("directoryinformation", nsmgr);
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                destination = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        #region FileDeleteRequests
-                        case "filedelete":
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            FileDelete fd = new FileDelete();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        #region FileMoveRequests
-                        case "filemove":
-                            if (node["overwrite"] != null)
-                                overwrite = bool.Parse(node["overwrite"].InnerText);
-                            FileMove move = new FileMove();
-                            try
-                            {
-                                XmlNode tempnode = node.SelectSingleNode("fileinformation", nsmgr);
-                                source = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                isfile = tempnode["isfile"] != null ? bool.Parse(tempnode["isfile"].InnerText) : true;
-                                recursive = tempnode["recursive"] != null ? bool.Parse(tempnode["recursive"].InnerText) : false;
-                                password = tempnode["password"] != null ? tempnode["password"].InnerText : string.Empty;
-                                
-                                tempnode = node.SelectSingleNode("newlocation", nsmgr);
-                                destination = tempnode["source"] != null ? tempnode["source"].InnerText : string.Empty;
-                                name = tempnode["name"] != null ? tempnode["name"].InnerText : string.Empty;
-                                _FileMoveRequests.Add(new FileMoveRequest(new FileSelection(source, name, isfile, recursive), destination, message.Message.From.Address, overwrite, password, replyData));
-
-                            }
-                            catch (Exception)
-                            {
-                            }
-                            break;
-                        #endregion
-                        default:
-                            // if we end up getting something in there we don't recognize, we don't want to delete the email
-                            _DeleteRequestResponseEmails = false;
-                            break;
+                                _DriveRequests.Add(driveRequest);
+                                break;
+                            #endregion
+                            #region RenameRequests
+                            case "rename":
+                                RenameFile ren = new RenameFile();
+                                RenameRequest renameRequest = new RenameRequest(Kind(Text(node, "RenameTargetType")), Text(node, "OldName"), Text(node, "NewName"));
+                                ReadBase(node, renameRequest, from);
+                                _RenameRequests.Add(renameRequest);
+                                break;
+                            #endregion
+                            #region FileRequests
+                            case "filerequest":
+                                FileList list2 = new FileList();
+                                FileRequest fileRequest = new FileRequest(Text(node, "FileName"));
+                                ReadBase(node, fileRequest, from);
+                                fileRequest.TransferType = Kind(node["FileName"] != null ? ((XmlElement)node["FileName"]).GetAttribute("FileFormat") : null);
+                                fileRequest.Destination = Text(node, "Destination");
+                                fileRequest.SourcePath = Text(node, "SourcePath");
+                                fileRequest.IncludeSize = Flag(node, "IncludeSize");
+                                fileRequest.Size = Number(node, "Size");
+                                fileRequest.LastModifiedDate = Date(node, "LastModifiedDate", fileRequest.LastModifiedDate);
+                                fileRequest.DirectoryStructure = node["DirectoryStructure"];
+                                fileRequest.AttachmentFilePathList = Attachments(node, message);
+                                _FileRequests.Add(fileRequest);
+                                break;
+                            #endregion
+                            #region FindRequests
+                            case "filefindrequest":
+                                FindFileName find = new FindFileName();
+                                FileFindRequest fileFindRequest = new FileFindRequest(Text(node, "Regex"));
+                                ReadBase(node, fileFindRequest, from);
+                                fileFindRequest.StartingDirectory = Text(node, "Path");
+                                if (node["Found"] != null)
+                                    foreach (XmlElement found in node["Found"].SelectNodes("SearchObject"))
+                                        fileFindRequest.Directories.Add(new FileFindRequest.SearchObject(found.GetAttribute("Name"), found.GetAttribute("Path"), found.GetAttribute("Raw")));
+                                _FileFindRequests.Add(fileFindRequest);
+                                break;
+                            #endregion
+                            #region FilePutRequests
+                            case "fileputrequest":
+                                FilePut filePut = new FilePut();
+                                // the files come as attachments of the message, named in the request
+                                FilePutRequest filePutRequest = new FilePutRequest(Text(node, "FileName"));
+                                ReadBase(node, filePutRequest, from);
+                                filePutRequest.TransferType = Kind(Text(node, "FileFormat"));
+                                filePutRequest.Destination = Text(node, "Destination");
+                                filePutRequest.SourcePath = Text(node, "SourcePath");
+                                filePutRequest.OverWrite = Flag(node, "Overwrite");
+                                filePutRequest.IncludeSize = Flag(node, "IncludeSize");
+                                filePutRequest.Size = Number(node, "Size");
+                                filePutRequest.LastModifiedDate = Date(node, "LastModifiedDate", filePutRequest.LastModifiedDate);
+                                filePutRequest.DirectoryStructure = node["DirectoryStructure"];
+                                filePutRequest.AttachmentFilePathList = Attachments(node, message);
+                                _FilePutRequests.Add(filePutRequest);
+                                break;
+                            #endregion
+                            #region FileCopyRequests
+                            case "filecopyrequest":
+                                FileCopy copy = new FileCopy();
+                                FileCopyRequest fileCopyRequest = new FileCopyRequest(Text(node, "FileName"));
+                                ReadBase(node, fileCopyRequest, from);
+                                fileCopyRequest.CopyType = Kind(Text(node, "FileFormat"));
+                                fileCopyRequest.Destination = Text(node, "Destination");
+                                fileCopyRequest.OverWrite = Flag(node, "Overwrite");
+                                _FileCopyRequests.Add(fileCopyRequest);
+                                break;
+                            #endregion
+                            #region EncryptionKeyRequests
+                            case "encryptionkeyrequest":
+                                EncryptionKeyRequest encryptionKeyRequest = new EncryptionKeyRequest();
+                                ReadBase(node, encryptionKeyRequest, from);
+                                if (node["KeyData"] != null)
+                                    encryptionKeyRequest.EncryptionKey = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(node["KeyData"].InnerText));
+                                encryptionKeyRequest.TargetEmailAddress = Text(node, "TargetEmailAddress");
+                                encryptionKeyRequest.TargetName = Text(node, "TargetName");
+                                _EncryptionKeyRequests.Add(encryptionKeyRequest);
+                                break;
+                            #endregion
+                            #region MakeDirectoryRequests
+                            case "makedirectoryrequest":
+                                MakeDirectory mkdir = new MakeDirectory();
+                                MakeDirectoryRequest makeDirectoryRequest = new MakeDirectoryRequest(Text(node, "Path"));
+                                ReadBase(node, makeDirectoryRequest, from);
+                                _MakeDirectoryRequests.Add(makeDirectoryRequest);
+                                break;
+                            #endregion
+                            #region RemoveDirectoryRequests
+                            case "removedirectoryrequest":
+                                RemoveDirectory rmdir = new RemoveDirectory();
+                                RemoveDirectoryRequest removeDirectoryRequest = new RemoveDirectoryRequest(Text(node, "Path"));
+                                ReadBase(node, removeDirectoryRequest, from);
+                                _RemoveDirectoryRequests.Add(removeDirectoryRequest);
+                                break;
+                            #endregion
+                            #region FileDeleteRequests
+                            case "delete":
+                                FileDelete fd = new FileDelete();
+                                FileDeleteRequest fileDeleteRequest = new FileDeleteRequest(Text(node, "FileName"));
+                                ReadBase(node, fileDeleteRequest, from);
+                                _FileDeleteRequests.Add(fileDeleteRequest);
+                                break;
+                            #endregion
+                            #region FileMoveRequests
+                            case "filemoverequest":
+                                FileMove move = new FileMove();
+                                FileMoveRequest fileMoveRequest = new FileMoveRequest(Text(node, "Name"));
+                                ReadBase(node, fileMoveRequest, from);
+                                fileMoveRequest.Destination = Text(node, "Destination");
+                                fileMoveRequest.MoveType = Kind(Text(node, "MoveType"));
+                                fileMoveRequest.OverWrite = Flag(node, "Overwrite");
+                                _FileMoveRequests.Add(fileMoveRequest);
+                                break;
+                            #endregion
+                            default:
+                                // if we end up getting something in there we don't recognize, we don't want to delete the email
+                                _DeleteRequestResponseEmails = false;
+                                break;
+                        }
                     }
+                    #region Exception Handling
+                    catch (Exception ex)
+                    {
+                        // a malformed request is skipped, the others are still read
+                        LogHandler.Log("FileTransfer", "Error", "Unable to read request " + node.LocalName + ": " + ex.Message);
+                    }
+                    #endregion
                 }
             };
         }
+
+        #region reading helpers
+
+        static string Text(XmlNode node, string name)
+        {
+            return node[name] != null ? node[name].InnerText : null;
+        }
+
+        static bool Flag(XmlNode node, string name)
+        {
+            bool value;
+            return node[name] != null && bool.TryParse(node[name].InnerText, out value) && value;
+        }
+
+        static long Number(XmlNode node, string name)
+        {
+            long value;
+            return node[name] != null && long.TryParse(node[name].InnerText, out value) ? value : 0;
+        }
+
+        static DateTime Date(XmlNode node, string name, DateTime defaultValue)
+        {
+            DateTime value;
+            return node[name] != null && DateTime.TryParse(node[name].InnerText, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value) ? value : defaultValue;
+        }
+
+        static FileDirectoryType Kind(string text)
+        {
+            FileDirectoryType value;
+            return text != null && Enum.TryParse(text, out value) ? value : FileDirectoryType.File;
+        }
+
+        /// <summary>
+        /// The fields every request carries: ID and reply address, and in a reply the result, the
+        /// response text and the licence state.
+        /// </summary>
+        static void ReadBase(XmlNode node, RequestBase request, string from)
+        {
+            request.ID = node.Attributes["ID"].Value;
+            request.ReplyDestination = node.Attributes["ReplyToEmail"] != null && node.Attributes["ReplyToEmail"].Value.Length > 0 ? node.Attributes["ReplyToEmail"].Value : from;
+            ResultType result;
+            if (node["Result"] != null && Enum.TryParse(node["Result"].InnerText, out result))
+                request.Result = result;
+            request.Response = Text(node, "Response");
+            com.torratia.emaillistener.Licensing.LicenseStateEnum licenseState;
+            if (node["LicenseState"] != null && Enum.TryParse(node["LicenseState"].InnerText, out licenseState))
+                request.LicenseState = licenseState;
+            request.EmailAttachmentSizeInBytes = Number(node, "EmailAttachmentSizeInBytes");
+        }
+
+        static DirectoryRequest ReadDirectory(XmlElement element)
+        {
+            DirectoryRequest directory = new DirectoryRequest(element.GetAttribute("Path"));
+            long size;
+            long.TryParse(element.GetAttribute("Size"), out size);
+            directory.Size = size;
+            DateTime modified;
+            if (DateTime.TryParse(element.GetAttribute("LastModified"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out modified))
+                directory.LastModifiedDate = modified;
+            directory.ChildDirectories = new List<DirectoryRequest>();
+            directory.Files = new List<FileRequest>();
+            foreach (XmlElement child in element.SelectNodes("Directory"))
+                directory.ChildDirectories.Add(ReadDirectory(child));
+            foreach (XmlElement child in element.SelectNodes("File"))
+                directory.Files.Add(ReadFile(child));
+            return directory;
+        }
+
+        static FileRequest ReadFile(XmlElement element)
+        {
+            FileRequest file = new FileRequest(element.InnerText);
+            file.TransferType = FileDirectoryType.File;
+            long size;
+            long.TryParse(element.GetAttribute("Size"), out size);
+            file.Size = size;
+            DateTime modified;
+            if (DateTime.TryParse(element.GetAttribute("LastModified"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out modified))
+                file.LastModifiedDate = modified;
+            return file;
+        }
+
+        /// <summary>
+        /// The message's attachments the request names in its Attachments element.
+        /// </summary>
+        static List<AttachmentFilePathObject> Attachments(XmlNode node, TorraTiaMailMessage message)
+        {
+            List<AttachmentFilePathObject> attachments = new List<AttachmentFilePathObject>();
+            if (node["Attachments"] == null || message.AttachmentFilePathList == null)
+                return attachments;
+            foreach (XmlNode attachmentName in node["Attachments"].SelectNodes("Attachment"))
+            {
+                AttachmentFilePathObject attachment = message.AttachmentFilePathList.FirstOrDefault(a => a.FileName == attachmentName.InnerText);
+                if (attachment != null)
+                    attachments.Add(attachment);
+            }
+            return attachments;
+        }
+
+        #endregion
+
         /// <summary>
         /// // takes the byte array input from the underlying transport, i.e. an attachment, and turns into the xml to parse via call back to above method
         /// </summary>
@@ -478,8 +482,8 @@ namespace com.torratia.filetransfer
             StreamReader sr = new StreamReader(ms);
             // turn the stream into a string
             string xml = sr.ReadToEnd();
-            // pass the string to the parser
-            LoadRequests(xml, message);
+            // pass the string to the parser, with the same header check as a body
+            Initialize(xml, message);
             
         }
         public bool DeleteRequestResponseEmails

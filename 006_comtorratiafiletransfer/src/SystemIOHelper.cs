@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using com.torratia.logginghandler;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 
 namespace com.torratia.filetransfer
@@ -23,13 +22,27 @@ namespace com.torratia.filetransfer
         /// Results collect per instance as key and path pairs, keys acting as labels.
         /// </summary>
         private List<KeyValuePair<string, string>> CopyandMoveResults = new List<KeyValuePair<string, string>>();
-        
+
+        /// <summary>
+        /// What this instance did, one label and path per entry.
+        /// </summary>
+        public List<KeyValuePair<string, string>> Results
+        {
+            get { return CopyandMoveResults; }
+        }
+
         public void FileCopy(string source, string destination)
         {
+            File.Copy(source, destination, true);
+            RenameFile(source, destination);
         }
 
         public void FileMove(string source, string destination)
-        {            
+        {
+            if (File.Exists(destination))
+                File.Delete(destination);
+            File.Move(source, destination);
+            RenameDirectory(source, destination);
         }
 
         /// <summary>
@@ -148,25 +161,20 @@ namespace com.torratia.filetransfer
         }
         internal void DeleteDirectory(string directory)
         {
-            if (OLogger.CanLogInfo)
-            {
-                OLogger.LogEntry("Creating New Directory: " + directory, OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-            }
+            Directory.Delete(directory, true);
+            CopyandMoveResults.Add(new KeyValuePair<string, string>("Deleted Directory: ", directory));
+            LogHandler.Log("FileTransfer", "Verbose", "Deleted Directory: " + directory);
         }
         internal void DeleteFile(string file)
         {
-            if (OLogger.CanLogInfo)
-            {
-                OLogger.LogEntry("File Copied To: " + file, OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-            }
+            File.Delete(file);
+            CopyandMoveResults.Add(new KeyValuePair<string, string>("Deleted File: ", file));
+            LogHandler.Log("FileTransfer", "Verbose", "Deleted File: " + file);
         }
 
         private void LogAttachmentProcessing(string[] values)
         {
-            if (OLogger.CanLogInfo)
-            {
-                OLogger.LogEntry(string.Format("Attachment Processing: {0}", values[0]), OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-            }
+            LogHandler.Log("FileTransfer", "Verbose", string.Format("Attachment Processing: {0}", values[0]));
         }
         internal void RenameFile(string source, string destination)
         {
@@ -207,17 +215,17 @@ namespace com.torratia.filetransfer
                 }
             }
         }
-        internal void ClearEntries()
+        internal void ClearEntries(string directory)
         {
             // On a null list the entry recorded differs from the one recorded on an existing list.
             if (CopyandMoveResults == null)
             {
                 CopyandMoveResults = new List<KeyValuePair<string, string>>();
-                CopyandMoveResults.Add(new KeyValuePair<string, string>("Directory Not Found: ", ""));
+                CopyandMoveResults.Add(new KeyValuePair<string, string>("Directory Not Found: ", directory));
             }
             else
             {
-                CopyandMoveResults.Add(new KeyValuePair<string, string>("Created Directory: ", ""));
+                CopyandMoveResults.Add(new KeyValuePair<string, string>("Created Directory: ", directory));
             }
         }
         private void LogFileDifference(string updated, string replaced)
@@ -225,14 +233,8 @@ namespace com.torratia.filetransfer
             // Nothing is logged when both paths are equal.
             if (updated != replaced)
             {
-                if (OLogger.CanLogInfo)
-                {
-                    OLogger.LogEntry("Updated File will be moved: " + updated, OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-                }
-                if (OLogger.CanLogInfo)
-                {
-                    OLogger.LogEntry("Replaces Sys:" + replaced, OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-                }
+                LogHandler.Log("FileTransfer", "Verbose", "Updated File will be moved: " + updated);
+                LogHandler.Log("FileTransfer", "Verbose", "Replaces Sys:" + replaced);
             }
         }
 
@@ -300,13 +302,10 @@ namespace com.torratia.filetransfer
                 {                    
                     var file = attachmentItemFilePathList[i];
 
-                    if (OLogger.CanLogInfo)
-                    {
-                        OLogger.LogEntry(string.Format("Attachment Processing: {0}", file.DownloadedFilePath), OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-                    }
+                    LogHandler.Log("FileTransfer", "Verbose", string.Format("Attachment Processing: {0}", file.FilePath));
 
                     // File.Delete does not throw when the file is already gone.
-                    File.Delete(file.DownloadedFilePath);
+                    File.Delete(file.FilePath);
                 }
             }
 
@@ -321,8 +320,7 @@ namespace com.torratia.filetransfer
         /// <param name="filesNotSaved">The files not saved.</param>
         public static bool SaveAttachments(List<AttachmentFilePathObject> attachmentItemFilePathList, string destination, bool allowOverwriting, out string[] filesNotSaved)
         {
-            // The result is true if at least one attachment was moved, even when others were
-            // skipped.
+            // The result is true when every attachment was moved.
             bool bSave = false;
             int index = 0;
             List<string> attachmentsFound = new List<string>();
@@ -333,14 +331,11 @@ namespace com.torratia.filetransfer
                 {
                     var file = attachmentItemFilePathList[index];
 
-                    if (OLogger.CanLogInfo)
-                    {
-                        OLogger.LogEntry(string.Format("Attachment Processing: {0}", file.DownloadedFilePath), OLogger.Priority1, (int)OLogger.Severity.Information, OLogger.Category);
-                    }
+                    LogHandler.Log("FileTransfer", "Verbose", string.Format("Attachment Processing: {0}", file.FilePath));
 
-                    // The destination is joined by plain concatenation, so it must already end
-                    // with a separator; for example "C:\\out\\" and "a.pdf" give "C:\\out\\a.pdf".
-                    var targetFilePath = string.Concat(destination, Path.GetFileName(file.AttachmentName));
+                    // An empty destination keeps the full path the name already holds; otherwise
+                    // the file name is placed in the destination folder.
+                    var targetFilePath = string.IsNullOrEmpty(destination) ? file.FileName : Path.Combine(destination, Path.GetFileName(file.FileName));
 
                     // When a file exists and overwriting is off, the downloaded file stays where
                     // it is and only the target path is reported.
@@ -355,13 +350,13 @@ namespace com.torratia.filetransfer
                             // File.Move fails on an existing target, so the old file is deleted
                             // first.
                             File.Delete(targetFilePath);
-                            File.Move(file.DownloadedFilePath, targetFilePath);
+                            File.Move(file.FilePath, targetFilePath);
                             bSave = true;
                         }
                     }
                     else
                     {
-                        File.Move(file.DownloadedFilePath, targetFilePath);
+                        File.Move(file.FilePath, targetFilePath);
                         bSave = true;
                     }
 
@@ -370,7 +365,7 @@ namespace com.torratia.filetransfer
 
             // Always assigned, empty when nothing was skipped.
             filesNotSaved = attachmentsFound.ToArray();
-            return bSave;
+            return bSave && attachmentsFound.Count == 0;
         }
 
         public static void DirectoryCopy(DirectoryInfo source, DirectoryInfo target)
@@ -488,11 +483,7 @@ namespace com.torratia.filetransfer
 
             catch (Exception e)
             {
-                if (OLogger.CanLogError)
-                {
-                    OLogger.LogEntry(string.Format("An error occurred in [GetAllFilesInDirectory]:. Error Message: {0}.", e.Message),
-                    1, (int)OLogger.Severity.Error, "mds-processing");
-                }
+                LogHandler.Log("FileTransfer", "Error", string.Format("An error occurred in [GetAllFilesInDirectory]:. Error Message: {0}.", e.Message));
             }
         }
 
@@ -503,22 +494,26 @@ namespace com.torratia.filetransfer
         /// <param name="errorMessage">The error message.</param>
         public static bool CreateDirectories(List<FileDirectoryInfo> directories, out string errorMessage)
         {
-            var bCreate = false;
+            var bCreate = true;
             errorMessage = "";
 
             foreach (var directory in directories)
             {
-                // The folder is built as FilePath\\DirectoryType\\CarrierName\\FeedType; for
-                // example "D:\\x", In, "C1", Daily gives "D:\\x\\In\\C1\\Daily".
-                var fullPath = Path.Combine(directory.FilePath, directory.DirectoryType.ToString(), directory.CarrierName, directory.FeedType.ToString());
-                if (Directory.Exists(fullPath) == false)
+                // Each entry's Name is the full path of a folder to create.
+                var fullPath = directory.Name;
+                try
                 {
-                    Directory.CreateDirectory(fullPath);
-                    bCreate = true;
+                    if (Directory.Exists(fullPath) == false)
+                        Directory.CreateDirectory(fullPath);
+                }
+                catch (Exception ex)
+                {
+                    errorMessage += fullPath + ": " + ex.Message + "\r";
+                    bCreate = false;
                 }
             }
 
-            // True when at least one folder was created; errorMessage is always empty on return.
+            // True when every folder exists afterwards; errorMessage lists the ones that failed.
             return bCreate;
         }
         #endregion

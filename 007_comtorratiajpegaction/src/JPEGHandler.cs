@@ -133,7 +133,7 @@ namespace com.torratia.jpeg.action
                 {
                     baseFolder += Path.DirectorySeparatorChar;
                 }
-                string targetPath = Path.GetFullPath(filePath + "\\" + attachmentName);
+                string targetPath = Path.GetFullPath(Path.Combine(filePath, attachmentName));
                 // Windows paths ignore case, so the prefix test does too.
                 if (!targetPath.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
                 {

@@ -8,8 +8,8 @@ namespace OutlookProvider
 	{
 		private MailItem outlookEmailItem;
 
-		private string messagePath;
-        private string serverDataPath;
+		private string fromEmailAddress = "";
+		private string id = "";
 
 		public string MessagePath;
 
@@ -19,10 +19,11 @@ namespace OutlookProvider
 		{
 			get
 			{
-				return "";
+				return fromEmailAddress;
 			}
 			set
 			{
+				fromEmailAddress = value;
 			}
 		}
 
@@ -30,10 +31,11 @@ namespace OutlookProvider
 		{
 			get
 			{
-				return "";
+				return id;
 			}
 			set
 			{
+				id = value;
 			}
 		}
 
@@ -41,10 +43,11 @@ namespace OutlookProvider
 		{
 			get
 			{
-				return null;
+				return outlookEmailItem;
 			}
 			set
 			{
+				outlookEmailItem = value;
 			}
 		}
 
@@ -54,6 +57,9 @@ namespace OutlookProvider
 
 		public OutlookEmailWrapper(MailItem mailItem)
 		{
+			outlookEmailItem = mailItem;
+			id = mailItem.EntryID;
+			fromEmailAddress = mailItem.SenderEmailAddress;
 		}
 	}
 }

@@ -109,7 +109,7 @@ namespace com.torratia.pdf.action
             {
                 //add the file name that is passed in
                 string folderPath = filePath;
-                filePath = filePath + @"\" + attachmentName;
+                filePath = Path.Combine(filePath, attachmentName);
                 // The check runs before the save, so a rejected name throws into the caller's
                 // catch and no file is created.
                 EnsureInsideFolder(folderPath, filePath);

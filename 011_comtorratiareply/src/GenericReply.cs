@@ -61,7 +61,7 @@ namespace com.torratia.reply
 
                 string errorMessage = "";
                 this.processEmail.SaveEmailToDisk(args.Emailsettings.EmailAddress, args.Emailsettings.ServerOutgoingAddress, args.Emailsettings.ServerOutgoingPort,
-                    args.Emailsettings.UseSSL, args.Emailsettings.UserID, args.Emailsettings.Password,
+                    args.Emailsettings.OutgoingUseSSL, args.Emailsettings.OutgoingUserID, args.Emailsettings.OutgoingPassword,
                     args.Message, out errorMessage);
 
                 // An empty error message means the save succeeded; only a non-empty one is passed

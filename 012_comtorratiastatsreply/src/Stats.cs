@@ -108,7 +108,7 @@ namespace com.torratia.stats.reply
                 AddExceptionFilesToMessage(ref args.Message, statsData.LogPath);
                 AddLoggingFilesToMessage(ref args.Message, statsData.LogPath);
                 string errorMessage = "";
-                processEmail.SaveEmailToDisk(args.Emailsettings.EmailAddress, args.Emailsettings.ServerOutgoingAddress, args.Emailsettings.ServerOutgoingPort, args.Emailsettings.UseSSL, args.Emailsettings.UserID, args.Emailsettings.Password, args.Message, out errorMessage);
+                processEmail.SaveEmailToDisk(args.Emailsettings.EmailAddress, args.Emailsettings.ServerOutgoingAddress, args.Emailsettings.ServerOutgoingPort, args.Emailsettings.OutgoingUseSSL, args.Emailsettings.OutgoingUserID, args.Emailsettings.OutgoingPassword, args.Message, out errorMessage);
                 if (errorMessage.Length > 0)
                 {
                     args.ErrorMessage = errorMessage;

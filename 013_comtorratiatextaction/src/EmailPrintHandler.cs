@@ -40,7 +40,7 @@ namespace com.torratia.text.action
         private void PrintEmailHeader(ref float yPos, ref int count, float leftMargin, float topMargin, PrintPageEventArgs e)
         {
             yPos = topMargin + (count * printFont.GetHeight(e.Graphics));
-            e.Graphics.DrawString(string.Format("Subject: {0}:", message.Subject), printFont,
+            e.Graphics.DrawString(string.Format("Subject: {0}", message.Subject), printFont,
                                     Brushes.Black, leftMargin, yPos, new StringFormat());
             count++;
 

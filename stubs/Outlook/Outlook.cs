@@ -192,10 +192,7 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Attachment
     {
-        internal readonly MimePart Part;
-
-        internal Attachment(MimePart part) { Part = part; }
-
+        internal Attachment() { }
     }
 
     public class Attachments
@@ -211,9 +208,9 @@ namespace Microsoft.Office.Interop.Outlook
             builder.TextBody = owner.Message.TextBody;
             builder.HtmlBody = owner.Message.HtmlBody;
             foreach (MimeEntity existing in owner.Message.Attachments) builder.Attachments.Add(existing);
-            MimeEntity added = builder.Attachments.Add(source.ToString());
+            builder.Attachments.Add(source.ToString());
             owner.Message.Body = builder.ToMessageBody();
-            return new Attachment((MimePart)added);
+            return new Attachment();
         }
     }
 

@@ -17,11 +17,13 @@
         public ComboBoxItem(string itemDisplay, object itemValue)
             : base()
         {
+            this.ItemDisplay = itemDisplay;
+            this.ItemValue = itemValue;
         }
 
         public override string ToString()
         {
-            return "";
+            return this.ItemDisplay;
         }
     }
 }

@@ -63,6 +63,7 @@ namespace com.torratia.common.controls
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "PromoterEmailService - Date Picker";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DatePicker_FormClosing);
+			this.Load += new System.EventHandler(this.DatePicker_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -92,6 +93,20 @@ namespace com.torratia.common.controls
             this.SelectedDate = this.MonthCalendar1.SelectionStart;
             this.dateSelected = true;
             this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Opens the calendar on the date the caller put in SelectedDate. The handler is unhooked
+        /// meanwhile, so presetting the date does not count as a choice and close the dialog.
+        /// </summary>
+        private void DatePicker_Load(object sender, EventArgs e)
+        {
+            if (this.SelectedDate != DateTime.MinValue)
+            {
+                this.MonthCalendar1.DateChanged -= new System.Windows.Forms.DateRangeEventHandler(this.MonthCalendar1_DateChanged);
+                this.MonthCalendar1.SetDate(this.SelectedDate);
+                this.MonthCalendar1.DateChanged += new System.Windows.Forms.DateRangeEventHandler(this.MonthCalendar1_DateChanged);
+            }
         }
 
         private void DatePicker_FormClosing(object sender, FormClosingEventArgs e)

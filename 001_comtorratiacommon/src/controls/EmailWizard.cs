@@ -7,6 +7,8 @@ using System.Drawing;
 
 using System.Runtime.CompilerServices;
 using com.torratia.common.controls.controls;
+using com.torratia.emaillibrary;
+using com.torratia.emaillistener;
 
 namespace com.torratia.common.controls
 {
@@ -52,6 +54,16 @@ namespace com.torratia.common.controls
 		public bool AllowAdvancedSettings = false;
 		private Assembly emailLibraryAssembly;
 		private ApplicationTypeEnum editorLaunch;
+		/// <summary>
+		/// The account the wizard edits: callers fill it before ShowDialog to edit an account and
+		/// read it after OK. The server type is the e-mail plug-in chosen on the Basic page.
+		/// </summary>
+		public EmailSettingsEventArgs EmailSettings = new EmailSettingsEventArgs();
+		/// <summary>
+		/// Provider settings found by the automatic look-up (incoming and outgoing halves).
+		/// </summary>
+		private EmailSettingsEventArgs foundIncomingSettings;
+		private EmailSettingsEventArgs foundOutgoingSettings;
 		#endregion
 		
 		#region "Properties"
@@ -288,70 +300,566 @@ namespace com.torratia.common.controls
 		#endregion
 		
 		#region "Process Settings"
+		/// <summary>
+		/// Stops the running look-ups and tests and lets go of the wizard's own listener.
+		/// </summary>
 		private void shutdownEmailProcessing()
 		{
-
+			this.cancelQueued = true;
+			foreach (BackgroundWorker worker in new BackgroundWorker[] { this.poplookupWorker, this.smptlookupWorker, this.testSettingWorker })
+			{
+				if (worker.IsBusy && worker.WorkerSupportsCancellation)
+				{
+					worker.CancelAsync();
+				}
+			}
+			if (this.processEmail != null)
+			{
+				this.processEmail.UnSubscribeEmailEvents();
+				this.processEmail = null;
+			}
 		}
 
+		/// <summary>
+		/// Puts an account's settings into the pages: address and login on the Basic page, the
+		/// servers on the Manual page. Empty parts of the settings leave their fields as they are.
+		/// </summary>
 		private void loadIncomingServerSettings(com.torratia.emaillistener.EmailSettingsEventArgs incomingServer)
 		{
+			if (!String.IsNullOrEmpty(incomingServer.EmailAddress)) this.txtEmailBasic.Text = incomingServer.EmailAddress;
+			if (!String.IsNullOrEmpty(incomingServer.UserID)) this.txtUsernameBasic.Text = incomingServer.UserID;
+			if (!String.IsNullOrEmpty(incomingServer.Password)) this.txtPasswordBasic.Text = incomingServer.Password;
+			if (!String.IsNullOrEmpty(incomingServer.ServerIncomingAddress))
+			{
+				this.txtIncomeServer.Text = incomingServer.ServerIncomingAddress;
+				this.txtIncomePort.Text = incomingServer.ServerIncomingPort.ToString();
+				this.cbIncomeSecurity.SelectedIndex = incomingServer.UseSSL ? 2 : 0;
+			}
+			if (!String.IsNullOrEmpty(incomingServer.ServerOutgoingAddress))
+			{
+				this.txtOutgoingServer.Text = incomingServer.ServerOutgoingAddress;
+				this.txtOutgoingPort.Text = incomingServer.ServerOutgoingPort.ToString();
+				this.cbOutgoingSecurity.SelectedIndex = incomingServer.OutgoingUseSSL ? 2 : 0;
+				bool authentication = !String.IsNullOrEmpty(incomingServer.OutgoingUserID) || incomingServer.OutgoingRequiresAuthentification;
+				this.cbOutgoingAuthentication.SelectedIndex = authentication ? 1 : 0;
+				this.txtOutgoingUsername.Text = incomingServer.OutgoingUserID;
+				this.txtOutgoingPassword.Text = incomingServer.OutgoingPassword;
+			}
+		}
 
+		/// <summary>
+		/// The pages' values as account settings (the server type is the plug-in chosen on the
+		/// Basic page; the name defaults to the e-mail address).
+		/// </summary>
+		private EmailSettingsEventArgs readSettings()
+		{
+			EmailSettingsEventArgs settings = new EmailSettingsEventArgs();
+			settings.Name = String.IsNullOrEmpty(this.EmailSettings.Name) ? this.txtEmailBasic.Text : this.EmailSettings.Name;
+			settings.EmailAddress = this.txtEmailBasic.Text;
+			settings.UserID = this.txtUsernameBasic.Text;
+			settings.Password = this.txtPasswordBasic.Text;
+			settings.EmailServerType = this.cbServerType.SelectedItem != null ? (ServerType)((ComboBoxItem)this.cbServerType.SelectedItem).ItemValue : this.EmailSettings.EmailServerType;
+			settings.ServerIncomingAddress = this.txtIncomeServer.Text;
+			settings.ServerIncomingPort = int.Parse(this.txtIncomePort.Text);
+			settings.UseSSL = this.cbIncomeSecurity.SelectedIndex == 2;
+			settings.ServerOutgoingAddress = this.txtOutgoingServer.Text;
+			settings.ServerOutgoingPort = int.Parse(this.txtOutgoingPort.Text);
+			settings.OutgoingUseSSL = this.cbOutgoingSecurity.SelectedIndex == 2;
+			settings.OutgoingRequiresAuthentification = this.cbOutgoingAuthentication.SelectedIndex == 1;
+			settings.OutgoingUserID = settings.OutgoingRequiresAuthentification ? this.txtOutgoingUsername.Text : "";
+			settings.OutgoingPassword = settings.OutgoingRequiresAuthentification ? this.txtOutgoingPassword.Text : "";
+			settings.EmailRetrievalNumberOfDaysBack = this.EmailSettings.EmailRetrievalNumberOfDaysBack;
+			settings.EmailReadStatus = this.EmailSettings.EmailReadStatus;
+			settings.Found = true;
+			return settings;
+		}
+
+		/// <summary>
+		/// Shows a page; the tab buttons only belong to the Basic page.
+		/// </summary>
+		private void showPage(WizardPageType page)
+		{
+			switch (page)
+			{
+				case WizardPageType.Auto: this.tbcWizard.SelectedTab = this.tabAuto; break;
+				case WizardPageType.Manual: this.tbcWizard.SelectedTab = this.tabManual; break;
+				case WizardPageType.Outlook: this.tbcWizard.SelectedTab = this.tabProxy; break;
+				default: this.tbcWizard.SelectedTab = this.tabBasic; break;
+			}
+			setTabButtons(page);
+			this.btnUseSettings.Visible = false;
+			this.lblConfigError.Text = "";
+		}
+
+		/// <summary>
+		/// Basic page done: look the provider's settings up (Auto page) or let the user enter them
+		/// (Manual page).
+		/// </summary>
+		private void leaveBasicPage(bool lookup)
+		{
+			if (validateTab(WizardPageType.Basic) == false) return;
+			this.txtEmailAuto.Text = this.txtEmailBasic.Text;
+			this.txtUsernameAuto.Text = this.txtUsernameBasic.Text;
+			this.txtPasswordAuto.Text = this.txtPasswordBasic.Text;
+			if (this.txtOutgoingUsername.Text.Length == 0)
+			{
+				this.txtOutgoingUsername.Text = this.txtUsernameBasic.Text;
+				this.txtOutgoingPassword.Text = this.txtPasswordBasic.Text;
+			}
+			if (lookup)
+			{
+				showPage(WizardPageType.Auto);
+				startLookup();
+			}
+			else
+			{
+				showPage(WizardPageType.Manual);
+				setNextButtonState(NextButtonStateType.Next, true, true);
+			}
+		}
+
+		private void startLookup()
+		{
+			if (this.poplookupWorker.IsBusy || this.smptlookupWorker.IsBusy) return;
+			this.foundIncomingSettings = null;
+			this.foundOutgoingSettings = null;
+			this.txtOutput.Clear();
+			this.txtOutput.AppendText("Looking up the settings for " + this.txtEmailAuto.Text + "...\n");
+			this.pBarIncomingPort.Value = 0;
+			this.pBarOutgoingPort.Value = 0;
+			showLoading(this.btnSave);
+			EmailSettingsEventArgs search = new EmailSettingsEventArgs();
+			search.EmailAddress = this.txtEmailAuto.Text;
+			search.UserID = this.txtUsernameAuto.Text;
+			search.Password = this.txtPasswordAuto.Text;
+			this.poplookupWorker.RunWorkerAsync(search);
+			EmailSettingsEventArgs searchOutgoing = new EmailSettingsEventArgs();
+			searchOutgoing.EmailAddress = search.EmailAddress;
+			searchOutgoing.UserID = search.UserID;
+			searchOutgoing.Password = search.Password;
+			this.smptlookupWorker.RunWorkerAsync(searchOutgoing);
+		}
+
+		/// <summary>
+		/// Both look-ups done: offer the settings found, or send the user to the Manual page.
+		/// </summary>
+		private void lookupCompleted()
+		{
+			if (this.poplookupWorker.IsBusy || this.smptlookupWorker.IsBusy) return;
+			this.btnSave.Enabled = true;
+			this.Cursor = Cursors.Arrow;
+			if (this.foundIncomingSettings != null && this.foundOutgoingSettings != null)
+			{
+				this.txtOutput.AppendText("Settings found. Press 'Use settings' to test them.\n");
+				this.btnUseSettings.Visible = true;
+				setNextButtonState(NextButtonStateType.Next, true, false);
+			}
+			else
+			{
+				this.lblConfigError.Text = "The settings could not be found. Please enter them.";
+				setNextButtonState(NextButtonStateType.Next, true, true);
+			}
+		}
+
+		/// <summary>
+		/// Takes the looked-up settings into the Manual page.
+		/// </summary>
+		private void useFoundSettings()
+		{
+			EmailSettingsEventArgs found = new EmailSettingsEventArgs();
+			if (this.foundIncomingSettings != null)
+			{
+				found.ServerIncomingAddress = this.foundIncomingSettings.ServerIncomingAddress;
+				found.ServerIncomingPort = this.foundIncomingSettings.ServerIncomingPort;
+				found.UseSSL = this.foundIncomingSettings.UseSSL;
+				if (this.foundIncomingSettings.UserNameIsFullEmailAddress) this.txtUsernameBasic.Text = this.txtEmailBasic.Text;
+			}
+			if (this.foundOutgoingSettings != null)
+			{
+				found.ServerOutgoingAddress = this.foundOutgoingSettings.ServerOutgoingAddress;
+				found.ServerOutgoingPort = this.foundOutgoingSettings.ServerOutgoingPort;
+				found.OutgoingUseSSL = this.foundOutgoingSettings.OutgoingUseSSL;
+				found.OutgoingRequiresAuthentification = this.foundOutgoingSettings.OutgoingRequiresAuthentification;
+				found.OutgoingUserID = found.OutgoingRequiresAuthentification ? this.txtUsernameBasic.Text : "";
+				found.OutgoingPassword = found.OutgoingRequiresAuthentification ? this.txtPasswordBasic.Text : "";
+			}
+			loadIncomingServerSettings(found);
+			showPage(WizardPageType.Manual);
+			setNextButtonState(NextButtonStateType.Next, true, true);
+		}
+
+		/// <summary>
+		/// Tests the Manual page's settings through the listener: network, then the incoming
+		/// account, then a test e-mail sent and received.
+		/// </summary>
+		private void startTest()
+		{
+			if (validateTab(WizardPageType.Manual) == false) return;
+			if (this.testSettingWorker.IsBusy) return;
+			if (this.cbServerType.SelectedItem == null)
+			{
+				this.lblConfigError.Text = "No e-mail plug-in is installed for this kind of server.";
+				return;
+			}
+			this.testControlSMTP.Reset();
+			this.testControlSMTP.Visible = true;
+			this.testControlSMTP.BringToFront();
+			this.lblConfigError.Text = "";
+			showLoading(this.btnSave);
+			this.testSettingWorker.RunWorkerAsync(readSettings());
 		}
 		#endregion
 
 		#region "Background Threads"
+		/// <summary>
+		/// Looks the incoming (POP/IMAP) server of the address's provider up through the listener.
+		/// </summary>
 		private void poplookupWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-
+			EmailSettingsEventArgs search = (EmailSettingsEventArgs)e.Argument;
+			this.processEmail.SearchEmailSettingsAsync(search);
+			e.Result = search;
 		}
 
 		private void poplookupWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
-
+			if (this.cancelQueued) return;
+			this.pBarIncomingPort.Value = this.pBarIncomingPort.Maximum;
+			if (e.Error != null)
+			{
+				this.txtOutput.AppendText("Incoming server look-up failed: " + e.Error.Message + "\n");
+			}
+			else if (!e.Cancelled)
+			{
+				EmailSettingsEventArgs found = (EmailSettingsEventArgs)e.Result;
+				if (found.Found && !String.IsNullOrEmpty(found.ServerIncomingAddress))
+				{
+					this.foundIncomingSettings = found;
+					this.txtOutput.AppendText(String.Format("Incoming server: {0}, port {1}{2}\n", found.ServerIncomingAddress, found.ServerIncomingPort, found.UseSSL ? ", SSL/TLS" : ""));
+				}
+				else
+				{
+					this.txtOutput.AppendText("No incoming server found.\n");
+				}
+			}
+			lookupCompleted();
 		}
 
+		/// <summary>
+		/// Looks the outgoing (SMTP) server of the address's provider up through the listener.
+		/// </summary>
 		private void smtplookupWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-
+			EmailSettingsEventArgs search = (EmailSettingsEventArgs)e.Argument;
+			this.processEmail.SearchEmailSettingsAsync(search);
+			e.Result = search;
 		}
 
 		private void smptlookupWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
-
+			if (this.cancelQueued) return;
+			this.pBarOutgoingPort.Value = this.pBarOutgoingPort.Maximum;
+			if (e.Error != null)
+			{
+				this.txtOutput.AppendText("Outgoing server look-up failed: " + e.Error.Message + "\n");
+			}
+			else if (!e.Cancelled)
+			{
+				EmailSettingsEventArgs found = (EmailSettingsEventArgs)e.Result;
+				if (found.Found && !String.IsNullOrEmpty(found.ServerOutgoingAddress))
+				{
+					this.foundOutgoingSettings = found;
+					this.txtOutput.AppendText(String.Format("Outgoing server: {0}, port {1}{2}\n", found.ServerOutgoingAddress, found.ServerOutgoingPort, found.OutgoingUseSSL ? ", SSL/TLS" : ""));
+				}
+				else
+				{
+					this.txtOutput.AppendText("No outgoing server found.\n");
+				}
+			}
+			lookupCompleted();
 		}
 
+		/// <summary>
+		/// Runs the three tests one after the other; each stops the run when it fails. Progress
+		/// 0/1 = network started/done, 2/3 = account settings, 4/5 = send and receive; the user
+		/// state of a "done" report is the TestResultState.
+		/// </summary>
 		private void testSettingWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
+			BackgroundWorker worker = (BackgroundWorker)sender;
+			EmailSettingsEventArgs settings = (EmailSettingsEventArgs)e.Argument;
+			TestEmailEventArgs result = new TestEmailEventArgs();
+			result.Emailsettings = settings;
+			e.Result = result;
 
+			worker.ReportProgress(0);
+			TestNetworkEventArgs network = new TestNetworkEventArgs();
+			this.processEmail.TestNetworkAsync(network);
+			worker.ReportProgress(1, network.Passed ? TestControl.TestResultState.Success : TestControl.TestResultState.Failed);
+			if (!network.Passed)
+			{
+				result.EmailServerErrorMessage = "No network connection.";
+				return;
+			}
+			if (worker.CancellationPending) { e.Cancel = true; return; }
+
+			worker.ReportProgress(2, "Logging on to " + settings.ServerIncomingAddress + "...");
+			EmailDirector.Subscribe(settings.EmailServerType, this.processEmail, false);
+			String errorMessage;
+			this.processEmail.AssignEmailAccount(settings.ServerIncomingAddress, settings.ServerIncomingPort, settings.UseSSL, settings.UserID, settings.Password, 30, settings.EmailRetrievalNumberOfDaysBack, out errorMessage);
+			bool settingsPassed = String.IsNullOrEmpty(errorMessage);
+			worker.ReportProgress(3, settingsPassed ? TestControl.TestResultState.Success : TestControl.TestResultState.Failed);
+			if (!settingsPassed)
+			{
+				result.EmailServerErrorMessage = errorMessage;
+				return;
+			}
+			if (worker.CancellationPending) { e.Cancel = true; return; }
+
+			worker.ReportProgress(4);
+			TestEmailEventArgs sendTest = new TestEmailEventArgs();
+			sendTest.Emailsettings = settings;
+			this.processEmail.SendTestEmailAsync(sendTest);
+			if (sendTest.Passed)
+			{
+				TestEmailEventArgs receiveTest = new TestEmailEventArgs();
+				receiveTest.Emailsettings = settings;
+				this.processEmail.ReceiveTestEmailAsync(receiveTest);
+				result.Passed = receiveTest.Passed;
+				result.EmailServerErrorMessage = receiveTest.EmailServerErrorMessage;
+			}
+			else
+			{
+				result.EmailServerErrorMessage = sendTest.EmailServerErrorMessage;
+			}
+			worker.ReportProgress(5, result.Passed ? TestControl.TestResultState.Success : TestControl.TestResultState.Failed);
 		}
 
+		private void testSettingWorker_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+		{
+			if (this.cancelQueued) return;
+			switch (e.ProgressPercentage)
+			{
+				case 0: this.testControlSMTP.SetupNetworkTest(); break;
+				case 1: this.testControlSMTP.SetNetworkTestResult((TestControl.TestResultState)e.UserState); break;
+				case 2: this.testControlSMTP.SetupEmailSettingsTest((String)e.UserState); break;
+				case 3: this.testControlSMTP.SetEmailSettingsTestResult((TestControl.TestResultState)e.UserState); break;
+				case 4: this.testControlSMTP.SetupSendReceiveEmailTest(); break;
+				case 5: this.testControlSMTP.SetupSendReceiveEmailTestResult((TestControl.TestResultState)e.UserState); break;
+			}
+		}
+
+		/// <summary>
+		/// A passed test turns Next into Finish; a failed one shows why and offers Retry.
+		/// </summary>
 		private void testSettingWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
-
+			if (this.cancelQueued || e.Cancelled) return;
+			this.btnSave.Enabled = true;
+			this.Cursor = Cursors.Arrow;
+			if (e.Error != null)
+			{
+				this.lblConfigError.Text = e.Error.Message;
+				setNextButtonState(NextButtonStateType.Retry, true, true);
+				return;
+			}
+			TestEmailEventArgs result = (TestEmailEventArgs)e.Result;
+			if (result.Passed)
+			{
+				this.lblConfigError.Text = "";
+				setNextButtonState(NextButtonStateType.Finish, true, true);
+			}
+			else
+			{
+				this.lblConfigError.Text = result.EmailServerErrorMessage;
+				setNextButtonState(NextButtonStateType.Retry, true, true);
+			}
 		}
 
 		private void wizardEmailAccount_FormClosing(object sender, System.EventArgs e)
 		{
-
+			shutdownEmailProcessing();
 		}
 
+		/// <summary>
+		/// Shows the account the caller gave (editing opens on the Manual page) and loads the
+		/// e-mail plug-ins in the background.
+		/// </summary>
 		private void wizardEmailAccount_FormShow(object sender, System.EventArgs e)
 		{
+			setNextButtonState(NextButtonStateType.Next, true, true);
+			loadIncomingServerSettings(this.EmailSettings);
+			this.btnDelete.Visible = this.EmailAccountID != -1;
+			if (this.EmailAccountID != -1 && this.AllowAdvancedSettings)
+			{
+				showPage(WizardPageType.Manual);
+			}
+			else
+			{
+				showPage(WizardPageType.Basic);
+			}
+			setNextButtonState(NextButtonStateType.Next, true, true);
+			showLoading(this.btnSave);
+			this.lblLibraryState.Text = "Loading e-mail plug-ins...";
+			this.libraryWorker.RunWorkerAsync();
+		}
 
+		private void libraryWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+		{
+			emailLibraryWorker();
+		}
+
+		/// <summary>
+		/// Lists the server types of the loaded e-mail plug-ins and selects the account's one.
+		/// </summary>
+		private void libraryWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			if (this.cancelQueued)
+			{
+				// Closed while the plug-ins were loading.
+				shutdownEmailProcessing();
+				return;
+			}
+			this.btnSave.Enabled = true;
+			this.Cursor = Cursors.Arrow;
+			if (e.Error != null)
+			{
+				this.lblLibraryState.Text = "Unable to load the e-mail plug-ins: " + e.Error.Message;
+				return;
+			}
+			this.cbServerType.Items.Clear();
+			foreach (ServerType serverType in EmailServerTypes.SupportedServerTypes)
+			{
+				bool listed = false;
+				foreach (ComboBoxItem item in this.cbServerType.Items)
+				{
+					if (((ServerType)item.ItemValue).ServerID == serverType.ServerID) listed = true;
+				}
+				if (listed) continue;
+				ComboBoxItem serverItem = new ComboBoxItem(serverType.ServerDescription, serverType);
+				this.cbServerType.Items.Add(serverItem);
+				if (this.EmailSettings.EmailServerType != null && String.Compare(this.EmailSettings.EmailServerType.ServerID, serverType.ServerID, true) == 0)
+				{
+					this.cbServerType.SelectedItem = serverItem;
+				}
+			}
+			if (this.cbServerType.SelectedIndex == -1 && this.cbServerType.Items.Count > 0)
+			{
+				this.cbServerType.SelectedIndex = 0;
+			}
+			this.lblLibraryState.Text = this.cbServerType.Items.Count > 0 ? "" : "No e-mail plug-in is installed.";
+		}
+
+		private void btnSave_Click(object sender, System.EventArgs e)
+		{
+			switch (getNextButtonState())
+			{
+				case NextButtonStateType.Next:
+					switch (CurrentTab)
+					{
+						case WizardPageType.Basic:
+							leaveBasicPage(this.chkSetPOPLocator.Checked);
+							break;
+						case WizardPageType.Auto:
+							if (validateTab(WizardPageType.Auto) == false) return;
+							useFoundSettings();
+							break;
+						case WizardPageType.Manual:
+							startTest();
+							break;
+						case WizardPageType.Outlook:
+							setNextButtonState(NextButtonStateType.Finish, true, true);
+							break;
+					}
+					break;
+				case NextButtonStateType.Retry:
+					startTest();
+					break;
+				case NextButtonStateType.Finish:
+					if (CurrentTab != WizardPageType.Outlook)
+					{
+						this.EmailSettings = readSettings();
+					}
+					this.DialogResult = DialogResult.OK;
+					break;
+			}
+		}
+
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+		}
+
+		/// <summary>
+		/// An account being edited can be deleted: the callers read DialogResult.No as "delete".
+		/// </summary>
+		private void btnDelete_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.No;
+		}
+
+		private void btnTab1_Click(object sender, System.EventArgs e)
+		{
+			leaveBasicPage(true);
+		}
+
+		private void btnTab2_Click(object sender, System.EventArgs e)
+		{
+			leaveBasicPage(false);
+		}
+
+		private void btnTab3_Click(object sender, System.EventArgs e)
+		{
+			showPage(WizardPageType.Outlook);
+			setNextButtonState(NextButtonStateType.Finish, true, true);
+		}
+
+		private void btnUseSettings_Click(object sender, System.EventArgs e)
+		{
+			useFoundSettings();
+		}
+
+		private void btnTestRoute_Click(object sender, System.EventArgs e)
+		{
+			startTest();
+		}
+
+		/// <summary>
+		/// Going back to a page by its tab: the settings may change, so the test has to run again.
+		/// </summary>
+		private void tbcWizard_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			setTabButtons(CurrentTab);
+			if (getNextButtonState() != NextButtonStateType.Next && CurrentTab != WizardPageType.Outlook)
+			{
+				this.testControlSMTP.Visible = false;
+				setNextButtonState(NextButtonStateType.Next, true, false);
+			}
 		}
 		#endregion
 
 		#region "Internal Tests"
+		/// <summary>
+		/// Starts the wizard's own listener for the program, which loads the installed e-mail
+		/// plug-ins (their server types fill EmailServerTypes.SupportedServerTypes).
+		/// </summary>
 		private void emailLibraryWorker()
 		{
-
+			com.torratia.emaillistener.ProcessEmail listener = new com.torratia.emaillistener.ProcessEmail();
+			listener.Initialize(Application.ProductName);
+			this.emailLibraryAssembly = typeof(com.torratia.emaillistener.ProcessEmail).Assembly;
+			this.processEmail = listener;
 		}
 
 		#endregion
 		#region "Helper Functions"
+		/// <summary>
+		/// Disables the button while the wizard works in the background.
+		/// </summary>
 		private void showLoading(Button button)
 		{
-			
+			button.Enabled = false;
+			this.Cursor = Cursors.WaitCursor;
 		}
 		#endregion
 		#endregion		

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Reflection;
-using System.Windows.Forms;
+using System.IO.Compression;
+using com.torratia.common.Properties;
 using com.torratia.logginghandler;
 using com.torratia.emaillistener;
 using com.torratia.emaillibrary;
@@ -13,34 +14,66 @@ namespace com.torratia.common.controls
     public class PlugInHelper
     {
         /// <summary>
-        /// Reports success only when the monitored assembly list can be rebuilt from every
-        /// registered timed-process file; the clientID argument is not read.
+        /// Finishes the removals UnInstallPlugin could not do while the plug-ins were loaded: each
+        /// ZipHelper.GetTempPath(clientID)\&lt;assembly&gt;.instruct file lists the paths still to
+        /// delete. Returns true when there was pending work; errorMessage then lists what still
+        /// could not be removed ("" when all of it was done).
         /// </summary>
         public static bool PerformRestartActions(String clientID, out String errorMessage)
         {
             bool flag2 = false;
+            bool actionsPerformed = false;
+            errorMessage = "";
             // The list itself is discarded; this call is made only for its error message.
             GetMonitoredAssemblies(null, out String listError);
             if (listError.Length > 0)
             {
                 flag2 = true;
             }
+            foreach (String instructFile in Directory.GetFiles(ZipHelper.GetTempPath(clientID), "*.instruct"))
+            {
+                actionsPerformed = true;
+                String failed = "";
+                foreach (String path in File.ReadAllLines(instructFile))
+                {
+                    if (!RemovePath(path, out String removeError))
+                    {
+                        failed += path + "\r";
+                        errorMessage += removeError + "\r";
+                    }
+                }
+                if (failed.Length == 0)
+                {
+                    File.Delete(instructFile);
+                }
+                else
+                {
+                    File.WriteAllText(instructFile, failed.Replace("\r", Environment.NewLine));
+                }
+            }
             if (flag2)
             {
-                errorMessage = "Issues restarting (See logs for details)";
+                errorMessage += "Issues restarting (See logs for details)";
             }
-            else
-            {
-                errorMessage = "Fully Restarted";
-            }
-            return !flag2;
+            return actionsPerformed || flag2;
         }
 
+        /// <summary>
+        /// The number of installed plug-in packages: the registered install folders still on disk.
+        /// </summary>
         public static int NumberOfPlugs
         {
             get
             {
-                return Settings.Default.ListOfPromoterEmailPlugins.Count;
+                int count = 0;
+                foreach (String plugInPath in Settings.Default.ListOfPromoterEmailPlugins)
+                {
+                    if (Directory.Exists(plugInPath))
+                    {
+                        count++;
+                    }
+                }
+                return count;
             }
         }
 
@@ -76,13 +109,49 @@ namespace com.torratia.common.controls
         }
 
         /// <summary>
-        /// Always returns true; failures are reported only through errorMessage and pendingRestart.
-        /// A missing folder still clears the plugin from settings.
+        /// plugInPath is either an install folder (UnInstallAllPlugins) or a plug-in assembly's
+        /// &lt;assembly&gt;.installer.xml in ExtensionHandlerBase.PlugInFolderPath (the Extensions
+        /// window). For an installer.xml only that assembly is removed; its install folder goes
+        /// with it once no other installed plug-in assembly is left in it. Returns false when the
+        /// plug-in is not installed; removals that fail are queued for PerformRestartActions and
+        /// reported through pendingRestart. A missing folder still clears the plugin from settings.
         /// </summary>
         public static bool UnInstallPlugin(String plugInPath, String clientID, out bool pendingRestart, out String errorMessage)
         {
             pendingRestart = false;
             errorMessage = "";
+            String queueName = Path.GetFileName(plugInPath);
+            if (plugInPath.EndsWith(INSTALLER_EXTENSION, StringComparison.OrdinalIgnoreCase))
+            {
+                if (!File.Exists(plugInPath))
+                {
+                    errorMessage = "Plug-in is not installed: " + plugInPath;
+                    return false;
+                }
+                XmlDocument installerXml = new XmlDocument();
+                installerXml.Load(plugInPath);
+                String assemblyName = installerXml.DocumentElement["Assembly"].InnerText;
+                String installFolder = installerXml.DocumentElement["InstallFolder"].InnerText;
+                File.Delete(plugInPath);
+                if (GetInstallerFiles(installFolder).Count > 0)
+                {
+                    // Other plug-in assemblies of the same package stay installed.
+                    String assemblyFile = installerXml.DocumentElement["File"].InnerText;
+                    if (!RemovePath(assemblyFile, out String removeError))
+                    {
+                        errorMessage += removeError + " ";
+                        QueueRestartAction(clientID, assemblyName, assemblyFile);
+                        pendingRestart = true;
+                    }
+                    return true;
+                }
+                plugInPath = installFolder;
+                queueName = assemblyName;
+            }
+            foreach (String installerFile in GetInstallerFiles(plugInPath))
+            {
+                File.Delete(installerFile);
+            }
             String[] files = Directory.Exists(plugInPath) ? Directory.GetFiles(plugInPath, "*.dll") : new String[0];
             foreach (String text in files)
             {
@@ -122,6 +191,7 @@ namespace com.torratia.common.controls
                 catch (Exception ex2)
                 {
                     errorMessage += "Removal of Plugin failed:" + ex2.Message + " ";
+                    QueueRestartAction(clientID, queueName, plugInPath);
                     pendingRestart = true;
                 }
             }
@@ -175,20 +245,34 @@ namespace com.torratia.common.controls
         }
 
         /// <summary>
-        /// Each install goes into a new folder under CommonApplicationData named by the current
-        /// tick count, so repeated installs of the same plugin never overwrite each other.
+        /// Each install goes into a new folder under CommonApplicationData\&lt;clientID&gt; (the
+        /// product name) named by the current tick count, so repeated installs of the same plugin
+        /// never overwrite each other. plugIn is a .eftp package: a zip of plug-in assemblies and
+        /// the dlls they need. Every assembly carrying a [PlugIn] type gets its
+        /// &lt;assembly&gt;.installer.xml in ExtensionHandlerBase.PlugInFolderPath.
         /// </summary>
         public static bool InstallPlugin(String plugIn, String clientID, out bool pendingRestart, out String errorMessage)
         {
             pendingRestart = false;
-            String pluginRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Application.ProductName);
+            String pluginRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), clientID);
             String destinationDirectory = Path.Combine(pluginRoot, DateTime.Now.Ticks.ToString());
+            String packageDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                ZipFile.ExtractToDirectory(plugIn, packageDirectory);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = "Unable to read plug-in package " + plugIn + ": " + ex.Message;
+                return false;
+            }
             Directory.CreateDirectory(destinationDirectory);
             // Registered before copying so a partly copied folder can still be found and removed
             // by UnInstallAllPlugins.
             Settings.Default.ListOfPromoterEmailPlugins.Add(destinationDirectory);
-            String[] files = Directory.GetFiles(plugIn, "*.dll");
+            String[] files = Directory.GetFiles(packageDirectory, "*.dll", SearchOption.AllDirectories);
             errorMessage = "";
+            bool result = true;
             foreach (String fileName in files)
             {
                 String newDestinationPath = Path.Combine(destinationDirectory, Path.GetFileName(fileName));
@@ -204,14 +288,32 @@ namespace com.torratia.common.controls
                     pendingRestart = true;
                 }
             }
+            Directory.Delete(packageDirectory, true);
             foreach (String text in Directory.GetFiles(destinationDirectory, "*.dll"))
             {
                 // Loads into this process, which locks the file until restart; that is why
                 // uninstall can need a restart.
-                Assembly assembly2 = Assembly.LoadFrom(text);
+                Assembly assembly2;
+                Type[] types;
+                try
+                {
+                    assembly2 = Assembly.LoadFrom(text);
+                    types = assembly2.GetTypes();
+                }
+                catch (BadImageFormatException)
+                {
+                    // A native dll shipped with the plug-ins: nothing to register.
+                    continue;
+                }
+                catch (Exception ex)
+                {
+                    errorMessage += "Loading of Plugin failed:" + Path.GetFileName(text) + "\r\n" + ex.Message + " ";
+                    result = false;
+                    continue;
+                }
                 // Only the first type returned is checked for TimedProcessAttribute, so the
                 // attribute must sit on that type to be picked up.
-                Type type = assembly2.GetTypes()[0];
+                Type type = types[0];
                 Object[] customAttributes = type.GetCustomAttributes(false);
                 foreach (Object obj in customAttributes)
                 {
@@ -221,9 +323,91 @@ namespace com.torratia.common.controls
                         Processworker.SetupWithTimedProcessInfo(attribute, assembly2);
                     }
                 }
+                foreach (Type plugInType in types)
+                {
+                    if (plugInType.GetCustomAttributes(typeof(PlugInAttribute), false).Length > 0)
+                    {
+                        WriteInstallerFile(assembly2.GetName().Name, destinationDirectory, text);
+                        break;
+                    }
+                }
             }
             Settings.Default.Save();
-            return true;
+            return result;
+        }
+
+        private const String INSTALLER_EXTENSION = ".installer.xml";
+
+        /// <summary>
+        /// Writes PlugInFolderPath\&lt;assembly&gt;.installer.xml: the manifest the Extensions window
+        /// enables Uninstall by and hands back to UnInstallPlugin.
+        /// </summary>
+        private static void WriteInstallerFile(String assemblyName, String installFolder, String assemblyFile)
+        {
+            Directory.CreateDirectory(ExtensionHandlerBase.PlugInFolderPath);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.LoadXml("<PlugInInstaller><Assembly /><InstallFolder /><File /></PlugInInstaller>");
+            xmlDocument.DocumentElement["Assembly"].InnerText = assemblyName;
+            xmlDocument.DocumentElement["InstallFolder"].InnerText = installFolder;
+            xmlDocument.DocumentElement["File"].InnerText = assemblyFile;
+            xmlDocument.Save(Path.Combine(ExtensionHandlerBase.PlugInFolderPath, assemblyName + INSTALLER_EXTENSION));
+        }
+
+        /// <summary>
+        /// The installer.xml files in PlugInFolderPath that belong to the given install folder.
+        /// </summary>
+        private static List<String> GetInstallerFiles(String installFolder)
+        {
+            List<String> list = new List<String>();
+            if (!Directory.Exists(ExtensionHandlerBase.PlugInFolderPath))
+            {
+                return list;
+            }
+            foreach (String installerFile in Directory.GetFiles(ExtensionHandlerBase.PlugInFolderPath, "*" + INSTALLER_EXTENSION))
+            {
+                XmlDocument installerXml = new XmlDocument();
+                installerXml.Load(installerFile);
+                XmlElement folder = installerXml.DocumentElement["InstallFolder"];
+                if (folder != null && String.Compare(folder.InnerText.TrimEnd(Path.DirectorySeparatorChar), installFolder.TrimEnd(Path.DirectorySeparatorChar), true) == 0)
+                {
+                    list.Add(installerFile);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Deletes a file or a folder (with its contents); a path already gone counts as removed.
+        /// </summary>
+        private static bool RemovePath(String path, out String errorMessage)
+        {
+            errorMessage = "";
+            try
+            {
+                if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
+                }
+                else if (File.Exists(path))
+                {
+                    File.Delete(path);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                errorMessage = "Removal of Plugin failed:" + path + " " + ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Queues a removal for the next start as ZipHelper.GetTempPath(clientID)\&lt;name&gt;.instruct
+        /// (the Extensions window shows "Restart" while it exists).
+        /// </summary>
+        private static void QueueRestartAction(String clientID, String name, String path)
+        {
+            File.AppendAllText(Path.Combine(ZipHelper.GetTempPath(clientID), name + ".instruct"), path + Environment.NewLine);
         }
 
         /// <summary>

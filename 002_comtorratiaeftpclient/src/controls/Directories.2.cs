@@ -135,7 +135,7 @@ namespace com.torratia.eftp.client.controls
             // A busy BackgroundWorker throws InvalidOperationException on RunWorkerAsync. Here the
             // running directory load is cancelled and the drive worker is replaced with a fresh
             // one, so the call below always starts on a fresh instance.
-            if (this.localDirectoryLoad.IsBusy)
+            if (this.localDirectoryLoad.IsBusy || this.localDriveLoad.IsBusy)
             {
                 this.localDirectoryLoad.CancelAsync();
                 this.localDriveLoad = CreateNewLoadDrivesBackgroundWorker();
@@ -518,10 +518,10 @@ namespace com.torratia.eftp.client.controls
 
             // The verb and title are "Copy" for a copy and "Move" for a cut. The target is shown
             // by its last segment only, for example "C:\Data\In" shows as "In".
-            string confirmMessage = string.Format("Are you sure you want to {0} the following to '{1}' on {2}?\r", (this._parentWindow.NodeClipboardObject.CopyCutType == CutCopyHandler.CopyCutType.Copy) ? "Copy" : "Move", (new FileInfo(targetNode.Name)).Name, directionType);
+            string confirmMessage = string.Format("Are you sure you want to {0} the following to '{1}' on {2}?\r", (this._parentWindow.NodeClipboardObject.CopyCutType == NodeClipboard.CopyCutTypeEnum.Copy) ? "Copy" : "Move", (new FileInfo(targetNode.Name)).Name, directionType);
             if (files.Length > 0) confirmMessage += "Files:\r" + files + "\r";
             if (folders.Length > 0) confirmMessage += "Directories:\r" + folders + "\r";
-            if (this._parentWindow.MessageBoxShow(confirmMessage, string.Format("Confirm {0}", (this._parentWindow.NodeClipboardObject.CopyCutType == CutCopyHandler.CopyCutType.Copy) ? "Copy" : "Move"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)  return;
+            if (this._parentWindow.MessageBoxShow(confirmMessage, string.Format("Confirm {0}", (this._parentWindow.NodeClipboardObject.CopyCutType == NodeClipboard.CopyCutTypeEnum.Copy) ? "Copy" : "Move"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)  return;
             
             // Dispatch depends on which side this control shows (the target) and on which side the
             // clipboard came from (the source).

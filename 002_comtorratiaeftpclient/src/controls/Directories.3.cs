@@ -1,9 +1,7 @@
-using com.torratia.eftp.client.settings;
 using com.torratia.eftp.client.windows;
 using com.torratia.filetransfer;
 using com.torratia.filetransfer.custom;
 using com.torratia.filetransfer.requestobjects;
-using com.torratia.licensing;
 using com.torratia.logginghandler;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using System;
@@ -20,7 +18,6 @@ namespace com.torratia.eftp.client.controls
 {
 	public partial class Directories : UserControl
 	{
-		private delegate void TreeFolderLoadedEventHandler(object sender);
         private delegate void SetDirectoryComboBoxTextCallback(ComboBox control, string text);		
 		private delegate int GetTreeViewControlNodesCountCallback(TreeViewMS control);
         private delegate TreeNode GetTreeViewControlSelecteNodeCallback(TreeViewMS control);
@@ -689,23 +686,23 @@ namespace com.torratia.eftp.client.controls
                             // unmatched case. Any other node reloads only its own children.
                             if (tns[0] != this.treeFolder.Nodes[0])
                             {
-                                this.LoadTreeLocal(args, tns[0]);
+                                this.LoadTreeLocal(new List<DirectoryRequest> { directory }, tns[0]);
                             }
                             else
                             {
-                                this.LoadTreeLocal(args, null);
+                                this.LoadTreeLocal(new List<DirectoryRequest> { directory }, null);
                                 System.Windows.Forms.TreeNodeCollection nodes = this.GetTreeViewNodes(this.treeFolder);
-                                if (nodes != null && nodes.Count > 0 && this.z != null)
-                                    this.z(nodes[0]);
+                                if (nodes != null && nodes.Count > 0 && this.TreeFolderLoadedEvent != null)
+                                    this.TreeFolderLoadedEvent(nodes[0]);
                             }
                         }
                         else
                         {
                             this.ClearTreeViewNodes(null);
-                            this.LoadTreeLocal(args, null);
+                            this.LoadTreeLocal(new List<DirectoryRequest> { directory }, null);
                             System.Windows.Forms.TreeNodeCollection nodes = this.GetTreeViewNodes(this.treeFolder);
-                            if (nodes != null && nodes.Count > 0 && this.z != null)
-                                this.z(nodes[0]);
+                            if (nodes != null && nodes.Count > 0 && this.TreeFolderLoadedEvent != null)
+                                this.TreeFolderLoadedEvent(nodes[0]);
                         }
                         // The loading image and the status text are reset only on the success
                         // path, which is the only path that set them.

@@ -85,10 +85,10 @@ namespace com.torratia.eftp.client.controls
                     switch (GetNodeFileDirectoryType(tn))
                     {
                         case FileDirectoryType.Directory:
-                        case FileDirectoryType.FixedDrive:
-                        case FileDirectoryType.RemovableDrive:
-                        case FileDirectoryType.NetworkDrive:
-                        case FileDirectoryType.CDRomDrive:
+                        case FileDirectoryType.Fixed:
+                        case FileDirectoryType.Removable:
+                        case FileDirectoryType.Network:
+                        case FileDirectoryType.CDRom:
                             break;
                         // Files and any other node types end the handler, so LoadTreeLocal only
                         // ever gets a directory or drive path.
@@ -201,10 +201,10 @@ namespace com.torratia.eftp.client.controls
                         // Any queued file transfers and directory requests are marked canceled,
                         // and their IDs are dropped from this control. Late replies to them will
                         // then no longer match a node in the freshly cleared tree.
-                        List<QueueListItem> remoteQItems = this._parentWindow.GetQueueListItems(new filetransfer.custom.requestobjects.RequestObjectTypeEnum[] { filetransfer.custom.requestobjects.RequestObjectTypeEnum.FILE_TRANSFER, filetransfer.custom.requestobjects.RequestObjectTypeEnum.DIRECTORY_REQUEST });
+                        List<QueueListItem> remoteQItems = this._parentWindow.GetQueueListItems(new filetransfer.custom.requestobjects.RequestObjectTypeEnum[] { filetransfer.custom.requestobjects.RequestObjectTypeEnum.FileRequest, filetransfer.custom.requestobjects.RequestObjectTypeEnum.FilePutRequest, filetransfer.custom.requestobjects.RequestObjectTypeEnum.DirectoryRequest });
                         foreach (QueueListItem item in remoteQItems)
                         {
-                            this._parentWindow.UpdateQueueItem(item.ProcessID, ResultType.NONE, "Canceled due to another request", Licensing.LicenseStateEnum.Lint);
+                            this._parentWindow.UpdateQueueItem(item.ProcessID, ResultType.Canceled, "Canceled due to another request", Licensing.LicenseStateEnum.FullAccess);
                             this._processIDs.Remove(item.ProcessID);
                         }
                         string pick = GetProcessGuid(true);
@@ -300,7 +300,7 @@ namespace com.torratia.eftp.client.controls
                     // the queue item is still updated.
                     TreeNode[] nodes = treeFolder.Nodes.Find(request.NewFullPath.Trim(), true);
                     if (nodes.Length == 1) RemoveNodeProcessID(ref nodes[0], request.ID);
-                    if (request.Result == ResultType.SUCCESS)
+                    if (request.Result == ResultType.Success)
                     {
                         if (nodes.Length == 1)
                         {

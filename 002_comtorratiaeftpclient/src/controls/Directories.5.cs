@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
 
-using com.torratia.eftp.client.display;
 using com.torratia.eftp.client.Properties;
 using com.torratia.emaillibrary;
 using com.torratia.applicationdownloader;
@@ -56,9 +55,9 @@ namespace com.torratia.eftp.client.controls
                             objNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
                             // v is raised so received attachment data can be written out. When v
                             // is null, no file is saved for a single-file get.
-                            if (v != null)
+                            if (AttachmentReceiving != null)
                             {
-                                var attachment = new com.torratia.emaillistener.AttachmentEventArgs(com.torratia.emaillistener.AttachmentEventArgs.AttachmentAction.Sending);
+                                var attachment = new com.torratia.emaillistener.AttachmentEventArgs(com.torratia.emaillistener.AttachmentEventArgs.AttachmentAction.Decrypt);
                                 attachment.EncryptionKey = _parentWindow.EncryptionKey;
 
                                 foreach (AttachmentFilePathObject file in workerRequest.AttachmentFilePathList)
@@ -68,8 +67,9 @@ namespace com.torratia.eftp.client.controls
                                 }
 
                                 // send data from email over to client
-                                v(this, attachment);
+                                AttachmentReceiving(this, attachment);
                                 bool exceptionCaught = false;
+                                List<AttachmentFilePathObject> receivedFiles = new List<AttachmentFilePathObject>(workerRequest.AttachmentFilePathList);
                                 foreach (AttachmentItem ai in attachment.AttachmentItems)
                                 {
                                     if (ai.HasException)
@@ -77,7 +77,7 @@ namespace com.torratia.eftp.client.controls
                                         exceptionCaught = true;
                                         if (nodes.Length == 1)
                                             SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                        _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ai.AttachmentException.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                        _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ai.AttachmentException.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                         if (_parentWindow.ShowResponseMessageBox)
                                             _parentWindow.MessageBoxShow(string.Format("Get File failed: {0}", ai.AttachmentException.Message), "Failed Request",
                                                     MessageBoxButtons.OK,
@@ -87,8 +87,8 @@ namespace com.torratia.eftp.client.controls
                                         // update for this request is skipped.
                                         return;
                                     }
-                                    // delete the temp file
-                                    foreach (AttachmentFilePathObject att in workerRequest.AttachmentFilePathList)
+                                    // delete the temp files received (only those, not the outputs already added)
+                                    foreach (AttachmentFilePathObject att in receivedFiles)
                                     {
                                         try
                                         {
@@ -96,9 +96,9 @@ namespace com.torratia.eftp.client.controls
                                         }
                                         catch { }
                                     }
-                                    workerRequest.AttachmentFilePathList.Clear();
+                                    workerRequest.AttachmentFilePathList.RemoveAll(att => receivedFiles.Contains(att));
 
-                                    workerRequest.AttachmentFilePathList.Add(new AttachmentFilePathObject(ai.AttachmentFileLocation, ai.Name));
+                                    workerRequest.AttachmentFilePathList.Add(new AttachmentFilePathObject(ai.AttachmentFileLocation, ai.RawName));
                                 }
                                 if (!exceptionCaught)
                                 {
@@ -122,7 +122,7 @@ namespace com.torratia.eftp.client.controls
                                         SystemIOHelper.DeleteAttachments(workerRequest.AttachmentFilePathList);
                                         if (nodes.Length == 1)
                                             SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                        _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Received file name is outside the destination folder", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                        _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Received file name is outside the destination folder", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                         if (_parentWindow.ShowResponseMessageBox)
                                             _parentWindow.MessageBoxShow("Get File failed: received file name is outside the destination folder", "Failed Request",
                                                     MessageBoxButtons.OK,
@@ -161,7 +161,7 @@ namespace com.torratia.eftp.client.controls
                                                     _parentWindow.MessageBoxShow("Still unable to write file", "Unable to Write File", MessageBoxButtons.OK,
                                                    MessageBoxIcon.Error);
                                                     SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                                     continue;
                                                 }
                                             }
@@ -171,7 +171,7 @@ namespace com.torratia.eftp.client.controls
                                                 // is cleared and the queue item gets a Warning.
                                                 SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Clear));
 
-                                                _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Warning, "Unable to write file to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                                _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                                 continue;
                                             }
                                         }
@@ -192,7 +192,7 @@ namespace com.torratia.eftp.client.controls
                                 catch (Exception ex)
                                 {
                                     SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ex.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ex.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                     if (_parentWindow.ShowResponseMessageBox)
                                         _parentWindow.MessageBoxShow(string.Format("Get File failed: {0}", ex.Message), "Failed Request",
                                             MessageBoxButtons.OK,
@@ -255,9 +255,9 @@ namespace com.torratia.eftp.client.controls
                                     workerRequest.AttachmentFilePathList.Add(new AttachmentFilePathObject(attachment.FilePath, newlocalName));
                                 }
 
-                                if (v != null)
+                                if (AttachmentReceiving != null)
                                 {
-                                    var attachment = new com.torratia.emaillistener.AttachmentEventArgs(com.torratia.emaillistener.AttachmentEventArgs.AttachmentAction.Sending);
+                                    var attachment = new com.torratia.emaillistener.AttachmentEventArgs(com.torratia.emaillistener.AttachmentEventArgs.AttachmentAction.Decrypt);
                                     attachment.EncryptionKey = _parentWindow.EncryptionKey;
 
                                     foreach (AttachmentFilePathObject file in workerRequest.AttachmentFilePathList)
@@ -267,7 +267,7 @@ namespace com.torratia.eftp.client.controls
                                     }
 
                                     // send data from email over to client
-                                    v(this, attachment);
+                                    AttachmentReceiving(this, attachment);
 
                                     // delete the temp file
                                     SystemIOHelper.DeleteAttachments(workerRequest.AttachmentFilePathList);
@@ -285,13 +285,13 @@ namespace com.torratia.eftp.client.controls
                                                 _parentWindow.MessageBoxShow(string.Format("Request failed: {0}", ai.AttachmentException.Message), "Failed Request",
                                                 MessageBoxButtons.OK,
                                                 MessageBoxIcon.Warning);
-                                            _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ai.AttachmentException.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                            _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, ai.AttachmentException.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                             // As with a single file, an attachment exception
                                             // returns from the whole handler, and later requests
                                             // in args are not processed.
                                             return;
                                         }
-                                        workerRequest.AttachmentFilePathList.Add(new AttachmentFilePathObject(ai.AttachmentFileLocation, ai.Name));
+                                        workerRequest.AttachmentFilePathList.Add(new AttachmentFilePathObject(ai.AttachmentFileLocation, ai.RawName));
                                     }
                                 }
                                 bool filesInside = true;
@@ -311,7 +311,7 @@ namespace com.torratia.eftp.client.controls
                                     SystemIOHelper.DeleteAttachments(workerRequest.AttachmentFilePathList);
                                     if (nodes.Length == 1)
                                         SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Received file name is outside the destination folder", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Received file name is outside the destination folder", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                     if (_parentWindow.ShowResponseMessageBox)
                                         _parentWindow.MessageBoxShow("Get Directory failed: received file name is outside the destination folder", "Failed Request",
                                         MessageBoxButtons.OK,
@@ -342,7 +342,7 @@ namespace com.torratia.eftp.client.controls
                                                 _parentWindow.MessageBoxShow("Still unable to write files", "Unable to Write File", MessageBoxButtons.OK,
                                                        MessageBoxIcon.Error);
                                                 SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                                _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file(s) to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                                _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file(s) to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                                 continue;
                                             }
                                         }
@@ -350,7 +350,7 @@ namespace com.torratia.eftp.client.controls
                                         {
                                             if (nodes.Length == 1)
                                                 SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Clear));
-                                            _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Warning, "Unable to write file(s) to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                            _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file(s) to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                             continue;
                                         }
                                     }
@@ -378,7 +378,7 @@ namespace com.torratia.eftp.client.controls
                                 {
                                     if (nodes.Length == 1)
                                         SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Failed));
-                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, fdex.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.Active);
+                                    _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, fdex.Message, com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                                     if (_parentWindow.ShowResponseMessageBox)
                                         _parentWindow.MessageBoxShow(string.Format("Get Directory failed: {0}", fdex.Message), "Failed Request",
                                         MessageBoxButtons.OK,

@@ -494,7 +494,8 @@ namespace com.torratia.eftp.client.controls
         {
             foreach (KeyValuePair<string, Environment.SpecialFolder> knownFolders in ControlData.SpecialFolderChoices())
                 if ((string.Compare(knownFolders.Key, "Home", true) != 0) || (DirectoryControl == FileTransferWindow.DirectoryControlType.Remote))
-                    cboPath.Items.Add(new ComboBoxItem(knownFolders.Key, knownFolders.Value));
+                    // The remote Home item stands for the server's "HOME" (the address's home directory).
+                    cboPath.Items.Add(new ComboBoxItem(knownFolders.Key, string.Compare(knownFolders.Key, "Home", true) == 0 ? (object)"HOME" : knownFolders.Value));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Directories_Load(object sender, EventArgs e)
@@ -558,7 +559,7 @@ namespace com.torratia.eftp.client.controls
                         cboPath.Text = com.torratia.eftp.client.Properties.Settings.Default.RemotePathHistory;
                         // Only the remote panel follows tree loads, updating the path box when a
                         // remote listing arrives.
-                        z += new TreeFolderLoadedEventHandler(directories_TreeFolderLoadedEvent);
+                        TreeFolderLoadedEvent += new TreeFolderLoadedEventHandler(directories_TreeFolderLoadedEvent);
                     }
 
                     if (GetTreeViewControlNodesCount(treeFolder) > 0)

@@ -11,7 +11,6 @@ using com.torratia.emaillibrary;
 using com.torratia.filetransfer;
 using com.torratia.filetransfer.custom.requestobjects;
 using com.torratia.eftp.client.windows;
-using com.torratia.filetransfer.responseobjects;
 using com.torratia.filetransfer.requestobjects;
 using com.torratia.logginghandler;
 
@@ -90,10 +89,10 @@ namespace com.torratia.eftp.client.controls
             // Any queued downloads or uploads are marked Failed and their process IDs are dropped
             // from _processIDs before the HOME listing is requested, so their replies are no
             // longer tracked.
-            List<QueueListItem> queueListItems = _parentWindow.GetQueueListItems(com.torratia.filetransfer.custom.requestobjects.RequestObjectTypeEnum.DownloadFileRequest, com.torratia.filetransfer.custom.requestobjects.RequestObjectTypeEnum.UploadFileRequest);
+            List<QueueListItem> queueListItems = _parentWindow.GetQueueListItems(com.torratia.filetransfer.custom.requestobjects.RequestObjectTypeEnum.FileRequest, com.torratia.filetransfer.custom.requestobjects.RequestObjectTypeEnum.FilePutRequest);
             foreach (QueueListItem queueListItem in queueListItems)
             {
-                _parentWindow.UpdateQueueItem(queueListItem.ProcessID, ResultType.Failed, "Canceled due to another request", com.torratia.emaillistener.Licensing.LicenseStateEnum.NotActivated);
+                _parentWindow.UpdateQueueItem(queueListItem.ProcessID, ResultType.Failed, "Canceled due to another request", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
                 _processIDs.Remove(queueListItem.ProcessID);
             }
             
@@ -119,7 +118,8 @@ namespace com.torratia.eftp.client.controls
             if (cboPath.SelectedItem != null)
             {
                 ComboBoxItem comboBoxItem = (ComboBoxItem)cboPath.SelectedItem;
-                PerformDirectoryChange(comboBoxItem.ItemDisplay);
+                // The value is the special folder's name (or "HOME"), which PerformDirectoryChange resolves.
+                PerformDirectoryChange(comboBoxItem.ItemValue.ToString());
             }
             else
             {
@@ -157,8 +157,8 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         void UpdateStatus(string message)
         {
-            if (w != null)
-                w(this, message);
+            if (StatusMessageEvent != null)
+                StatusMessageEvent(this, message);
         }
 
         #endregion
@@ -339,6 +339,14 @@ namespace com.torratia.eftp.client.controls
                 // The search runs over the loaded tree only when exactly one node has this key.
                 // Zero or several matches fall through to a plain directory change.
                 TreeNode[] nodesFound = treeFolder.Nodes.Find(startingDirectory, true);
+
+                // On the server's side a folder whose full structure is not loaded is searched by
+                // the server; the reply comes back through _parentWindow_FileFindRequestResponse.
+                if (DirectoryControl == FileTransferWindow.DirectoryControlType.Remote && (nodesFound.Length != 1 || !GetNodeFullPathReceived(nodesFound[0])))
+                {
+                    _parentWindow.SendFileFindRequest(searchFile, startingDirectory, GetProcessGuid(true));
+                    return;
+                }
 
                 if (nodesFound.Length == 1)
                 {

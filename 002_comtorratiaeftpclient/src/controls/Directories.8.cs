@@ -18,7 +18,6 @@ using com.torratia.filetransfer;
 using com.torratia.filetransfer.custom;
 using com.torratia.logginghandler;
 
-using com.torratia.eftp.common;
 using com.torratia.emaillistener;
 using com.torratia.emaillibrary;
 
@@ -26,88 +25,8 @@ namespace com.torratia.eftp.client.controls
 {
     public partial class Directories : UserControl
     {
-        #region Delegates
-
-        public delegate void SetLoadImageVisibleEventHandler(bool visible);
-        public delegate void SetPasteToolStripMenuItemVisibleCallback(bool visible);
         public delegate void StatusMessageEventHandler(object source, string message);
-
-        /// <summary>
-        /// Passed through TreeViewBeginUpdateEndUpdateEventHandler. Each BeginUpdate must be
-        /// matched by an EndUpdate, or the tree stays frozen and stops repainting.
-        /// </summary>
-        public enum TreeViewUpdateType
-        {
-            BeginUpdate,
-            EndUpdate
-        };
         public delegate void TreeFolderLoadedEventHandler(TreeNode rootNode);
-        public delegate void TreeViewBeginUpdateEndUpdateEventHandler(TreeViewUpdateType treeNodeUpdateType);
-
-        /// <summary>
-        /// Expand and Refresh are distinct values so a caller can state which of the two it wants.
-        /// </summary>
-        public enum ExpandOrRefreshModeType
-        {
-            Expand,
-            Refresh
-        };
-
-        #region Cross Thread UI Safe Delegate Definitions
-
-        /// <summary>
-        /// Windows Forms controls may only be touched on the thread that created them. These
-        /// signatures let a background worker marshal reads and writes of the tree, combo box and
-        /// nodes onto that thread.
-        /// </summary>
-        private delegate void ClearTreeViewNodesCallback(TreeNode node);
-        private delegate void RemoveTreeViewNodeCallback(TreeNode node);
-        private delegate TreeNodeCollection GetTreeViewControlNodesCallback(TreeViewMS control);
-        private delegate TreeNode GetTreeViewControlSelecteNodeCallback(TreeViewMS control);
-        private delegate TreeNode GetTreeViewControlFromXYCallback(TreeViewMS control, Int32 x, Int32 y);
-        private delegate ArrayList GetTreeViewControlSelecteNodesCallback();
-        private delegate void SetTreeViewControlSelecteNodeCallback(TreeViewMS control, TreeNode selectedNode);
-        private delegate void SetTreeViewNodePropertiesCallback(TreeViewMS control, TreeNode node, string text, NodeProperty nodeProperty);
-        private delegate void SetDirectoryComboBoxTextCallback(ComboBox comboBox, string text);
-        private delegate void AddTreeViewControlNodeCallback(TreeViewMS control, TreeNode parentNode, TreeNode node);
-        private delegate void AddTreeViewControlNodesCallback(TreeViewMS control, TreeNode parentNode, TreeNode[] nodes);
-        private delegate void ExpandTreeViewNodeCallback(TreeViewMS control, TreeNode node, bool expand);
-        /// <summary>
-        /// Public, unlike the other callbacks here, so code outside this control can use the same
-        /// signature.
-        /// </summary>
-        public delegate int GetTreeViewControlNodesCountCallback(TreeViewMS control);
-        public delegate TreeNode FindNodeByProcessIDCallback(string processID, TreeNode treeNode);
-        private delegate void SetNodeStatusPropertyCallback(TreeNode treeNode, string processID, NodeProperty nodeProperty);
-
-        #endregion
-
-        #endregion
-
-        /// <summary>
-        /// Per-node state for the tree. ProcessIDs starts as an empty list, so code reading it does
-        /// not need a null check.
-        /// </summary>
-        private class NodeTagParts
-        {
-            public FileDirectoryType FileDirectory;
-            public long Size;
-            public bool IsRoot;
-            /// <summary>
-            /// Starts false, as a bool field does by default.
-            /// </summary>
-            public bool FullPathReceived;
-            public List<string> ProcessIDs = new List<string>();
-            /// <summary>
-            /// Defaults to the time the object is created, not to any file's timestamp, until
-            /// something assigns it.
-            /// </summary>
-            public DateTime LastModifiedDate = DateTime.Now;
-            /// <summary>
-            /// A new node starts in the Clear status.
-            /// </summary>
-            public NodeStatusType NodeStatus = NodeStatusType.Clear;
-        }
 
         #region Component Designer generated code
 

@@ -1,5 +1,3 @@
-using com.torratia.common.file;
-using com.torratia.eftp.client.requestobjects;
 using com.torratia.eftp.client.windows;
 using com.torratia.filetransfer;
 using com.torratia.filetransfer.requestobjects;
@@ -22,10 +20,8 @@ namespace com.torratia.eftp.client.controls
     public partial class Directories : UserControl
     {
         internal event AttachmentHandlingEvent AttachmentReceiving;
-        public delegate void StatusMessageEventHandler(object Sender, StatusMessageEventArgs Args);
         public event StatusMessageEventHandler StatusMessageEvent;
 
-        public delegate void TreeFolderLoadedEventHandler(object Sender, EventArgs Args);
         public event TreeFolderLoadedEventHandler TreeFolderLoadedEvent;
 
         #region NodeTagParts
@@ -43,7 +39,7 @@ namespace com.torratia.eftp.client.controls
                 set { _fileDirectoryType = value; }
             }
 
-            public DateTime LastModifiedDate;
+            public DateTime LastModifiedDate = DateTime.Now;
 
             public long Size;
 
@@ -51,8 +47,8 @@ namespace com.torratia.eftp.client.controls
 
             public bool FullPathReceived;
 
-            private Directories.NodeStatusType _nodeStatus;
-            public Directories.NodeStatusType NodeStatus
+            private NodeStatusType _nodeStatus = NodeStatusType.Clear;
+            public NodeStatusType NodeStatus
             {
                 get { return _nodeStatus; }
                 set { _nodeStatus = value; }
@@ -211,16 +207,6 @@ namespace com.torratia.eftp.client.controls
             InitializeComponent();
         }
 
-        #region NodeStatusType
-
-        public enum NodeStatusType
-        {
-            Valid,
-            Invalid
-        }
-
-        #endregion
-
         /// <summary>
         /// Must be called once before use. Each call adds the handlers again, so a second call
         /// would make every event run its handler twice.
@@ -341,7 +327,7 @@ namespace com.torratia.eftp.client.controls
                 }
             }
 
-            if (args.DiagnoseEventMode == DiagnoseEventArgs.DiagnoseEventModeType.Disabled)
+            if (args.DiagnoseEventMode == DiagnoseEventArgs.DiagnoseEventModeType.Deactivated)
             {
                 if (menuItem == null)
                     return;

@@ -37,7 +37,7 @@ namespace com.torratia.eftp.client.controls
         /// Written out by Serialize as its enum name; defaults to a client-to-server transfer until
         /// the caller sets it.
         /// </summary>
-        public RequestObjectTypeEnum RequestObjectType = RequestObjectTypeEnum.TransferFilesFromClientToServer;
+        public RequestObjectTypeEnum RequestObjectType = RequestObjectTypeEnum.FilePutRequest;
         /// <summary>
         /// Holds a date a year ahead until the status first leaves Pending/Clear, so an unfinished
         /// item never shows an end time earlier than its start.
@@ -194,7 +194,7 @@ namespace com.torratia.eftp.client.controls
         /// </summary>
         private DateTime _successMarkDateTime = DateTime.Now.AddMonths(12);
         private DateTime _startMarkDateTime = DateTime.Now;
-        public FileTransferWindow.DirectoryControlType ActionTarget = FileTransferWindow.DirectoryControlType.LocalSource;
+        public FileTransferWindow.DirectoryControlType ActionTarget = FileTransferWindow.DirectoryControlType.Local;
 
         #endregion
 

@@ -15,9 +15,8 @@ using com.torratia.filetransfer;
 using com.torratia.logginghandler;
 using com.torratia.appupdaterclient;
 using com.torratia.emaillibrary;
-using com.torratia.emaillibrary.Persist;
+using static com.torratia.emaillibrary.Persist;
 using com.torratia.emaillistener;
-using com.torratia.emaillistener.Persist;
 using com.torratia.applicationdownloader;
 using com.torratia.common.controls.windows;
 
@@ -75,7 +74,7 @@ namespace com.torratia.eftp.client.windows
             {
                 EmailAccountsRow emailAccountRow = null;
 
-                EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.EFTP);
+                EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.Client);
                 emailWizard.AllowAdvancedSettings = true;
 
                 // -1 means no account is remembered. The wizard opens prefilled only when the
@@ -134,10 +133,10 @@ namespace com.torratia.eftp.client.windows
                     emailAccountRow.EmailRetrievalNumberOfDaysBack = emailWizard.EmailSettings.EmailRetrievalNumberOfDaysBack;
                     emailAccountRow.EmailReadStatus = emailWizard.EmailSettings.EmailReadStatus.ToString();
 
-                    // Only a row whose ID is still -1 is added to the table. An existing row being
+                    // Only a new (detached) row is added to the table. An existing row being
                     // edited already belongs to it, and adding it to a DataTable a second time
                     // would throw.
-                    if (emailAccountRow.ID == -1)
+                    if (emailAccountRow.RowState == System.Data.DataRowState.Detached)
                         Program.EmailData.EmailAccounts.Rows.Add(emailAccountRow);
 
 
@@ -258,11 +257,11 @@ namespace com.torratia.eftp.client.windows
                 Properties.Settings.Default.DiagnoseMode = diagnoseModeToolStripMenuItem.Checked;
 
                 // The event is raised only when something has subscribed.
-                if (n != null)
+                if (DiagnoseChange != null)
                 {
                     DiagnoseEventArgs args = new DiagnoseEventArgs(diagnoseModeToolStripMenuItem.Checked ?
                         DiagnoseEventArgs.DiagnoseEventModeType.Activated : DiagnoseEventArgs.DiagnoseEventModeType.Deactivated);
-                    n(this, args);
+                    DiagnoseChange(this, args);
                 }
             }
             catch (Exception ex)
@@ -304,8 +303,8 @@ namespace com.torratia.eftp.client.windows
 
                 // Raised only when a handler is attached, after the setting has already been
                 // saved.
-                if (o != null)
-                    o.Invoke(includeDirectoryFileSizesToolStripMenuItem, new EventArgs());
+                if (IncludeSizesChange != null)
+                    IncludeSizesChange.Invoke(includeDirectoryFileSizesToolStripMenuItem, new EventArgs());
             }
             catch (Exception ex)
             {
@@ -518,7 +517,7 @@ namespace com.torratia.eftp.client.windows
                 UpdateRecipientEmailAddressButtons();
                 LoadRecipientEmailAddressComboBox("");
 
-                LoadAccountsComboBox(0);
+                LoadAccountsComboBox(-1);
             }
             catch (Exception ex)
             {
@@ -748,6 +747,12 @@ namespace com.torratia.eftp.client.windows
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void supportRequestToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (CurrentEmailSettings == null)
+            {
+                MessageBoxShow("Please select an email account first", "Email Account Required", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+
             SupportRequest supportRequestForm = new SupportRequest();
 
             if (supportRequestForm.ShowDialog(this)==System.Windows.Forms.DialogResult.OK)
@@ -768,13 +773,13 @@ namespace com.torratia.eftp.client.windows
                     em.AddFileAttachment(fileName);
                 
                 string sendError = "";
-                // Failure is signalled only through sendError. An empty string means success, and
-                // any text at all shows the failure message.
+                // Failure is signalled only through sendError. Null or an empty string means
+                // success, and any text at all shows the failure message.
                 this.processEmail.SaveEmailToDisk(this.CurrentEmailSettings.EmailAddress, this.CurrentEmailSettings.ServerOutgoingAddress,
                     this.CurrentEmailSettings.ServerOutgoingPort, this.CurrentEmailSettings.OutgoingUseSSL,
                     this.CurrentEmailSettings.OutgoingUserID, this.CurrentEmailSettings.OutgoingPassword, em, out sendError);
 
-                if ( sendError.Length > 0)
+                if (!String.IsNullOrEmpty(sendError))
                     MessageBox.Show("Problem sending support Email");
             }
         }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using com.torratia.common.controls;
-using com.torratia.emaillibrary.Persist;
+using static com.torratia.emaillibrary.Persist;
 using com.torratia.eftp.client.Properties;
 using com.torratia.emaillistener;
 
@@ -251,7 +251,7 @@ namespace com.torratia.eftp.client.windows
 
         private void cmdEmailAccount_Click(object sender, EventArgs e)
         {
-            EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.ClientOrServer);
+            EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.Client);
             if (emailWizard.ShowDialog(this) == DialogResult.OK)
             {
                 EmailAccountsRow emailAccountsRow = Program.EmailData.EmailAccounts.NewEmailAccountsRow();
@@ -268,6 +268,8 @@ namespace com.torratia.eftp.client.windows
                 emailAccountsRow.EmailServerOutgoingUserName = emailWizard.EmailSettings.OutgoingUserID;
                 emailAccountsRow.EmailServerOutgoingPassword = emailWizard.EmailSettings.OutgoingPassword;
                 emailAccountsRow.EmailServerOutgoingUserSSL = emailWizard.EmailSettings.OutgoingUseSSL;
+                emailAccountsRow.EmailRetrievalNumberOfDaysBack = emailWizard.EmailSettings.EmailRetrievalNumberOfDaysBack;
+                emailAccountsRow.EmailReadStatus = emailWizard.EmailSettings.EmailReadStatus.ToString();
 
                 Program.EmailData.EmailAccounts.Rows.Add(emailAccountsRow);
 

@@ -54,6 +54,18 @@ namespace EmailPrinterApp
 
         public static string ApplicationGUID = "CDB016B3-9A63-460b-BBBC-CD52CAC0FDB6";
 
+        /// <summary>
+        /// The installed licence's key for the About box; empty while the program runs as the
+        /// evaluation.
+        /// </summary>
+        public static string LicenseKey
+        {
+            get
+            {
+                return _license != null ? _license.AuthenticationKey : "";
+            }
+        }
+
         private static string EmailsReadDataFile = Path.Combine(_dataFolder, "EmailsRead.dat");
 
         private static string EmailAccountsDataFile = Path.Combine(_dataFolder, "Accounts.dat");
@@ -87,6 +99,33 @@ namespace EmailPrinterApp
                     {
                         Application.EnableVisualStyles();
                         Application.SetCompatibleTextRenderingDefault(false);
+
+                        // The licence is loaded with the program's own parameters. Without a valid
+                        // one the program runs as the evaluation, and stops when the user exits or
+                        // the evaluation has expired.
+                        TorraTia.Licensing.AuthenticatedLicenseProvider licensing = new TorraTia.Licensing.AuthenticatedLicenseProvider(LICENSE_PARAMETERS, _licenseFile);
+                        _license = licensing.LoadLicenseFile(_licenseFile);
+                        if (_license == null || licensing.AuthenticationStatus != TorraTia.Licensing.AuthenticationStatus.Authenticated)
+                        {
+                            TorraTia.Licensing.EvaluationDialog evaluation = new TorraTia.Licensing.EvaluationDialog(Application.ProductName, Application.ProductName);
+                            evaluation.TrialDays = 30;
+                            TorraTia.Licensing.EvaluationDialogResult choice = evaluation.ShowDialog();
+                            if (choice == TorraTia.Licensing.EvaluationDialogResult.InstallLicense)
+                            {
+                                TorraTia.Licensing.AuthenticatedLicenseInstallForm install = new TorraTia.Licensing.AuthenticatedLicenseInstallForm();
+                                install.LicenseProvider = licensing;
+                                _license = install.ShowDialog(Application.ProductName, _licenseFile, _license);
+                                if (licensing.AuthenticationStatus != TorraTia.Licensing.AuthenticationStatus.Authenticated)
+                                {
+                                    return;
+                                }
+                            }
+                            else if (choice != TorraTia.Licensing.EvaluationDialogResult.Continue)
+                            {
+                                return;
+                            }
+                        }
+
                         string result = "";
                         // Pending plug-in work must run before anything below counts or loads
                         // plug-ins. A true return with an empty result means the uninstall
@@ -324,9 +363,9 @@ namespace EmailPrinterApp
                 // between these two calls sees ciphertext.
                 EncryptAccountPasswords();
                 
-                // Only the account table is written here. Read-email data is not stored by this
-                // method.
-                EmailData.EmailAccounts.WriteXml(Program.EmailAccountsDataFile);
+                // The whole data set is written: accounts with their filters, match choices and
+                // actions. Read-email data is not stored by this method.
+                EmailData.WriteXml(Program.EmailAccountsDataFile);
                 DecryptAccountPasswords();
               }
             }
@@ -443,7 +482,7 @@ namespace EmailPrinterApp
                     EmailData.EnforceConstraints = false;
                     if (File.Exists(EmailAccountsDataFile))
                     {
-                        EmailData.EmailAccounts.ReadXml(EmailAccountsDataFile);
+                        EmailData.ReadXml(EmailAccountsDataFile);
                     }
                     
                     EmailData.EnforceConstraints = true;

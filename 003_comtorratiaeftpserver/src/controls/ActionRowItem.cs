@@ -17,7 +17,7 @@ namespace com.torratia.eftp.server.controls {
         private object _selectedActionValue = "";
         private object _selectedActionTarget = -1;
         /// <summary>
-        /// While true, selection handlers do not overwrite the preset fields and PrintReport skips
+        /// While true, selection handlers do not overwrite the preset fields and FileTransfer skips
         /// its confirmation; Load clears it last.
         /// </summary>
         private bool _intitialLoading = true;
@@ -62,18 +62,22 @@ namespace com.torratia.eftp.server.controls {
         public object SelectedActionValue {
             get {
                 switch ((ActionListEnum)SelectedActionObjectID) {
-                    case ActionListEnum.OpenFile:
+                    case ActionListEnum.Save:
                         return (this.txtFilePath.Text);
-                    case ActionListEnum.SaveToDatabase:
-                    case ActionListEnum.SavePoll:
-                    case ActionListEnum.GenerateSalesMessage:
-                    case ActionListEnum.PrintReport:
+                    case ActionListEnum.Delete:
+                    case ActionListEnum.StopFilterExecution:
+                    case ActionListEnum.MarkMessageAsUnRead:
+                    case ActionListEnum.FileTransfer:
                         return "";
-                    case ActionListEnum.ForwardMessage:
+                    case ActionListEnum.Forward:
                         return txtEmailAddress.Text;
-                    case ActionListEnum.ReplyMessage:
+                    case ActionListEnum.Reply:
                         return "";
                     default:
+                        // Print with no printer listed has nothing selected.
+                        if (actionValue.SelectedItem == null) {
+                            return "";
+                        }
                         return ((ComboBoxItem)actionValue.SelectedItem).ItemValue;
                 }
             }
@@ -110,10 +114,10 @@ namespace com.torratia.eftp.server.controls {
             // This must come after SetupControls and LoadActionValueControlData, because both
             // clear txtFilePath and SetupControls also clears txtEmailAddress.
             switch ((ActionListEnum)_selectedActionObjectID) {
-                case ActionListEnum.OpenFile:
+                case ActionListEnum.Save:
                     this.txtFilePath.Text = _selectedActionValue.ToString();
                     break;
-                case ActionListEnum.ForwardMessage:
+                case ActionListEnum.Forward:
                     this.txtEmailAddress.Text = _selectedActionValue.ToString();
                     break;
                 default:
@@ -150,7 +154,7 @@ namespace com.torratia.eftp.server.controls {
 
         /// <summary>
         /// Clears both text boxes on every call, so switching action discards a typed path or
-        /// address. Only PrintReport hides the Add button again.
+        /// address. Only FileTransfer hides the Add button again.
         /// </summary>
         private void SetupControls(ActionListEnum actionObject) {
             
@@ -160,40 +164,40 @@ namespace com.torratia.eftp.server.controls {
             this.HiddenAddButton = false;
 
             switch (actionObject) {
-                case ActionListEnum.PrintMessage:
+                case ActionListEnum.Print:
                     this.actionValue.Visible = true;
                     this.panelBrowse.Visible = false;
                     this.actionTarget.Visible = true;
                     this.txtEmailAddress.Visible = false;
                     
                     break;
-                case ActionListEnum.OpenFile:
+                case ActionListEnum.Save:
                     this.actionValue.Visible = false;
                     this.panelBrowse.Visible = true;
                     this.actionTarget.Visible = true;
                     this.txtEmailAddress.Visible = false;
                     break;
-                case ActionListEnum.ForwardMessage:
+                case ActionListEnum.Forward:
                     this.actionValue.Visible = false;
                     this.panelBrowse.Visible = false;
                     this.actionTarget.Visible = false;
                     this.txtEmailAddress.Visible = true;
                     break;
-                case ActionListEnum.ReplyMessage:
+                case ActionListEnum.Reply:
                     this.actionValue.Visible = false;
                     this.panelBrowse.Visible = false;
                     this.actionTarget.Visible = true;
                     this.txtEmailAddress.Visible = false;
                     break;
-                case ActionListEnum.SaveToDatabase:
-                case ActionListEnum.SavePoll:
-                case ActionListEnum.GenerateSalesMessage:
+                case ActionListEnum.Delete:
+                case ActionListEnum.StopFilterExecution:
+                case ActionListEnum.MarkMessageAsUnRead:
                     this.actionValue.Visible = false;
                     this.panelBrowse.Visible = false;
                     this.actionTarget.Visible = false;
                     this.txtEmailAddress.Visible = false;
                     break;
-                case ActionListEnum.PrintReport:
+                case ActionListEnum.FileTransfer:
                     // On Cancel the method returns before changing visibility or notifying
                     // _parent; the action combo itself is not reset here.
                     if (!_intitialLoading && MessageBox.Show("The File Transfer action will clear other actions " +
@@ -210,13 +214,13 @@ namespace com.torratia.eftp.server.controls {
                     this.HiddenAddButton = true;
                     break;
             }
-            // Reached for every action except a cancelled PrintReport.
+            // Reached for every action except a cancelled FileTransfer.
             _parent.FilterActionItemChanged(actionObject);
         }
                 
         /// <summary>
         /// Operators are listed first and per-action lists are appended after them. Only
-        /// ReplyMessage reselects index 0 afterwards, so for PrintMessage or OpenFile with no
+        /// Reply reselects index 0 afterwards, so for Print or Save with no
         /// operators nothing is selected.
         /// </summary>
         private void LoadActionTargetControlData() {
@@ -234,7 +238,7 @@ namespace com.torratia.eftp.server.controls {
                 }
 
                 switch (action.ID) {
-                    case ActionListEnum.ReplyMessage:
+                    case ActionListEnum.Reply:
                         foreach (string item in FilterValues.LoadedReplyTemplateList) {
                             this.actionTarget.Items.Add(new ComboBoxItem(item, item));
                         }
@@ -242,12 +246,12 @@ namespace com.torratia.eftp.server.controls {
                             this.actionTarget.SelectedIndex = 0;
                         }
                         break;
-                    case ActionListEnum.PrintMessage:
+                    case ActionListEnum.Print:
                         foreach (string item in FilterValues.SupportedPrintAttachmentContentTypeList) {
                             this.actionTarget.Items.Add(new ComboBoxItem(item, item));
                         }
                         break;
-                    case ActionListEnum.OpenFile:
+                    case ActionListEnum.Save:
                         foreach (string item in FilterValues.SupportedAttachmentContentTypeList) {
                             this.actionTarget.Items.Add(new ComboBoxItem(item, item));
                         }
@@ -260,7 +264,7 @@ namespace com.torratia.eftp.server.controls {
         private void LoadActionValueControlData() {
             
             if (this.actionObject.SelectedIndex > -1) {
-                // Only PrintMessage fills actionValue, using printer names for both display and
+                // Only Print fills actionValue, using printer names for both display and
                 // value; for other actions the list stays empty.
                 this.actionValue.Items.Clear();
                 this.txtFilePath.Text = "";
@@ -270,7 +274,7 @@ namespace com.torratia.eftp.server.controls {
                 ActionObject action = ActionValues.ActionObjects.Find(actionListEnum);
 
                 switch (action.ID) {
-                    case ActionListEnum.PrintMessage:
+                    case ActionListEnum.Print:
                         PrinterList p = new PrinterList();
                         foreach (Printer item in p) {
                             this.actionValue.Items.Add(new ComboBoxItem(item.Name, item.Name));
@@ -305,7 +309,7 @@ namespace com.torratia.eftp.server.controls {
 
         /// <summary>
         /// Requires an action to be selected, since SelectedIndex -1 makes the Items lookup throw.
-        /// Clears earlier error marks first. Only ForwardMessage and OpenFile are checked; every
+        /// Clears earlier error marks first. Only Forward and Save are checked; every
         /// other action passes.
         /// </summary>
         public bool ValidateData() {
@@ -317,13 +321,13 @@ namespace com.torratia.eftp.server.controls {
             ActionObject action = ActionValues.ActionObjects.Find(actionListEnum);
 
             switch (action.ID) {
-                case ActionListEnum.ForwardMessage:
+                case ActionListEnum.Forward:
                     if (!ProcessEmail.IsValidEmailAddress(this.txtEmailAddress.Text)) {
                         errorProviderMatchObject.SetError(this.txtEmailAddress, "Invalid Email Address");
                         bValid = false;
                     }
                     break;
-                case ActionListEnum.OpenFile:
+                case ActionListEnum.Save:
                     string errorMessage = "";
                     if (!IsDirectoryValid(this.txtFilePath.Text, out errorMessage)) {
                         errorProviderMatchObject.SetError(this.txtFilePath, "Invalid Path");

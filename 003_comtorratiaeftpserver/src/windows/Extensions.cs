@@ -11,7 +11,7 @@ using Microsoft.Practices.EnterpriseLibrary.Logging;
 using com.torratia.logginghandler;
 using com.torratia.common.controls;
 using com.torratia.emaillistener;
-using com.torratia.emaillistener.Licensing;
+using static com.torratia.emaillistener.Licensing;
 using com.torratia.emaillibrary;
 using com.torratia.common;
 
@@ -351,10 +351,10 @@ namespace com.torratia.eftp.server.windows
                             case LicenseStateEnum.Evaluation:
                                 licenseStateDisplay = "Evaluation";
                                 break;
-                            case LicenseStateEnum.Licensed:
+                            case LicenseStateEnum.FullAccess:
                                 licenseStateDisplay = "Full Access";
                                 break;
-                            case LicenseStateEnum.Unlicensed:
+                            case LicenseStateEnum.NoAccess:
                                 licenseStateDisplay = "No Access";
                                 break;
                             default:

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using com.torratia.logginghandler;
 using com.torratia.emaillibrary;
-using com.torratia.emaillibrary.Persist;
+using static com.torratia.emaillibrary.Persist;
 using com.torratia.common;
 using com.torratia.emaillistener;
 using com.torratia.common.controls;
@@ -99,6 +99,7 @@ namespace com.torratia.eftp.server.windows
             int destEmailAccount = int.Parse((((ComboBoxItem)cboAccounts.SelectedItem).ItemValue).ToString());
 
             new EmailDataHandler().CopyFilters(ref EmailPrinterApp.Program.EmailData, this.FilterIDs, destEmailAccount);
+            EmailPrinterApp.Program.SaveData();
 
             // Setting DialogResult on a modal form closes it.
             DialogResult = DialogResult.OK;
@@ -120,7 +121,7 @@ namespace com.torratia.eftp.server.windows
                     MessageBox.Show(com.torratia.emaillistener.ListenerResources.NoEmailPlugin);
                     return;
                 }
-                EmailWizard emailDialog = new EmailWizard(ApplicationTypeEnum.FreeIPP);
+                EmailWizard emailDialog = new EmailWizard(ApplicationTypeEnum.Server);
                 emailDialog.EmailAccountID = -1;
 
                 DialogResult result = emailDialog.ShowDialog(this);
@@ -138,6 +139,11 @@ namespace com.torratia.eftp.server.windows
                     newRow.EmailOutgoingServerPort = emailDialog.EmailSettings.ServerOutgoingPort;
                     newRow.EmailUserName = emailDialog.EmailSettings.UserID;
                     newRow.EmailServerUseSSL = emailDialog.EmailSettings.UseSSL;
+                    newRow.EmailRetrievalNumberOfDaysBack = emailDialog.EmailSettings.EmailRetrievalNumberOfDaysBack;
+                    newRow.EmailServerOutgoingUserName = emailDialog.EmailSettings.OutgoingUserID;
+                    newRow.EmailServerOutgoingPassword = emailDialog.EmailSettings.OutgoingPassword;
+                    newRow.EmailServerOutgoingUserSSL = emailDialog.EmailSettings.OutgoingUseSSL;
+                    newRow.EmailReadStatus = emailDialog.EmailSettings.EmailReadStatus.ToString();
 
                     // The ID is read only after the row is added to the table, and the data is
                     // saved before the reload. The new account is then listed and selected, which

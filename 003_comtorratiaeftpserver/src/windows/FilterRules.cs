@@ -7,8 +7,8 @@ using System.Data;
 using System.Windows.Forms;
 using com.torratia.eftp.server.controls;
 using com.torratia.emaillibrary;
-using com.torratia.emaillibrary.ActionValues;
-using com.torratia.emaillibrary.Persist;
+using static com.torratia.emaillibrary.ActionValues;
+using static com.torratia.emaillibrary.Persist;
 using EmailPrinterApp;
 
 #endregion
@@ -79,13 +79,13 @@ namespace com.torratia.eftp.server.windows
         }
 
         /// <summary>
-        /// Picking TransferFile clears all conditions and keeps only the file-transfer actions. It
+        /// Picking FileTransfer clears all conditions and keeps only the file-transfer actions. It
         /// forces MatchAll and disables the whole match section. Any other action re-enables it.
         /// The FilterActionItemChange event is raised in both cases.
         /// </summary>
         public void FilterActionItemChanged(ActionValues.ActionListEnum actionObject)
         {
-            if (actionObject == ActionValues.ActionListEnum.TransferFile)
+            if (actionObject == ActionValues.ActionListEnum.FileTransfer)
             {
                 ClearMatchRows();
                 ClearActionRowsBesidesFileTransferAction();
@@ -224,9 +224,9 @@ namespace com.torratia.eftp.server.windows
             {
                 matchRowItem.HiddenRemoveButton = panelAction.Controls.Count == 1;
                 // Enum.Parse accepts any numeric string, including values with no named member.
-                // When the row being added is a TransferFile action, the add buttons are left
+                // When the row being added is a FileTransfer action, the add buttons are left
                 // unchanged.
-                if ((ActionValues.ActionListEnum)Enum.Parse(typeof(ActionValues.ActionListEnum), actionObjectID.ToString()) != ActionValues.ActionListEnum.TransferFile)
+                if ((ActionValues.ActionListEnum)Enum.Parse(typeof(ActionValues.ActionListEnum), actionObjectID.ToString()) != ActionValues.ActionListEnum.FileTransfer)
                     matchRowItem.HiddenAddButton = false;
             }
         }
@@ -251,7 +251,7 @@ namespace com.torratia.eftp.server.windows
             for (int i = 0; i < panelAction.Controls.Count; i++)
             {
                 var para = (ActionRowItem)panelAction.Controls[i];
-                if ((ActionValues.ActionListEnum)para.SelectedActionObjectID != ActionValues.ActionListEnum.TransferFile)
+                if ((ActionValues.ActionListEnum)para.SelectedActionObjectID != ActionValues.ActionListEnum.FileTransfer)
                 {
                     actionRowItems.Add(para);
                 }
@@ -388,9 +388,13 @@ namespace com.torratia.eftp.server.windows
                 valid1 = matchRowItem.ValidateData() && valid1;
             }
 
+            // Invalid rows, or a rule without a name, are not saved.
             if (!valid1 || !valid2)
-                if (txtFilterName.Text.Length > 0)
-                    return;
+                return;
+            CancelEventArgs nameCheck = new CancelEventArgs();
+            txtFilterName_Validating(txtFilterName, nameCheck);
+            if (nameCheck.Cancel)
+                return;
 
             FiltersRow filtersRow;
             bool add = false;
@@ -426,6 +430,12 @@ namespace com.torratia.eftp.server.windows
             filtersRow.EmailAccountID = EmailAccountID;
             filtersRow.FilterName = txtFilterName.Text;
             filtersRow.FilterMatchCondition = (int)SelectedFilterMatchCondition;
+            // A new rule starts enabled, after the rules already there.
+            if (add)
+            {
+                filtersRow.Enabled = true;
+                filtersRow.SortOrder = Program.EmailData.Filters.Count;
+            }
 
             filtersRow.EndEdit();
 

@@ -78,7 +78,7 @@ namespace com.torratia.eftp.server.windows
                 MessageBox.Show(ListenerResources.NoEmailPlugin);
                 return;
             }
-            EmailWizard w = new EmailWizard(ApplicationTypeEnum.PrinterOrSave);
+            EmailWizard w = new EmailWizard(ApplicationTypeEnum.Server);
 
             w.EmailAccountID = emailAccountID;
 
@@ -99,6 +99,11 @@ namespace com.torratia.eftp.server.windows
                 w.EmailSettings.ServerOutgoingPort = ear.EmailOutgoingServerPort;
                 w.EmailSettings.UserID = ear.EmailUserName;
                 w.EmailSettings.UseSSL = ear.EmailServerUseSSL;
+                w.EmailSettings.EmailRetrievalNumberOfDaysBack = ear.EmailRetrievalNumberOfDaysBack;
+                w.EmailSettings.OutgoingUserID = ear.EmailServerOutgoingUserName;
+                w.EmailSettings.OutgoingPassword = ear.EmailServerOutgoingPassword;
+                w.EmailSettings.OutgoingUseSSL = ear.EmailServerOutgoingUserSSL;
+                w.EmailSettings.EmailReadStatus = (EmailExtensionBase.EmailReadStatusType)Enum.Parse(typeof(EmailExtensionBase.EmailReadStatusType), ear.EmailReadStatus);
             }
 
 
@@ -108,14 +113,11 @@ namespace com.torratia.eftp.server.windows
             // On Cancel the row is left untouched and nothing is saved.
             if (dr == System.Windows.Forms.DialogResult.OK)
             {
+                // A new row stays detached until it is added below; editing a row marks it
+                // modified by itself.
                 if (ear == null)
                 {
                     ear = Program.EmailData.EmailAccounts.NewEmailAccountsRow();
-                    ear.SetAdded();
-                }
-                else
-                {
-                    ear.SetModified();
                 }
 
                 ear.EmailAccountName = w.EmailSettings.Name;
@@ -128,12 +130,21 @@ namespace com.torratia.eftp.server.windows
                 ear.EmailOutgoingServerPort = w.EmailSettings.ServerOutgoingPort;
                 ear.EmailUserName = w.EmailSettings.UserID;
                 ear.EmailServerUseSSL = w.EmailSettings.UseSSL;
-                if (ear.RowState == DataRowState.Added)
+                ear.EmailRetrievalNumberOfDaysBack = w.EmailSettings.EmailRetrievalNumberOfDaysBack;
+                ear.EmailServerOutgoingUserName = w.EmailSettings.OutgoingUserID;
+                ear.EmailServerOutgoingPassword = w.EmailSettings.OutgoingPassword;
+                ear.EmailServerOutgoingUserSSL = w.EmailSettings.OutgoingUseSSL;
+                ear.EmailReadStatus = w.EmailSettings.EmailReadStatus.ToString();
+                if (ear.RowState == DataRowState.Detached)
                 {
                     Program.EmailData.EmailAccounts.Rows.Add(ear);
                 }
 
                 Program.SaveData();
+                // The list is rebuilt so a new or renamed account shows, and selected so its
+                // rules load.
+                EmailAccountID = ear.ID;
+                LoadAccountsComboBox(EmailAccountID);
 
             }
         }
@@ -241,6 +252,8 @@ namespace com.torratia.eftp.server.windows
                 newSortOrder++;
             }
             Program.SaveData();
+            // OK tells the Monitor to take over the chosen account and reload its list.
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 

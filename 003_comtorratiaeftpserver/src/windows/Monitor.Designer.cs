@@ -371,10 +371,6 @@ namespace com.torratia.eftp.server.windows
             this.emailProgressBar.Size = new System.Drawing.Size(180, 23);
             this.emailProgressBar.TabIndex = 9;
             // 
-            // emailServiceController
-            // 
-            this.emailServiceController.ServiceName = "Email Service";
-            // 
             // notifyIcon1
             // 
             this.notifyIcon1.BalloonTipIcon = System.Windows.Forms.ToolTipIcon.Info;

@@ -17,8 +17,9 @@ using com.torratia.common.controls;
 using com.torratia.common.controls.windows;
 using com.torratia.eftp.server.controls;
 using com.torratia.emaillibrary;
-using com.torratia.emaillibrary.Persist;
+using static com.torratia.emaillibrary.Persist;
 using com.torratia.emaillistener;
+using com.torratia.emaillistener.shared;
 using com.torratia.logginghandler;
 
 using Microsoft.Practices.EnterpriseLibrary.Logging;
@@ -56,6 +57,7 @@ namespace com.torratia.eftp.server.windows
         private List<BackgroundWorker> backgroundEmailWorkerList = new List<BackgroundWorker>();
         private BackgroundWorker backgroundEmailWorker = null;
         private Licensing licensing = null;
+        private bool _sendingExceptionEmail = false;
         #endregion
 
         #region Constructor
@@ -148,7 +150,7 @@ namespace com.torratia.eftp.server.windows
 
                 //Total Counter
                 counter = new ActionCounter();
-                counter.ActionID = ActionValues.ActionListEnum.TotalActions;
+                counter.ActionID = ActionValues.ActionListEnum.ActionTotalCounter;
                 counter.ActionDescription = "Total Actions";
                 counter.ActionCounterNumber = 0;
                 counter.ActionBackColor = Color.Black;
@@ -529,6 +531,13 @@ namespace com.torratia.eftp.server.windows
         /// <param name="args">The <see cref="EmailHandlingArgs"/> instance containing the event data.</param>
         private void processEmail_HandlingEmailNotification(object source, EmailHandlingArgs args)
         {
+            // Raised on the email worker thread; the handler runs on the UI thread, and Invoke
+            // waits, so args.Cancel set here still reaches the worker.
+            if (InvokeRequired)
+            {
+                Invoke(new EventDelegates.EmailHandlingEvent(processEmail_HandlingEmailNotification), new object[] { source, args });
+                return;
+            }
             try
             {
                 IncrementProgressBarValue(1);
@@ -608,6 +617,11 @@ namespace com.torratia.eftp.server.windows
         /// <param name="args">The <see cref="EmailMessageExceptionArgs"/> instance containing the event data.</param>
         private void processEmail_EmailMessageException(object source, EmailMessageExceptionArgs args)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EventDelegates.EmailMessageExceptionEvent(processEmail_EmailMessageException), new object[] { source, args });
+                return;
+            }
             try
             {
                 if (lblErrorCount.Visible == false)
@@ -651,35 +665,7 @@ namespace com.torratia.eftp.server.windows
                 IncrementCounter(args.ActionItemType, 1);
                 if (args.ActionItemType != ActionValues.ActionListEnum.FilterMatch)
                 {
-                    IncrementCounter(ActionValues.ActionListEnum.TotalActions, 1);
-                }
-
-                switch (args.ActionItemType)
-                {
-                    case ActionValues.ActionListEnum.DeleteAlways:
-                        break;
-                    case ActionValues.ActionListEnum.DeleteIfSuccess:
-                        break;
-                    case ActionValues.ActionListEnum.Error:
-                        break;
-                    case ActionValues.ActionListEnum.FileError:
-                        break;
-                    case ActionValues.ActionListEnum.FileMatch:
-                        break;
-                    case ActionValues.ActionListEnum.ForwardMessage:
-                        break;
-                    case ActionValues.ActionListEnum.Info:
-                        break;
-                    case ActionValues.ActionListEnum.NoFile:
-                        break;
-                    case ActionValues.ActionListEnum.FilterMatch:
-                        break;
-                    case ActionValues.ActionListEnum.TotalActions:
-                        break;
-                    case ActionValues.ActionListEnum.Warning:
-                        break;
-                    default:
-                        break;
+                    IncrementCounter(ActionValues.ActionListEnum.ActionTotalCounter, 1);
                 }
             }
             catch (Exception ex)
@@ -695,6 +681,11 @@ namespace com.torratia.eftp.server.windows
         /// <param name="args">The <see cref="CheckingEmailArgs"/> instance containing the event data.</param>
         private void processEmail_CheckingEmailStatus(object source, CheckingEmailArgs args)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EventDelegates.CheckingEmailStatusEvent(processEmail_CheckingEmailStatus), new object[] { source, args });
+                return;
+            }
             try
             {
                 switch (args.EmailStatus)
@@ -959,7 +950,6 @@ namespace com.torratia.eftp.server.windows
                     {
                         //Delete the account
                         DeleteEmailAccount(emailAccountID);
-                        processEmail.DeleteEmailAccount(emailAccountID);
                         Settings.Default.LastUsedEmailAccount = -1;
                         LoadAccountsComboBox(-1);
                     }
@@ -1000,7 +990,7 @@ namespace com.torratia.eftp.server.windows
                     return;
                 }
 
-                EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.EmailPrinter);
+                EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.Server);
                 emailWizard.EmailAccountID = Settings.Default.LastUsedEmailAccount;
                 EmailAccountsRow row = Program.EmailData.EmailAccounts.FindByID(Settings.Default.LastUsedEmailAccount);
                 if (row != null)
@@ -1062,7 +1052,7 @@ namespace com.torratia.eftp.server.windows
                     row.EmailServerOutgoingUserSSL = emailWizard.EmailSettings.OutgoingUseSSL;
                     row.EmailReadStatus = emailWizard.EmailSettings.EmailReadStatus.ToString();
 
-                    if (row.ID == -1)
+                    if (row.RowState == DataRowState.Detached)
                     {
                         Program.EmailData.EmailAccounts.Rows.Add(row);
                     }
@@ -1101,7 +1091,7 @@ namespace com.torratia.eftp.server.windows
                         }
 
                         //Add Emailaccount
-                        EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.EmailPrinter);
+                        EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.Server);
                         if (DialogResult.OK == emailWizard.ShowDialog(this))
                         {
                             EmailAccountsRow row = Program.EmailData.EmailAccounts.NewEmailAccountsRow();
@@ -1400,12 +1390,15 @@ namespace com.torratia.eftp.server.windows
         /// <param name="logEntry">The log entry.</param>
         private void Logger_LoggerWriteEvent(LogEntry logEntry)
         {
+            bool sending = false;
             try
             {
-                if (Settings.Default.EnableExceptionEmails)
+                // An error logged while the exception e-mail is being sent would start another one.
+                if (Settings.Default.EnableExceptionEmails && !_sendingExceptionEmail)
                 {
                     if (logEntry.Severity == TraceEventType.Error || logEntry.Severity == TraceEventType.Critical)
                     {
+                        _sendingExceptionEmail = sending = true;
                         string response = "";
                         TorraTiaMailMessage exceptionMessage = new TorraTiaMailMessage();
                         exceptionMessage.AddTo(Settings.Default.ExceptionEmailAddress, Settings.Default.ExceptionEmailAddress);
@@ -1441,6 +1434,13 @@ namespace com.torratia.eftp.server.windows
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (sending)
+                {
+                    _sendingExceptionEmail = false;
+                }
             }
         }
 
@@ -1692,7 +1692,7 @@ namespace com.torratia.eftp.server.windows
                     foreach (PropertiesWindowBase window in processEmail.PropertiesWindows)
                     {
                         Type type = window.GetType();
-                        string name = ((PlugInAttribute)type.GetCustomAttributes(false)[0]).Name;
+                        string name = ((PlugInAttribute)type.GetCustomAttributes(typeof(PlugInAttribute), false)[0]).Name;
                         ToolStripMenuItem menuItem = new ToolStripMenuItem(name);
                         menuItem.Click += new EventHandler(propertiesWindowMenuItem_Click);
                         this.propertiesToolStripMenuItem.DropDownItems.Add(menuItem);
@@ -1759,7 +1759,7 @@ namespace com.torratia.eftp.server.windows
                 foreach (PropertiesWindowBase window in processEmail.PropertiesWindows)
                 {
                     Type type = window.GetType();
-                    string name = ((PlugInAttribute)type.GetCustomAttributes(false)[0]).Name;
+                    string name = ((PlugInAttribute)type.GetCustomAttributes(typeof(PlugInAttribute), false)[0]).Name;
                     if (senderMenuItem.Text == name)
                     {
                         PropertiesWindowBase propertiesWindow = window;
@@ -2429,7 +2429,7 @@ namespace com.torratia.eftp.server.windows
 
                 if (Settings.Default.FilterLogPath.Length == 0)
                 {
-                    Settings.Default.FilterLogPath = Application.CommonAppDataPath;
+                    Settings.Default.FilterLogPath = Path.Combine(Application.CommonAppDataPath, "filter.log");
                 }
                 properties.FilterLogPath = Settings.Default.FilterLogPath;
                 properties.EnableFilterLogging = Settings.Default.EnableFilterLogging;
@@ -2604,6 +2604,7 @@ namespace com.torratia.eftp.server.windows
             try
             {
                 AboutBox aboutBox = new AboutBox(Assembly.GetExecutingAssembly());
+                aboutBox.LicenseKey = Program.LicenseKey;
                 aboutBox.ShowDialog(this);
             }
             catch (Exception ex)
@@ -2627,6 +2628,11 @@ namespace com.torratia.eftp.server.windows
 
         private void UpdateToolStripStatus(string text)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(UpdateToolStripStatus), new object[] { text });
+                return;
+            }
             try
             {
                 if (WindowFormState == WindowFormStateType.Expanded)

@@ -20,7 +20,7 @@ namespace EmailListenerCore
         public EmailFolderWatcher(ProcessEmail e)
         {
             //Add the unique key to help identify the handler
-            this.Name = TorraTia.StaticText.cSTaticTextEmailListenerProcessesingName;
+            this.Name = "EmailListenerProcessing";
             this.Description = "Saves and prints incoming emails";
             // Keeps the ProcessEmail passed in by the listener in the inherited field.
             this.ene = e;

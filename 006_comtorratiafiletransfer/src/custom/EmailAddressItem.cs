@@ -49,7 +49,7 @@ namespace com.torratia.filetransfer.custom
             if (!string.IsNullOrEmpty(EmailAddress))
             {
                 if (select)
-                    this.BackColor = btnDeleteEmailAddress.BackColor;
+                    this.BackColor = SystemColors.Highlight;
                 else
                     this.BackColor = SystemColors.Control;
 
@@ -73,17 +73,30 @@ namespace com.torratia.filetransfer.custom
 
         #region DelegateEventMethods
 
+        /// <summary>
+        /// Raised when the address text changes, when the item is entered (to select it), and when
+        /// its delete button is pressed, so the host can edit its EmailAddress row.
+        /// </summary>
+        public event EventHandler EmailAddressChanged;
+        public event EventHandler EmailAddressEntered;
+        public event EventHandler EmailAddressDeleting;
+
         private void txtEmailAddress_TextChanged(object sender, EventArgs e)
         {
+            if (EmailAddressChanged != null)
+                EmailAddressChanged(this, e);
         }
 
         private void txtEmailAddress_Enter(object sender, EventArgs e)
         {
+            if (EmailAddressEntered != null)
+                EmailAddressEntered(this, e);
         }
 
         private void btnDeleteEmailAddress_Click(object sender, EventArgs e)
         {
-
+            if (EmailAddressDeleting != null)
+                EmailAddressDeleting(this, e);
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -14,11 +14,9 @@ namespace com.torratia.filetransfer.requestobjects
             LogHandler.Log("RequestObjects","Verbose","DriveRequest executing.");
         }
 
-        /// <summary>
-        /// The id argument is not stored, so ID stays as RequestBase leaves it.
-        /// </summary>
         public DriveRequest(string id)
         {
+            this.ID = id;
             LogHandler.Log("RequestObjects", "Verbose", "DriveRequest executing.");
         }
 
@@ -28,6 +26,13 @@ namespace com.torratia.filetransfer.requestobjects
         /// </summary>
         public class DriveInfo
         {
+            /// <summary>
+            /// An empty snapshot, filled field by field from a reply.
+            /// </summary>
+            public DriveInfo()
+            {
+            }
+
             /// <summary>
             /// Any exception from System.IO.DriveInfo is logged and swallowed, so a failed drive
             /// still yields an object. Fields set before the failure keep their values and the rest

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace com.torratia.filetransfer.requestobjects
 {
-	/// <summary>
-	/// Directories is not set by either constructor and stays null until assigned.
-	/// </summary>
 	public class FileFindRequest : RequestBase
 	{
 		public string StartingDirectory;
@@ -14,6 +11,7 @@ namespace com.torratia.filetransfer.requestobjects
 		public FileFindRequest(string name)
 		{
 			this.Name = name;
+			this.Directories = new List<SearchObject>();
 		}
 
 		public class SearchObject

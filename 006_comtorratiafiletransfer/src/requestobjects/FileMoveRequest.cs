@@ -3,14 +3,11 @@ using com.torratia.logginghandler;
 namespace com.torratia.filetransfer.requestobjects
 {
     /// <summary>
-    /// Request to move a file. FileName, ID and ReplyDestination come from RequestBase.
+    /// Request to move a file. Name, ID and ReplyDestination come from RequestBase.
     /// </summary>
     public class FileMoveRequest : RequestBase
     {
-        /// <summary>
-        /// The name argument is not stored, so FileName must be set separately.
-        /// </summary>
-        public FileMoveRequest(string name)
+        public FileMoveRequest(string name) : base(name)
         { }
 
         public bool OverWrite;

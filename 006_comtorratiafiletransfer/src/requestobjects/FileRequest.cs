@@ -5,8 +5,7 @@ using System.Net.Mail;
 namespace com.torratia.filetransfer.requestobjects
 {
     /// <summary>
-    /// Request for a file or folder transfer; the constructor ignores name, so callers must set
-    /// SourcePath themselves.
+    /// Request for a file or folder transfer; callers set SourcePath themselves.
     /// </summary>
     public class FileRequest : RequestBase
     {
@@ -21,12 +20,16 @@ namespace com.torratia.filetransfer.requestobjects
         public bool IncludeSize;
         public DateTime LastModifiedDate;
         public long Size;
+        /// <summary>
+        /// The files received with the reply: FilePath is the saved file, FileName the attachment name.
+        /// </summary>
+        public System.Collections.Generic.List<com.torratia.emaillibrary.AttachmentFilePathObject> AttachmentFilePathList = new System.Collections.Generic.List<com.torratia.emaillibrary.AttachmentFilePathObject>();
 
 
 
 
         public FileRequest(string name)
-            : base()
+            : base(name)
         {
             
         }

@@ -1,8 +1,6 @@
 using System;
-using Chilkat;
 using com.torratia.logginghandler;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
-using com.torratia.filetransfer.interfaces;
 
 namespace com.torratia.filetransfer.requestobjects
 {
@@ -12,7 +10,7 @@ namespace com.torratia.filetransfer.requestobjects
         public string SelectedDirectory;
         public DirectoryRequest DirectoryResponse;
 
-        public MakeDirectoryRequest(String name)
+        public MakeDirectoryRequest(String name) : base(name)
         {
         }
     }

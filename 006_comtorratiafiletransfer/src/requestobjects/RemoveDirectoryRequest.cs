@@ -7,10 +7,7 @@ namespace com.torratia.filetransfer.requestobjects
     /// </summary>
     public class RemoveDirectoryRequest : RequestBase
     {
-        /// <summary>
-        /// The name argument is not stored, so no state is set here.
-        /// </summary>
-        public RemoveDirectoryRequest(string name)
+        public RemoveDirectoryRequest(string name) : base(name)
         { }
     }
 }

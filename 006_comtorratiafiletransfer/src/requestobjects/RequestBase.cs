@@ -1,5 +1,6 @@
 using System.Net.Mail;
 using System.Xml.Serialization;
+using static com.torratia.emaillistener.Licensing;
 
 namespace com.torratia.filetransfer.requestobjects
 {
@@ -20,6 +21,14 @@ namespace com.torratia.filetransfer.requestobjects
 		public string Name;
 		public ResultType Result;
 		public string Response;
+		/// <summary>
+		/// Address the server replies to; the sender's address when empty.
+		/// </summary>
+		public string ReplyDestination;
+		/// <summary>
+		/// Licence state the server worked under, echoed back in the reply.
+		/// </summary>
+		public LicenseStateEnum LicenseState;
 		public long _emailAttachmentSize;
 		/// <summary>
 		/// Reads and writes the public _emailAttachmentSize field, so both names refer to one
@@ -33,6 +42,11 @@ namespace com.torratia.filetransfer.requestobjects
 
     	public RequestBase()
 		{}
+
+		public RequestBase(string name)
+		{
+			this.Name = name;
+		}
     
 
 	}

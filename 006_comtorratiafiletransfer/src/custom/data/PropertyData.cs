@@ -108,7 +108,7 @@ namespace com.torratia.filetransfer.custom.data
             {
                 this.TableName = "EmailAddress";
                 this.BeginInit();
-                this.InitColumns();
+                this.InitClass();
                 this.EndInit();
             }
 
@@ -130,7 +130,7 @@ namespace com.torratia.filetransfer.custom.data
             protected EmailAddressDataTable(SerializationInfo info, StreamingContext context)
                 : base(info, context)
             {
-                this.InitClass();
+                this.InitVars();
             }
 
             [DebuggerNonUserCode]
@@ -195,7 +195,7 @@ namespace com.torratia.filetransfer.custom.data
             public override DataTable Clone()
             {
                 PropertyData.EmailAddressDataTable cln = (PropertyData.EmailAddressDataTable)base.Clone();
-                cln.InitClass();
+                cln.InitVars();
                 return cln;
             }
 
@@ -206,7 +206,7 @@ namespace com.torratia.filetransfer.custom.data
             }
 
             [DebuggerNonUserCode]
-            internal void InitClass()
+            internal void InitVars()
             {
                 this.columnID = base.Columns["ID"];
                 this.columnEmailAccountID = base.Columns["EmailAccountID"];
@@ -214,7 +214,7 @@ namespace com.torratia.filetransfer.custom.data
             }
 
             [DebuggerNonUserCode]
-            private void InitColumns()
+            private void InitClass()
             {
                 this.columnID = new DataColumn("ID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnID);
