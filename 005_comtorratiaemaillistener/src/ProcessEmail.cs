@@ -696,7 +696,8 @@ namespace com.torratia.emaillistener
         /// </summary>
         public bool EmailPlugInInstalled(Persist persistData, int accountID, out ServerType serverType)
         {
-            serverType = null;
+            // callers show serverType.ServerDescription when false, so it is never null
+            serverType = new ServerType("", "");
             Persist.EmailAccountsRow account = persistData.EmailAccounts.FindByID(accountID);
             if (account == null)
             {

@@ -34,9 +34,9 @@ namespace com.torratia.filetransfer
             try
             {
                 processEmail = (ProcessEmail)host;
-                Permissions.LoadData();
                 processEmail.FileTransferActionHandling += new EventDelegates.FileTransferActionHandlingEvent(processEmail_FileTransferActionHandling);
                 processEmail.ExtensionSetDefaultPermissionsHandling += new EventDelegates.ExtensionSetDefaultPermissions(Permissions.CreateDefaultPermissions);
+                Permissions.LoadData();
             }
             catch (Exception ex)
             {

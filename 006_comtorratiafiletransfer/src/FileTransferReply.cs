@@ -58,20 +58,20 @@ namespace com.torratia.filetransfer
         }
 
         /// <summary>
-        /// A filter's reply action naming this template answers the sender with the template.
+        /// A filter's reply action naming this template answers the sender (args.Message is the
+        /// reply the host prepared) with the template.
         /// </summary>
         void proccessRequest(object sender, ReplyArgs args)
         {
             if (String.Compare(args.ReplyTemplateName, Name, true) != 0)
                 return;
-            Chilkat.Email request = (Chilkat.Email)args.Message;
-            TorraTiaMailMessage reply = new TorraTiaMailMessage(args.Emailsettings.EmailAddress, request.FromAddress);
-            reply.Subject = String.Format("Reply-{0}", request.Subject);
+            Chilkat.Email reply = (Chilkat.Email)args.Message;
+            reply.Subject = String.Format("Reply-{0}", reply.Subject);
             reply.SetHtmlBody(string.Format(FileTransferResources.MessageBodyHTML, "Your email was received."));
             string errorMessage = "";
             this.processEmail.SaveEmailToDisk(args.Emailsettings.EmailAddress, args.Emailsettings.ServerOutgoingAddress, args.Emailsettings.ServerOutgoingPort,
                 args.Emailsettings.OutgoingUseSSL, args.Emailsettings.OutgoingUserID, args.Emailsettings.OutgoingPassword,
-                reply, out errorMessage);
+                args.Message, out errorMessage);
             if (!string.IsNullOrEmpty(errorMessage))
                 args.ErrorMessage = errorMessage;
         }

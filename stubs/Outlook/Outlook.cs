@@ -132,11 +132,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal void Add(Account account) { items.Add(account); }
 
-        public int Count { get { return items.Count; } }
-
-        /// <summary>One-based, like the Outlook collections.</summary>
-        public Account this[object index] { get { return items[Convert.ToInt32(index) - 1]; } }
-
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
@@ -147,12 +142,10 @@ namespace Microsoft.Office.Interop.Outlook
         internal MAPIFolder(NameSpace session, string name)
         {
             this.session = session;
-            Name = name;
             FolderPath = Path.Combine(session.Root, name);
             Directory.CreateDirectory(FolderPath);
         }
 
-        public string Name { get; private set; }
         public string FolderPath { get; private set; }
 
         /// <summary>The folder's items, oldest first.</summary>

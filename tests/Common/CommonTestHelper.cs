@@ -1,13 +1,10 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
-using System.IO.Compression;
 using System.Threading;
 using System.Windows.Forms;
 using com.torratia.emaillistener;
 using MailKit.Net.Pop3;
-using Microsoft.CSharp;
 
 namespace com.torratia.tests.common
 {
@@ -29,29 +26,6 @@ namespace com.torratia.tests.common
         }
 
         /// <summary>
-        /// A package holding one small plug-in assembly (a [PlugIn] class), for when the core
-        /// package has not been built.
-        /// </summary>
-        public static string BuildSmallPackage(string assemblyName)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            CompilerParameters parameters = new CompilerParameters();
-            parameters.OutputAssembly = Path.Combine(folder, assemblyName + ".dll");
-            parameters.ReferencedAssemblies.Add(typeof(PlugInAttribute).Assembly.Location);
-            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
-                "[com.torratia.emaillistener.PlugIn(Name = \"Common Test Plug-in\")] public class CommonTestPlugIn { }");
-            if (results.Errors.HasErrors)
-            {
-                throw new InvalidOperationException(results.Errors[0].ToString());
-            }
-            string package = folder + ".eftp";
-            ZipFile.CreateFromDirectory(folder, package);
-            Directory.Delete(folder, true);
-            return package;
-        }
-
-        /// <summary>
         /// Installs the core package for the product (the mail provider comes with it).
         /// </summary>
         public static void InstallCorePackage(string product)
@@ -63,6 +37,19 @@ namespace com.torratia.tests.common
             if (!com.torratia.common.controls.PlugInHelper.InstallPlugin(CorePackage, product, out bool pendingRestart, out string errorMessage))
             {
                 throw new InvalidOperationException(errorMessage);
+            }
+        }
+
+        /// <summary>
+        /// Uninstalls what was installed for the product (its install folders), as the monitor's
+        /// "uninstall all" does for every folder.
+        /// </summary>
+        public static void UninstallPackages(string product)
+        {
+            string installRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), product);
+            foreach (string folder in Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0])
+            {
+                com.torratia.common.controls.PlugInHelper.UnInstallPlugin(folder, product, out bool pendingRestart, out string errorMessage);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using com.torratia.common.controls;
@@ -15,8 +16,10 @@ namespace com.torratia.tests.common
         [Fact]
         public void WizardTestsTheAccountAndReturnsItsSettings()
         {
-            // The wizard loads the e-mail plug-ins installed for the running program.
-            string product = Application.ProductName;
+            // The wizard loads the e-mail plug-ins installed for the running program. The test
+            // host has no entry assembly, so Application.ProductName names the calling assembly:
+            // inside the wizard that is 001.
+            string product = typeof(EmailWizard).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product;
             CommonTestHelper.EmptyMailbox();
             CommonTestHelper.InstallCorePackage(product);
             // The wizard's workers report back on the UI thread, as in the programs.
@@ -28,20 +31,20 @@ namespace com.torratia.tests.common
                 wizard.EmailSettings.EmailAddress = CommonTestHelper.ADDRESS;
                 wizard.EmailSettings.UserID = CommonTestHelper.MAILBOX;
                 wizard.EmailSettings.Password = CommonTestHelper.MAILBOX + "1";
-                wizard.EmailSettings.EmailServerType = new ServerType("POP", "POP");
-                wizard.EmailSettings.ServerIncomingAddress = "127.0.0.1";
-                wizard.EmailSettings.ServerIncomingPort = 110;
-                wizard.EmailSettings.ServerOutgoingAddress = "127.0.0.1";
-                wizard.EmailSettings.ServerOutgoingPort = 25;
                 wizard.Show();
                 Button next = (Button)wizard.Controls.Find("btnSave", true)[0];
+                Button useSettings = (Button)wizard.Controls.Find("btnUseSettings", true)[0];
                 Label error = (Label)wizard.Controls.Find("lblConfigError", true)[0];
                 Assert.True(CommonTestHelper.PumpUntil(() => next.Enabled, TimeSpan.FromSeconds(60)), "plug-ins not loaded");
 
-                // Manual set-up, then Next runs the tests: network, account, send and receive.
-                ((Button)wizard.Controls.Find("btnTab2", true)[0]).PerformClick();
+                // Basic page, Next: the provider's settings are looked up (localhost is a known one).
                 next.PerformClick();
-                Assert.True(CommonTestHelper.PumpUntil(() => next.Enabled && next.Text != "Next", TimeSpan.FromSeconds(120)), "still testing: " + next.Text + " " + next.Enabled + " " + error.Text);
+                Assert.True(CommonTestHelper.PumpUntil(() => useSettings.Visible, TimeSpan.FromSeconds(60)), "not found: " + error.Text);
+                useSettings.PerformClick();
+
+                // Manual page with the settings found, Next runs the tests: network, account, send and receive.
+                next.PerformClick();
+                Assert.True(CommonTestHelper.PumpUntil(() => next.Enabled && next.Text != "Next", TimeSpan.FromSeconds(120)), "still testing: " + error.Text);
                 Assert.True(next.Text == "Finish", error.Text);
                 next.PerformClick();
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
@@ -50,7 +53,7 @@ namespace com.torratia.tests.common
                 Assert.Equal(CommonTestHelper.ADDRESS, wizard.EmailSettings.EmailAddress);
                 Assert.Equal(CommonTestHelper.ADDRESS, wizard.EmailSettings.Name);
                 Assert.Equal("POP", wizard.EmailSettings.EmailServerType.ServerID);
-                Assert.Equal("127.0.0.1", wizard.EmailSettings.ServerIncomingAddress);
+                Assert.Equal("localhost", wizard.EmailSettings.ServerIncomingAddress);
                 Assert.Equal(110, wizard.EmailSettings.ServerIncomingPort);
                 Assert.Equal(25, wizard.EmailSettings.ServerOutgoingPort);
                 Assert.False(wizard.EmailSettings.UseSSL);
@@ -59,7 +62,7 @@ namespace com.torratia.tests.common
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(testContext);
-                PlugInHelper.UnInstallAllPlugins(product, out _, out _);
+                CommonTestHelper.UninstallPackages(product);
             }
         }
     }

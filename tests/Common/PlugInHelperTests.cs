@@ -24,8 +24,7 @@ namespace com.torratia.tests.common
         [Fact]
         public void PackageIsInstalledWhereTheListenerLoadsItAndUninstalledAgain()
         {
-            bool corePackage = File.Exists(CommonTestHelper.CorePackage);
-            string package = corePackage ? CommonTestHelper.CorePackage : CommonTestHelper.BuildSmallPackage("com.torratia.commontest.plugin");
+            string package = CommonTestHelper.CorePackage;
             int before = PlugInHelper.NumberOfPlugs;
             List<string> installerFiles = new List<string>();
             try
@@ -48,15 +47,12 @@ namespace com.torratia.tests.common
                 }
                 Assert.NotEmpty(installerFiles);
 
-                if (corePackage)
-                {
-                    // The listener of the product finds the package's plug-ins (the mail provider).
-                    ProcessEmail processEmail = new ProcessEmail();
-                    processEmail.Initialize(PRODUCT);
-                    List<string> installed = installerFiles.ConvertAll(file => Path.GetFileName(file).Replace(".installer.xml", ""));
-                    Assert.Contains(processEmail.ExtensionsLoaded, plugIn => plugIn.Assembly == "com.torratia.emailprovider");
-                    Assert.All(installed, assembly => Assert.Contains(processEmail.ExtensionsLoaded, plugIn => plugIn.Assembly == assembly));
-                }
+                // The listener of the product finds the package's plug-ins (the mail provider too).
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+                List<string> installed = installerFiles.ConvertAll(file => Path.GetFileName(file).Replace(".installer.xml", ""));
+                Assert.Contains("com.torratia.emailprovider", installed);
+                Assert.All(installed, assembly => Assert.Contains(processEmail.ExtensionsLoaded, plugIn => plugIn.Assembly == assembly));
 
                 // The Extensions window uninstalls one assembly at a time through its manifest.
                 foreach (string installerFile in installerFiles)
@@ -70,8 +66,7 @@ namespace com.torratia.tests.common
             }
             finally
             {
-                PlugInHelper.UnInstallAllPlugins(PRODUCT, out _, out _);
-                if (!corePackage) File.Delete(package);
+                CommonTestHelper.UninstallPackages(PRODUCT);
             }
         }
 

@@ -110,7 +110,7 @@ namespace com.torratia.tests.common
             }
             finally
             {
-                PlugInHelper.UnInstallAllPlugins(product, out _, out _);
+                CommonTestHelper.UninstallPackages(product);
                 File.Delete(logFile);
             }
         }

@@ -36,8 +36,9 @@ namespace com.torratia.tests.filetransfer
             string open = Path.Combine(root, "public");
             Directory.CreateDirectory(Path.Combine(home, "sub"));
             Directory.CreateDirectory(Path.Combine(home, "gone"));
+            Directory.CreateDirectory(Path.Combine(home, "tree", "deep"));
             Directory.CreateDirectory(open);
-            foreach (string name in new[] { "a.txt", "c.txt", "m.txt", "r.txt", "d.txt", Path.Combine("gone", "x.txt") })
+            foreach (string name in new[] { "a.txt", "c.txt", "m.txt", "r.txt", "d.txt", Path.Combine("gone", "x.txt"), Path.Combine("tree", "t1.txt"), Path.Combine("tree", "deep", "t2.txt") })
                 File.WriteAllText(Path.Combine(home, name), "content of " + name);
             File.WriteAllText(Path.Combine(open, "keep.txt"), "keep");
             byte[] putBytes = new byte[3000];
@@ -48,10 +49,10 @@ namespace com.torratia.tests.filetransfer
             string[] listedAtStart = Directory.GetFiles(home).OrderBy(f => f).ToArray();
 
             string savedSettings = File.Exists(Permissions.FileTransferSettings) ? File.ReadAllText(Permissions.FileTransferSettings) : null;
-            List<string> installersBefore = Directory.Exists(ExtensionHandlerBase.PlugInFolderPath) ? Directory.GetFiles(ExtensionHandlerBase.PlugInFolderPath, "*.installer.xml").ToList() : new List<string>();
+            string installRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), PRODUCT);
+            List<string> foldersBefore = Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot).ToList() : new List<string>();
             try
             {
-                WritePermissions(home, open);
                 EmptyMailbox(SERVER);
 
                 // the server as the monitor starts it: packages installed, plug-ins loaded
@@ -65,7 +66,15 @@ namespace com.torratia.tests.filetransfer
                 processEmail.Initialize(PRODUCT);
                 // the licence state the monitor reports for the plug-in on a machine in its evaluation
                 processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
+                // a new account gets the default "*" row through the host's hook
+                object defaults;
+                string defaultsError;
+                Assert.True(processEmail.CreateDefaultExtensionHandlingPermissions(99, out defaults, out defaultsError), defaultsError);
+                Assert.Single(((PropertyData)defaults).EmailAddress.Select("EmailAccountID=99 AND EmailAddress='*'"));
+                // after the plug-in read the permissions file (other runs may write that file too)
+                WritePermissions(home, open);
                 Assert.True(processEmail.FileTransferHandlerExist);
+                Assert.Contains(processEmail.PropertiesWindows, window => window is com.torratia.filetransfer.custom.FileTransferSettingsWindow);
                 Persist data = new Persist();
                 Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
                     SERVER + "@localhost", "127.0.0.1", 25, 0, false, SERVER, SERVER + "1", "New", null, null);
@@ -82,6 +91,7 @@ namespace com.torratia.tests.filetransfer
                 put.AttachmentFilePathList.Add(new AttachmentFilePathObject(Path.Combine(local, "p.bin"), "p.bin"));
                 requests.AddFilePutRequest(put);
                 requests.AddFileGetRequest(new FileRequest("a.txt") { ID = id + "get", SourcePath = Path.Combine(home, "a.txt"), Destination = local });
+                requests.AddFileGetRequest(new FileRequest("tree") { ID = id + "gettree", SourcePath = Path.Combine(home, "tree"), Destination = local, TransferType = FileDirectoryType.Directory });
                 requests.AddFileGetRequest(new FileRequest("passwd") { ID = id + "outside", SourcePath = "/etc/passwd", Destination = local });
                 requests.AddFileCopyRequest(new FileCopyRequest(Path.Combine(home, "c.txt")) { ID = id + "copy", Destination = Path.Combine(home, "c2.txt") });
                 requests.AddFileMoveRequest(new FileMoveRequest(Path.Combine(home, "m.txt")) { ID = id + "move", Destination = Path.Combine(home, "sub") });
@@ -113,7 +123,7 @@ namespace com.torratia.tests.filetransfer
                 Assert.Equal(ResultType.Success, listing.Result);
                 Assert.Equal(home, listing.Path);
                 Assert.Equal(listedAtStart, listing.Files.Select(f => f.Name).OrderBy(f => f).ToArray());
-                Assert.Equal(new[] { "gone", "sub" }, listing.ChildDirectories.Select(d => Path.GetFileName(d.Path)).OrderBy(d => d).ToArray());
+                Assert.Equal(new[] { "gone", "sub", "tree" }, listing.ChildDirectories.Select(d => Path.GetFileName(d.Path)).OrderBy(d => d).ToArray());
                 Assert.Equal(ResultType.Success, results[id + "drives"].Result);
                 Assert.NotEmpty(((DriveRequest)results[id + "drives"]).Drives);
 
@@ -122,6 +132,17 @@ namespace com.torratia.tests.filetransfer
                 FileRequest get = (FileRequest)results[id + "get"];
                 Assert.Equal(ResultType.Success, get.Result);
                 Assert.Equal("content of a.txt", File.ReadAllText(get.AttachmentFilePathList.Single().FilePath));
+                // a folder: its tree as DirectoryStructure, its files attached under their server paths
+                FileRequest tree = (FileRequest)results[id + "gettree"];
+                Assert.Equal(ResultType.Success, tree.Result);
+                List<FileDirectoryInfo> directories = new List<FileDirectoryInfo>();
+                List<FileDirectoryInfo> files = new List<FileDirectoryInfo>();
+                XMLHelper.ExtractDirectoryFilesfromXML(tree.DirectoryStructure, ref directories, ref files);
+                Assert.Equal(Path.Combine(home, "tree", "deep"), directories.Single().Name);
+                Assert.Equal(Path.Combine(home, "tree", "deep", "t2.txt"), directories.Single().ChildFiles.Single().Name);
+                Assert.Equal(Path.Combine(home, "tree", "t1.txt"), files.Single().Name);
+                Assert.Equal(new[] { "content of " + Path.Combine("tree", "deep", "t2.txt"), "content of " + Path.Combine("tree", "t1.txt") },
+                    tree.AttachmentFilePathList.OrderBy(a => a.FileName).Select(a => File.ReadAllText(a.FilePath)).ToArray());
                 Assert.Equal(ResultType.Failed, results[id + "outside"].Result);
                 Assert.Empty(((FileRequest)results[id + "outside"]).AttachmentFilePathList);
 
@@ -152,11 +173,12 @@ namespace com.torratia.tests.filetransfer
             }
             finally
             {
-                foreach (string installerFile in Directory.GetFiles(ExtensionHandlerBase.PlugInFolderPath, "*.installer.xml").Except(installersBefore))
+                // the install folders this test added go again
+                foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
                 {
                     bool restart;
                     string error;
-                    PlugInHelper.UnInstallPlugin(installerFile, PRODUCT, out restart, out error);
+                    PlugInHelper.UnInstallPlugin(folder, PRODUCT, out restart, out error);
                 }
                 if (savedSettings != null)
                     File.WriteAllText(Permissions.FileTransferSettings, savedSettings);

@@ -55,12 +55,15 @@ namespace com.torratia.tests.plugins
 
         public void Dispose()
         {
-            try
+            foreach (string folder in new[] { OutlookFolder, installFolder })
             {
-                Directory.Delete(OutlookFolder, true);
-            }
-            catch (Exception)
-            {
+                try
+                {
+                    Directory.Delete(folder, true);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

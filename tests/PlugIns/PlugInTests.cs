@@ -87,6 +87,35 @@ namespace com.torratia.tests.plugins
         }
 
         [Fact]
+        public void BrokenPdfIsReportedAndNotSaved()
+        {
+            string subject = Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), "eftp_plugins_" + subject);
+            Directory.CreateDirectory(folder);
+            Persist data = PlugInFixture.Account("POP", subject, out int accountID,
+                new object[] { ActionValues.ActionListEnum.Save, "application/pdf", folder });
+            List<ExtensionReplyArgs> replies = new List<ExtensionReplyArgs>();
+            ActionExtensionReplyEvent onReply = (source, args) => replies.Add(args);
+            fixture.Host.ActionExtensionReply += onReply;
+            try
+            {
+                PlugInFixture.Send(PlugInFixture.Message(subject + " broken", "not a PDF inside",
+                    Tuple.Create("broken.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 this is no PDF"), new ContentType("application", "pdf"))));
+
+                CheckEmail(data, accountID);
+
+                // PDFsharp parses the attachment before anything is written
+                Assert.Single(replies, r => !r.Success && r.ExtensionException != null);
+                Assert.Empty(Directory.GetFiles(folder));
+            }
+            finally
+            {
+                fixture.Host.ActionExtensionReply -= onReply;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void TextActionPrintsHeaderAndBodyOverSeveralPages()
         {
             string subject = Guid.NewGuid().ToString("N");
@@ -143,7 +172,7 @@ namespace com.torratia.tests.plugins
         }
 
         [Fact]
-        public void OutlookProviderReadsTheStandInsInboxThroughCheckEmail()
+        public void OutlookProviderReadsTheStandInsInboxThroughCheckEmailAndSendsThroughIt()
         {
             string subject = Guid.NewGuid().ToString("N") + " from Outlook";
             string inbox = Path.Combine(fixture.OutlookFolder, "Inbox");
@@ -166,6 +195,13 @@ namespace com.torratia.tests.plugins
                 handled.Clear();
                 CheckEmail(data, accountID);
                 Assert.Empty(handled);
+
+                // mail sent through the account leaves by Outlook (filed in Sent Items)
+                fixture.Host.SendEmailMessage("", 0, false, "", "", new TorraTiaMailMessage(PlugInFixture.ADDRESS, "eftpclient@localhost", "Re: " + subject, "answer", "<p>answer</p>"), out string errorMessage);
+                Assert.Equal("", errorMessage);
+                MimeMessage sent = MimeMessage.Load(Assert.Single(Directory.GetFiles(Path.Combine(fixture.OutlookFolder, "Sent Items"))));
+                Assert.Equal("Re: " + subject, sent.Subject);
+                Assert.Equal("eftpclient@localhost", sent.To.Mailboxes.Single().Address);
             }
             finally
             {

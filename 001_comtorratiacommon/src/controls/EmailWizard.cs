@@ -473,6 +473,13 @@ namespace com.torratia.common.controls
 				found.ServerIncomingPort = this.foundIncomingSettings.ServerIncomingPort;
 				found.UseSSL = this.foundIncomingSettings.UseSSL;
 				if (this.foundIncomingSettings.UserNameIsFullEmailAddress) this.txtUsernameBasic.Text = this.txtEmailBasic.Text;
+				if (this.foundIncomingSettings.EmailServerType != null)
+				{
+					foreach (ComboBoxItem item in this.cbServerType.Items)
+					{
+						if (String.Compare(((ServerType)item.ItemValue).ServerID, this.foundIncomingSettings.EmailServerType.ServerID, true) == 0) this.cbServerType.SelectedItem = item;
+					}
+				}
 			}
 			if (this.foundOutgoingSettings != null)
 			{
@@ -501,12 +508,22 @@ namespace com.torratia.common.controls
 				this.lblConfigError.Text = "No e-mail plug-in is installed for this kind of server.";
 				return;
 			}
+			EmailSettingsEventArgs settings;
+			try
+			{
+				settings = readSettings();
+			}
+			catch (FormatException)
+			{
+				this.lblConfigError.Text = "Please enter the ports as numbers.";
+				return;
+			}
 			this.testControlSMTP.Reset();
 			this.testControlSMTP.Visible = true;
 			this.testControlSMTP.BringToFront();
 			this.lblConfigError.Text = "";
 			showLoading(this.btnSave);
-			this.testSettingWorker.RunWorkerAsync(readSettings());
+			this.testSettingWorker.RunWorkerAsync(settings);
 		}
 		#endregion
 

@@ -261,7 +261,7 @@ namespace com.torratia.eftp.client.controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetLoadingImageVisible(bool visible)
 		{
-			if(this.loading.InvokeRequired)
+			if(this.InvokeRequired)
 			{
 				SetLoadImageVisibleEventHandler d = new SetLoadImageVisibleEventHandler(this.SetLoadingImageVisible);
                 this.BeginInvoke(d, new object[] { visible });
@@ -511,6 +511,13 @@ namespace com.torratia.eftp.client.controls
                 switch (this.DirectoryControl)
                 {
                     case FileTransferWindow.DirectoryControlType.Remote:
+                        // On a file node the new directory goes into the file's folder, for the
+                        // placeholder node and the request alike.
+                        if (this.GetNodeFileDirectoryType(treeNode) == FileDirectoryType.File && treeNode.Parent != null)
+                        {
+                            treeNode = treeNode.Parent;
+                            path = treeNode.Name;
+                        }
                         // The child node is added at once in Pending state as a placeholder. The
                         // make-directory response then either clears it or removes it.
                         TreeNode tn = new TreeNode(path + @"\" + ptu.EnteredText);

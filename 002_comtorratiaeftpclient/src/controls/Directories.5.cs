@@ -512,9 +512,8 @@ namespace com.torratia.eftp.client.controls
                                 SetNodeFileDirectoryType(ref objNode, FileDirectoryType.Directory);
                                 objNode.ImageKey = "folder.jpg";
                             }
-                            // The node name is built by concatenation with a backslash, where the
-                            // other handlers use Path.Combine.
-                            objNode.Name = workerRequest.Destination + "\\" + fileName;
+                            // A copy's Destination is already the full path of the new item.
+                            objNode.Name = workerRequest.Destination;
                             AddTreeViewNode(treeFolder, nodes[0], objNode);
                             SetSelectTreeNode(treeFolder, nodes[0]);
                         }

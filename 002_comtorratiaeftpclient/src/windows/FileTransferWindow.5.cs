@@ -545,8 +545,8 @@ namespace com.torratia.eftp.client.windows
         }
 
         /// <summary>
-        /// Ends a queued request with the reply's result and message. A server whose file transfer
-        /// extension is not fully licensed is reported in the status bar.
+        /// Ends a pending queued request with the reply's result and message. A server whose file
+        /// transfer extension is not fully licensed is reported in the status bar.
         /// </summary>
         internal void UpdateQueueItem(string processID, ResultType result, string response, Licensing.LicenseStateEnum licenseState)
         {
@@ -556,8 +556,9 @@ namespace com.torratia.eftp.client.windows
                 return;
             }
 
+            // A request ends once: an item already Success, Failed or Canceled keeps its result.
             QueueListItem item = queueList1.FindItem(processID);
-            if (item == null)
+            if (item == null || item.QueueItemStatus != NodeStatusType.Pending)
                 return;
 
             item.QueueItemStatus = ToNodeStatus(result);
@@ -773,7 +774,7 @@ namespace com.torratia.eftp.client.windows
         public void SendFileGetRequest(string source, string destination, FileDirectoryType type, long maxAttachmentSize, string processID, bool includeSize)
         {
             FileRequest request = new FileRequest(source);
-            request.Name = source;
+            request.Name = LastPathSegment(source);
             request.ID = processID;
             request.SourcePath = source;
             request.Destination = destination;
@@ -792,7 +793,7 @@ namespace com.torratia.eftp.client.windows
         public void SendFilePutRequest(string source, string destination, FileDirectoryType type, string processID, bool includeSize)
         {
             FilePutRequest request = new FilePutRequest(source);
-            request.Name = source;
+            request.Name = LastPathSegment(source);
             request.ID = processID;
             request.SourcePath = source;
             request.Destination = destination;
@@ -846,6 +847,17 @@ namespace com.torratia.eftp.client.windows
             RequestBuilder builder = new RequestBuilder();
             builder.AddFileFindRequest(request);
             SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileFindRequest, DirectoryControlType.Remote, String.Format("Search {0} for {1}", startingDirectory, pattern)), null);
+        }
+
+        /// <summary>
+        /// The file or directory name a transfer's reply is shown under (the last segment of a local
+        /// or a server path, whichever separator it uses).
+        /// </summary>
+        internal static string LastPathSegment(string path)
+        {
+            string trimmed = path.TrimEnd('\\', '/');
+            int index = trimmed.LastIndexOfAny(new char[] { '\\', '/' });
+            return index < 0 ? trimmed : trimmed.Substring(index + 1);
         }
 
         private QueueListItem NewQueueItem(string processID, RequestObjectTypeEnum requestObjectType, DirectoryControlType actionTarget, string description)

@@ -217,7 +217,6 @@ namespace com.torratia.eftp.server.windows
             // 
             this.filtersBindingSource.DataMember = "Filters";
             this.filtersBindingSource.DataSource = typeof(com.torratia.emaillibrary.Persist);
-            this.filtersBindingSource.Sort = "SortOrder";
             // 
             // cmdEditAccount
             // 

@@ -874,7 +874,10 @@ namespace com.torratia.eftp.server.windows
                         exitSurvey.ApplicationName = Application.ProductName;
                         exitSurvey.ShowDialog(this);
                     }
-                    Environment.Exit(0);
+                    // This runs inside Application.Exit's loop over the open forms; exiting the
+                    // process from here waits on the finalizer, which waits on that loop (Mono),
+                    // so the exit runs on its own thread.
+                    new Thread(delegate() { Environment.Exit(0); }).Start();
 
                 }
             }

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Bootstrap;
+using com.torratia.emaillibrary;
+using com.torratia.emaillistener;
+using Xunit;
+using static com.torratia.tests.listener.ListenerTestHelper;
+
+namespace com.torratia.tests.listener
+{
+    /// <summary>
+    /// The listener (005) against the mail server: plug-ins loaded, filters to actions, replies
+    /// through the outbox, the service's configuration and the service itself.
+    /// </summary>
+    public class ListenerTests
+    {
+        private const string PRODUCT = "EFTP Listener Tests";
+
+        [Fact]
+        public void AMatchingMessageIsHandedToTheActionAndOthersAreLeftAlone()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, true);
+            string saveFolder = Path.Combine(Path.GetTempPath(), "h005save_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(saveFolder);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("match-" + id, "note.txt", "hello " + id);
+                Send("other-" + id);
+                Assert.True(WaitFor(s => s.Count(x => x.EndsWith(id)) == 2, 30));
+                int accountID;
+                Persist data = AccountWithFilter("match-" + id, ComparisonEnum.Contains, ActionValues.ActionListEnum.Save, "text/plain", saveFolder, out accountID);
+
+                ProcessEmail processEmail = new ProcessEmail();
+                List<ActionValues.ActionListEnum> counted = new List<ActionValues.ActionListEnum>();
+                List<EmailHandlingArgs> handled = new List<EmailHandlingArgs>();
+                List<KeyValuePair<string, ExtensionReplyArgs>> replies = new List<KeyValuePair<string, ExtensionReplyArgs>>();
+                List<EmailCheckingStatusType> status = new List<EmailCheckingStatusType>();
+                processEmail.FilterActionNotification += (source, args) => counted.Add(args.ActionItemType);
+                processEmail.HandlingEmailNotification += (source, args) => handled.Add(args);
+                processEmail.ActionExtensionReply += (source, args) => replies.Add(new KeyValuePair<string, ExtensionReplyArgs>(source.GetType().Name, args));
+                processEmail.CheckingEmailStatus += (source, args) => status.Add(args.EmailStatus);
+                processEmail.Initialize(PRODUCT);
+                Assert.True(processEmail.EmailPlugInInstalled());
+                Assert.Contains("text/plain", FilterValues.SupportedPrintAttachmentContentTypeList);
+
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+                Assert.Equal("", error);
+
+                Assert.Equal("hello " + id, File.ReadAllText(Path.Combine(saveFolder, "note.txt")));
+                Assert.True(replies.Single(r => r.Key == "ListenerTestSave").Value.Success);
+                Assert.Equal(new[] { ActionValues.ActionListEnum.FilterMatch, ActionValues.ActionListEnum.Save }, counted.ToArray());
+                Assert.True(handled.Single(h => h.Message.Subject == "match-" + id).MatchFound);
+                Assert.Equal("Listener test", handled.Single(h => h.Message.Subject == "match-" + id).Filters.Single().FilterName);
+                Assert.False(handled.Single(h => h.Message.Subject == "other-" + id).MatchFound);
+                Assert.Equal(new[] { EmailCheckingStatusType.Starting, EmailCheckingStatusType.NumberOfEmails }, status.Take(2).ToArray());
+                Assert.Equal(handled.Count, status.Count(s => s == EmailCheckingStatusType.Working));
+                Assert.Equal(EmailCheckingStatusType.Done, status.Last());
+                // nothing deletes them: both stay on the server
+                Assert.Equal(2, Subjects().Count(s => s.EndsWith(id)));
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+                Directory.Delete(saveFolder, true);
+            }
+        }
+
+        [Fact]
+        public void ASavedReplyIsSentFromTheOutboxAndArrives()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, true);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("reply-" + id);
+                Assert.True(WaitFor(s => s.Contains("reply-" + id), 30));
+                int accountID;
+                Persist data = AccountWithFilter("reply-" + id, ComparisonEnum.Equals, ActionValues.ActionListEnum.Reply, TEST_REPLY, "", out accountID);
+
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+                Assert.Contains(TEST_REPLY, FilterValues.LoadedReplyTemplateList);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+
+                // the reply waits in the outbox; its timer sends it to the sender
+                Assert.True(WaitFor(s => s.Contains("Reply-reply-" + id), 60));
+                Assert.Empty(processEmail.LoadEmailsFromDisk());
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void CheckEmailReportsWhatStopsIt()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, false);
+            try
+            {
+                ProcessEmail processEmail = new ProcessEmail();
+                List<string> processErrors = new List<string>();
+                List<EmailCheckingStatusType> status = new List<EmailCheckingStatusType>();
+                processEmail.ProcessExceptionException += (source, args) => processErrors.Add(args.Message);
+                processEmail.CheckingEmailStatus += (source, args) => status.Add(args.EmailStatus);
+                processEmail.Initialize(PRODUCT);
+                int accountID;
+                Persist data = AccountWithFilter("x", ComparisonEnum.Contains, ActionValues.ActionListEnum.Delete, "", "", out accountID);
+                string error;
+
+                // the server refuses the password
+                data.EmailAccounts.FindByID(accountID).EmailPassword = "wrong";
+                Assert.False(processEmail.CheckEmail(ref data, accountID, false, false, out error));
+                Assert.NotEqual("", error);
+                Assert.Equal(error, processErrors.Last());
+                Assert.Equal(EmailCheckingStatusType.Done, status.Last());
+
+                // no provider serves the account's server type
+                ServerType serverType;
+                data.EmailAccounts.FindByID(accountID).EmailServerType = "OTHER";
+                Assert.False(processEmail.EmailPlugInInstalled(data, accountID, out serverType));
+                Assert.Equal("OTHER", serverType.ServerID);
+                Assert.False(processEmail.CheckEmail(ref data, accountID, false, false, out error));
+                Assert.Equal(ListenerResources.NoEmailPlugin, error);
+
+                // an account that does not exist
+                Assert.False(processEmail.CheckEmail(ref data, accountID + 1, false, false, out error));
+                Assert.NotEqual("", error);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void AnAccountIsSetUpFromTheKnownProvidersAndTested()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, false);
+            try
+            {
+                EmptyMailbox();
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+
+                TestNetworkEventArgs network = new TestNetworkEventArgs();
+                processEmail.TestNetworkAsync(network);
+                Assert.True(network.Passed);
+
+                EmailSettingsEventArgs settings = new EmailSettingsEventArgs { EmailAddress = ADDRESS, Password = MAILBOX + "1" };
+                processEmail.SearchEmailSettingsAsync(settings);
+                Assert.True(settings.Found);
+                Assert.Equal(MAILBOX, settings.UserID);
+                Assert.Equal("POP", settings.EmailServerType.ServerID);
+                Assert.Equal(110, settings.ServerIncomingPort);
+
+                TestEmailEventArgs send = new TestEmailEventArgs { Emailsettings = settings };
+                processEmail.SendTestEmailAsync(send);
+                Assert.True(send.Passed, send.EmailServerErrorMessage);
+                Assert.True(WaitFor(s => s.Count > 0, 30));
+                TestEmailEventArgs receive = new TestEmailEventArgs { Emailsettings = settings };
+                processEmail.ReceiveTestEmailAsync(receive);
+                Assert.True(receive.Passed, receive.EmailServerErrorMessage);
+
+                // an address of an unknown provider
+                EmailSettingsEventArgs unknown = new EmailSettingsEventArgs { EmailAddress = "someone@example.invalid" };
+                processEmail.SearchEmailSettingsAsync(unknown);
+                Assert.False(unknown.Found);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void TheServiceReadsTheAccountsAndPasswordsTheMonitorSaved()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "h005accounts_" + Guid.NewGuid().ToString("N") + ".dat");
+            try
+            {
+                int accountID;
+                Persist data = AccountWithFilter("invoice", ComparisonEnum.Contains, ActionValues.ActionListEnum.Delete, "", "", out accountID);
+                Persist.EmailAccountsRow account = data.EmailAccounts.FindByID(accountID);
+                account.EmailServerOutgoingPassword = "out <pässword> & more";
+                // as the programs' SaveData writes it
+                account.EmailPassword = Common.Encrypt(account.EmailPassword);
+                account.EmailServerOutgoingPassword = Common.Encrypt(account.EmailServerOutgoingPassword);
+                data.WriteXml(file);
+                Assert.DoesNotContain(MAILBOX + "1", File.ReadAllText(file));
+
+                Persist loaded = Bootstrapper.Load(file);
+                Persist.EmailAccountsRow loadedAccount = loaded.EmailAccounts.FindByID(accountID);
+                Assert.Equal(MAILBOX + "1", loadedAccount.EmailPassword);
+                Assert.Equal("out <pässword> & more", loadedAccount.EmailServerOutgoingPassword);
+                Assert.Equal("invoice", loaded.FilterMatchChoices.Single().Value);
+
+                // what was never encrypted is no password
+                Assert.ThrowsAny<Exception>(() => Common.Decrypt(MAILBOX + "1"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheServiceProcessesAMessageSentToItsAccount()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "h005service_" + Guid.NewGuid().ToString("N"));
+            string config = Path.Combine(root, "home", ".config");
+            string dataFolder = Path.Combine(config, "TorraTia.com", "EFTP Server");
+            Directory.CreateDirectory(dataFolder);
+            string lockFile = Path.Combine(root, "service.lock");
+            string plugIns = InstallPlugIns("EFTP Server", false);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                // what the monitor saved: forward messages starting with the id back to the mailbox
+                int accountID;
+                Persist data = AccountWithFilter("svc-" + id, ComparisonEnum.StartsWith, ActionValues.ActionListEnum.Forward, "", ADDRESS, out accountID);
+                data.EmailAccounts.FindByID(accountID).EmailPassword = Common.Encrypt(MAILBOX + "1");
+                data.WriteXml(Path.Combine(dataFolder, "Accounts.dat"));
+
+                string bin = AppDomain.CurrentDomain.BaseDirectory;
+                ProcessStartInfo start = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", lockFile, bin, Path.Combine(bin, "com.torratia.emaillistener.exe")));
+                start.UseShellExecute = false;
+                start.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                start.EnvironmentVariables.Remove("DISPLAY");
+                Process.Start(start).WaitForExit(30000);
+
+                Send("svc-" + id);
+                Assert.True(WaitFor(s => s.Contains("FW: svc-" + id), 120));
+            }
+            finally
+            {
+                if (File.Exists(lockFile))
+                {
+                    Process.Start("kill", File.ReadAllText(lockFile).Trim()).WaitForExit();
+                }
+                Directory.Delete(plugIns, true);
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
