@@ -15,25 +15,14 @@ namespace com.torratia.emaillistener
         {
             _processEmail = processEmail;
             this.InstallingAccount = _processEmail.InstallingAccount;
-            foreach (Type type in _processEmail.PendingPlugInTypes)
+            _processEmail.CreatePendingPlugIns<CustomExtensionBase>("custom extension", (type, extension) =>
             {
-                if (typeof(CustomExtensionBase).IsAssignableFrom(type))
+                extension.Initialize(type.Name);
+                if (extension.Subscribe(_processEmail))
                 {
-                    try
-                    {
-                        CustomExtensionBase extension = (CustomExtensionBase)Activator.CreateInstance(type);
-                        extension.Initialize(type.Name);
-                        if (extension.Subscribe(_processEmail))
-                        {
-                            Names.Add(extension.Name);
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        _processEmail.WriteToLog("Unable to load custom extension " + type.FullName + ": " + ex, System.Diagnostics.EventLogEntryType.Error);
-                    }
+                    Names.Add(extension.Name);
                 }
-            }
+            });
         }
     }
 }

@@ -16,24 +16,13 @@ namespace com.torratia.emaillistener
         {
             _processEmail = processEmail;
             this.InstallingAccount = _processEmail.InstallingAccount;
-            foreach (Type type in _processEmail.PendingPlugInTypes)
+            _processEmail.CreatePendingPlugIns<EmailExtensionBase>("email provider", (type, provider) =>
             {
-                if (typeof(EmailExtensionBase).IsAssignableFrom(type))
-                {
-                    try
-                    {
-                        EmailExtensionBase provider = (EmailExtensionBase)Activator.CreateInstance(type);
-                        provider.Initialize(type.Name);
-                        EmailDirector.Add(provider);
-                        Providers.Add(provider);
-                        _processEmail.LoadedEmailAssemblies.Add(type);
-                    }
-                    catch (Exception ex)
-                    {
-                        _processEmail.WriteToLog("Unable to load email provider " + type.FullName + ": " + ex, System.Diagnostics.EventLogEntryType.Error);
-                    }
-                }
-            }
+                provider.Initialize(type.Name);
+                EmailDirector.Add(provider);
+                Providers.Add(provider);
+                _processEmail.LoadedEmailAssemblies.Add(type);
+            });
         }
     }
 }

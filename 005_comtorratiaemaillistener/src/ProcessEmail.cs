@@ -101,6 +101,28 @@ namespace com.torratia.emaillistener
         internal List<Type> PlugInTypes = new List<Type>();
         internal List<Type> PendingPlugInTypes = new List<Type>();
         private readonly Dictionary<Type, PlugInAttribute> _pendingAttributes = new Dictionary<Type, PlugInAttribute>();
+
+        /// <summary>
+        /// Creates each plug-in type of the current scan that derives from T and hands it to use; a
+        /// type that fails is logged (as a "kind") and skipped.
+        /// </summary>
+        internal void CreatePendingPlugIns<T>(string kind, Action<Type, T> use)
+        {
+            foreach (Type type in PendingPlugInTypes)
+            {
+                if (typeof(T).IsAssignableFrom(type))
+                {
+                    try
+                    {
+                        use(type, (T)Activator.CreateInstance(type));
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteToLog("Unable to load " + kind + " " + type.FullName + ": " + ex, EventLogEntryType.Error);
+                    }
+                }
+            }
+        }
         #endregion
 
         #region Events
@@ -1835,6 +1857,8 @@ namespace com.torratia.emaillistener
             {
                 serverStatsData = new StatsData();
                 serverStatsData.LogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com");
+                // nothing may have been logged yet on a fresh machine; readers list the folder's files
+                Directory.CreateDirectory(serverStatsData.LogPath);
                 serverStatsData.NumberOfEmails = _numberOfEmails;
                 serverStatsData.NumberOfErrors = _numberOfErrors;
                 lock (_processHistory)

@@ -33,30 +33,19 @@ namespace com.torratia.emaillistener
         {
             _types = new List<Type>();
             Names = new List<string>();
-            foreach (Type type in _processEmail.PendingPlugInTypes)
+            _processEmail.CreatePendingPlugIns<ReplyExtensionBase>("reply extension", (type, extension) =>
             {
-                if (typeof(ReplyExtensionBase).IsAssignableFrom(type))
+                if (extension.Subscribe(_processEmail))
                 {
-                    try
+                    _types.Add(type);
+                    Names.Add(extension.Name);
+                    // the reply templates offered by the filter editor
+                    if (!com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Contains(extension.Name))
                     {
-                        ReplyExtensionBase extension = (ReplyExtensionBase)Activator.CreateInstance(type);
-                        if (extension.Subscribe(_processEmail))
-                        {
-                            _types.Add(type);
-                            Names.Add(extension.Name);
-                            // the reply templates offered by the filter editor
-                            if (!com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Contains(extension.Name))
-                            {
-                                com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Add(extension.Name);
-                            }
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        _processEmail.WriteToLog("Unable to load reply extension " + type.FullName + ": " + ex, System.Diagnostics.EventLogEntryType.Error);
+                        com.torratia.emaillibrary.FilterValues.LoadedReplyTemplateList.Add(extension.Name);
                     }
                 }
-            }
+            });
         }
 
         /// <summary>

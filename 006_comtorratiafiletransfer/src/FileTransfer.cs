@@ -85,63 +85,25 @@ namespace com.torratia.filetransfer
                 RequestBuilder reply = new RequestBuilder();
                 List<AttachmentFilePathObject> files = new List<AttachmentFilePathObject>();
 
-                foreach (DirectoryRequest request in requests.DirectoryRequests)
-                {
-                    new DirectoryList().Process(request, from, licenseState);
-                    reply.AddDirectoryRequest(request);
-                }
-                foreach (DriveRequest request in requests.DriveRequests)
-                {
-                    new DriveList().Process(request, from, licenseState);
-                    reply.AddDriveRequest(request);
-                }
-                foreach (FilePutRequest request in requests.FilePutRequests)
+                Run(requests.DirectoryRequests, request => new DirectoryList().Process(request, from, licenseState), reply.AddDirectoryRequest);
+                Run(requests.DriveRequests, request => new DriveList().Process(request, from, licenseState), reply.AddDriveRequest);
+                Run(requests.FilePutRequests, request =>
                 {
                     new FilePut().Process(request, from, licenseState);
                     request.AttachmentFilePathList = new List<AttachmentFilePathObject>();
-                    reply.AddFilePutRequest(request);
-                }
-                foreach (MakeDirectoryRequest request in requests.MakeDirectoryRequests)
-                {
-                    new MakeDirectory().Process(request, from, licenseState);
-                    reply.AddMakeDirectoryRequest(request);
-                }
-                foreach (FileCopyRequest request in requests.FileCopyRequests)
-                {
-                    new FileCopy().Process(request, from, licenseState);
-                    reply.AddFileCopyRequest(request);
-                }
-                foreach (FileMoveRequest request in requests.FileMoveRequests)
-                {
-                    new FileMove().Process(request, from, licenseState);
-                    reply.AddFileMoveRequest(request);
-                }
-                foreach (RenameRequest request in requests.RenameRequests)
-                {
-                    new RenameFile().Process(request, from, licenseState);
-                    reply.AddRenameRequest(request);
-                }
-                foreach (FileRequest request in requests.FileRequests)
+                }, reply.AddFilePutRequest);
+                Run(requests.MakeDirectoryRequests, request => new MakeDirectory().Process(request, from, licenseState), reply.AddMakeDirectoryRequest);
+                Run(requests.FileCopyRequests, request => new FileCopy().Process(request, from, licenseState), reply.AddFileCopyRequest);
+                Run(requests.FileMoveRequests, request => new FileMove().Process(request, from, licenseState), reply.AddFileMoveRequest);
+                Run(requests.RenameRequests, request => new RenameFile().Process(request, from, licenseState), reply.AddRenameRequest);
+                Run(requests.FileRequests, request =>
                 {
                     new FileList().Process(request, from, licenseState, args.MaximumAttachmentSize);
                     files.AddRange(request.AttachmentFilePathList);
-                    reply.AddFileGetRequest(request);
-                }
-                foreach (FileFindRequest request in requests.FileFindRequests)
-                {
-                    new FindFileName().Process(request, from, licenseState);
-                    reply.AddFileFindRequest(request);
-                }
-                foreach (FileDeleteRequest request in requests.FileDeleteRequests)
-                {
-                    new FileDelete().Process(request, from, licenseState);
-                    reply.AddDeleteRequest(request);
-                }
-                foreach (RemoveDirectoryRequest request in requests.RemoveDirectoryRequests)
-                {
-                    new RemoveDirectory().Process(request, from, licenseState);
-                    reply.AddRemoveDirectoryRequest(request);
-                }
+                }, reply.AddFileGetRequest);
+                Run(requests.FileFindRequests, request => new FindFileName().Process(request, from, licenseState), reply.AddFileFindRequest);
+                Run(requests.FileDeleteRequests, request => new FileDelete().Process(request, from, licenseState), reply.AddDeleteRequest);
+                Run(requests.RemoveDirectoryRequests, request => new RemoveDirectory().Process(request, from, licenseState), reply.AddRemoveDirectoryRequest);
                 foreach (EncryptionKeyRequest request in requests.EncryptionKeyRequests)
                 {
                     request.LicenseState = licenseState;
@@ -188,6 +150,18 @@ namespace com.torratia.filetransfer
             }
             if (ActionExtensionReply != null)
                 ActionExtensionReply(this, replyArgs);
+        }
+
+        /// <summary>
+        /// Carries out each request of a kind, then adds it, with its result, to the reply.
+        /// </summary>
+        private static void Run<T>(List<T> requests, Action<T> process, Action<T> addToReply)
+        {
+            foreach (T request in requests)
+            {
+                process(request);
+                addToReply(request);
+            }
         }
 
         private static IEnumerable<RequestBase> AllRequests(ResponseHandler requests)

@@ -232,9 +232,9 @@ namespace com.torratia.filetransfer
                                         System.IO.DriveType driveType;
                                         if (Enum.TryParse(drive.GetAttribute("DriveType"), out driveType))
                                             driveInfo.DriveType = driveType;
-                                        long.TryParse(drive.GetAttribute("TotalSize"), out driveInfo.TotalSize);
-                                        long.TryParse(drive.GetAttribute("TotalFreeSpace"), out driveInfo.TotalFreeSpace);
-                                        long.TryParse(drive.GetAttribute("AvailableFreeSpace"), out driveInfo.AvailableFreeSpace);
+                                        driveInfo.TotalSize = NumberAttribute(drive, "TotalSize");
+                                        driveInfo.TotalFreeSpace = NumberAttribute(drive, "TotalFreeSpace");
+                                        driveInfo.AvailableFreeSpace = NumberAttribute(drive, "AvailableFreeSpace");
                                         driveRequest.Drives.Add(driveInfo);
                                     }
                                 }
@@ -390,8 +390,23 @@ namespace com.torratia.filetransfer
 
         static DateTime Date(XmlNode node, string name, DateTime defaultValue)
         {
+            return ParseDate(Text(node, name), defaultValue);
+        }
+
+        static DateTime ParseDate(string text, DateTime defaultValue)
+        {
             DateTime value;
-            return node[name] != null && DateTime.TryParse(node[name].InnerText, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value) ? value : defaultValue;
+            return text != null && DateTime.TryParse(text, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value) ? value : defaultValue;
+        }
+
+        /// <summary>
+        /// The attribute's number, 0 when it is missing or not a number.
+        /// </summary>
+        static long NumberAttribute(XmlElement element, string name)
+        {
+            long value;
+            long.TryParse(element.GetAttribute(name), out value);
+            return value;
         }
 
         static FileDirectoryType Kind(string text)
@@ -421,12 +436,8 @@ namespace com.torratia.filetransfer
         static DirectoryRequest ReadDirectory(XmlElement element)
         {
             DirectoryRequest directory = new DirectoryRequest(element.GetAttribute("Path"));
-            long size;
-            long.TryParse(element.GetAttribute("Size"), out size);
-            directory.Size = size;
-            DateTime modified;
-            if (DateTime.TryParse(element.GetAttribute("LastModified"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out modified))
-                directory.LastModifiedDate = modified;
+            directory.Size = NumberAttribute(element, "Size");
+            directory.LastModifiedDate = ParseDate(element.GetAttribute("LastModified"), directory.LastModifiedDate);
             directory.ChildDirectories = new List<DirectoryRequest>();
             directory.Files = new List<FileRequest>();
             foreach (XmlElement child in element.SelectNodes("Directory"))
@@ -440,12 +451,8 @@ namespace com.torratia.filetransfer
         {
             FileRequest file = new FileRequest(element.InnerText);
             file.TransferType = FileDirectoryType.File;
-            long size;
-            long.TryParse(element.GetAttribute("Size"), out size);
-            file.Size = size;
-            DateTime modified;
-            if (DateTime.TryParse(element.GetAttribute("LastModified"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out modified))
-                file.LastModifiedDate = modified;
+            file.Size = NumberAttribute(element, "Size");
+            file.LastModifiedDate = ParseDate(element.GetAttribute("LastModified"), file.LastModifiedDate);
             return file;
         }
 

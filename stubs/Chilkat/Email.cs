@@ -159,12 +159,6 @@ namespace Chilkat
             return true;
         }
 
-        /// <summary>The plain-text body, or null when the message has none.</summary>
-        public string GetPlainTextBody()
-        {
-            return _textBody;
-        }
-
         /// <summary>Attaches a file; returns its content type.</summary>
         public string AddFileAttachment(string path)
         {

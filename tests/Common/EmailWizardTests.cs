@@ -65,5 +65,50 @@ namespace com.torratia.tests.common
                 CommonTestHelper.UninstallPackages(product);
             }
         }
+
+        [Fact]
+        public void EditedAccountWithWrongPasswordIsOfferedRetryAndCanBeDeleted()
+        {
+            string product = typeof(EmailWizard).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product;
+            CommonTestHelper.InstallCorePackage(product);
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                // An account being edited opens on the Manual page.
+                EmailWizard wizard = new EmailWizard(ApplicationTypeEnum.Client);
+                wizard.EmailAccountID = 7;
+                wizard.AllowAdvancedSettings = true;
+                wizard.EmailSettings.Name = "Office";
+                wizard.EmailSettings.EmailAddress = CommonTestHelper.ADDRESS;
+                wizard.EmailSettings.UserID = CommonTestHelper.MAILBOX;
+                wizard.EmailSettings.Password = "wrong";
+                wizard.EmailSettings.EmailServerType = new ServerType("POP", "POP3");
+                wizard.EmailSettings.ServerIncomingAddress = "127.0.0.1";
+                wizard.EmailSettings.ServerIncomingPort = 110;
+                wizard.EmailSettings.ServerOutgoingAddress = "127.0.0.1";
+                wizard.EmailSettings.ServerOutgoingPort = 25;
+                wizard.Show();
+                Button next = (Button)wizard.Controls.Find("btnSave", true)[0];
+                Label error = (Label)wizard.Controls.Find("lblConfigError", true)[0];
+                Assert.True(CommonTestHelper.PumpUntil(() => next.Enabled, TimeSpan.FromSeconds(60)), "plug-ins not loaded");
+                Assert.Equal("Manual", ((TabControl)wizard.Controls.Find("tbcWizard", true)[0]).SelectedTab.Text);
+
+                next.PerformClick();
+                Assert.True(CommonTestHelper.PumpUntil(() => next.Enabled && next.Text != "Next", TimeSpan.FromSeconds(120)), "still testing");
+                Assert.Equal("Retry", next.Text);
+                Assert.NotEqual("", error.Text);
+
+                // Delete is what the programs read from DialogResult.No.
+                ((Button)wizard.Controls.Find("btnDelete", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.No, wizard.DialogResult);
+                wizard.Close();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CommonTestHelper.UninstallPackages(product);
+            }
+        }
     }
 }

@@ -797,6 +797,19 @@ namespace com.torratia.common.controls
 					{
 						this.EmailSettings = readSettings();
 					}
+					else
+					{
+						// The account is read through the Outlook client: no servers to keep.
+						this.EmailSettings.EmailServerType = new ServerType("OUTLOOK", "Outlook");
+						this.EmailSettings.EmailAddress = this.txtEmailBasic.Text;
+						this.EmailSettings.UserID = this.txtUsernameBasic.Text;
+						this.EmailSettings.Password = this.txtPasswordBasic.Text;
+						if (String.IsNullOrEmpty(this.EmailSettings.Name)) this.EmailSettings.Name = this.txtEmailBasic.Text;
+						this.EmailSettings.ServerIncomingAddress = this.EmailSettings.ServerIncomingAddress ?? "";
+						this.EmailSettings.ServerOutgoingAddress = this.EmailSettings.ServerOutgoingAddress ?? "";
+						this.EmailSettings.OutgoingUserID = this.EmailSettings.OutgoingUserID ?? "";
+						this.EmailSettings.OutgoingPassword = this.EmailSettings.OutgoingPassword ?? "";
+					}
 					this.DialogResult = DialogResult.OK;
 					break;
 			}

@@ -42,9 +42,24 @@ namespace com.torratia.common.controls
         private static extern bool SetWindowPos(IntPtr hwnd, IntPtr hwndInsertAfter, int x, int y, int cx, int cy, UInt32 flags);
         [DllImport("user32.dll")]
         private static extern IntPtr SetFocus(IntPtr hWnd);
-        [DllImport("kernel32.dll", CharSet=CharSet.Auto)]
-        public static extern int GetShortPathName([MarshalAs(UnmanagedType.LPTStr)] string path, [MarshalAs(UnmanagedType.LPTStr)] StringBuilder shortPath,int shortPathLength);
+        [DllImport("kernel32.dll", CharSet=CharSet.Auto, EntryPoint="GetShortPathName")]
+        private static extern int GetShortPathNameWin32([MarshalAs(UnmanagedType.LPTStr)] string path, [MarshalAs(UnmanagedType.LPTStr)] StringBuilder shortPath,int shortPathLength);
         #endregion
+
+        /// <summary>
+        /// The 8.3 short form of a path on Windows; elsewhere (Mono on Linux, no kernel32) paths have
+        /// no short form and the path is handed back as it is.
+        /// </summary>
+        public static int GetShortPathName(string path, StringBuilder shortPath, int shortPathLength)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                return GetShortPathNameWin32(path, shortPath, shortPathLength);
+            }
+            shortPath.Clear();
+            shortPath.Append(path);
+            return path.Length;
+        }
 
         #region Public Functions
         /// <summary>

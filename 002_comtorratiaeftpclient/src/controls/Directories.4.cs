@@ -360,10 +360,9 @@ namespace com.torratia.eftp.client.controls
                 treeFolder.LabelEdit = false;
                 return;
             }
-            // The new path is built by replacing the old file name inside the full path. For
-            // example, "C:\a\b.txt" renamed to "c.txt" becomes "C:\a\c.txt". Every occurrence of
-            // the old name in the path is replaced, not only the last segment.
-            string newName = e.Node.Name.Replace(info.Name, e.Label);
+            // The new path is built by replacing the last segment (the old name) of the full path.
+            // For example, "C:\a\b.txt" renamed to "c.txt" becomes "C:\a\c.txt".
+            string newName = e.Node.Name.EndsWith(info.Name) ? e.Node.Name.Substring(0, e.Node.Name.Length - info.Name.Length) + e.Label : e.Node.Name.Replace(info.Name, e.Label);
             string errorMessage = "";
             if (!SystemIOHelper.IsDirectoryValid(newName, out errorMessage))
             {
@@ -395,6 +394,7 @@ namespace com.torratia.eftp.client.controls
                             // cancelled so the label goes back to its old value.
                             if (GetNodeFileDirectoryType(e.Node) == FileDirectoryType.File) File.Move(oldName, newName);
                             else Directory.Move(oldName, newName);
+                            e.Node.Name = newName;
                         }
                         catch (UnauthorizedAccessException ex) { _parentWindow.MessageBoxShow("Access Denied!", "", MessageBoxButtons.OK, MessageBoxIcon.Hand); }
                         catch (Exception ex)

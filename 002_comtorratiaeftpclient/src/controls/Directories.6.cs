@@ -69,7 +69,7 @@ namespace com.torratia.eftp.client.controls
                         {
                             // After a directory copy the drop folder is reloaded rather than
                             // patched, so nested contents appear correctly.
-                            SystemIOHelper.DirectoryCopy(sourceFullPath, dropFullPath);
+                            SystemIOHelper.DirectoryCopy(sourceFullPath, Path.Combine(dropFullPath, new DirectoryInfo(sourceFullPath).Name));
                             TreeNode newDirectoryTreeNode = new TreeNode(new DirectoryInfo(sourceFullPath).Name);
 
                             LoadTreeLocal(dropNode.Name);
@@ -336,10 +336,9 @@ namespace com.torratia.eftp.client.controls
                                 SetNodeProcessID(ref dropTreeNode, requestGuid);
                                 SetNodeStatusProperty(dropTreeNode, requestGuid, new NodeProperty(NodeStatusType.Pending));
 
-                                // A path with no extension is treated as a directory and any other
-                                // path as a file. For example, "C:\data\report" is sent as a
-                                // directory and "C:\data\report.txt" as a file.
-                                FileDirectoryType fileDirectoryType = Path.GetExtension(dragSource).Length == 0 ? FileDirectoryType.Directory : FileDirectoryType.File;
+                                // A dropped path that is a directory on disk is sent as a directory,
+                                // anything else as a file.
+                                FileDirectoryType fileDirectoryType = Directory.Exists(dragSource) ? FileDirectoryType.Directory : FileDirectoryType.File;
                                 _parentWindow.SendFilePutRequest(dragSource, dropFullPath, fileDirectoryType, requestGuid, _parentWindow.IncludeSizesEnabled);
                             }
                     }
@@ -348,7 +347,7 @@ namespace com.torratia.eftp.client.controls
                         foreach (string dragSource in dragFiles)
                         {
                             if (new DirectoryInfo(dragSource).Parent != null)
-                                if (Path.GetExtension(dragSource).Length != 0)
+                                if (!Directory.Exists(dragSource))
                                 {
                                     File.Copy(dragSource, Path.Combine(dropFullPath, new DirectoryInfo(dragSource).Name));
                                     TreeNode newFileTreeNode = new TreeNode(new DirectoryInfo(dragSource).Name);
@@ -359,7 +358,7 @@ namespace com.torratia.eftp.client.controls
                                 }
                                 else
                                 {
-                                    SystemIOHelper.DirectoryCopy(dragSource, dropFullPath);
+                                    SystemIOHelper.DirectoryCopy(dragSource, Path.Combine(dropFullPath, new DirectoryInfo(dragSource).Name));
                                     TreeNode newDirectoryTreeNode = new TreeNode(new DirectoryInfo(dragSource).Name);
 
                                     // A copied directory can hold any number of children, so the

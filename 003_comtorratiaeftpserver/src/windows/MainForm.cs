@@ -63,6 +63,8 @@ namespace com.torratia.eftp.server.windows
         public void LoadGrid(com.torratia.emaillibrary.Persist persistData, int accountID)
         {
             filtersBindingSource.DataSource = persistData;
+            // Mono clears DataMember when DataSource is set; the grid lists the Filters table.
+            filtersBindingSource.DataMember = "Filters";
             // Sorting by SortOrder makes the grid order the order in which enabled rules run, as
             // the label above the grid states.
             filtersBindingSource.Sort = "SortOrder";

@@ -41,12 +41,7 @@ namespace com.torratia.emailprovider
         protected override void OpenConnection(CancellationToken cancellationToken)
         {
             client = new ImapClient();
-            client.Timeout = TimeoutMilliseconds;
-            client.Connect(serverAddress, serverPort, SocketOptions, cancellationToken);
-            // One plain login (the LOGIN command): trying every mechanism the server offers would, with a wrong
-            // password, count as several failed logins.
-            client.AuthenticationMechanisms.Clear();
-            client.Authenticate(userName, userPassword, cancellationToken);
+            LogIn(client, cancellationToken);
             client.Inbox.Open(FolderAccess.ReadWrite, cancellationToken);
         }
 
@@ -54,90 +49,38 @@ namespace com.torratia.emailprovider
         {
             ImapClient closing = client;
             client = null;
-            if (closing == null)
-            {
-                return;
-            }
-            try
-            {
-                if (closing.IsConnected)
-                {
-                    closing.Disconnect(true);
-                }
-            }
-            catch (Exception ex)
-            {
-                OnEmailIncomingTrace("Disconnect: " + ex.Message);
-            }
-            finally
-            {
-                closing.Dispose();
-            }
+            LogOut(closing);
         }
 
-        public override List<TorraTiaMailMessage> GetEmails(bool retrieveAllMessageParts, EmailReadStatusType emailReadStatus, out string errorMessage)
+        protected override void ReadEmails(EmailReadStatusType emailReadStatus, List<TorraTiaMailMessage> messages, CancellationToken token)
         {
-            // Messages are always retrieved whole: the body and attachments carry the requests.
-            errorMessage = "";
-            List<TorraTiaMailMessage> messages = new List<TorraTiaMailMessage>();
-            try
+            IList<IMessageSummary> summaries = Inbox.Count == 0 ? new List<IMessageSummary>()
+                : Inbox.Fetch(0, -1, MessageSummaryItems.UniqueId | MessageSummaryItems.Flags | MessageSummaryItems.InternalDate, token);
+            List<IMessageSummary> selected = summaries.Where(summary =>
             {
-                EnsureConnected();
-                CancellationToken token = cancelSource.Token;
-                IList<IMessageSummary> summaries = Inbox.Count == 0 ? new List<IMessageSummary>()
-                    : Inbox.Fetch(0, -1, MessageSummaryItems.UniqueId | MessageSummaryItems.Flags | MessageSummaryItems.InternalDate, token);
-                List<IMessageSummary> selected = summaries.Where(summary =>
-                {
-                    bool read = summary.Flags.HasValue && summary.Flags.Value.HasFlag(MessageFlags.Seen);
-                    bool wanted = emailReadStatus == EmailReadStatusType.All
-                        || (emailReadStatus == EmailReadStatusType.New && !read)
-                        || (emailReadStatus == EmailReadStatusType.Read && read);
-                    return wanted && (!OldestDate.HasValue || !summary.InternalDate.HasValue || summary.InternalDate.Value.LocalDateTime >= OldestDate.Value);
-                }).ToList();
-                OnEmailIncomingTrace(string.Format("{0} of {1} messages to read", selected.Count, summaries.Count));
-                for (int i = 0; i < selected.Count; i++)
-                {
-                    token.ThrowIfCancellationRequested();
-                    MimeMessage mimeMessage = Inbox.GetMessage(selected[i].UniqueId, token);
-                    messages.Add(ToTorraTiaMailMessage(mimeMessage, selected[i].Index + 1, true));
-                    Inbox.AddFlags(selected[i].UniqueId, MessageFlags.Seen, true, token);
-                    OnEmailRead(i + 1, selected.Count);
-                }
-            }
-            catch (OperationCanceledException)
+                bool read = summary.Flags.HasValue && summary.Flags.Value.HasFlag(MessageFlags.Seen);
+                return IsWanted(emailReadStatus, read) && (!OldestDate.HasValue || !summary.InternalDate.HasValue || summary.InternalDate.Value.LocalDateTime >= OldestDate.Value);
+            }).ToList();
+            OnEmailIncomingTrace(string.Format("{0} of {1} messages to read", selected.Count, summaries.Count));
+            for (int i = 0; i < selected.Count; i++)
             {
-                errorMessage = "Email processing was cancelled.";
-                CloseCurrentConnection();
+                token.ThrowIfCancellationRequested();
+                MimeMessage mimeMessage = Inbox.GetMessage(selected[i].UniqueId, token);
+                messages.Add(ToTorraTiaMailMessage(mimeMessage, selected[i].Index + 1, true));
+                Inbox.AddFlags(selected[i].UniqueId, MessageFlags.Seen, true, token);
+                OnEmailRead(i + 1, selected.Count);
             }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                OnEmailWarning("Email read error", ex.Message);
-            }
-            return messages;
         }
 
         public override TorraTiaMailMessage GetEmail(int messageNumber, out string errorMessage)
         {
-            errorMessage = "";
-            try
-            {
-                EnsureConnected();
-                return ToTorraTiaMailMessage(Inbox.GetMessage(messageNumber - 1, cancelSource.Token), messageNumber, true);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            return Read(() => ToTorraTiaMailMessage(Inbox.GetMessage(messageNumber - 1, cancelSource.Token), messageNumber, true), out errorMessage);
         }
 
         public override TorraTiaMailMessage GetTop(int messageNumber, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            return Read(() =>
             {
-                EnsureConnected();
                 HeaderList headers = Inbox.GetHeaders(messageNumber - 1, cancelSource.Token);
                 MimeMessage mimeMessage = new MimeMessage();
                 mimeMessage.Headers.Clear();
@@ -146,80 +89,51 @@ namespace com.torratia.emailprovider
                     mimeMessage.Headers.Add(header);
                 }
                 return ToTorraTiaMailMessage(mimeMessage, messageNumber, false);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            }, out errorMessage);
         }
 
+        /// <summary>The messages with that Message-ID; throws when there is none.</summary>
         private IList<UniqueId> FindMessage(string messageID)
         {
-            return Inbox.Search(SearchQuery.HeaderContains("Message-ID", NormalizeMessageID(messageID)), cancelSource.Token);
+            IList<UniqueId> uids = Inbox.Search(SearchQuery.HeaderContains("Message-ID", NormalizeMessageID(messageID)), cancelSource.Token);
+            if (uids.Count == 0)
+            {
+                throw MessageNotFound(messageID);
+            }
+            return uids;
         }
 
         public override TorraTiaMailMessage GetEmailByMessage(string messageID, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            return Read(() =>
             {
-                EnsureConnected();
                 IList<UniqueId> uids = FindMessage(messageID);
-                if (uids.Count == 0)
-                {
-                    errorMessage = "No message with ID " + messageID;
-                    return null;
-                }
                 IMessageSummary summary = Inbox.Fetch(new[] { uids[0] }, MessageSummaryItems.UniqueId, cancelSource.Token).First();
                 return ToTorraTiaMailMessage(Inbox.GetMessage(uids[0], cancelSource.Token), summary.Index + 1, true);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            }, out errorMessage);
         }
 
         /// <summary>Deletes the message with that Message-ID (flags it deleted and expunges).</summary>
         public override void DeleteEmail(string messageID, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            Run(() =>
             {
-                EnsureConnected();
-                IList<UniqueId> uids = FindMessage(messageID);
-                if (uids.Count == 0)
-                {
-                    errorMessage = "No message with ID " + messageID;
-                    return;
-                }
-                Inbox.AddFlags(uids, MessageFlags.Deleted, true, cancelSource.Token);
+                Inbox.AddFlags(FindMessage(messageID), MessageFlags.Deleted, true, cancelSource.Token);
                 Inbox.Expunge(cancelSource.Token);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
+            }, out errorMessage);
         }
 
         public override EmailStats GetStats(out string errorMessage)
         {
-            errorMessage = "";
             EmailStats stats = new EmailStats();
-            try
+            Run(() =>
             {
-                EnsureConnected();
                 client.NoOp(cancelSource.Token);
                 stats.numberOfEmailsInMailBox = Inbox.Count;
                 stats.mailBoxSize = Inbox.Count == 0 ? 0
                     : Inbox.Fetch(0, -1, MessageSummaryItems.Size, cancelSource.Token).Sum(summary => (int)(summary.Size ?? 0));
                 stats.StatsRead = true;
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
+            }, out errorMessage);
             return stats;
         }
 

@@ -8,6 +8,7 @@ using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
 using com.torratia.logginghandler;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
+using MailKit;
 using MailKit.Security;
 using MimeKit;
 
@@ -137,6 +138,43 @@ namespace com.torratia.emailprovider
         /// <summary>Connects and logs in with the assigned settings; throws on failure.</summary>
         protected abstract void OpenConnection(CancellationToken cancellationToken);
 
+        /// <summary>
+        /// Connects the client to the assigned server and logs in. One plain login (USER/PASS, LOGIN):
+        /// trying every mechanism the server offers would, with a wrong password, count as several
+        /// failed logins.
+        /// </summary>
+        protected void LogIn(MailService client, CancellationToken cancellationToken)
+        {
+            client.Timeout = TimeoutMilliseconds;
+            client.Connect(serverAddress, serverPort, SocketOptions, cancellationToken);
+            client.AuthenticationMechanisms.Clear();
+            client.Authenticate(userName, userPassword, cancellationToken);
+        }
+
+        /// <summary>Logs the client out and frees it; a failing logout is only traced.</summary>
+        protected void LogOut(MailService client)
+        {
+            if (client == null)
+            {
+                return;
+            }
+            try
+            {
+                if (client.IsConnected)
+                {
+                    client.Disconnect(true);
+                }
+            }
+            catch (Exception ex)
+            {
+                OnEmailIncomingTrace("Disconnect: " + ex.Message);
+            }
+            finally
+            {
+                client.Dispose();
+            }
+        }
+
         /// <summary>Connects again when the connection was closed; throws with the reason on failure.</summary>
         protected void EnsureConnected()
         {
@@ -160,7 +198,36 @@ namespace com.torratia.emailprovider
         public abstract TorraTiaMailMessage GetEmail(int messageNumber, out string errorMessage);
         public abstract TorraTiaMailMessage GetEmailByMessage(string messageID, out string errorMessage);
         public abstract TorraTiaMailMessage GetTop(int messageNumber, out string errorMessage);
-        public abstract List<TorraTiaMailMessage> GetEmails(bool retrieveAllMessageParts, EmailReadStatusType emailReadStatus, out string errorMessage);
+
+        /// <summary>
+        /// Reads the messages in the given read state and marks them read; on failure or cancelling
+        /// errorMessage holds the reason and the messages read so far are returned.
+        /// </summary>
+        public List<TorraTiaMailMessage> GetEmails(bool retrieveAllMessageParts, EmailReadStatusType emailReadStatus, out string errorMessage)
+        {
+            // Messages are always retrieved whole: the body and attachments carry the requests.
+            errorMessage = "";
+            List<TorraTiaMailMessage> messages = new List<TorraTiaMailMessage>();
+            try
+            {
+                EnsureConnected();
+                ReadEmails(emailReadStatus, messages, cancelSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                errorMessage = "Email processing was cancelled.";
+                CloseCurrentConnection();
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+                OnEmailWarning("Email read error", ex.Message);
+            }
+            return messages;
+        }
+
+        /// <summary>Adds the messages in the given read state to messages, marking each read.</summary>
+        protected abstract void ReadEmails(EmailReadStatusType emailReadStatus, List<TorraTiaMailMessage> messages, CancellationToken token);
 
         /// <summary>
         /// The message as the product's message: bodies and headers, attachments saved to the temp
@@ -173,6 +240,48 @@ namespace com.torratia.emailprovider
             TorraTiaMailMessage message = new TorraTiaMailMessage(email, messageNumber);
             message.EmailFullyRetrieved = fullyRetrieved;
             return message;
+        }
+
+        /// <summary>
+        /// Connects when needed and does the work; errorMessage is "" or the reason it failed.
+        /// </summary>
+        protected void Run(Action work, out string errorMessage)
+        {
+            errorMessage = "";
+            try
+            {
+                EnsureConnected();
+                work();
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Connects when needed and reads a message; on failure errorMessage holds the reason and
+        /// null is returned.
+        /// </summary>
+        protected TorraTiaMailMessage Read(Func<TorraTiaMailMessage> read, out string errorMessage)
+        {
+            TorraTiaMailMessage message = null;
+            Run(() => message = read(), out errorMessage);
+            return message;
+        }
+
+        /// <summary>The error a message looked for by its Message-ID gives when it is not there.</summary>
+        protected static Exception MessageNotFound(string messageID)
+        {
+            return new InvalidOperationException("No message with ID " + messageID);
+        }
+
+        /// <summary>Whether a message read (or not) is one GetEmails asks for.</summary>
+        protected static bool IsWanted(EmailReadStatusType emailReadStatus, bool read)
+        {
+            return emailReadStatus == EmailReadStatusType.All
+                || (emailReadStatus == EmailReadStatusType.New && !read)
+                || (emailReadStatus == EmailReadStatusType.Read && read);
         }
 
         /// <summary>A Message-ID without its angle brackets and blanks, for comparing.</summary>

@@ -36,12 +36,7 @@ namespace com.torratia.emailprovider
         protected override void OpenConnection(CancellationToken cancellationToken)
         {
             client = new Pop3Client();
-            client.Timeout = TimeoutMilliseconds;
-            client.Connect(serverAddress, serverPort, SocketOptions, cancellationToken);
-            // One plain login (USER/PASS): trying every mechanism the server offers would, with a wrong
-            // password, count as several failed logins.
-            client.AuthenticationMechanisms.Clear();
-            client.Authenticate(userName, userPassword, cancellationToken);
+            LogIn(client, cancellationToken);
         }
 
         /// <summary>Logs out, which also carries out the deletions made.</summary>
@@ -49,25 +44,7 @@ namespace com.torratia.emailprovider
         {
             Pop3Client closing = client;
             client = null;
-            if (closing == null)
-            {
-                return;
-            }
-            try
-            {
-                if (closing.IsConnected)
-                {
-                    closing.Disconnect(true);
-                }
-            }
-            catch (Exception ex)
-            {
-                OnEmailIncomingTrace("Disconnect: " + ex.Message);
-            }
-            finally
-            {
-                closing.Dispose();
-            }
+            LogOut(closing);
         }
 
         #region Read list
@@ -97,91 +74,52 @@ namespace com.torratia.emailprovider
 
         #endregion
 
-        public override List<TorraTiaMailMessage> GetEmails(bool retrieveAllMessageParts, EmailReadStatusType emailReadStatus, out string errorMessage)
+        protected override void ReadEmails(EmailReadStatusType emailReadStatus, List<TorraTiaMailMessage> messages, CancellationToken token)
         {
-            // Messages are always retrieved whole: the body and attachments carry the requests.
-            errorMessage = "";
-            List<TorraTiaMailMessage> messages = new List<TorraTiaMailMessage>();
-            try
+            HashSet<string> readList = LoadReadList();
+            IList<string> uids = client.GetMessageUids(token);
+            List<int> selected = new List<int>();
+            for (int index = 0; index < uids.Count; index++)
             {
-                EnsureConnected();
-                CancellationToken token = cancelSource.Token;
-                HashSet<string> readList = LoadReadList();
-                IList<string> uids = client.GetMessageUids(token);
-                List<int> selected = new List<int>();
-                for (int index = 0; index < uids.Count; index++)
+                if (IsWanted(emailReadStatus, readList.Contains(uids[index])))
                 {
-                    bool read = readList.Contains(uids[index]);
-                    if (emailReadStatus == EmailReadStatusType.All
-                        || (emailReadStatus == EmailReadStatusType.New && !read)
-                        || (emailReadStatus == EmailReadStatusType.Read && read))
-                    {
-                        selected.Add(index);
-                    }
-                }
-                OnEmailIncomingTrace(string.Format("{0} of {1} messages to read", selected.Count, uids.Count));
-                for (int i = 0; i < selected.Count; i++)
-                {
-                    token.ThrowIfCancellationRequested();
-                    int index = selected[i];
-                    MimeMessage mimeMessage = client.GetMessage(index, token);
-                    if (OldestDate.HasValue && mimeMessage.Date.LocalDateTime < OldestDate.Value)
-                    {
-                        continue;
-                    }
-                    messages.Add(ToTorraTiaMailMessage(mimeMessage, index + 1, true));
-                    readList.Add(uids[index]);
-                    SaveReadList(readList);
-                    OnEmailRead(i + 1, selected.Count);
+                    selected.Add(index);
                 }
             }
-            catch (OperationCanceledException)
+            OnEmailIncomingTrace(string.Format("{0} of {1} messages to read", selected.Count, uids.Count));
+            for (int i = 0; i < selected.Count; i++)
             {
-                errorMessage = "Email processing was cancelled.";
-                CloseCurrentConnection();
+                token.ThrowIfCancellationRequested();
+                int index = selected[i];
+                MimeMessage mimeMessage = client.GetMessage(index, token);
+                if (OldestDate.HasValue && mimeMessage.Date.LocalDateTime < OldestDate.Value)
+                {
+                    continue;
+                }
+                messages.Add(ToTorraTiaMailMessage(mimeMessage, index + 1, true));
+                readList.Add(uids[index]);
+                SaveReadList(readList);
+                OnEmailRead(i + 1, selected.Count);
             }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                OnEmailWarning("Email read error", ex.Message);
-            }
-            return messages;
         }
 
         public override TorraTiaMailMessage GetEmail(int messageNumber, out string errorMessage)
         {
-            errorMessage = "";
-            try
-            {
-                EnsureConnected();
-                return ToTorraTiaMailMessage(client.GetMessage(messageNumber - 1, cancelSource.Token), messageNumber, true);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            return Read(() => ToTorraTiaMailMessage(client.GetMessage(messageNumber - 1, cancelSource.Token), messageNumber, true), out errorMessage);
         }
 
         public override TorraTiaMailMessage GetTop(int messageNumber, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            return Read(() =>
             {
-                EnsureConnected();
                 using (Stream stream = client.GetStream(messageNumber - 1, true, cancelSource.Token))
                 {
                     return ToTorraTiaMailMessage(MimeMessage.Load(stream), messageNumber, false);
                 }
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            }, out errorMessage);
         }
 
-        /// <summary>Position (0-based) of the message with that Message-ID, or -1.</summary>
+        /// <summary>Position (0-based) of the message with that Message-ID; throws when there is none.</summary>
         private int FindMessage(string messageID)
         {
             string wanted = NormalizeMessageID(messageID);
@@ -193,28 +131,16 @@ namespace com.torratia.emailprovider
                     return index;
                 }
             }
-            return -1;
+            throw MessageNotFound(messageID);
         }
 
         public override TorraTiaMailMessage GetEmailByMessage(string messageID, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            return Read(() =>
             {
-                EnsureConnected();
                 int index = FindMessage(messageID);
-                if (index < 0)
-                {
-                    errorMessage = "No message with ID " + messageID;
-                    return null;
-                }
                 return ToTorraTiaMailMessage(client.GetMessage(index, cancelSource.Token), index + 1, true);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-                return null;
-            }
+            }, out errorMessage);
         }
 
         /// <summary>
@@ -223,40 +149,22 @@ namespace com.torratia.emailprovider
         /// </summary>
         public override void DeleteEmail(string messageID, out string errorMessage)
         {
-            errorMessage = "";
-            try
+            Run(() =>
             {
-                EnsureConnected();
-                int index = FindMessage(messageID);
-                if (index < 0)
-                {
-                    errorMessage = "No message with ID " + messageID;
-                    return;
-                }
-                client.DeleteMessage(index, cancelSource.Token);
+                client.DeleteMessage(FindMessage(messageID), cancelSource.Token);
                 CloseCurrentConnection();
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
+            }, out errorMessage);
         }
 
         public override EmailStats GetStats(out string errorMessage)
         {
-            errorMessage = "";
             EmailStats stats = new EmailStats();
-            try
+            Run(() =>
             {
-                EnsureConnected();
                 stats.numberOfEmailsInMailBox = client.Count;
                 stats.mailBoxSize = client.GetMessageSizes(cancelSource.Token).Sum();
                 stats.StatsRead = true;
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
+            }, out errorMessage);
             return stats;
         }
 
