@@ -55,6 +55,12 @@ namespace EmailPrinterApp
         public static string ApplicationGUID = "CDB016B3-9A63-460b-BBBC-CD52CAC0FDB6";
 
         /// <summary>
+        /// What the licence check at start found: FullAccess with a valid licence, Evaluation
+        /// while the evaluation runs. The Monitor hands it to the listener for the plug-ins.
+        /// </summary>
+        internal static com.torratia.emaillistener.Licensing.LicenseStateEnum LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.NoAccess;
+
+        /// <summary>
         /// The installed licence's key for the About box; empty while the program runs as the
         /// evaluation.
         /// </summary>
@@ -105,6 +111,7 @@ namespace EmailPrinterApp
                         // the evaluation has expired.
                         TorraTia.Licensing.AuthenticatedLicenseProvider licensing = new TorraTia.Licensing.AuthenticatedLicenseProvider(LICENSE_PARAMETERS, _licenseFile);
                         _license = licensing.LoadLicenseFile(_licenseFile);
+                        LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess;
                         if (_license == null || licensing.AuthenticationStatus != TorraTia.Licensing.AuthenticationStatus.Authenticated)
                         {
                             TorraTia.Licensing.EvaluationDialog evaluation = new TorraTia.Licensing.EvaluationDialog(Application.ProductName, Application.ProductName);
@@ -123,6 +130,10 @@ namespace EmailPrinterApp
                             else if (choice != TorraTia.Licensing.EvaluationDialogResult.Continue)
                             {
                                 return;
+                            }
+                            else
+                            {
+                                LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.Evaluation;
                             }
                         }
 
@@ -225,6 +236,8 @@ namespace EmailPrinterApp
                         com.torratia.eftp.server.windows.Monitor monitor = new com.torratia.eftp.server.windows.Monitor();
                         monitor.StartPosition = FormStartPosition.CenterScreen;
                         Application.Run(monitor);
+                        // Ends the process whatever threads the listener left running.
+                        Environment.Exit(0);
                     }
                 }
             }

@@ -49,7 +49,7 @@ namespace com.torratia.eftp.server.controls {
             // ActionCounter
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.lblActionCounter);
             this.Controls.Add(this.lblAction);
             this.Name = "ActionCounter";

@@ -71,6 +71,10 @@ namespace com.torratia.eftp.server.windows
             // Only rules whose EmailAccountID equals the given ID are shown; the ID is joined into
             // the filter expression as a number.
             filtersBindingSource.Filter = "EmailAccountID=" + accountID.ToString();
+            // Mono's grid keeps the columns it bound to the designer's empty list; binding it
+            // again fills them from the data set.
+            filtersGrid.DataSource = null;
+            filtersGrid.DataSource = filtersBindingSource;
         }
         private void EmailAccountEdit(int emailAccountID)
         {

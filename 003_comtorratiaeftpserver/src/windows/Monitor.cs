@@ -544,7 +544,8 @@ namespace com.torratia.eftp.server.windows
 
                 if (args.MatchFound)
                 {
-                    IncrementFilterMatchCounter();
+                    // The listener reports each matched filter through FilterActionNotification
+                    // (FilterMatch), which counts it; counting here as well counted it twice.
                     if (Settings.Default.EnableFilterLogging)
                     {
                         LogFiltersFound(args);
@@ -874,10 +875,9 @@ namespace com.torratia.eftp.server.windows
                         exitSurvey.ApplicationName = Application.ProductName;
                         exitSurvey.ShowDialog(this);
                     }
-                    // This runs inside Application.Exit's loop over the open forms; exiting the
-                    // process from here waits on the finalizer, which waits on that loop (Mono),
-                    // so the exit runs on its own thread.
-                    new Thread(delegate() { Environment.Exit(0); }).Start();
+                    // The process is ended by Program.Main once Application.Run returns: exiting
+                    // here, inside Application.Exit's loop over the open forms, deadlocks Mono's
+                    // shutdown with the finalizer.
 
                 }
             }
@@ -1326,6 +1326,9 @@ namespace com.torratia.eftp.server.windows
                 processEmail.LicenseComponentInitiatedEvent += new LicenseComponentInitiatedEventHandler(processEmail_LicenseComponentInitiatedEvent);
 
                 processEmail.Initialize(Application.ProductName);
+                // The licence state found at start, for the plug-ins' licence column and the
+                // exit survey.
+                processEmail.LicenseComponentInitiated(this, new Licensing(Program.LicenseState) { ComponentID = "21147961-4E76-4769-A510-8CE93AB8D5E5" });
 
                 //Setup the extension properties menu
                 LoadExtensionMenuItems();
@@ -2654,7 +2657,9 @@ namespace com.torratia.eftp.server.windows
         {
             try
             {
-                Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\TorraTia.com");
+                // Path.Combine: the folder is handed to the desktop as it is, so a backslash would
+                // name another folder on Linux.
+                Process.Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com"));
             }
             catch { }
         }

@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using com.torratia.eftp.server.windows;
+using com.torratia.emaillibrary;
+using EmailPrinterApp;
+using Xunit;
+
+namespace com.torratia.tests.servermonitor
+{
+    /// <summary>
+    /// The Filters dialog (MainForm): the account's rules listed in their order, delete, and
+    /// Close handing OK back to the Monitor.
+    /// </summary>
+    public class FiltersDialogTests
+    {
+        private static int AddRule(int accountID, string name, int sortOrder)
+        {
+            Persist.FiltersRow filter = Program.EmailData.Filters.NewFiltersRow();
+            filter.FilterName = name;
+            filter.EmailAccountID = accountID;
+            filter.FilterMatchCondition = (int)FilterMatchConditionType.MatchAllMessages;
+            filter.Enabled = true;
+            filter.SortOrder = sortOrder;
+            Program.EmailData.Filters.Rows.Add(filter);
+            Persist.ActionMatchChoicesRow action = Program.EmailData.ActionMatchChoices.NewActionMatchChoicesRow();
+            action.FilterID = filter.ID;
+            action.FilterActionID = (int)ActionValues.ActionListEnum.Delete;
+            action.FilterActionTarget = "-1";
+            action.FilterActionValue = "";
+            Program.EmailData.ActionMatchChoices.Rows.Add(action);
+            return filter.ID;
+        }
+
+        [Fact]
+        public void ListsTheAccountsRulesDeletesTickedOnesAndClosesWithOK()
+        {
+            string folder = MonitorTestHelper.UseNewDataFolder();
+            Timer dismiss = MonitorTestHelper.DismissMessageBoxes();
+            try
+            {
+                int accountID = MonitorTestHelper.AddAccount("Monitor");
+                int otherID = MonitorTestHelper.AddAccount("Other");
+                AddRule(accountID, "Second", 1);
+                int firstID = AddRule(accountID, "First", 0);
+                AddRule(otherID, "Not listed", 0);
+
+                MainForm filters = new MainForm(null);
+                filters.EmailAccountID = accountID;
+                filters.Show();
+                MonitorTestHelper.Pump();
+
+                DataGridView grid = MonitorTestHelper.Get<DataGridView>(filters, "filtersGrid");
+                string[] names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["filterNameDataGridViewTextBoxColumn"].Value).ToArray();
+                Assert.Equal(new[] { "First", "Second" }, names);
+
+                // Tick "First" and delete it: its action goes with it.
+                DataGridViewCell tick = grid.Rows[0].Cells[0];
+                tick.Value = true;
+                ((IDataGridViewEditingCell)tick).EditingCellFormattedValue = true;
+                MonitorTestHelper.Call(filters, "cmdDeleteFilter_Click", filters, EventArgs.Empty);
+                Assert.Null(Program.EmailData.Filters.FindByID(firstID));
+                Assert.DoesNotContain(Program.EmailData.ActionMatchChoices.Cast<Persist.ActionMatchChoicesRow>(), a => a.RowState != System.Data.DataRowState.Deleted && a.FilterID == firstID);
+                Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+
+                MonitorTestHelper.Call(filters, "cmdClose_Click", filters, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, filters.DialogResult);
+                Assert.Equal(accountID, filters.EmailAccountID);
+            }
+            finally
+            {
+                dismiss.Dispose();
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+    }
+}
