@@ -201,7 +201,7 @@ namespace com.torratia.common.controls
             }
             // Saved even after partial failure so the settings no longer point at a folder that
             // was removed.
-            SaveSettings();
+            Settings.Default.Save();
             return true;
         }
 
@@ -332,19 +332,8 @@ namespace com.torratia.common.controls
                     }
                 }
             }
-            SaveSettings();
-            return result;
-        }
-
-        /// <summary>
-        /// The lists are changed in place, which Mono's settings don't see as a change: they are
-        /// assigned back so that Save writes them.
-        /// </summary>
-        private static void SaveSettings()
-        {
-            Settings.Default.ListOfPromoterEmailPlugins = Settings.Default.ListOfPromoterEmailPlugins;
-            Settings.Default.InstalledPlugInsByMicroTimeStamp = Settings.Default.InstalledPlugInsByMicroTimeStamp;
             Settings.Default.Save();
+            return result;
         }
 
         private const String INSTALLER_EXTENSION = ".installer.xml";

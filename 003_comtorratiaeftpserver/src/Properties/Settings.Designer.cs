@@ -10,6 +10,22 @@ namespace com.torratia.eftp.server.Properties
     {
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
 
+        /// <summary>
+        /// Mono writes a setting that was not assigned in this run, and a list changed in place,
+        /// as empty, which the next start then reads instead of its value: each is assigned back
+        /// before it is saved.
+        /// </summary>
+        public Settings()
+        {
+            this.SettingsSaving += delegate
+            {
+                foreach (global::System.Configuration.SettingsProperty property in this.Properties)
+                {
+                    this[property.Name] = this[property.Name];
+                }
+            };
+        }
+
         public static Settings Default
         {
             get
