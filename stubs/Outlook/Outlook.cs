@@ -197,12 +197,7 @@ namespace Microsoft.Office.Interop.Outlook
         /// <summary>Attaches a file (source is its path).</summary>
         public Attachment Add(object source)
         {
-            BodyBuilder builder = new BodyBuilder();
-            builder.TextBody = owner.Message.TextBody;
-            builder.HtmlBody = owner.Message.HtmlBody;
-            foreach (MimeEntity existing in owner.Message.Attachments) builder.Attachments.Add(existing);
-            builder.Attachments.Add(source.ToString());
-            owner.Message.Body = builder.ToMessageBody();
+            owner.SetBody(owner.Message.TextBody, owner.Message.HtmlBody, source.ToString());
             return new Attachment();
         }
     }
@@ -244,21 +239,23 @@ namespace Microsoft.Office.Interop.Outlook
         public string Body
         {
             get { return Message.TextBody ?? ""; }
-            set { SetBody(value, Message.HtmlBody); }
+            set { SetBody(value, Message.HtmlBody, null); }
         }
 
         public string HTMLBody
         {
             get { return Message.HtmlBody ?? ""; }
-            set { SetBody(Message.TextBody, value); }
+            set { SetBody(Message.TextBody, value, null); }
         }
 
-        private void SetBody(string text, string html)
+        /// <summary>Rebuilds the body, keeping the attachments and adding the file newAttachment (when given).</summary>
+        internal void SetBody(string text, string html, string newAttachment)
         {
             BodyBuilder builder = new BodyBuilder();
             builder.TextBody = text;
             builder.HtmlBody = html;
             foreach (MimeEntity existing in Message.Attachments) builder.Attachments.Add(existing);
+            if (newAttachment != null) builder.Attachments.Add(newAttachment);
             Message.Body = builder.ToMessageBody();
         }
 
@@ -305,16 +302,6 @@ namespace Microsoft.Office.Interop.Outlook
         public void SaveAs(string path, object type = null)
         {
             Message.WriteTo(path);
-        }
-
-        /// <summary>Stores the item in the Outbox (or in its own folder when it is already stored).</summary>
-        public void Save()
-        {
-            if (filePath == null)
-            {
-                filePath = Path.Combine(session.GetDefaultFolder(OlDefaultFolders.olFolderOutbox).FolderPath, Guid.NewGuid().ToString("N") + ".eml");
-            }
-            Message.WriteTo(filePath);
         }
 
         /// <summary>Sends the item: it is dated and filed in Sent Items.</summary>

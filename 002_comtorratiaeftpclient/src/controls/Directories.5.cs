@@ -53,8 +53,8 @@ namespace com.torratia.eftp.client.controls
                             // load the node type into the tag
                             SetNodeFileDirectoryType(ref objNode, FileDirectoryType.File);
                             objNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
-                            // v is raised so received attachment data can be written out. When v
-                            // is null, no file is saved for a single-file get.
+                            // AttachmentReceiving is raised so received attachment data can be written
+                            // out. With no handler attached, no file is saved for a single-file get.
                             if (AttachmentReceiving != null)
                             {
                                 var attachment = new com.torratia.emaillistener.AttachmentEventArgs(com.torratia.emaillistener.AttachmentEventArgs.AttachmentAction.Decrypt);
@@ -167,8 +167,8 @@ namespace com.torratia.eftp.client.controls
                                             }
                                             else
                                             {
-                                                // Declining to overwrite is not a failure: the node
-                                                // is cleared and the queue item gets a Warning.
+                                                // Declining to overwrite leaves the node cleared
+                                                // (not Failed); the queue item says the file was not written.
                                                 SetTreeViewNodeProperties(treeFolder, nodes[0], workerRequest.Destination, new NodeProperty(NodeStatusType.Clear));
 
                                                 _parentWindow.UpdateQueueItem(workerRequest.ID, ResultType.Failed, "Unable to write file to disk", com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess);
@@ -205,7 +205,7 @@ namespace com.torratia.eftp.client.controls
                             List<com.torratia.filetransfer.FileDirectoryInfo> directories = new List<com.torratia.filetransfer.FileDirectoryInfo>();
                             List<com.torratia.filetransfer.FileDirectoryInfo> files = new List<com.torratia.filetransfer.FileDirectoryInfo>();
                             // Splits the XML description into directory and file entries. Only
-                            // directory names are remapped here; file paths are remapped at 213.
+                            // directory names are remapped here; file paths are remapped below (newlocalName).
                             XMLHelper.ExtractDirectoryFilesfromXML(workerRequest.DirectoryStructure, ref directories, ref files);
                             for (int idx = 0; idx < directories.Count; idx++)
                                 directories[idx].Name = directories[idx].Name.Replace(workerRequest.SourcePath, workerRequest.Destination);
@@ -241,7 +241,7 @@ namespace com.torratia.eftp.client.controls
                                 workerRequest.AttachmentFilePathList.Clear();
 
                                 // When SourcePath ends in a backslash, Destination gets one too,
-                                // so the replace at 213 keeps a separator between the folder and
+                                // so the newlocalName replace keeps a separator between the folder and
                                 // the rest of the name.
                                 if (workerRequest.SourcePath.EndsWith("\\"))
                                     workerRequest.Destination += "\\";
@@ -297,7 +297,7 @@ namespace com.torratia.eftp.client.controls
                                 bool filesInside = true;
                                 // The same containment rule is applied to the rebuilt file names
                                 // of a directory transfer. This check runs whether or not the
-                                // handler v exists, so names mapped at 213 are checked too.
+                                // AttachmentReceiving handler exists, so the remapped names are checked too.
                                 foreach (AttachmentFilePathObject att in workerRequest.AttachmentFilePathList)
                                 {
                                     if (!IsWithinFolder(workerRequest.Destination, att.FileName))
@@ -324,7 +324,7 @@ namespace com.torratia.eftp.client.controls
                                     string[] failedWrite = null;
                                     // The first save passes an empty destination because the names
                                     // are already full local paths after the remapping. The
-                                    // overwrite retry at 287 passes Destination instead.
+                                    // overwrite retry below passes Destination instead.
                                     if (!SystemIOHelper.SaveAttachments(workerRequest.AttachmentFilePathList, "", Settings.Default.AllowFileOverwriting, out failedWrite))
                                     {
                                         string wildFileNameCharacter = "";

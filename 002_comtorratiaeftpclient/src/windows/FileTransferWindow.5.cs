@@ -699,9 +699,7 @@ namespace com.torratia.eftp.client.windows
         {
             DriveRequest request = new DriveRequest(processID);
             request.ID = processID;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddDriveRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.DriveRequest, DirectoryControlType.Remote, "Drive list"), null);
+            SendRequest(builder => builder.AddDriveRequest(request), processID, RequestObjectTypeEnum.DriveRequest, DirectoryControlType.Remote, "Drive list");
         }
 
         public void SendDirectoryRequest(string path, string processID, bool includeSize, bool includeChildDirectories)
@@ -710,9 +708,7 @@ namespace com.torratia.eftp.client.windows
             request.Name = path;
             request.IncludeSize = includeSize;
             request.IncludeChildDirectories = includeChildDirectories;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddDirectoryRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.DirectoryRequest, DirectoryControlType.Remote, "List directory " + path), null);
+            SendRequest(builder => builder.AddDirectoryRequest(request), processID, RequestObjectTypeEnum.DirectoryRequest, DirectoryControlType.Remote, "List directory " + path);
         }
 
         public void SendDeleteRequest(string path, string processID)
@@ -720,9 +716,7 @@ namespace com.torratia.eftp.client.windows
             FileDeleteRequest request = new FileDeleteRequest(path);
             request.Name = path;
             request.ID = processID;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddDeleteRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileDeleteRequest, DirectoryControlType.Remote, "Delete file " + path), null);
+            SendRequest(builder => builder.AddDeleteRequest(request), processID, RequestObjectTypeEnum.FileDeleteRequest, DirectoryControlType.Remote, "Delete file " + path);
         }
 
         public void SendRemoveDirectoryRequest(string path, string processID)
@@ -730,9 +724,7 @@ namespace com.torratia.eftp.client.windows
             RemoveDirectoryRequest request = new RemoveDirectoryRequest(path);
             request.Name = path;
             request.ID = processID;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddRemoveDirectoryRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.RemoveDirectoryRequest, DirectoryControlType.Remote, "Remove directory " + path), null);
+            SendRequest(builder => builder.AddRemoveDirectoryRequest(request), processID, RequestObjectTypeEnum.RemoveDirectoryRequest, DirectoryControlType.Remote, "Remove directory " + path);
         }
 
         public void SendMakeDirectoryRequest(string rootPath, string newDirectoryPath, string parentPath, string processID)
@@ -742,9 +734,7 @@ namespace com.torratia.eftp.client.windows
             request.ID = processID;
             request.CurrentDirectory = rootPath;
             request.SelectedDirectory = parentPath;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddMakeDirectoryRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.MakeDirectoryRequest, DirectoryControlType.Remote, "Make directory " + newDirectoryPath), null);
+            SendRequest(builder => builder.AddMakeDirectoryRequest(request), processID, RequestObjectTypeEnum.MakeDirectoryRequest, DirectoryControlType.Remote, "Make directory " + newDirectoryPath);
         }
 
         public void SendFileRenameRequest(string oldName, string newName, string processID)
@@ -762,9 +752,7 @@ namespace com.torratia.eftp.client.windows
             RenameRequest request = new RenameRequest(type, oldName, newName);
             request.Name = oldName;
             request.ID = processID;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddRenameRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.RenameRequest, DirectoryControlType.Remote, String.Format("Rename {0} to {1}", oldName, newName)), null);
+            SendRequest(builder => builder.AddRenameRequest(request), processID, RequestObjectTypeEnum.RenameRequest, DirectoryControlType.Remote, String.Format("Rename {0} to {1}", oldName, newName));
         }
 
         /// <summary>
@@ -781,9 +769,7 @@ namespace com.torratia.eftp.client.windows
             request.TransferType = type;
             request.IncludeSize = includeSize;
             request.EmailAttachmentSizeInBytes = maxAttachmentSize;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddFileGetRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileRequest, DirectoryControlType.Local, String.Format("Download {0} to {1}", source, destination)), null);
+            SendRequest(builder => builder.AddFileGetRequest(request), processID, RequestObjectTypeEnum.FileRequest, DirectoryControlType.Local, String.Format("Download {0} to {1}", source, destination));
         }
 
         /// <summary>
@@ -810,9 +796,7 @@ namespace com.torratia.eftp.client.windows
             foreach (string file in files)
                 request.AttachmentFilePathList.Add(new AttachmentFilePathObject(file, type == FileDirectoryType.File ? Path.GetFileName(file) : file));
 
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddFilePutRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FilePutRequest, DirectoryControlType.Remote, String.Format("Upload {0} to {1}", source, destination)), request.AttachmentFilePathList);
+            SendRequest(builder => builder.AddFilePutRequest(request), processID, RequestObjectTypeEnum.FilePutRequest, DirectoryControlType.Remote, String.Format("Upload {0} to {1}", source, destination), request.AttachmentFilePathList);
         }
 
         public void SendFileCopyRequest(string source, string destinationFullPath, FileDirectoryType type, string processID)
@@ -822,9 +806,7 @@ namespace com.torratia.eftp.client.windows
             request.ID = processID;
             request.Destination = destinationFullPath;
             request.CopyType = type;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddFileCopyRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileCopyRequest, DirectoryControlType.Remote, String.Format("Copy {0} to {1}", source, destinationFullPath)), null);
+            SendRequest(builder => builder.AddFileCopyRequest(request), processID, RequestObjectTypeEnum.FileCopyRequest, DirectoryControlType.Remote, String.Format("Copy {0} to {1}", source, destinationFullPath));
         }
 
         public void SendFileMoveRequest(string source, string destinationFolder, FileDirectoryType type, string processID)
@@ -834,9 +816,7 @@ namespace com.torratia.eftp.client.windows
             request.ID = processID;
             request.Destination = destinationFolder;
             request.MoveType = type;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddFileMoveRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileMoveRequest, DirectoryControlType.Remote, String.Format("Move {0} to {1}", source, destinationFolder)), null);
+            SendRequest(builder => builder.AddFileMoveRequest(request), processID, RequestObjectTypeEnum.FileMoveRequest, DirectoryControlType.Remote, String.Format("Move {0} to {1}", source, destinationFolder));
         }
 
         public void SendFileFindRequest(string pattern, string startingDirectory, string processID)
@@ -844,9 +824,7 @@ namespace com.torratia.eftp.client.windows
             FileFindRequest request = new FileFindRequest(pattern);
             request.ID = processID;
             request.StartingDirectory = startingDirectory;
-            RequestBuilder builder = new RequestBuilder();
-            builder.AddFileFindRequest(request);
-            SendRequest(builder, NewQueueItem(processID, RequestObjectTypeEnum.FileFindRequest, DirectoryControlType.Remote, String.Format("Search {0} for {1}", startingDirectory, pattern)), null);
+            SendRequest(builder => builder.AddFileFindRequest(request), processID, RequestObjectTypeEnum.FileFindRequest, DirectoryControlType.Remote, String.Format("Search {0} for {1}", startingDirectory, pattern));
         }
 
         /// <summary>
@@ -860,24 +838,22 @@ namespace com.torratia.eftp.client.windows
             return index < 0 ? trimmed : trimmed.Substring(index + 1);
         }
 
-        private QueueListItem NewQueueItem(string processID, RequestObjectTypeEnum requestObjectType, DirectoryControlType actionTarget, string description)
+        /// <summary>
+        /// Queues the request as Pending and emails it (addRequest puts it into the request
+        /// document) from the chosen account to the chosen target; a request that can't be sent
+        /// ends Failed with the reason.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SendRequest(Action<RequestBuilder> addRequest, string processID, RequestObjectTypeEnum requestObjectType, DirectoryControlType actionTarget, string description, List<AttachmentFilePathObject> attachments = null)
         {
+            RequestBuilder builder = new RequestBuilder();
+            addRequest(builder);
             QueueListItem item = new QueueListItem();
             item.ProcessID = processID;
             item.RequestObjectType = requestObjectType;
             item.ActionTarget = actionTarget;
             item.QueueItemDescription = description;
             item.QueueItemStatus = NodeStatusType.Pending;
-            return item;
-        }
-
-        /// <summary>
-        /// Queues the item as Pending and emails the request from the chosen account to the chosen
-        /// target; a request that can't be sent ends Failed with the reason.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SendRequest(RequestBuilder builder, QueueListItem item, List<AttachmentFilePathObject> attachments)
-        {
             AddQueueItem(item);
             try
             {
@@ -1057,17 +1033,17 @@ namespace com.torratia.eftp.client.windows
             if (response.RenameRequests.Count > 0 && RenameRequestResponse != null) RenameRequestResponse(this, response.RenameRequests);
             if (response.EncryptionKeyRequests.Count > 0 && EncryptionKeyRequestResponse != null) EncryptionKeyRequestResponse(this, response.EncryptionKeyRequests);
 
-            all.AddRange(response.DriveRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.DirectoryRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FileRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FilePutRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FileMoveRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FileCopyRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FileDeleteRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.FileFindRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.MakeDirectoryRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.RemoveDirectoryRequests.ConvertAll(r => (RequestBase)r));
-            all.AddRange(response.RenameRequests.ConvertAll(r => (RequestBase)r));
+            all.AddRange(response.DriveRequests);
+            all.AddRange(response.DirectoryRequests);
+            all.AddRange(response.FileRequests);
+            all.AddRange(response.FilePutRequests);
+            all.AddRange(response.FileMoveRequests);
+            all.AddRange(response.FileCopyRequests);
+            all.AddRange(response.FileDeleteRequests);
+            all.AddRange(response.FileFindRequests);
+            all.AddRange(response.MakeDirectoryRequests);
+            all.AddRange(response.RemoveDirectoryRequests);
+            all.AddRange(response.RenameRequests);
 
             foreach (RequestBase request in all)
             {

@@ -51,32 +51,10 @@ namespace com.torratia.eftp.client.windows
             this.txtInput.Name = "txtInput";
             this.txtInput.TabIndex = 0;
 
-            this.cmdOK.Location = new Point(159, 66);
-            this.cmdOK.Size = new Size(75, 23);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.TabIndex = 1;
+            DialogLayout.OkCancel(this, this.cmdOK, "OK", this.cmdCancel, 159, 66, 1);
             this.cmdOK.Click += new EventHandler(this.cmdOK_Click);
-
-            this.cmdCancel.DialogResult = DialogResult.Cancel;
-            this.cmdCancel.Location = new Point(240, 66);
-            this.cmdCancel.Size = new Size(75, 23);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Cancel";
-            this.cmdCancel.TabIndex = 2;
-
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new Size(340, 100);
-            this.Controls.AddRange(new Control[] { this.lblMessage, this.txtInput, this.cmdOK, this.cmdCancel });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Name = "PromptUserText";
-            this.Text = "Enter Name";
+            DialogLayout.FixedDialog(this, new Size(340, 100), "PromptUserText", "Enter Name",
+                this.lblMessage, this.txtInput, this.cmdOK, this.cmdCancel);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -12,7 +12,6 @@ namespace com.torratia.eftp.client.windows
     /// </summary>
     public class TargetSettingsWindow : Form
     {
-        private FileTransferWindow _fileTransferWindow;
         private string _selectedTargetAccount = "";
 
         private Label lblAddress;
@@ -28,7 +27,6 @@ namespace com.torratia.eftp.client.windows
         public TargetSettingsWindow(FileTransferWindow fileTransferWindow)
         {
             InitializeComponent();
-            _fileTransferWindow = fileTransferWindow;
         }
 
         /// <summary>
@@ -71,57 +69,15 @@ namespace com.torratia.eftp.client.windows
             this.errorProvider1 = new ErrorProvider();
             this.SuspendLayout();
 
-            this.lblAddress.AutoSize = true;
-            this.lblAddress.Location = new Point(12, 15);
-            this.lblAddress.Text = "Target email address";
-            this.txtAddress.Location = new Point(145, 12);
-            this.txtAddress.Size = new Size(215, 20);
-            this.txtAddress.Name = "txtAddress";
-            this.txtAddress.TabIndex = 0;
-
-            this.lblEncryptionKey.AutoSize = true;
-            this.lblEncryptionKey.Location = new Point(12, 44);
-            this.lblEncryptionKey.Text = "Encryption key";
-            this.txtEncryptionKey.Location = new Point(145, 41);
-            this.txtEncryptionKey.Size = new Size(215, 20);
-            this.txtEncryptionKey.Name = "txtEncryptionKey";
-            this.txtEncryptionKey.TabIndex = 1;
-
-            this.lblNotes.AutoSize = true;
-            this.lblNotes.Location = new Point(12, 73);
-            this.lblNotes.Text = "Notes";
-            this.txtNotes.Location = new Point(145, 70);
-            this.txtNotes.Size = new Size(215, 50);
+            DialogLayout.LabelledTextBox(this.lblAddress, "Target email address", this.txtAddress, "txtAddress", 145, 12, 215, 0);
+            DialogLayout.LabelledTextBox(this.lblEncryptionKey, "Encryption key", this.txtEncryptionKey, "txtEncryptionKey", 145, 41, 215, 1);
+            DialogLayout.LabelledTextBox(this.lblNotes, "Notes", this.txtNotes, "txtNotes", 145, 70, 215, 2);
             this.txtNotes.Multiline = true;
-            this.txtNotes.Name = "txtNotes";
-            this.txtNotes.TabIndex = 2;
-
-            this.cmdOK.Location = new Point(204, 132);
-            this.cmdOK.Size = new Size(75, 23);
-            this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Text = "OK";
-            this.cmdOK.TabIndex = 3;
+            this.txtNotes.Size = new Size(215, 50);
+            DialogLayout.OkCancel(this, this.cmdOK, "OK", this.cmdCancel, 204, 132, 3);
             this.cmdOK.Click += new EventHandler(this.cmdOK_Click);
-
-            this.cmdCancel.DialogResult = DialogResult.Cancel;
-            this.cmdCancel.Location = new Point(285, 132);
-            this.cmdCancel.Size = new Size(75, 23);
-            this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Text = "Cancel";
-            this.cmdCancel.TabIndex = 4;
-
-            this.AcceptButton = this.cmdOK;
-            this.CancelButton = this.cmdCancel;
-            this.ClientSize = new Size(374, 167);
-            this.Controls.AddRange(new Control[] { this.lblAddress, this.txtAddress, this.lblEncryptionKey, this.txtEncryptionKey, this.lblNotes, this.txtNotes, this.cmdOK, this.cmdCancel });
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Name = "TargetSettingsWindow";
-            this.Text = "Target Settings";
+            DialogLayout.FixedDialog(this, new Size(374, 167), "TargetSettingsWindow", "Target Settings",
+                this.lblAddress, this.txtAddress, this.lblEncryptionKey, this.txtEncryptionKey, this.lblNotes, this.txtNotes, this.cmdOK, this.cmdCancel);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

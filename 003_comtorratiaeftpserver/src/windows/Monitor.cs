@@ -58,6 +58,10 @@ namespace com.torratia.eftp.server.windows
         private BackgroundWorker backgroundEmailWorker = null;
         private Licensing licensing = null;
         private bool _sendingExceptionEmail = false;
+        /// <summary>
+        /// The File Transfer plug-in's ID, under which its licence is kept.
+        /// </summary>
+        private const string FileTransferComponentID = "21147961-4E76-4769-A510-8CE93AB8D5E5";
         #endregion
 
         #region Constructor
@@ -544,8 +548,8 @@ namespace com.torratia.eftp.server.windows
 
                 if (args.MatchFound)
                 {
-                    // The listener reports each matched filter through FilterActionNotification
-                    // (FilterMatch), which counts it; counting here as well counted it twice.
+                    // The match is counted where the listener reports each matched filter:
+                    // FilterActionNotification (FilterMatch).
                     if (Settings.Default.EnableFilterLogging)
                     {
                         LogFiltersFound(args);
@@ -869,7 +873,7 @@ namespace com.torratia.eftp.server.windows
                     SetupServiceControlButtons(ServiceCommandType.Stop);
                     TraceWindowObject.Hide();
                     //Add survey if trial version
-                    if (processEmail.FileTransferHandlerExist && !processEmail.HasValidLicense("21147961-4E76-4769-A510-8CE93AB8D5E5"))
+                    if (processEmail.FileTransferHandlerExist && !processEmail.HasValidLicense(FileTransferComponentID))
                     {
                         ExitSurvey exitSurvey = new ExitSurvey();
                         exitSurvey.ApplicationName = Application.ProductName;
@@ -1328,7 +1332,7 @@ namespace com.torratia.eftp.server.windows
                 processEmail.Initialize(Application.ProductName);
                 // The licence state found at start, for the plug-ins' licence column and the
                 // exit survey.
-                processEmail.LicenseComponentInitiated(this, new Licensing(Program.LicenseState) { ComponentID = "21147961-4E76-4769-A510-8CE93AB8D5E5" });
+                processEmail.LicenseComponentInitiated(this, new Licensing(Program.LicenseState) { ComponentID = FileTransferComponentID });
 
                 //Setup the extension properties menu
                 LoadExtensionMenuItems();

@@ -44,7 +44,7 @@ namespace com.torratia.eftp.server.windows
         public bool EnableFilterLogging
         {
             get { return cbEnableFilterLogging.Checked; }
-            set { cbEnableFilterLogging.Checked = value; SetupControls(); }
+            set { cbEnableFilterLogging.Checked = value; }
         }
 
         public int FilterLogRetentionDays
@@ -56,7 +56,7 @@ namespace com.torratia.eftp.server.windows
         public bool EnableExceptionEmails
         {
             get { return cbEnableExceptionEmails.Checked; }
-            set { cbEnableExceptionEmails.Checked = value; SetupControls(); }
+            set { cbEnableExceptionEmails.Checked = value; }
         }
 
         public string ExceptionEmailAddress

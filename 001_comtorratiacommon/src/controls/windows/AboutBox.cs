@@ -22,12 +22,15 @@ namespace com.torratia.common.controls.windows
         public AboutBox(Assembly assembly)
         {
             InitializeComponent();
-            string product = GetAttribute<AssemblyProductAttribute>(assembly) == null ? assembly.GetName().Name : GetAttribute<AssemblyProductAttribute>(assembly).Product;
+            AssemblyProductAttribute productAttribute = GetAttribute<AssemblyProductAttribute>(assembly);
+            AssemblyCopyrightAttribute copyrightAttribute = GetAttribute<AssemblyCopyrightAttribute>(assembly);
+            AssemblyCompanyAttribute companyAttribute = GetAttribute<AssemblyCompanyAttribute>(assembly);
+            string product = productAttribute == null ? assembly.GetName().Name : productAttribute.Product;
             this.Text = "About " + product;
             this.lblProduct.Text = product;
             this.lblVersion.Text = "Version " + assembly.GetName().Version.ToString();
-            this.lblCopyright.Text = GetAttribute<AssemblyCopyrightAttribute>(assembly) == null ? "" : GetAttribute<AssemblyCopyrightAttribute>(assembly).Copyright;
-            this.lblCompany.Text = GetAttribute<AssemblyCompanyAttribute>(assembly) == null ? "" : GetAttribute<AssemblyCompanyAttribute>(assembly).Company;
+            this.lblCopyright.Text = copyrightAttribute == null ? "" : copyrightAttribute.Copyright;
+            this.lblCompany.Text = companyAttribute == null ? "" : companyAttribute.Company;
         }
 
         /// <summary>
