@@ -348,9 +348,8 @@ namespace com.torratia.emaillibrary
                         if (Directory.Exists(attachmentDirectory))
                         {
                             string path = attachmentDirectory + "/" + attachmentFileName;
-                            // Replace acts on every occurrence of the extension text, not only at
-                            // the end of the name.
-                            path = (File.Exists(path) ? ToFileNameSegment(attachmentFileName.Replace(part.AttachmentExtension, "_" + Guid.NewGuid().ToString() + part.AttachmentExtension)) : attachmentFileName);
+                            // A name without an extension (a part of a file sent in parts) gets the GUID at its end.
+                            path = (File.Exists(path) ? ToFileNameSegment(Path.GetFileNameWithoutExtension(attachmentFileName) + "_" + Guid.NewGuid().ToString() + part.AttachmentExtension) : attachmentFileName);
                             Directory.CreateDirectory(attachmentDirectory);
                             part.SaveAttachedFile(attachmentDirectory + "/" + path);
                             savedFileName = path;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using com.torratia.emaillibrary;
@@ -96,9 +97,16 @@ namespace com.torratia.filetransfer
                 Run(requests.FileCopyRequests, request => new FileCopy().Process(request, from, licenseState), reply.AddFileCopyRequest);
                 Run(requests.FileMoveRequests, request => new FileMove().Process(request, from, licenseState), reply.AddFileMoveRequest);
                 Run(requests.RenameRequests, request => new RenameFile().Process(request, from, licenseState), reply.AddRenameRequest);
+                // a file sent in parts: part 1 goes with this reply, the others each in a reply of their own
+                Dictionary<FileRequest, List<AttachmentFilePathObject>> multipart = new Dictionary<FileRequest, List<AttachmentFilePathObject>>();
                 Run(requests.FileRequests, request =>
                 {
                     new FileList().Process(request, from, licenseState, args.MaximumAttachmentSize);
+                    if (request.NumberOfParts > 0)
+                    {
+                        multipart.Add(request, request.AttachmentFilePathList);
+                        request.AttachmentFilePathList = request.AttachmentFilePathList.Take(1).ToList();
+                    }
                     files.AddRange(request.AttachmentFilePathList);
                 }, reply.AddFileGetRequest);
                 Run(requests.FileFindRequests, request => new FindFileName().Process(request, from, licenseState), reply.AddFileFindRequest);
@@ -138,6 +146,19 @@ namespace com.torratia.filetransfer
                 string errorMessage = "";
                 if (!returnArgs.CancelReplyEmail)
                     FileTransferReply.SendReply(processEmail, args, returnArgs, AllRequests(requests), metaData, files, replyTo, out errorMessage);
+                foreach (KeyValuePair<FileRequest, List<AttachmentFilePathObject>> parts in multipart)
+                {
+                    for (int part = 2; part <= parts.Value.Count && !returnArgs.CancelReplyEmail && string.IsNullOrEmpty(errorMessage); part++)
+                    {
+                        parts.Key.PartNumber = part;
+                        parts.Key.AttachmentFilePathList = new List<AttachmentFilePathObject> { parts.Value[part - 1] };
+                        RequestBuilder partReply = new RequestBuilder();
+                        partReply.AddFileGetRequest(parts.Key);
+                        returnArgs.ReturnData = partReply.ToXML(false);
+                        FileTransferReply.SendReply(processEmail, args, returnArgs, new RequestBase[] { parts.Key }, metaData, parts.Key.AttachmentFilePathList, replyTo, out errorMessage);
+                    }
+                    Directory.Delete(Path.GetDirectoryName(parts.Value[0].FilePath), true);
+                }
                 replyArgs.Success = string.IsNullOrEmpty(errorMessage);
                 if (!replyArgs.Success)
                     replyArgs.ExtensionException = new Exception(errorMessage);

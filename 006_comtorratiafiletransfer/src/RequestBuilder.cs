@@ -877,6 +877,14 @@ namespace com.torratia.filetransfer
                             request_element.AppendChild(destination_element);
                         }
                         this.AppendTransferFields(output, request_element, file_get_request.SourcePath, false, file_get_request.IncludeSize, file_get_request.Size, file_get_request.LastModifiedDate, file_get_request.DirectoryStructure, file_get_request.AttachmentFilePathList);
+                        if (file_get_request.NumberOfParts > 0)
+                        {
+                            XmlElement multipart_element = output.CreateElement("MultiPart");
+                            multipart_element.SetAttribute("ID", file_get_request.MultiPartID);
+                            multipart_element.SetAttribute("PartNumber", file_get_request.PartNumber.ToString());
+                            multipart_element.SetAttribute("NumberOfParts", file_get_request.NumberOfParts.ToString());
+                            request_element.AppendChild(multipart_element);
+                        }
                     }
                     LogHandler.Log("CustomCode", "Verbose", "File get request build generated.");
                 }

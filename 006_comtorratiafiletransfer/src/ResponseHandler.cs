@@ -262,6 +262,12 @@ namespace com.torratia.filetransfer
                                 fileRequest.LastModifiedDate = Date(node, "LastModifiedDate", fileRequest.LastModifiedDate);
                                 fileRequest.DirectoryStructure = node["DirectoryStructure"];
                                 fileRequest.AttachmentFilePathList = Attachments(node, message);
+                                if (node["MultiPart"] != null)
+                                {
+                                    fileRequest.MultiPartID = node["MultiPart"].GetAttribute("ID");
+                                    fileRequest.PartNumber = (int)NumberAttribute(node["MultiPart"], "PartNumber");
+                                    fileRequest.NumberOfParts = (int)NumberAttribute(node["MultiPart"], "NumberOfParts");
+                                }
                                 _FileRequests.Add(fileRequest);
                                 break;
                             #endregion

@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using com.torratia.common.controls;
+using com.torratia.eftp.client.controls;
+using com.torratia.eftp.client.windows;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
 using com.torratia.filetransfer;
@@ -174,6 +177,100 @@ namespace com.torratia.tests.filetransfer
             finally
             {
                 // the install folders this test added go again
+                foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
+                {
+                    bool restart;
+                    string error;
+                    PlugInHelper.UnInstallPlugin(folder, PRODUCT, out restart, out error);
+                }
+                if (savedSettings != null)
+                    File.WriteAllText(Permissions.FileTransferSettings, savedSettings);
+                else
+                    File.Delete(Permissions.FileTransferSettings);
+                Permissions.LoadData();
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void AFileLargerThanTheAttachmentSizeComesInPartsAndIsPutTogether()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "h016parts_" + Guid.NewGuid().ToString("N"));
+            string home = Path.Combine(root, "home");
+            string local = Path.Combine(root, "local");
+            Directory.CreateDirectory(home);
+            Directory.CreateDirectory(local);
+            byte[] bytes = new byte[2500];
+            new Random(16).NextBytes(bytes);
+            File.WriteAllBytes(Path.Combine(home, "big"), bytes);
+            string savedSettings = File.Exists(Permissions.FileTransferSettings) ? File.ReadAllText(Permissions.FileTransferSettings) : null;
+            string installRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), PRODUCT);
+            List<string> foldersBefore = Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot).ToList() : new List<string>();
+            try
+            {
+                EmptyMailbox(SERVER);
+                foreach (string package in new[] { "EFTP_Server_CoreExtensions.eftp", "EFTP_Server_FileTransferExtensions.eftp" })
+                {
+                    bool restart;
+                    string error;
+                    Assert.True(PlugInHelper.InstallPlugin(Path.Combine(ExtensionHandlerBase.PlugInFolderPath, package), PRODUCT, out restart, out error), error);
+                }
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+                processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
+                WritePermissions(home, root);
+                Persist data = new Persist();
+                Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
+                    SERVER + "@localhost", "127.0.0.1", 25, 0, false, SERVER, SERVER + "1", "New", null, null);
+                Persist.FiltersRow filter = data.Filters.AddFiltersRow("File Transfer", account, true, (int)FilterMatchConditionType.MatchAll, 0);
+                data.FilterMatchChoices.AddFilterMatchChoicesRow(filter, (int)FilterListEnum.Subject, (int)ComparisonEnum.Equals, Constants.FileTransferSubject);
+                data.ActionMatchChoices.AddActionMatchChoicesRow(filter, (int)ActionValues.ActionListEnum.FileTransfer, "", "", 0);
+
+                // a 2500-byte file asked for with at most 1000 bytes an email: three replies of one part each
+                string id = Guid.NewGuid().ToString("N");
+                RequestBuilder requests = new RequestBuilder();
+                requests.AddFileGetRequest(new FileRequest("big") { ID = id, SourcePath = Path.Combine(home, "big"), Destination = local, EmailAttachmentSizeInBytes = 1000 });
+                SendRequest(CLIENT, requests, null);
+                WaitForMessages(SERVER, 1);
+                string checkError;
+                processEmail.CheckEmail(ref data, account.ID, true, true, out checkError);
+                Assert.True(string.IsNullOrEmpty(checkError), checkError);
+                processEmail.SendSavedMessagesAsync(processEmail.LoadEmailsFromDisk());
+                ResponseHandler[] replies = ReadReplies(id, 3).OrderByDescending(r => r.FileRequests.Single().PartNumber).ToArray();
+                Assert.Equal(new[] { 3, 2, 1 }, replies.Select(r => r.FileRequests[0].PartNumber).ToArray());
+                Assert.All(replies, r => Assert.Equal(3, r.FileRequests[0].NumberOfParts));
+                Assert.All(replies, r => Assert.InRange(new FileInfo(r.FileRequests[0].AttachmentFilePathList.Single().FilePath).Length, 1, 1000));
+
+                // the client, parts in reverse order: progress per part, then the file at the destination
+                using (FileTransferWindow window = new FileTransferWindow())
+                {
+                    IntPtr handle = window.Handle;
+                    BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                    Directories localTree = (Directories)typeof(FileTransferWindow).GetField("directoriesLocal", flags).GetValue(window);
+                    QueueList queue = (QueueList)typeof(FileTransferWindow).GetField("queueList1", flags).GetValue(window);
+                    MethodInfo raise = typeof(FileTransferWindow).GetMethod("RaiseResponseEvents", flags);
+                    typeof(FileTransferWindow).GetField("processEmail", flags).SetValue(window, new ProcessEmail());
+                    localTree.AttachmentReceiving += (AttachmentHandlingEvent)Delegate.CreateDelegate(typeof(AttachmentHandlingEvent), window, "directories_AttachmentReceiving");
+                    localTree.ProcessIDs.Add(id);
+                    queue.AddItem(new QueueListItem { ProcessID = id, QueueItemStatus = com.torratia.eftp.client.NodeStatusType.Pending });
+
+                    raise.Invoke(window, new object[] { replies[0] });
+                    Assert.Equal("1 of 3 parts received [#1,2 Missing]", queue.FindItem(id).SubItems[5].Text);
+                    raise.Invoke(window, new object[] { replies[1] });
+                    Assert.Equal("2 of 3 parts received [#1 Missing]", queue.FindItem(id).SubItems[5].Text);
+                    Assert.False(File.Exists(Path.Combine(local, "big")));
+                    raise.Invoke(window, new object[] { replies[2] });
+                    Assert.Equal(com.torratia.eftp.client.NodeStatusType.Success, queue.FindItem(id).QueueItemStatus);
+                    Assert.Equal("Sent in 3 parts", queue.FindItem(id).SubItems[5].Text);
+                    Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(local, "big")));
+
+                    // a reply of the transfer already put together is not applied again
+                    raise.Invoke(window, new object[] { replies[2] });
+                    Assert.Equal("Sent in 3 parts", queue.FindItem(id).SubItems[5].Text);
+                }
+            }
+            finally
+            {
                 foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
                 {
                     bool restart;

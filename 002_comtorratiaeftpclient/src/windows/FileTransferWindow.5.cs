@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -50,6 +51,13 @@ namespace com.torratia.eftp.client.windows
         /// </summary>
         private List<ResponseHandler> _receivedResponses = new List<ResponseHandler>();
         private object _receivedResponsesLock = new object();
+
+        /// <summary>
+        /// The parts in so far of each file that comes in parts (by multipart ID, then part number),
+        /// and the multipart IDs of the files already put together.
+        /// </summary>
+        private Dictionary<string, SortedDictionary<int, AttachmentFilePathObject>> _multipartFiles = new Dictionary<string, SortedDictionary<int, AttachmentFilePathObject>>();
+        private List<string> _multipartsJoined = new List<string>();
 
         #endregion
 
@@ -756,8 +764,8 @@ namespace com.torratia.eftp.client.windows
         }
 
         /// <summary>
-        /// Download: the server sends the file (or the directory's files) back split into emails of
-        /// at most maxAttachmentSize bytes.
+        /// Download: the server sends the file (or the directory's files) back; a file larger than
+        /// maxAttachmentSize comes split into emails of at most that many bytes.
         /// </summary>
         public void SendFileGetRequest(string source, string destination, FileDirectoryType type, long maxAttachmentSize, string processID, bool includeSize)
         {
@@ -1020,6 +1028,7 @@ namespace com.torratia.eftp.client.windows
         {
             List<RequestBase> all = new List<RequestBase>();
 
+            response.FileRequests.RemoveAll(request => request.NumberOfParts > 0 && !JoinPart(request));
             if (response.DriveRequests.Count > 0 && DriveResponse != null) DriveResponse(this, response.DriveRequests);
             if (response.DirectoryRequests.Count > 0 && DirectoryResponse != null) DirectoryResponse(this, response.DirectoryRequests);
             if (response.FileRequests.Count > 0 && FileRequestResponse != null) FileRequestResponse(this, response.FileRequests);
@@ -1053,6 +1062,43 @@ namespace com.torratia.eftp.client.windows
                 if (item != null && item.QueueItemStatus == NodeStatusType.Pending)
                     UpdateQueueItem(request.ID, request.Result, request.Response, request.LicenseState);
             }
+        }
+
+        /// <summary>
+        /// Keeps one part of a file that comes in parts and shows the progress in the queue. Once
+        /// all parts are in, the request carries the file put together and goes on as a one-part
+        /// download; true then. A part of a file already put together is dropped.
+        /// </summary>
+        private bool JoinPart(FileRequest request)
+        {
+            if (_multipartsJoined.Contains(request.MultiPartID) || request.AttachmentFilePathList.Count != 1)
+                return false;
+            SortedDictionary<int, AttachmentFilePathObject> parts;
+            if (!_multipartFiles.TryGetValue(request.MultiPartID, out parts))
+                _multipartFiles.Add(request.MultiPartID, parts = new SortedDictionary<int, AttachmentFilePathObject>());
+            parts[request.PartNumber] = request.AttachmentFilePathList[0];
+            // missing: the parts before the last one received that are not in yet
+            List<string> missing = new List<string>();
+            for (int part = 1; part < parts.Keys.Max(); part++)
+                if (!parts.ContainsKey(part))
+                    missing.Add(part.ToString());
+            if (MultipartReceived != null)
+                MultipartReceived(this, new MultipartArgs(request.ID, request.PartNumber, request.NumberOfParts, missing.ToArray()));
+            if (parts.Count < request.NumberOfParts)
+                return false;
+
+            string joined = Path.Combine(ZipHelper.GetTempPath(Application.ProductName), Guid.NewGuid().ToString("N"));
+            using (FileStream output = File.Create(joined))
+                foreach (AttachmentFilePathObject part in parts.Values)
+                {
+                    using (FileStream input = File.OpenRead(part.FilePath))
+                        input.CopyTo(output);
+                    File.Delete(part.FilePath);
+                }
+            request.AttachmentFilePathList = new List<AttachmentFilePathObject> { new AttachmentFilePathObject(joined, request.AttachmentFilePathList[0].FileName) };
+            _multipartFiles.Remove(request.MultiPartID);
+            _multipartsJoined.Add(request.MultiPartID);
+            return true;
         }
 
         #endregion

@@ -24,6 +24,13 @@ namespace com.torratia.filetransfer.requestobjects
         /// The files received with the reply: FilePath is the saved file, FileName the attachment name.
         /// </summary>
         public System.Collections.Generic.List<com.torratia.emaillibrary.AttachmentFilePathObject> AttachmentFilePathList = new System.Collections.Generic.List<com.torratia.emaillibrary.AttachmentFilePathObject>();
+        /// <summary>
+        /// A file larger than the attachment size goes back in NumberOfParts replies, each with one
+        /// part (PartNumber, from 1) under the same MultiPartID; NumberOfParts is 0 for a whole file.
+        /// </summary>
+        public string MultiPartID;
+        public int PartNumber;
+        public int NumberOfParts;
 
 
 

@@ -236,19 +236,46 @@ namespace com.torratia.filetransfer
                 }
                 long total = request.AttachmentFilePathList.Sum(a => new FileInfo(a.FilePath).Length);
                 long limit = request.EmailAttachmentSizeInBytes > 0 && (maximumAttachmentSize <= 0 || request.EmailAttachmentSizeInBytes < maximumAttachmentSize) ? request.EmailAttachmentSizeInBytes : maximumAttachmentSize;
-                if (limit > 0 && total > limit)
+                // a file larger than the limit goes back in parts; a folder's files are refused
+                if (limit > 0 && total > limit && !isDirectory)
+                    Split(request, limit);
+                else if (limit > 0 && total > limit)
                 {
                     request.AttachmentFilePathList.Clear();
                     Fail(request, string.Format("The files ({0} bytes) exceed the maximum attachment size ({1} bytes).", total, limit));
                     return;
                 }
-                Succeed(request, null, request.AttachmentFilePathList.Count + " file(s) attached");
+                Succeed(request, null, request.NumberOfParts > 0 ? string.Format("Sent in {0} parts", request.NumberOfParts) : request.AttachmentFilePathList.Count + " file(s) attached");
             }
             catch (Exception ex)
             {
                 request.AttachmentFilePathList.Clear();
                 Fail(request, ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Cuts the file into parts of at most limit bytes, in a temporary folder named by the new
+        /// multipart ID: the attachments become the parts, in order, each under the file's name.
+        /// </summary>
+        private static void Split(FileRequest request, long limit)
+        {
+            AttachmentFilePathObject file = request.AttachmentFilePathList[0];
+            request.AttachmentFilePathList.Clear();
+            request.MultiPartID = Guid.NewGuid().ToString("N");
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), request.MultiPartID)).FullName;
+            byte[] buffer = new byte[limit];
+            int read;
+            using (FileStream input = File.OpenRead(file.FilePath))
+                while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    string part = Path.Combine(folder, (request.AttachmentFilePathList.Count + 1).ToString());
+                    using (FileStream output = File.Create(part))
+                        output.Write(buffer, 0, read);
+                    request.AttachmentFilePathList.Add(new AttachmentFilePathObject(part, file.FileName));
+                }
+            request.NumberOfParts = request.AttachmentFilePathList.Count;
+            request.PartNumber = 1;
         }
 
         private static void AddDirectory(XmlDocument document, XmlElement parent, DirectoryInfo directory, FileRequest request)
