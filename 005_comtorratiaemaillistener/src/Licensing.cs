@@ -46,6 +46,46 @@ namespace com.torratia.emaillistener
         public string LicenseKey;
 
         /// <summary>
+        ///     <para>The server product's licence parameters, read by the server monitor and the service.</para>
+        /// </summary>
+        public const string LICENSE_PARAMETERS =
+"<AuthenticatedLicenseParameters>\r\n" +
+"\t  <EncryptedLicenseParameters>\r\n" +
+"\t    <ProductName>Email Monitor</ProductName>\r\n" +
+"\t    <RSAKeyValue>\r\n" +
+"\t      <Modulus>LICENSE_MODULUS_PLACEHOLDER</Modulus>\r\n" +
+"\t      <Exponent>AQAB</Exponent>\r\n" +
+"\t    </RSAKeyValue>\r\n" +
+"\t    <DesignSignature>DESIGN_SIGNATURE_PLACEHOLDER</DesignSignature>\r\n" +
+"\t    <RuntimeSignature>RUNTIME_SIGNATURE_PLACEHOLDER</RuntimeSignature>\r\n" +
+"\t    <KeyStrength>7</KeyStrength>\r\n" +
+"\t  </EncryptedLicenseParameters>\r\n" +
+"\t  <AuthenticationServerURL>http://license.example/authenticationService.asmx</AuthenticationServerURL>\r\n" +
+"\t  <ServerRSAKeyValue>\r\n" +
+"\t    <Modulus>SERVER_MODULUS_PLACEHOLDER</Modulus>\r\n" +
+"\t    <Exponent>AQAB</Exponent>\r\n" +
+"\t  </ServerRSAKeyValue>\r\n" +
+"\t</AuthenticatedLicenseParameters>";
+
+        /// <summary>
+        ///     <para>Days the server product's evaluation lasts.</para>
+        /// </summary>
+        public const int TrialDays = 30;
+
+        /// <summary>
+        ///     <para>The File Transfer plug-in's ID, under which its licence is kept.</para>
+        /// </summary>
+        public const string FileTransferComponentID = "21147961-4E76-4769-A510-8CE93AB8D5E5";
+
+        /// <summary>
+        ///     <para>The product's licence file in the machine-wide folder.</para>
+        /// </summary>
+        public static string LicenseFile(string productName)
+        {
+            return System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + string.Format("\\{0}\\{1}.lic", productName, productName);
+        }
+
+        /// <summary>
         /// Leaves every field at its default: DaysInUse and UsageCount are zero, both dates are
         /// DateTime.MinValue, the key strings are null and LicenseState is NoAccess, the first enum
         /// member.

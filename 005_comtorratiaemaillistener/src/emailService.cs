@@ -45,6 +45,11 @@ namespace com.torratia.emaillistener
         /// </summary>
         bool _processing;
 
+        /// <summary>
+        /// The server product's licence state, read at start; with NoAccess no email is processed.
+        /// </summary>
+        Licensing _licensing = new Licensing();
+
         // Define a structure for the associated parameters
         public struct TestParameters
         {
@@ -115,6 +120,27 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
+        /// The server product's licence state as the server monitor left it, only read: FullAccess
+        /// with its authenticated licence, Evaluation while the evaluation it started has days
+        /// left, otherwise NoAccess. No evaluation is started and nothing is shown or written.
+        /// </summary>
+        static Licensing ReadLicensing(string product)
+        {
+            TorraTia.Licensing.AuthenticatedLicenseProvider provider = new TorraTia.Licensing.AuthenticatedLicenseProvider(Licensing.LICENSE_PARAMETERS, Licensing.LicenseFile(product));
+            TorraTia.Licensing.AuthenticatedLicense license = provider.LoadLicenseFile(Licensing.LicenseFile(product));
+            if (license != null && provider.AuthenticationStatus == TorraTia.Licensing.AuthenticationStatus.Authenticated)
+            {
+                return new Licensing(Licensing.LicenseStateEnum.FullAccess) { LicenseKey = license.AuthenticationKey, ComponentID = Licensing.FileTransferComponentID };
+            }
+            TorraTia.Licensing.EvaluationMonitor evaluation = new TorraTia.Licensing.EvaluationMonitor(product, product, true) { TrialDays = Licensing.TrialDays };
+            return new Licensing(evaluation.DaysInUse, evaluation.UsageCount, evaluation.FirstUseDate, evaluation.LastUseDate)
+            {
+                LicenseState = evaluation.Expired ? Licensing.LicenseStateEnum.NoAccess : Licensing.LicenseStateEnum.Evaluation,
+                ComponentID = Licensing.FileTransferComponentID
+            };
+        }
+
+        /// <summary>
         /// test hook
         /// </summary>
         /// <returns></returns>
@@ -157,6 +183,9 @@ namespace com.torratia.emaillistener
 
                 // load the plug-ins installed for the server monitor (providers, actions, replies)
                 pe.Initialize(Bootstrapper.ProductName);
+                // the server's licence state, for the file-transfer plug-in as the server monitor hands it
+                _licensing = ReadLicensing(Bootstrapper.ProductName);
+                pe.LicenseComponentInitiated(this, _licensing);
 
                 // The timer stays off after construction. Only OnStart (when accounts exist),
                 // OnContinue and DebugStart turn it on.
@@ -186,9 +215,13 @@ namespace com.torratia.emaillistener
                 // Write an entry to the event log.
                 this.EventLog.WriteEntry("In Main");
 
-                // With zero configured accounts the timer stays disabled, so the service runs but
-                // stays idle. OnStop, OnPause and OnContinue never reread this count.
-                if (Bootstrapper.DefaultConfig.EmailAccounts.Rows.Count > 0)
+                // With NoAccess, or with zero configured accounts, the timer stays disabled, so the
+                // service runs but stays idle. OnStop, OnPause and OnContinue never reread this count.
+                if (_licensing.LicenseState == Licensing.LicenseStateEnum.NoAccess)
+                {
+                    this.EventLog.WriteEntry(Bootstrapper.ProductName + " has no authenticated licence and no evaluation running (the evaluation the server monitor starts has expired or was never started): no email is processed.", EventLogEntryType.Warning);
+                }
+                else if (Bootstrapper.DefaultConfig.EmailAccounts.Rows.Count > 0)
                 {
                     // message event handler for the service operation
                     this.tProcessEmails.Enabled = true;
@@ -408,6 +441,11 @@ namespace com.torratia.emaillistener
         /// <param name="e"></param>
         void tProcessEmails_Tick(object sender, EventArgs e)
         {
+            // With NoAccess no email is processed, whatever turned the timer on (OnStart said why).
+            if (_licensing.LicenseState == Licensing.LicenseStateEnum.NoAccess)
+            {
+                return;
+            }
             try
             {
                 this.EventLog.WriteEntry("Processing");

@@ -24,10 +24,20 @@ namespace TorraTia.Licensing
 		private DateTime lastUseDate;
 		private int usageCount;
 		private bool invalid;
+		private readonly bool readOnly;
 
-		public EvaluationMonitor(string productName, string password)
+		public EvaluationMonitor(string productName, string password) : this(productName, password, false)
+		{
+		}
+
+		/// <summary>
+		/// With readOnly the record is only read: no use is counted, and where no evaluation was
+		/// started none is started (it counts as expired).
+		/// </summary>
+		public EvaluationMonitor(string productName, string password, bool readOnly)
 		{
 			this.password = password ?? "";
+			this.readOnly = readOnly;
 			this.ProductName = productName;
 		}
 
@@ -78,7 +88,7 @@ namespace TorraTia.Licensing
 			get { return Math.Max(0, (DateTime.Now.Date - firstUseDate.Date).Days); }
 		}
 
-		/// <summary>True when the record was edited or the clock was set back.</summary>
+		/// <summary>True when the record was edited or the clock was set back (read only: or there is none).</summary>
 		public bool Invalid
 		{
 			get { return invalid; }
@@ -109,7 +119,10 @@ namespace TorraTia.Licensing
 			firstUseDate = lastUseDate = now;
 			usageCount = 0;
 			if (!File.Exists(RecordFile))
+			{
+				invalid = readOnly;
 				return;
+			}
 			string[] parts = File.ReadAllText(RecordFile).Trim().Split('|');
 			long first, last;
 			if (parts.Length != 4 || Seal(parts[0] + "|" + parts[1] + "|" + parts[2]) != parts[3]
@@ -127,7 +140,7 @@ namespace TorraTia.Licensing
 
 		void RecordUse()
 		{
-			if (invalid)
+			if (invalid || readOnly)
 				return;
 			usageCount++;
 			lastUseDate = DateTime.Now;

@@ -1,8 +1,11 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
@@ -114,6 +117,52 @@ public class ListenerTestReply : ReplyExtensionBase {
             data.ActionMatchChoices.AddActionMatchChoicesRow(filter, (int)action, value, target, 0);
             accountID = account.ID;
             return data;
+        }
+
+        /// <summary>
+        /// Starts the service as the README does (mono-service), with its own HOME and event log
+        /// under root, on what the server monitor left there: the eftplistener account with a rule
+        /// forwarding mail whose subject starts with <paramref name="subject"/> back to it, and the
+        /// evaluation record of an evaluation started <paramref name="evaluationDaysAgo"/> days ago.
+        /// </summary>
+        public static void StartService(string root, string subject, int evaluationDaysAgo)
+        {
+            string dataFolder = Path.Combine(root, "home", ".config", "TorraTia.com", "EFTP Server");
+            Directory.CreateDirectory(dataFolder);
+            int accountID;
+            Persist data = AccountWithFilter(subject, ComparisonEnum.StartsWith, ActionValues.ActionListEnum.Forward, "", ADDRESS, out accountID);
+            data.EmailAccounts.FindByID(accountID).EmailPassword = Common.Encrypt(MAILBOX + "1");
+            data.WriteXml(Path.Combine(dataFolder, "Accounts.dat"));
+            string record = DateTime.Now.AddDays(-evaluationDaysAgo).Ticks + "|" + DateTime.Now.Ticks + "|1";
+            using (HMACSHA256 seal = new HMACSHA256(Encoding.UTF8.GetBytes("EFTP Server|EFTP Server")))
+            {
+                File.WriteAllText(Path.Combine(dataFolder, "evaluation.dat"), record + "|" + Convert.ToBase64String(seal.ComputeHash(Encoding.UTF8.GetBytes(record))));
+            }
+
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            ProcessStartInfo start = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", Path.Combine(root, "service.lock"), bin, Path.Combine(bin, "com.torratia.emaillistener.exe")));
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(root, "home", ".config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(root, "eventlog");
+            start.EnvironmentVariables.Remove("DISPLAY");
+            Process.Start(start).WaitForExit(30000);
+        }
+
+        public static void StopService(string root)
+        {
+            string lockFile = Path.Combine(root, "service.lock");
+            if (File.Exists(lockFile))
+            {
+                Process.Start("kill", File.ReadAllText(lockFile).Trim()).WaitForExit();
+                // mono-service removes its lock file as it exits
+                for (int i = 0; i < 20 && File.Exists(lockFile); i++)
+                {
+                    Thread.Sleep(500);
+                }
+            }
+            Directory.Delete(root, true);
         }
 
         public static void Send(string subject, string attachmentName = null, string attachmentText = null)

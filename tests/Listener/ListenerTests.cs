@@ -216,41 +216,44 @@ namespace com.torratia.tests.listener
         public void TheServiceProcessesAMessageSentToItsAccount()
         {
             string root = Path.Combine(Path.GetTempPath(), "h005service_" + Guid.NewGuid().ToString("N"));
-            string config = Path.Combine(root, "home", ".config");
-            string dataFolder = Path.Combine(config, "TorraTia.com", "EFTP Server");
-            Directory.CreateDirectory(dataFolder);
-            string lockFile = Path.Combine(root, "service.lock");
             string plugIns = InstallPlugIns("EFTP Server", false);
             try
             {
                 EmptyMailbox();
                 string id = Guid.NewGuid().ToString("N");
                 // what the monitor saved: forward messages starting with the id back to the mailbox
-                int accountID;
-                Persist data = AccountWithFilter("svc-" + id, ComparisonEnum.StartsWith, ActionValues.ActionListEnum.Forward, "", ADDRESS, out accountID);
-                data.EmailAccounts.FindByID(accountID).EmailPassword = Common.Encrypt(MAILBOX + "1");
-                data.WriteXml(Path.Combine(dataFolder, "Accounts.dat"));
-
-                string bin = AppDomain.CurrentDomain.BaseDirectory;
-                ProcessStartInfo start = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", lockFile, bin, Path.Combine(bin, "com.torratia.emaillistener.exe")));
-                start.UseShellExecute = false;
-                start.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
-                start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
-                start.EnvironmentVariables["MONO_IOMAP"] = "all";
-                start.EnvironmentVariables.Remove("DISPLAY");
-                Process.Start(start).WaitForExit(30000);
+                StartService(root, "svc-" + id, 0);
 
                 Send("svc-" + id);
                 Assert.True(WaitFor(s => s.Contains("FW: svc-" + id), 120));
             }
             finally
             {
-                if (File.Exists(lockFile))
-                {
-                    Process.Start("kill", File.ReadAllText(lockFile).Trim()).WaitForExit();
-                }
+                StopService(root);
                 Directory.Delete(plugIns, true);
-                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void TheServiceProcessesNoMailOnceTheEvaluationHasExpired()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "h005service_" + Guid.NewGuid().ToString("N"));
+            string plugIns = InstallPlugIns("EFTP Server", false);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                StartService(root, "svc-" + id, 31);
+
+                Send("svc-" + id);
+                Assert.False(WaitFor(s => s.Contains("FW: svc-" + id), 40));
+                Assert.Contains("svc-" + id, Subjects());
+                Assert.Single(Directory.GetFiles(Path.Combine(root, "eventlog"), "*", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("no email is processed"));
+            }
+            finally
+            {
+                StopService(root);
+                Directory.Delete(plugIns, true);
             }
         }
     }

@@ -23,24 +23,6 @@ namespace EmailPrinterApp
         /// machine-wide folder instead.
         /// </summary>
         private static string _dataFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\TorraTia.com\\" + Application.ProductName;
-        private const string LICENSE_PARAMETERS =
-"<AuthenticatedLicenseParameters>\r\n" +
-"\t  <EncryptedLicenseParameters>\r\n" +
-"\t    <ProductName>Email Monitor</ProductName>\r\n" +
-"\t    <RSAKeyValue>\r\n" +
-"\t      <Modulus>LICENSE_MODULUS_PLACEHOLDER</Modulus>\r\n" +
-"\t      <Exponent>AQAB</Exponent>\r\n" +
-"\t    </RSAKeyValue>\r\n" +
-"\t    <DesignSignature>DESIGN_SIGNATURE_PLACEHOLDER</DesignSignature>\r\n" +
-"\t    <RuntimeSignature>RUNTIME_SIGNATURE_PLACEHOLDER</RuntimeSignature>\r\n" +
-"\t    <KeyStrength>7</KeyStrength>\r\n" +
-"\t  </EncryptedLicenseParameters>\r\n" +
-"\t  <AuthenticationServerURL>http://license.example/authenticationService.asmx</AuthenticationServerURL>\r\n" +
-"\t  <ServerRSAKeyValue>\r\n" +
-"\t    <Modulus>SERVER_MODULUS_PLACEHOLDER</Modulus>\r\n" +
-"\t    <Exponent>AQAB</Exponent>\r\n" +
-"\t  </ServerRSAKeyValue>\r\n" +
-"\t</AuthenticatedLicenseParameters>";
 
         private static string __enc = "ENCRYPTION_KEY_PLACEHOLDER";
 
@@ -79,7 +61,7 @@ namespace EmailPrinterApp
     
 
     
-        private static string _licenseFile = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + string.Format("\\{0}\\{1}.lic", Application.ProductName, Application.ProductName);
+        private static string _licenseFile = Licensing.LicenseFile(Application.ProductName);
         public static com.torratia.emaillibrary.Persist EmailData;
 
         private static TorraTia.Licensing.AuthenticatedLicense _license;
@@ -109,13 +91,13 @@ namespace EmailPrinterApp
                         // The licence is loaded with the program's own parameters. Without a valid
                         // one the program runs as the evaluation, and stops when the user exits or
                         // the evaluation has expired.
-                        TorraTia.Licensing.AuthenticatedLicenseProvider licensing = new TorraTia.Licensing.AuthenticatedLicenseProvider(LICENSE_PARAMETERS, _licenseFile);
+                        TorraTia.Licensing.AuthenticatedLicenseProvider licensing = new TorraTia.Licensing.AuthenticatedLicenseProvider(Licensing.LICENSE_PARAMETERS, _licenseFile);
                         _license = licensing.LoadLicenseFile(_licenseFile);
                         LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.FullAccess;
                         if (_license == null || licensing.AuthenticationStatus != TorraTia.Licensing.AuthenticationStatus.Authenticated)
                         {
                             TorraTia.Licensing.EvaluationDialog evaluation = new TorraTia.Licensing.EvaluationDialog(Application.ProductName, Application.ProductName);
-                            evaluation.TrialDays = 30;
+                            evaluation.TrialDays = Licensing.TrialDays;
                             TorraTia.Licensing.EvaluationDialogResult choice = evaluation.ShowDialog();
                             if (choice == TorraTia.Licensing.EvaluationDialogResult.InstallLicense)
                             {

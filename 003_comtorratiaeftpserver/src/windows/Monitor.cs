@@ -61,7 +61,7 @@ namespace com.torratia.eftp.server.windows
         /// <summary>
         /// The File Transfer plug-in's ID, under which its licence is kept.
         /// </summary>
-        private const string FileTransferComponentID = "21147961-4E76-4769-A510-8CE93AB8D5E5";
+        private const string FileTransferComponentID = Licensing.FileTransferComponentID;
         #endregion
 
         #region Constructor
