@@ -133,6 +133,7 @@ public class ListenerTestReply : ReplyExtensionBase {
             Persist data = AccountWithFilter(subject, ComparisonEnum.StartsWith, ActionValues.ActionListEnum.Forward, "", ADDRESS, out accountID);
             data.EmailAccounts.FindByID(accountID).EmailPassword = Common.Encrypt(MAILBOX + "1");
             data.WriteXml(Path.Combine(dataFolder, "Accounts.dat"));
+            // the record as the server monitor's evaluation leaves it (first use | last use | uses | seal)
             string record = DateTime.Now.AddDays(-evaluationDaysAgo).Ticks + "|" + DateTime.Now.Ticks + "|1";
             using (HMACSHA256 seal = new HMACSHA256(Encoding.UTF8.GetBytes("EFTP Server|EFTP Server")))
             {
