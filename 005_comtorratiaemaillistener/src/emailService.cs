@@ -187,8 +187,8 @@ namespace com.torratia.emaillistener
                 _licensing = ReadLicensing(Bootstrapper.ProductName);
                 pe.LicenseComponentInitiated(this, _licensing);
 
-                // The timer stays off after construction. Only OnStart (when accounts exist),
-                // OnContinue and DebugStart turn it on.
+                // The timer stays off after construction. Only OnStart (when accounts exist and the
+                // licence state is not NoAccess), OnContinue and DebugStart turn it on.
                 tProcessEmails.Enabled = false;
                 tProcessEmails.Elapsed += new System.Timers.ElapsedEventHandler(tProcessEmails_Tick);
             }
