@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
@@ -133,12 +131,13 @@ public class ListenerTestReply : ReplyExtensionBase {
             Persist data = AccountWithFilter(subject, ComparisonEnum.StartsWith, ActionValues.ActionListEnum.Forward, "", ADDRESS, out accountID);
             data.EmailAccounts.FindByID(accountID).EmailPassword = Common.Encrypt(MAILBOX + "1");
             data.WriteXml(Path.Combine(dataFolder, "Accounts.dat"));
-            // the record as the server monitor's evaluation leaves it (first use | last use | uses | seal)
-            string record = DateTime.Now.AddDays(-evaluationDaysAgo).Ticks + "|" + DateTime.Now.Ticks + "|1";
-            using (HMACSHA256 seal = new HMACSHA256(Encoding.UTF8.GetBytes("EFTP Server|EFTP Server")))
-            {
-                File.WriteAllText(Path.Combine(dataFolder, "evaluation.dat"), record + "|" + Convert.ToBase64String(seal.ComputeHash(Encoding.UTF8.GetBytes(record))));
-            }
+            // the evaluation started by the licensing library as the server monitor starts it, on a clock set back
+            ProcessStartInfo evaluation = new ProcessStartInfo("faketime", string.Format("-f -{0}d csharp -r:\"{1}\" -e \"new TorraTia.Licensing.EvaluationMonitor(\\\"EFTP Server\\\", \\\"EFTP Server\\\");\"",
+                evaluationDaysAgo, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TorraTia.Licensing.dll")));
+            evaluation.UseShellExecute = false;
+            evaluation.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
+            evaluation.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(root, "home", ".config");
+            Process.Start(evaluation).WaitForExit(60000);
 
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             ProcessStartInfo start = new ProcessStartInfo("mono-service", string.Format("-l:\"{0}\" -d:\"{1}\" \"{2}\"", Path.Combine(root, "service.lock"), bin, Path.Combine(bin, "com.torratia.emaillistener.exe")));
