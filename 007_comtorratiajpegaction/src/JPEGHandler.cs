@@ -109,8 +109,7 @@ namespace com.torratia.jpeg.action
         /// <summary>
         /// Writes the attachment to disk, then prints it. An empty save path means a temporary file
         /// is used. A non-empty path must be a folder, and the file takes the attachment's name
-        /// inside it. An empty printer name throws after the file has been written, so the host is
-        /// told the handling failed even though the file was saved.
+        /// inside it. The file is printed only when a printer name is given.
         /// </summary>
         private void HandleJPEG(byte[] attachmentData, string attachmentName, string filePath,string printerName)
         {
@@ -174,10 +173,6 @@ namespace com.torratia.jpeg.action
                 // Print raises BeginPrint, then QueryPageSettings and PrintPage once, because
                 // HasMorePages is never set. A single page is printed.
                 doc.Print();
-            }
-            else
-            {
-                throw new Exception("Printer Name cannot be empty");
             }
         }
     }

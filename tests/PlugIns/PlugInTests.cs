@@ -70,12 +70,10 @@ namespace com.torratia.tests.plugins
                 Assert.Matches("Pages: +1\n", PlugInFixture.Poppler("pdfinfo", "\"" + savedPdf + "\""));
                 Assert.Contains("Invoice " + subject, PlugInFixture.Poppler("pdftotext", "\"" + savedPdf + "\" -"));
                 Assert.Equal(new[] { "invoice.pdf", "photo.jpg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToArray());
-                // every hand-over is answered; the only failure is the JPEG saved without a
-                // printer, which reports the missing printer as JPEGHandler documents (the
-                // text/plain attachments were answered as handled by both actions)
+                // every hand-over is answered and none failed, the JPEG saved without a printer
+                // included (the text/plain attachments were answered as handled by both actions)
                 Assert.True(replies.Count >= 12, "replies: " + replies.Count);
-                Assert.True(replies.Count(r => !r.Success) == 1, string.Join(" | ", replies.Where(r => !r.Success).Select(r => r.ExtensionException.ToString())));
-                Assert.Equal("Printer Name cannot be empty", replies.Single(r => !r.Success).ExtensionException.Message);
+                Assert.True(replies.Count(r => !r.Success) == 0, string.Join(" | ", replies.Where(r => !r.Success).Select(r => r.ExtensionException.ToString())));
                 // one printed job per file
                 Assert.Equal(2, PlugInFixture.WaitForPrinted(printedBefore, 2).Count);
             }
