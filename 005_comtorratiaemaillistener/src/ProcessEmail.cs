@@ -36,6 +36,7 @@ namespace com.torratia.emaillistener
         private EmailExtensionHandler _LoadedEmailExtensions = null;
         private ReplyExtensionHandler _LoadedReplyExtensions = null;
         private AttachmentExtensionHandler _LoadedAttachmentExtensions = null;
+        private EmailListenerCore.EmailFolderWatcher _emailFolderWatcher = null;
         private string _filterValue;
         public string EmailAddress;
         private bool _ErrorOccuring = false;
@@ -317,6 +318,8 @@ namespace com.torratia.emaillistener
             tmr = new System.Timers.Timer(OutboxInterval);
             tmr.AutoReset = false;
             tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
+            // saves whole messages (Save › Email Message)
+            _emailFolderWatcher = new EmailListenerCore.EmailFolderWatcher(this);
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveLoadedAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveLoadedAssembly;
         }

@@ -110,6 +110,11 @@ namespace com.torratia.text.action
 
         private void processEmail_EmailExtensionHandling(object source, HandleEmailArgs args)
         {
+            // a message without a printer name is not for printing (a Save of the message)
+            if (string.IsNullOrEmpty(args.PrinterName))
+            {
+                return;
+            }
             ExtensionReplyArgs extensionReplyArgs = new ExtensionReplyArgs();
             try
             {

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using com.torratia.emaillibrary;
@@ -97,6 +98,17 @@ public class ListenerTestReply : ReplyExtensionBase {
             {
                 File.Copy(TestPlugIn, Path.Combine(folder, Path.GetFileName(TestPlugIn)));
             }
+            return folder;
+        }
+
+        /// <summary>
+        /// Installs the core package as the server monitor does (the providers, Outlook's included,
+        /// and the actions); returns its folder (delete it when done).
+        /// </summary>
+        public static string InstallCorePackage(string product)
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), product, DateTime.Now.Ticks.ToString());
+            ZipFile.ExtractToDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PlugIns", "EFTP_Server_CoreExtensions.eftp"), folder);
             return folder;
         }
 

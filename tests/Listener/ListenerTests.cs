@@ -6,6 +6,7 @@ using System.Linq;
 using Bootstrap;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
+using MimeKit;
 using Xunit;
 using static com.torratia.tests.listener.ListenerTestHelper;
 
@@ -97,6 +98,41 @@ namespace com.torratia.tests.listener
             finally
             {
                 Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void ASaveOfTheEmailMessageWritesItIntoTheRulesFolderAndPrintsNothing()
+        {
+            string plugIns = InstallCorePackage(PRODUCT);
+            string saveFolder = Path.Combine(Path.GetTempPath(), "h13save_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(saveFolder);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("save-" + id);
+                Assert.True(WaitFor(s => s.Contains("save-" + id), 30));
+                int accountID;
+                // Save › Email Message (target 0) into the folder
+                Persist data = AccountWithFilter("save-" + id, ComparisonEnum.Equals, ActionValues.ActionListEnum.Save, "0", saveFolder, out accountID);
+                ProcessEmail processEmail = new ProcessEmail();
+                List<ExtensionReplyArgs> replies = new List<ExtensionReplyArgs>();
+                processEmail.ActionExtensionReply += (source, args) => replies.Add(args);
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+
+                MimeMessage saved = MimeMessage.Load(Directory.GetFiles(saveFolder, "*.eml").Single());
+                Assert.Equal("save-" + id, saved.Subject);
+                Assert.Contains("listener test", saved.TextBody);
+                // the text action (013) leaves a message without a printer alone
+                Assert.Empty(replies);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+                Directory.Delete(saveFolder, true);
             }
         }
 

@@ -24,10 +24,32 @@ namespace EmailListenerCore
             this.Description = "Saves and prints incoming emails";
             // Keeps the ProcessEmail passed in by the listener in the inherited field.
             this.ene = e;
+            SubscribeToServices();
         }
 
         private void SubscribeToServices()
         {
+            ene.EmailExtensionHandling += new EventDelegates.EmailExtensionHandlingEvent(ene_EmailExtensionHandling);
+        }
+
+        /// <summary>
+        /// A Save of the whole message: writes it (as .eml, named after its subject) into the action's folder.
+        /// </summary>
+        private void ene_EmailExtensionHandling(object source, HandleEmailArgs args)
+        {
+            if (string.IsNullOrEmpty(args.SaveFilePath))
+            {
+                return;
+            }
+            try
+            {
+                string name = string.Join("_", (args.Message.Subject ?? "").Split(Path.GetInvalidFileNameChars())) + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                File.WriteAllText(Path.Combine(args.SaveFilePath, name + ".eml"), args.Message.GetEml());
+            }
+            catch (Exception ex)
+            {
+                _logger.PublishError(ex.Message, "Unable to save the email to " + args.SaveFilePath);
+            }
         }
 
         private bool PrintFile(string filePath)
