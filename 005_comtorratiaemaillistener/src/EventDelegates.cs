@@ -38,6 +38,7 @@ namespace com.torratia.emaillistener
         public delegate void EmailAccountAssignEvent(string serverAddress, int serverPort, bool useSSL, string userName, string userPassword, int readTimeOutSeconds, int numDaysBack, out string errorMessage);
         public delegate void DeleteEmailEvent(TorraTiaMailMessage message, out string errorMessage);
         public delegate void DeleteEmailByMessageIDEvent(string messageID, out string errorMessage);
+        public delegate void MarkEmailUnreadEvent(string messageID, out string errorMessage);
         public delegate TorraTiaMailMessage GetEmailEvent(int messageNumber, out string errorMessage);
         public delegate TorraTiaMailMessage GetEmailByMessageEvent(string messageID, out string errorMessage);
         public delegate TorraTiaMailMessage GetTopEvent(int messageNumber, out string errorMessage);

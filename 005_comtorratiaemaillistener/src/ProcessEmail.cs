@@ -142,6 +142,7 @@ namespace com.torratia.emaillistener
         public event EventDelegates.EmailAccountAssignEvent EmailAccountAssign;
         public event EventDelegates.DeleteEmailEvent DeleteEmail;
         public event EventDelegates.DeleteEmailByMessageIDEvent DeleteEmailByMessageID;
+        public event EventDelegates.MarkEmailUnreadEvent MarkEmailUnread;
         public event EventDelegates.GetEmailEvent GetEmail;
         public event EventDelegates.GetEmailByMessageEvent GetEmailByMessage;
         public event EventDelegates.GetTopEvent GetTop;
@@ -826,6 +827,7 @@ namespace com.torratia.emaillistener
             EmailAccountAssign = null;
             DeleteEmail = null;
             DeleteEmailByMessageID = null;
+            MarkEmailUnread = null;
             GetEmail = null;
             GetEmailByMessage = null;
             GetTop = null;
@@ -1017,6 +1019,7 @@ namespace com.torratia.emaillistener
             EmailFilters matchedFilters = new EmailFilters(ref persistData);
             bool deleteMessage = false;
             bool stopFilterExecution = false;
+            bool markUnread = false;
             foreach (EmailFilter filter in filters)
             {
                 if (!filter.Enabled || !FilterMatches(filter, message))
@@ -1032,7 +1035,7 @@ namespace com.torratia.emaillistener
                     foreach (UserSelectedActionItem actionItem in filter.UserSelectedActionItems)
                     {
                         ActionValues.ActionListEnum actionType = (ActionValues.ActionListEnum)actionItem.actionObjectID;
-                        HandleAction(actionType, actionItem, account, message, ref deleteMessage, ref stopFilterExecution);
+                        HandleAction(actionType, actionItem, account, message, ref deleteMessage, ref stopFilterExecution, ref markUnread);
                         RaiseFilterActionNotification(actionType);
                     }
                 }
@@ -1043,7 +1046,7 @@ namespace com.torratia.emaillistener
             }
 
             EmailHandlingArgs emailHandlingArgs = new EmailHandlingArgs(message, matchedFilters, matchFound);
-            emailHandlingArgs.MessageRead = true;
+            emailHandlingArgs.MessageRead = !markUnread;
             emailHandlingArgs.EmailAccountID = account.ID;
             if (HandlingEmailNotification != null)
             {
@@ -1059,6 +1062,16 @@ namespace com.torratia.emaillistener
                 string errorMessage;
                 DeleteEmailMessage(account, message, out errorMessage);
                 if (errorMessage.Length > 0 && EmailMessageException != null)
+                {
+                    EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
+                }
+            }
+            else if (markUnread && MarkEmailUnread != null)
+            {
+                // the provider marked it read when reading it; the next check reads it again
+                string errorMessage;
+                MarkEmailUnread(message.MessageId, out errorMessage);
+                if (!string.IsNullOrEmpty(errorMessage) && EmailMessageException != null)
                 {
                     EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
                 }
@@ -1275,7 +1288,7 @@ namespace com.torratia.emaillistener
         #endregion
 
         #region Actions
-        private void HandleAction(ActionValues.ActionListEnum actionType, UserSelectedActionItem actionItem, Persist.EmailAccountsRow account, TorraTiaMailMessage message, ref bool deleteMessage, ref bool stopFilterExecution)
+        private void HandleAction(ActionValues.ActionListEnum actionType, UserSelectedActionItem actionItem, Persist.EmailAccountsRow account, TorraTiaMailMessage message, ref bool deleteMessage, ref bool stopFilterExecution, ref bool markUnread)
         {
             // FilterActionTarget: content type of the attachments (or an operator for the whole
             // message), reply template; FilterActionValue: printer, folder or address
@@ -1314,6 +1327,9 @@ namespace com.torratia.emaillistener
                     break;
                 case ActionValues.ActionListEnum.StopFilterExecution:
                     stopFilterExecution = true;
+                    break;
+                case ActionValues.ActionListEnum.MarkMessageAsUnRead:
+                    markUnread = true;
                     break;
                 case ActionValues.ActionListEnum.FileTransfer:
                     EventDelegates.FileTransferActionHandlingEvent fileTransfer = FileTransferActionHandling;

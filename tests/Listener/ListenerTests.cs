@@ -137,6 +137,37 @@ namespace com.torratia.tests.listener
         }
 
         [Fact]
+        public void AMessageMarkedUnreadIsReadAgainByTheNextCheck()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, false);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("unread-" + id);
+                Send("other-" + id);
+                Assert.True(WaitFor(s => s.Count(x => x.EndsWith(id)) == 2, 30));
+                int accountID;
+                Persist data = AccountWithFilter("unread-" + id, ComparisonEnum.Equals, ActionValues.ActionListEnum.MarkMessageAsUnRead, "", "", out accountID);
+                ProcessEmail processEmail = new ProcessEmail();
+                List<EmailHandlingArgs> handled = new List<EmailHandlingArgs>();
+                processEmail.HandlingEmailNotification += (source, args) => handled.Add(args);
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+
+                // read by both checks, and left unread each time; the other only by the first
+                Assert.Equal(2, handled.Count(h => h.Message.Subject == "unread-" + id && !h.MessageRead));
+                Assert.Single(handled, h => h.Message.Subject == "other-" + id);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
         public void CheckEmailReportsWhatStopsIt()
         {
             string plugIns = InstallPlugIns(PRODUCT, false);

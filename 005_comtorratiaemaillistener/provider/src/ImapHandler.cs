@@ -123,6 +123,12 @@ namespace com.torratia.emailprovider
             }, out errorMessage);
         }
 
+        /// <summary>Takes the \Seen flag off the message with that Message-ID.</summary>
+        public override void MarkEmailUnread(string messageID, out string errorMessage)
+        {
+            Run(() => Inbox.RemoveFlags(FindMessage(messageID), MessageFlags.Seen, true, cancelSource.Token), out errorMessage);
+        }
+
         public override EmailStats GetStats(out string errorMessage)
         {
             EmailStats stats = new EmailStats();

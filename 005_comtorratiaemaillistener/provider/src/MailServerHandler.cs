@@ -53,6 +53,7 @@ namespace com.torratia.emailprovider
             processEmail.EmailAccountAssign += new EventDelegates.EmailAccountAssignEvent(EmailAccountAssign);
             processEmail.DeleteEmail += new EventDelegates.DeleteEmailEvent(DeleteEmail);
             processEmail.DeleteEmailByMessageID += new EventDelegates.DeleteEmailByMessageIDEvent(DeleteEmail);
+            processEmail.MarkEmailUnread += new EventDelegates.MarkEmailUnreadEvent(MarkEmailUnread);
             processEmail.GetEmail += new EventDelegates.GetEmailEvent(GetEmail);
             processEmail.GetEmailByMessage += new EventDelegates.GetEmailByMessageEvent(GetEmailByMessage);
             processEmail.GetTop += new EventDelegates.GetTopEvent(GetTop);
@@ -198,6 +199,9 @@ namespace com.torratia.emailprovider
         public abstract TorraTiaMailMessage GetEmail(int messageNumber, out string errorMessage);
         public abstract TorraTiaMailMessage GetEmailByMessage(string messageID, out string errorMessage);
         public abstract TorraTiaMailMessage GetTop(int messageNumber, out string errorMessage);
+
+        /// <summary>Marks the message with that Message-ID unread again, so the next check reads it.</summary>
+        public abstract void MarkEmailUnread(string messageID, out string errorMessage);
 
         /// <summary>
         /// Reads the messages in the given read state and marks them read; on failure or cancelling

@@ -156,6 +156,17 @@ namespace com.torratia.emailprovider
             }, out errorMessage);
         }
 
+        /// <summary>Takes the message with that Message-ID off the read list.</summary>
+        public override void MarkEmailUnread(string messageID, out string errorMessage)
+        {
+            Run(() =>
+            {
+                HashSet<string> readList = LoadReadList();
+                readList.Remove(client.GetMessageUid(FindMessage(messageID), cancelSource.Token));
+                SaveReadList(readList);
+            }, out errorMessage);
+        }
+
         public override EmailStats GetStats(out string errorMessage)
         {
             EmailStats stats = new EmailStats();
