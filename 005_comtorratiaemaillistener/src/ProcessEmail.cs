@@ -294,6 +294,7 @@ namespace com.torratia.emaillistener
             lock (_outboxSending)
             {
                 _outboxSending.Remove(savedEmail.ServerDataPath ?? "");
+                System.Threading.Monitor.PulseAll(_outboxSending);
             }
             if (e.Error == null && !e.Cancelled)
             {
@@ -395,14 +396,11 @@ namespace com.torratia.emaillistener
             bool failed = false;
             try
             {
-                lock (_outboxLock)
+                SavedEmail[] savedEmails = LoadEmailsFromDisk();
+                if (savedEmails.Length > 0)
                 {
-                    SavedEmail[] savedEmails = LoadEmailsFromDisk();
-                    if (savedEmails.Length > 0)
-                    {
-                        SendSavedMessagesAsync(savedEmails);
-                        failed = savedEmails.Any(s => s.SendState == SavedEmail.SendStateType.Failed);
-                    }
+                    SendSavedMessagesAsync(savedEmails);
+                    failed = savedEmails.Any(s => s.SendState == SavedEmail.SendStateType.Failed);
                 }
             }
             catch (Exception ex)
@@ -1528,16 +1526,18 @@ namespace com.torratia.emaillistener
         #endregion
 
         /// <summary>
-        /// A provider is needed for sending even when no account was checked yet: the first one
-        /// loaded is subscribed then.
+        /// Subscribes the provider of serverType unless it is the one subscribed; without one a
+        /// provider is still needed for sending even when no account was checked yet: the first
+        /// one loaded is subscribed then.
         /// </summary>
         private bool EnsureProviderSubscribed(ServerType serverType)
         {
-            if (SendEmail != null || SendSavedEmailsAsync != null || SendTestEmail != null)
+            EmailExtensionBase provider = EmailDirector.Find(serverType);
+            if (provider != null)
             {
-                return true;
+                return CurrentEmailAssembly == provider.GetType() || EmailDirector.Subscribe(serverType, this, true);
             }
-            if (serverType != null && EmailDirector.Subscribe(serverType, this, true))
+            if (SendEmail != null || SendSavedEmailsAsync != null || SendTestEmail != null)
             {
                 return true;
             }
@@ -1578,11 +1578,24 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// Hands saved emails to the provider; the ones sent are removed from the outbox.
+        /// Hands saved emails to the provider of the account they were saved for (the account of
+        /// their sender address) and waits for the results; the ones sent are removed from the outbox.
         /// </summary>
         public void SendSavedMessagesAsync(SavedEmail[] savedEmails)
         {
-            EnsureProviderSubscribed(null);
+            // the provider subscribed belongs to the account being checked: no check runs meanwhile
+            lock (_checkEmailLock)
+            {
+                foreach (IGrouping<string, SavedEmail> accountEmails in savedEmails.GroupBy(s => (s.FromEmailAddress ?? "").ToLowerInvariant()))
+                {
+                    SendSavedMessages(accountEmails.Key, accountEmails.ToArray());
+                }
+            }
+        }
+
+        private void SendSavedMessages(string fromEmailAddress, SavedEmail[] savedEmails)
+        {
+            EnsureProviderSubscribed(AccountServerType(fromEmailAddress));
             EventDelegates.SendSavedEmailsEvent handler = SendSavedEmailsAsync;
             if (handler == null)
             {
@@ -1592,7 +1605,8 @@ namespace com.torratia.emaillistener
             SavedEmail[] toSend;
             lock (_outboxSending)
             {
-                toSend = savedEmails.Where(s => _outboxSending.Add(s.ServerDataPath ?? "")).ToArray();
+                // one sent meanwhile (while waiting for a check) is gone from the outbox
+                toSend = savedEmails.Where(s => File.Exists(s.ServerDataPath) && _outboxSending.Add(s.ServerDataPath)).ToArray();
             }
             if (toSend.Length == 0)
             {
@@ -1600,6 +1614,12 @@ namespace com.torratia.emaillistener
             }
             handler(toSend);
             // a provider sending in the background reports each one to smtpClient_SendCompleted
+            lock (_outboxSending)
+            {
+                while (toSend.Any(s => s.SendState == SavedEmail.SendStateType.UnSent) && System.Threading.Monitor.Wait(_outboxSending, TimeSpan.FromMilliseconds(OutboxRetryInterval)))
+                {
+                }
+            }
             foreach (SavedEmail savedEmail in toSend)
             {
                 string errorMessage;
@@ -1615,6 +1635,17 @@ namespace com.torratia.emaillistener
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The server type of the account with that email address (PersistData), or null.
+        /// </summary>
+        private ServerType AccountServerType(string emailAddress)
+        {
+            Persist persistData = PersistData;
+            Persist.EmailAccountsRow account = persistData == null ? null
+                : persistData.EmailAccounts.FirstOrDefault(a => string.Equals(Text(a, "EmailAddress"), emailAddress, StringComparison.OrdinalIgnoreCase));
+            return account == null ? null : EmailSettingsFromAccount(account).EmailServerType;
         }
         #endregion
 

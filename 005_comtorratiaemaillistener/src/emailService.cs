@@ -156,6 +156,7 @@ namespace com.torratia.emaillistener
                 pe.Logging += new LoggingHandler(pe_Logging);
 
                 // load the plug-ins installed for the server monitor (providers, actions, replies)
+                pe.PersistData = Bootstrapper.DefaultConfig;
                 pe.Initialize(Bootstrapper.ProductName);
 
                 // The timer stays off after construction. Only OnStart (when accounts exist),

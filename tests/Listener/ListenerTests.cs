@@ -168,6 +168,43 @@ namespace com.torratia.tests.listener
         }
 
         [Fact]
+        public void ASavedEmailIsSentThroughTheProviderOfTheAccountItWasSavedFor()
+        {
+            string plugIns = InstallCorePackage(PRODUCT);
+            string outlookFolder = Path.Combine(Path.GetTempPath(), "h13outlook_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(outlookFolder, "Inbox"));
+            string outlookBefore = Environment.GetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER");
+            Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookFolder);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                // the POP account, and an Outlook account the host checked last
+                int accountID;
+                Persist data = AccountWithFilter("none", ComparisonEnum.Equals, ActionValues.ActionListEnum.Delete, "", "", out accountID);
+                Persist.EmailAccountsRow outlook = data.EmailAccounts.AddEmailAccountsRow("Outlook", "", "outlook@localhost", "", "OUTLOOK", 0, false,
+                    "outlook@localhost", "", 0, 0, false, "", "", "New", null, null);
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, outlook.ID, false, false, out error), error);
+
+                // as the server monitor files a support request for the POP account
+                processEmail.SaveEmailToDisk(ADDRESS, "127.0.0.1", 25, false, "", "", new TorraTiaMailMessage(ADDRESS, ADDRESS, "support-" + id, "help", "<p>help</p>"), out error);
+                Assert.Equal("", error);
+                Assert.True(WaitFor(s => s.Contains("support-" + id), 60));
+                // nothing was filed by Outlook
+                Assert.Empty(Directory.GetFiles(outlookFolder, "*.eml", SearchOption.AllDirectories));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookBefore);
+                Directory.Delete(plugIns, true);
+                Directory.Delete(outlookFolder, true);
+            }
+        }
+
+        [Fact]
         public void CheckEmailReportsWhatStopsIt()
         {
             string plugIns = InstallPlugIns(PRODUCT, false);

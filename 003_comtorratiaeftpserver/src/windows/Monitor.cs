@@ -1329,6 +1329,8 @@ namespace com.torratia.eftp.server.windows
 
                 processEmail.LicenseComponentInitiatedEvent += new LicenseComponentInitiatedEventHandler(processEmail_LicenseComponentInitiatedEvent);
 
+                // the accounts saved emails are sent for
+                processEmail.PersistData = Program.EmailData;
                 processEmail.Initialize(Application.ProductName);
                 // The licence state found at start, for the plug-ins' licence column and the
                 // exit survey.
