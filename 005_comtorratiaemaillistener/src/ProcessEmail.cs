@@ -36,6 +36,7 @@ namespace com.torratia.emaillistener
         private EmailExtensionHandler _LoadedEmailExtensions = null;
         private ReplyExtensionHandler _LoadedReplyExtensions = null;
         private AttachmentExtensionHandler _LoadedAttachmentExtensions = null;
+        private EmailListenerCore.EmailFolderWatcher _emailFolderWatcher = null;
         private string _filterValue;
         public string EmailAddress;
         private bool _ErrorOccuring = false;
@@ -141,6 +142,7 @@ namespace com.torratia.emaillistener
         public event EventDelegates.EmailAccountAssignEvent EmailAccountAssign;
         public event EventDelegates.DeleteEmailEvent DeleteEmail;
         public event EventDelegates.DeleteEmailByMessageIDEvent DeleteEmailByMessageID;
+        public event EventDelegates.MarkEmailUnreadEvent MarkEmailUnread;
         public event EventDelegates.GetEmailEvent GetEmail;
         public event EventDelegates.GetEmailByMessageEvent GetEmailByMessage;
         public event EventDelegates.GetTopEvent GetTop;
@@ -292,6 +294,7 @@ namespace com.torratia.emaillistener
             lock (_outboxSending)
             {
                 _outboxSending.Remove(savedEmail.ServerDataPath ?? "");
+                System.Threading.Monitor.PulseAll(_outboxSending);
             }
             if (e.Error == null && !e.Cancelled)
             {
@@ -317,6 +320,8 @@ namespace com.torratia.emaillistener
             tmr = new System.Timers.Timer(OutboxInterval);
             tmr.AutoReset = false;
             tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
+            // saves whole messages (Save › Email Message)
+            _emailFolderWatcher = new EmailListenerCore.EmailFolderWatcher(this);
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveLoadedAssembly;
             AppDomain.CurrentDomain.AssemblyResolve += ResolveLoadedAssembly;
         }
@@ -391,14 +396,11 @@ namespace com.torratia.emaillistener
             bool failed = false;
             try
             {
-                lock (_outboxLock)
+                SavedEmail[] savedEmails = LoadEmailsFromDisk();
+                if (savedEmails.Length > 0)
                 {
-                    SavedEmail[] savedEmails = LoadEmailsFromDisk();
-                    if (savedEmails.Length > 0)
-                    {
-                        SendSavedMessagesAsync(savedEmails);
-                        failed = savedEmails.Any(s => s.SendState == SavedEmail.SendStateType.Failed);
-                    }
+                    SendSavedMessagesAsync(savedEmails);
+                    failed = savedEmails.Any(s => s.SendState == SavedEmail.SendStateType.Failed);
                 }
             }
             catch (Exception ex)
@@ -823,6 +825,7 @@ namespace com.torratia.emaillistener
             EmailAccountAssign = null;
             DeleteEmail = null;
             DeleteEmailByMessageID = null;
+            MarkEmailUnread = null;
             GetEmail = null;
             GetEmailByMessage = null;
             GetTop = null;
@@ -1014,6 +1017,7 @@ namespace com.torratia.emaillistener
             EmailFilters matchedFilters = new EmailFilters(ref persistData);
             bool deleteMessage = false;
             bool stopFilterExecution = false;
+            bool markUnread = false;
             foreach (EmailFilter filter in filters)
             {
                 if (!filter.Enabled || !FilterMatches(filter, message))
@@ -1029,7 +1033,7 @@ namespace com.torratia.emaillistener
                     foreach (UserSelectedActionItem actionItem in filter.UserSelectedActionItems)
                     {
                         ActionValues.ActionListEnum actionType = (ActionValues.ActionListEnum)actionItem.actionObjectID;
-                        HandleAction(actionType, actionItem, account, message, ref deleteMessage, ref stopFilterExecution);
+                        HandleAction(actionType, actionItem, account, message, ref deleteMessage, ref stopFilterExecution, ref markUnread);
                         RaiseFilterActionNotification(actionType);
                     }
                 }
@@ -1040,7 +1044,7 @@ namespace com.torratia.emaillistener
             }
 
             EmailHandlingArgs emailHandlingArgs = new EmailHandlingArgs(message, matchedFilters, matchFound);
-            emailHandlingArgs.MessageRead = true;
+            emailHandlingArgs.MessageRead = !markUnread;
             emailHandlingArgs.EmailAccountID = account.ID;
             if (HandlingEmailNotification != null)
             {
@@ -1056,6 +1060,16 @@ namespace com.torratia.emaillistener
                 string errorMessage;
                 DeleteEmailMessage(account, message, out errorMessage);
                 if (errorMessage.Length > 0 && EmailMessageException != null)
+                {
+                    EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
+                }
+            }
+            else if (markUnread && MarkEmailUnread != null)
+            {
+                // the provider marked it read when reading it; the next check reads it again
+                string errorMessage;
+                MarkEmailUnread(message.MessageId, out errorMessage);
+                if (!string.IsNullOrEmpty(errorMessage) && EmailMessageException != null)
                 {
                     EmailMessageException(this, new EmailMessageExceptionArgs(errorMessage));
                 }
@@ -1272,7 +1286,7 @@ namespace com.torratia.emaillistener
         #endregion
 
         #region Actions
-        private void HandleAction(ActionValues.ActionListEnum actionType, UserSelectedActionItem actionItem, Persist.EmailAccountsRow account, TorraTiaMailMessage message, ref bool deleteMessage, ref bool stopFilterExecution)
+        private void HandleAction(ActionValues.ActionListEnum actionType, UserSelectedActionItem actionItem, Persist.EmailAccountsRow account, TorraTiaMailMessage message, ref bool deleteMessage, ref bool stopFilterExecution, ref bool markUnread)
         {
             // FilterActionTarget: content type of the attachments (or an operator for the whole
             // message), reply template; FilterActionValue: printer, folder or address
@@ -1311,6 +1325,9 @@ namespace com.torratia.emaillistener
                     break;
                 case ActionValues.ActionListEnum.StopFilterExecution:
                     stopFilterExecution = true;
+                    break;
+                case ActionValues.ActionListEnum.MarkMessageAsUnRead:
+                    markUnread = true;
                     break;
                 case ActionValues.ActionListEnum.FileTransfer:
                     EventDelegates.FileTransferActionHandlingEvent fileTransfer = FileTransferActionHandling;
@@ -1509,16 +1526,18 @@ namespace com.torratia.emaillistener
         #endregion
 
         /// <summary>
-        /// A provider is needed for sending even when no account was checked yet: the first one
-        /// loaded is subscribed then.
+        /// Subscribes the provider of serverType unless it is the one subscribed; without one a
+        /// provider is still needed for sending even when no account was checked yet: the first
+        /// one loaded is subscribed then.
         /// </summary>
         private bool EnsureProviderSubscribed(ServerType serverType)
         {
-            if (SendEmail != null || SendSavedEmailsAsync != null || SendTestEmail != null)
+            EmailExtensionBase provider = EmailDirector.Find(serverType);
+            if (provider != null)
             {
-                return true;
+                return CurrentEmailAssembly == provider.GetType() || EmailDirector.Subscribe(serverType, this, true);
             }
-            if (serverType != null && EmailDirector.Subscribe(serverType, this, true))
+            if (SendEmail != null || SendSavedEmailsAsync != null || SendTestEmail != null)
             {
                 return true;
             }
@@ -1559,11 +1578,24 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// Hands saved emails to the provider; the ones sent are removed from the outbox.
+        /// Hands saved emails to the provider of the account they were saved for (the account of
+        /// their sender address) and waits for the results; the ones sent are removed from the outbox.
         /// </summary>
         public void SendSavedMessagesAsync(SavedEmail[] savedEmails)
         {
-            EnsureProviderSubscribed(null);
+            // the provider subscribed belongs to the account being checked: no check runs meanwhile
+            lock (_checkEmailLock)
+            {
+                foreach (IGrouping<string, SavedEmail> accountEmails in savedEmails.GroupBy(s => (s.FromEmailAddress ?? "").ToLowerInvariant()))
+                {
+                    SendSavedMessages(accountEmails.Key, accountEmails.ToArray());
+                }
+            }
+        }
+
+        private void SendSavedMessages(string fromEmailAddress, SavedEmail[] savedEmails)
+        {
+            EnsureProviderSubscribed(AccountServerType(fromEmailAddress));
             EventDelegates.SendSavedEmailsEvent handler = SendSavedEmailsAsync;
             if (handler == null)
             {
@@ -1573,7 +1605,8 @@ namespace com.torratia.emaillistener
             SavedEmail[] toSend;
             lock (_outboxSending)
             {
-                toSend = savedEmails.Where(s => _outboxSending.Add(s.ServerDataPath ?? "")).ToArray();
+                // one sent meanwhile (while waiting for a check) is gone from the outbox
+                toSend = savedEmails.Where(s => File.Exists(s.ServerDataPath) && _outboxSending.Add(s.ServerDataPath)).ToArray();
             }
             if (toSend.Length == 0)
             {
@@ -1581,6 +1614,12 @@ namespace com.torratia.emaillistener
             }
             handler(toSend);
             // a provider sending in the background reports each one to smtpClient_SendCompleted
+            lock (_outboxSending)
+            {
+                while (toSend.Any(s => s.SendState == SavedEmail.SendStateType.UnSent) && System.Threading.Monitor.Wait(_outboxSending, TimeSpan.FromMilliseconds(OutboxRetryInterval)))
+                {
+                }
+            }
             foreach (SavedEmail savedEmail in toSend)
             {
                 string errorMessage;
@@ -1596,6 +1635,17 @@ namespace com.torratia.emaillistener
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The server type of the account with that email address (PersistData), or null.
+        /// </summary>
+        private ServerType AccountServerType(string emailAddress)
+        {
+            Persist persistData = PersistData;
+            Persist.EmailAccountsRow account = persistData == null ? null
+                : persistData.EmailAccounts.FirstOrDefault(a => string.Equals(Text(a, "EmailAddress"), emailAddress, StringComparison.OrdinalIgnoreCase));
+            return account == null ? null : EmailSettingsFromAccount(account).EmailServerType;
         }
         #endregion
 

@@ -182,6 +182,7 @@ namespace com.torratia.emaillistener
                 pe.Logging += new LoggingHandler(pe_Logging);
 
                 // load the plug-ins installed for the server monitor (providers, actions, replies)
+                pe.PersistData = Bootstrapper.DefaultConfig;
                 pe.Initialize(Bootstrapper.ProductName);
                 // the server's licence state, for the file-transfer plug-in as the server monitor hands it
                 _licensing = ReadLicensing(Bootstrapper.ProductName);

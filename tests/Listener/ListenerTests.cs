@@ -5,6 +5,7 @@ using System.Linq;
 using Bootstrap;
 using com.torratia.emaillibrary;
 using com.torratia.emaillistener;
+using MimeKit;
 using Xunit;
 using static com.torratia.tests.listener.ListenerTestHelper;
 
@@ -96,6 +97,109 @@ namespace com.torratia.tests.listener
             finally
             {
                 Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void ASaveOfTheEmailMessageWritesItIntoTheRulesFolderAndPrintsNothing()
+        {
+            string plugIns = InstallCorePackage(PRODUCT);
+            string saveFolder = Path.Combine(Path.GetTempPath(), "h13save_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(saveFolder);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("save-" + id);
+                Assert.True(WaitFor(s => s.Contains("save-" + id), 30));
+                int accountID;
+                // Save › Email Message (target 0) into the folder
+                Persist data = AccountWithFilter("save-" + id, ComparisonEnum.Equals, ActionValues.ActionListEnum.Save, "0", saveFolder, out accountID);
+                ProcessEmail processEmail = new ProcessEmail();
+                List<ExtensionReplyArgs> replies = new List<ExtensionReplyArgs>();
+                processEmail.ActionExtensionReply += (source, args) => replies.Add(args);
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+
+                MimeMessage saved = MimeMessage.Load(Directory.GetFiles(saveFolder, "*.eml").Single());
+                Assert.Equal("save-" + id, saved.Subject);
+                Assert.Contains("listener test", saved.TextBody);
+                // the text action (013) leaves a message without a printer alone
+                Assert.Empty(replies);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+                Directory.Delete(saveFolder, true);
+            }
+        }
+
+        [Fact]
+        public void AMessageMarkedUnreadIsReadAgainByTheNextCheck()
+        {
+            string plugIns = InstallPlugIns(PRODUCT, false);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                Send("unread-" + id);
+                Send("other-" + id);
+                Assert.True(WaitFor(s => s.Count(x => x.EndsWith(id)) == 2, 30));
+                int accountID;
+                Persist data = AccountWithFilter("unread-" + id, ComparisonEnum.Equals, ActionValues.ActionListEnum.MarkMessageAsUnRead, "", "", out accountID);
+                ProcessEmail processEmail = new ProcessEmail();
+                List<EmailHandlingArgs> handled = new List<EmailHandlingArgs>();
+                processEmail.HandlingEmailNotification += (source, args) => handled.Add(args);
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+                Assert.True(processEmail.CheckEmail(ref data, accountID, false, false, out error), error);
+
+                // read by both checks, and left unread each time; the other only by the first
+                Assert.Equal(2, handled.Count(h => h.Message.Subject == "unread-" + id && !h.MessageRead));
+                Assert.Single(handled, h => h.Message.Subject == "other-" + id);
+            }
+            finally
+            {
+                Directory.Delete(plugIns, true);
+            }
+        }
+
+        [Fact]
+        public void ASavedEmailIsSentThroughTheProviderOfTheAccountItWasSavedFor()
+        {
+            string plugIns = InstallCorePackage(PRODUCT);
+            string outlookFolder = Path.Combine(Path.GetTempPath(), "h13outlook_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(outlookFolder, "Inbox"));
+            string outlookBefore = Environment.GetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER");
+            Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookFolder);
+            try
+            {
+                EmptyMailbox();
+                string id = Guid.NewGuid().ToString("N");
+                // the POP account, and an Outlook account the host checked last
+                int accountID;
+                Persist data = AccountWithFilter("none", ComparisonEnum.Equals, ActionValues.ActionListEnum.Delete, "", "", out accountID);
+                Persist.EmailAccountsRow outlook = data.EmailAccounts.AddEmailAccountsRow("Outlook", "", "outlook@localhost", "", "OUTLOOK", 0, false,
+                    "outlook@localhost", "", 0, 0, false, "", "", "New", null, null);
+                ProcessEmail processEmail = new ProcessEmail();
+                processEmail.Initialize(PRODUCT);
+                string error;
+                Assert.True(processEmail.CheckEmail(ref data, outlook.ID, false, false, out error), error);
+
+                // as the server monitor files a support request for the POP account
+                processEmail.SaveEmailToDisk(ADDRESS, "127.0.0.1", 25, false, "", "", new TorraTiaMailMessage(ADDRESS, ADDRESS, "support-" + id, "help", "<p>help</p>"), out error);
+                Assert.Equal("", error);
+                Assert.True(WaitFor(s => s.Contains("support-" + id), 60));
+                // nothing was filed by Outlook
+                Assert.Empty(Directory.GetFiles(outlookFolder, "*.eml", SearchOption.AllDirectories));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookBefore);
+                Directory.Delete(plugIns, true);
+                Directory.Delete(outlookFolder, true);
             }
         }
 
