@@ -189,6 +189,8 @@ namespace com.torratia.eftp.client.windows
 
                 processEmail = new ProcessEmail();
                 processEmail.HandlingEmailNotification += new EventDelegates.EmailHandlingEvent(processEmail_HandlingEmailNotification);
+                // the accounts saved emails are sent for
+                processEmail.PersistData = Program.EmailData;
                 processEmail.Initialize(Application.ProductName);
 
                 directoriesLocal.AttachmentReceiving += new AttachmentHandlingEvent(directories_AttachmentReceiving);
