@@ -423,7 +423,6 @@ namespace com.torratia.eftp.server.controls
                 case FilterListEnum.Recipient:
                 case FilterListEnum.Sender:
                 case FilterListEnum.Header:
-                case FilterListEnum.Subject:
 
                     // Equals on these fields needs a valid email address. Every other comparison
                     // only needs non-empty text.
@@ -477,6 +476,7 @@ namespace com.torratia.eftp.server.controls
 
                     break;
 
+                case FilterListEnum.Subject:
                 case FilterListEnum.Body:
 
                     if (matchValue.Text.Length == 0)

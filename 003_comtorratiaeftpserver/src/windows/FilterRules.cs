@@ -79,9 +79,10 @@ namespace com.torratia.eftp.server.windows
         }
 
         /// <summary>
-        /// Picking FileTransfer clears all conditions and keeps only the file-transfer actions. It
-        /// forces MatchAll and disables the whole match section. Any other action re-enables it.
-        /// The FilterActionItemChange event is raised in both cases.
+        /// Picking FileTransfer replaces all conditions with the one the file-transfer requests
+        /// match (subject equals Constants.FileTransferSubject) and keeps only the file-transfer
+        /// actions. It forces MatchAll and disables the whole match section. Any other action
+        /// re-enables it. The FilterActionItemChange event is raised in both cases.
         /// </summary>
         public void FilterActionItemChanged(ActionValues.ActionListEnum actionObject)
         {
@@ -89,8 +90,7 @@ namespace com.torratia.eftp.server.windows
             {
                 ClearMatchRows();
                 ClearActionRowsBesidesFileTransferAction();
-                // Checking rbMatchAll raises rbMatchAll_CheckedChanged only if it was not already
-                // checked. That handler puts a default row back into the panel cleared just above.
+                AddMatchRowItem((int)FilterListEnum.Subject, (int)ComparisonEnum.Equals, Constants.FileTransferSubject, true);
                 rbMatchAll.Checked = true;
                 rbMatchAll.Enabled = false;
                 rbMatchAny.Enabled = false;
