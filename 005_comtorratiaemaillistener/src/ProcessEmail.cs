@@ -241,8 +241,8 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// Asks HasValidLicenseEvent when the host answers it; otherwise the licence state the
-        /// plug-in's licensing component reported (none reported: not valid).
+        /// Asks HasValidLicenseEvent when the host answers it; otherwise whether the plug-in's
+        /// licensing component reported a full licence (an evaluation or none: not valid).
         /// </summary>
         public bool HasValidLicense(string plugInID)
         {
@@ -252,7 +252,7 @@ namespace com.torratia.emaillistener
                 return handler(this, plugInID);
             }
             PlugInAttribute plugIn = ExtensionsLoaded.Find(p => string.Equals(p.ID, plugInID, StringComparison.OrdinalIgnoreCase));
-            return plugIn != null && plugIn.LicenseState != Licensing.LicenseStateEnum.NoAccess;
+            return plugIn != null && plugIn.LicenseState == Licensing.LicenseStateEnum.FullAccess;
         }
 
         /// <summary>
