@@ -350,6 +350,7 @@ namespace com.torratia.eftp.server.windows
             fr.FilterID = -1;
             fr.EmailAccountID = int.Parse(((ComboBoxItem)cboEmailAccounts.SelectedItem).ItemValue.ToString());
             DialogResult dr = fr.ShowDialog(this);
+            fr.Dispose();
             // Reloads only on OK so a cancelled dialog leaves the grid as is.
             if (dr == System.Windows.Forms.DialogResult.OK)
             {
@@ -380,6 +381,7 @@ namespace com.torratia.eftp.server.windows
                     fr.FilterID = f.ID;
                     fr.EmailAccountID = int.Parse(((ComboBoxItem)cboEmailAccounts.SelectedItem).ItemValue.ToString());
                     fr.ShowDialog(this);
+                    fr.Dispose();
 
                     return;
                 }

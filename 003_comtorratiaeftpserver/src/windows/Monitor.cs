@@ -879,6 +879,9 @@ namespace com.torratia.eftp.server.windows
                         exitSurvey.ApplicationName = Application.ProductName;
                         exitSurvey.ShowDialog(this);
                     }
+                    // The tray icon is taken down here, while the display is still there: left to
+                    // its finalizer at the process's end, it fails with the display closed.
+                    notifyIcon1.Dispose();
                     // The process is ended by Program.Main once Application.Run returns: exiting
                     // here, inside Application.Exit's loop over the open forms, deadlocks Mono's
                     // shutdown with the finalizer.
