@@ -9,7 +9,7 @@ using Xunit;
 namespace com.torratia.tests.servermonitor
 {
     /// <summary>
-    /// The Filters dialog (MainForm): the account's rules listed in their order, delete, and
+    /// The Filters dialog (MainForm): the account's rules listed in their order, delete, Edit, and
     /// Close handing OK back to the Monitor.
     /// </summary>
     public class FiltersDialogTests
@@ -70,6 +70,49 @@ namespace com.torratia.tests.servermonitor
             finally
             {
                 dismiss.Dispose();
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void TheFileTransferRuleOpenedAndSavedKeepsItsCondition()
+        {
+            string folder = MonitorTestHelper.UseNewDataFolder();
+            // Presses OK in the rule dialog that Edit opens.
+            Timer pressOK = new Timer();
+            pressOK.Interval = 300;
+            pressOK.Tick += delegate
+            {
+                FilterRules rules = Application.OpenForms.OfType<FilterRules>().FirstOrDefault(f => f.Visible);
+                if (rules != null)
+                {
+                    MonitorTestHelper.Call(rules, "cmdOK_Click", rules, EventArgs.Empty);
+                }
+            };
+            try
+            {
+                int accountID = MonitorTestHelper.AddAccount("Monitor");
+                FirstTimeWizard.AddFileTransferFilter(Program.EmailData, accountID);
+                MainForm filters = new MainForm(null);
+                filters.EmailAccountID = accountID;
+                filters.Show();
+                MonitorTestHelper.Pump();
+                MonitorTestHelper.Get<DataGridView>(filters, "filtersGrid").Rows[0].Selected = true;
+
+                pressOK.Start();
+                MonitorTestHelper.Call(filters, "cmdEditFilter_Click", filters, EventArgs.Empty);
+
+                Persist.FiltersRow filter = Program.EmailData.Filters.Single();
+                Assert.Equal((int)FilterMatchConditionType.MatchAll, filter.FilterMatchCondition);
+                Persist.FilterMatchChoicesRow match = (Persist.FilterMatchChoicesRow)filter.GetChildRows("Filters_FilterMatchChoices").Single();
+                Assert.Equal((int)FilterListEnum.Subject, match.FilterObjectID);
+                Assert.Equal((int)ComparisonEnum.Equals, match.FilterObjectOperatorID);
+                Assert.Equal(Constants.FileTransferSubject, match.Value);
+                filters.Close();
+            }
+            finally
+            {
+                pressOK.Dispose();
                 System.IO.Directory.Delete(folder, true);
             }
         }
