@@ -83,7 +83,7 @@ namespace com.torratia.tests.servermonitor
             pressOK.Interval = 300;
             pressOK.Tick += delegate
             {
-                FilterRules rules = Application.OpenForms.OfType<FilterRules>().FirstOrDefault(f => f.Visible);
+                FilterRules rules = Application.OpenForms.OfType<FilterRules>().FirstOrDefault(f => f.Visible && f.Modal);
                 if (rules != null)
                 {
                     MonitorTestHelper.Call(rules, "cmdOK_Click", rules, EventArgs.Empty);
