@@ -279,5 +279,45 @@ namespace com.torratia.tests.client
                 Assert.Empty(remote.ProcessIDs);
             }
         }
+
+        [Fact]
+        public void RefusedFolderRename_WithAServerPath_EndsFailedAndKeepsTheOldName()
+        {
+            using (FileTransferWindow window = new FileTransferWindow())
+            {
+                IntPtr handle = window.Handle;
+                window.ShowInTaskbar = false;   // the refusal goes to the queue, not to a message box
+                Directories remote = Field<Directories>(window, "directories1");
+                QueueList queue = Field<QueueList>(window, "queueList1");
+                TreeView tree = Field<TreeView>(remote, "treeFolder");
+                // the node as the rename left it: renamed at once, waiting for the reply
+                TreeNode node = new TreeNode("stuff") { Name = "/srv/home/stuff" };
+                Call(remote, "SetNodeFileDirectoryType", new object[] { node, FileDirectoryType.Directory });
+                Call(remote, "SetNodeProcessID", new object[] { node, "ren-1" });
+                tree.Nodes.Add(node);
+                remote.ProcessIDs.Add("ren-1");
+                queue.AddItem(Item("ren-1", NodeStatusType.Pending, FileTransferWindow.DirectoryControlType.Remote));
+
+                RenameRequest rename = new RenameRequest(FileDirectoryType.Directory, "/srv/home/docs", "/srv/home/stuff");
+                rename.ID = "ren-1";
+                rename.Result = ResultType.Failed;
+                rename.Response = "Failed, Permission denied (Dir_Rename)";
+                rename.LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.Evaluation;
+                RequestBuilder reply = new RequestBuilder();
+                reply.AddRenameRequest(rename);
+                TorraTiaMailMessage message = new TorraTiaMailMessage("eftpserver@localhost", "eftpclient@localhost");
+                message.Subject = Constants.FileTransferReplySubject;
+                message.Body = reply.ToXML(false).OuterXml;
+
+                Call(window, "RaiseResponseEvents", FileTransferWindow.ParseReply(message));
+                Application.DoEvents();
+
+                Assert.Equal(NodeStatusType.Failed, queue.FindItem("ren-1").QueueItemStatus);
+                Assert.Equal("Failed, Permission denied (Dir_Rename)", queue.FindItem("ren-1").SubItems[5].Text);
+                Assert.Equal("/srv/home/docs", node.Name);
+                Assert.Equal("docs (Failed)", node.Text);
+                Assert.Empty(remote.ProcessIDs);
+            }
+        }
     }
 }

@@ -12,17 +12,14 @@ namespace com.torratia.filetransfer.requestobjects
 			{ 
 				if(RenameTargetType == FileDirectoryType.File)
 				{
-					// With no backslash in the path, LastIndexOf returns -1 and the whole string
-					// is returned.
-					return OriginalFullPath.Substring(OriginalFullPath.LastIndexOf("\\") + 1);
+					// The server's paths use '\\' or '/'; with neither, the whole string is returned.
+					return OriginalFullPath.Substring(OriginalFullPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 				}
 				else
 				{
-					var splitValues = OriginalFullPath.Split('\\');
-					// A folder path is expected to end in a backslash, making the last split
-					// element empty; "C:\a\b\" gives "b". Without the trailing backslash this
-					// returns the parent folder instead.
-					return splitValues[(splitValues.Length) - 2];
+					// A folder path may end in a separator: "C:\a\b\" and "/a/b" both give "b".
+					var splitValues = OriginalFullPath.TrimEnd('\\', '/').Split('\\', '/');
+					return splitValues[(splitValues.Length) - 1];
 				}
 			}
 		}
@@ -32,14 +29,13 @@ namespace com.torratia.filetransfer.requestobjects
 			{
 				if (RenameTargetType == FileDirectoryType.File)
 				{
-					return NewFullPath.Substring(NewFullPath.LastIndexOf("\\") + 1);
+					return NewFullPath.Substring(NewFullPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 				}
 				else
 				{
-					var splitValues = NewFullPath.Split('\\');
-					// Same trailing-backslash rule as OriginalName; a path with no backslash makes
-					// the index -1 and throws.
-					return splitValues[(splitValues.Length) - 2];
+					// Same separators and trailing-separator rule as OriginalName.
+					var splitValues = NewFullPath.TrimEnd('\\', '/').Split('\\', '/');
+					return splitValues[(splitValues.Length) - 1];
 				}
 			}
 		}
