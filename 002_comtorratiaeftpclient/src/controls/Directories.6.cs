@@ -538,8 +538,11 @@ namespace com.torratia.eftp.client.controls
                         cbAlwaysRetrieveFullFolderStructure.Visible = true;
                         cbAlwaysRetrieveFullFolderStructure.Checked = com.torratia.eftp.client.Properties.Settings.Default.RetrieveFullFolderStructureLocal;
                         cmdSearch.Visible = true;
-                        // An empty saved local path falls back to the Personal special folder.
-                        if (com.torratia.eftp.client.Properties.Settings.Default.LocalPathHistory.Length > 0)
+                        // A saved special folder selects its item; an empty saved local path falls back to the Personal special folder.
+                        Environment.SpecialFolder savedFolder;
+                        if (com.torratia.emaillistener.WindowsHelper.ConvertToSpecialFolder(com.torratia.eftp.client.Properties.Settings.Default.LocalPathHistory, out savedFolder))
+                            ControlHelper.SelectComboBoxItem<Environment.SpecialFolder>(cboPath, savedFolder);
+                        else if (com.torratia.eftp.client.Properties.Settings.Default.LocalPathHistory.Length > 0)
                             cboPath.Text = com.torratia.eftp.client.Properties.Settings.Default.LocalPathHistory;
                         else
                             ControlHelper.SelectComboBoxItem<Environment.SpecialFolder>(cboPath, Environment.SpecialFolder.Personal);

@@ -157,7 +157,13 @@ namespace com.torratia.eftp.client.controls
 
         public string SelectedDirectory
         {
-            get { return cboPath.Text; }
+            get
+            {
+                // a folder chosen from the box is kept by its value (a special folder's name, or "HOME"), a typed path by its text
+                foreach (com.torratia.common.controls.ComboBoxItem item in cboPath.Items)
+                    if (item.ItemDisplay == cboPath.Text) return item.ItemValue.ToString();
+                return cboPath.Text;
+            }
         }
 
         /// <summary>
