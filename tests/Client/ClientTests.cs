@@ -281,7 +281,7 @@ namespace com.torratia.tests.client
         }
 
         [Fact]
-        public void RefusedFolderRename_WithAServerPath_EndsFailedAndKeepsTheOldName()
+        public void RefusedFolderRename_WithAServerPath_EndsFailedKeepsTheOldNameAndTheTreeGoesOn()
         {
             using (FileTransferWindow window = new FileTransferWindow())
             {
@@ -294,7 +294,8 @@ namespace com.torratia.tests.client
                 TreeNode node = new TreeNode("stuff") { Name = "/srv/home/stuff" };
                 Call(remote, "SetNodeFileDirectoryType", new object[] { node, FileDirectoryType.Directory });
                 Call(remote, "SetNodeProcessID", new object[] { node, "ren-1" });
-                tree.Nodes.Add(node);
+                tree.Nodes.Add("/srv/home", "/srv/home").Nodes.Add(node);
+                tree.SelectedNode = node;
                 remote.ProcessIDs.Add("ren-1");
                 queue.AddItem(Item("ren-1", NodeStatusType.Pending, FileTransferWindow.DirectoryControlType.Remote));
 
@@ -317,6 +318,23 @@ namespace com.torratia.tests.client
                 Assert.Equal("/srv/home/docs", node.Name);
                 Assert.Equal("docs (Failed)", node.Text);
                 Assert.Empty(remote.ProcessIDs);
+
+                // the remote tree goes on working: Home clears it and its listing fills it
+                tree.Nodes.Clear();
+                DirectoryRequest listing = new DirectoryRequest("/srv/home", "home-1");
+                listing.Result = ResultType.Success;
+                listing.ChildDirectories = new List<DirectoryRequest> { new DirectoryRequest("/srv/home/docs") };
+                listing.Files = new List<FileRequest>();
+                reply = new RequestBuilder();
+                reply.AddDirectoryRequest(listing);
+                message.Body = reply.ToXML(false).OuterXml;
+                remote.ProcessIDs.Add("home-1");
+                queue.AddItem(Item("home-1", NodeStatusType.Pending, FileTransferWindow.DirectoryControlType.Remote));
+                Call(window, "RaiseResponseEvents", FileTransferWindow.ParseReply(message));
+                Application.DoEvents();
+
+                Assert.Equal("/srv/home", tree.Nodes[0].Name);
+                Assert.Equal("/srv/home/docs", tree.Nodes[0].Nodes[0].Name);
             }
         }
     }
