@@ -201,8 +201,8 @@ namespace com.torratia.filetransfer
                 if (permissionData.Permission.FindByID((int)permissionType) == null)
                     permissionData.Permission.AddPermissionRow((int)permissionType, permissionType.ToString(), (int)permissionType < 10 ? FileDirectoryType.File.ToString() : FileDirectoryType.Directory.ToString());
             }
-            // the loaded rows are the saved state (Mono's ReadXml leaves them Added), so a cancelled
-            // settings window (RejectChanges) keeps them
+            // The loaded rows are the saved state (Mono's ReadXml leaves them Added), so a cancelled
+            // settings window (RejectChanges) keeps them.
             permissionData.AcceptChanges();
         }
 

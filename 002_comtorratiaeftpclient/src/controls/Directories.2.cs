@@ -758,7 +758,8 @@ namespace com.torratia.eftp.client.controls
                 if (node == null)
                 {
                     this.treeFolder.Nodes.Clear();
-                    // Mono keeps a removed node as SelectedNode; a listing loaded next would go under it
+                    // Mono keeps a removed node as SelectedNode, and a listing loaded next would go
+                    // under it.
                     this.treeFolder.SelectedNode = null;
                 }
                 else

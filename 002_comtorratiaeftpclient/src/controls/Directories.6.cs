@@ -538,7 +538,8 @@ namespace com.torratia.eftp.client.controls
                         cbAlwaysRetrieveFullFolderStructure.Visible = true;
                         cbAlwaysRetrieveFullFolderStructure.Checked = com.torratia.eftp.client.Properties.Settings.Default.RetrieveFullFolderStructureLocal;
                         cmdSearch.Visible = true;
-                        // A saved special folder selects its item; an empty saved local path falls back to the Personal special folder.
+                        // A saved special folder selects its item. An empty saved local path falls back to
+                        // the Personal special folder.
                         Environment.SpecialFolder savedFolder;
                         if (com.torratia.emaillistener.WindowsHelper.ConvertToSpecialFolder(com.torratia.eftp.client.Properties.Settings.Default.LocalPathHistory, out savedFolder))
                             ControlHelper.SelectComboBoxItem<Environment.SpecialFolder>(cboPath, savedFolder);

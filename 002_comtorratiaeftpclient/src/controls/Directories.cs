@@ -159,7 +159,8 @@ namespace com.torratia.eftp.client.controls
         {
             get
             {
-                // a folder chosen from the box is kept by its value (a special folder's name, or "HOME"), a typed path by its text
+                // A folder chosen from the box is kept by its value (a special folder's name, or
+                // "HOME"), so that it can be opened again; a typed path is kept by its text.
                 foreach (com.torratia.common.controls.ComboBoxItem item in cboPath.Items)
                     if (item.ItemDisplay == cboPath.Text) return item.ItemValue.ToString();
                 return cboPath.Text;

@@ -77,7 +77,7 @@ namespace com.torratia.filetransfer.custom
         {
             base.OnLoad(e);
             Permissions.LoadData();
-            // the window is shown again on each opening: its address list is built anew
+            // The same window is shown on each opening, so its address list is built anew.
             addressPanel.Controls.Clear();
             foreach (PropertyData.EmailAddressRow row in Data.EmailAddress.Where(r => r.RowState != DataRowState.Deleted && r.EmailAccountID == SelectedEmailAccountID))
                 AddItem(row);
