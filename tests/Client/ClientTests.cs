@@ -279,5 +279,63 @@ namespace com.torratia.tests.client
                 Assert.Empty(remote.ProcessIDs);
             }
         }
+
+        [Fact]
+        public void RefusedFolderRename_WithAServerPath_EndsFailedKeepsTheOldNameAndTheTreeGoesOn()
+        {
+            using (FileTransferWindow window = new FileTransferWindow())
+            {
+                IntPtr handle = window.Handle;
+                window.ShowInTaskbar = false;   // the refusal goes to the queue, not to a message box
+                Directories remote = Field<Directories>(window, "directories1");
+                QueueList queue = Field<QueueList>(window, "queueList1");
+                TreeView tree = Field<TreeView>(remote, "treeFolder");
+                // the node as the rename left it: renamed at once, waiting for the reply
+                TreeNode node = new TreeNode("stuff") { Name = "/srv/home/stuff" };
+                Call(remote, "SetNodeFileDirectoryType", new object[] { node, FileDirectoryType.Directory });
+                Call(remote, "SetNodeProcessID", new object[] { node, "ren-1" });
+                tree.Nodes.Add("/srv/home", "/srv/home").Nodes.Add(node);
+                tree.SelectedNode = node;
+                remote.ProcessIDs.Add("ren-1");
+                queue.AddItem(Item("ren-1", NodeStatusType.Pending, FileTransferWindow.DirectoryControlType.Remote));
+
+                RenameRequest rename = new RenameRequest(FileDirectoryType.Directory, "/srv/home/docs", "/srv/home/stuff");
+                rename.ID = "ren-1";
+                rename.Result = ResultType.Failed;
+                rename.Response = "Failed, Permission denied (Dir_Rename)";
+                rename.LicenseState = com.torratia.emaillistener.Licensing.LicenseStateEnum.Evaluation;
+                RequestBuilder reply = new RequestBuilder();
+                reply.AddRenameRequest(rename);
+                TorraTiaMailMessage message = new TorraTiaMailMessage("eftpserver@localhost", "eftpclient@localhost");
+                message.Subject = Constants.FileTransferReplySubject;
+                message.Body = reply.ToXML(false).OuterXml;
+
+                Call(window, "RaiseResponseEvents", FileTransferWindow.ParseReply(message));
+                Application.DoEvents();
+
+                Assert.Equal(NodeStatusType.Failed, queue.FindItem("ren-1").QueueItemStatus);
+                Assert.Equal("Failed, Permission denied (Dir_Rename)", queue.FindItem("ren-1").SubItems[5].Text);
+                Assert.Equal("/srv/home/docs", node.Name);
+                Assert.Equal("docs (Failed)", node.Text);
+                Assert.Empty(remote.ProcessIDs);
+
+                // the remote tree goes on working: Home clears it and its listing fills it
+                tree.Nodes.Clear();
+                DirectoryRequest listing = new DirectoryRequest("/srv/home", "home-1");
+                listing.Result = ResultType.Success;
+                listing.ChildDirectories = new List<DirectoryRequest> { new DirectoryRequest("/srv/home/docs") };
+                listing.Files = new List<FileRequest>();
+                reply = new RequestBuilder();
+                reply.AddDirectoryRequest(listing);
+                message.Body = reply.ToXML(false).OuterXml;
+                remote.ProcessIDs.Add("home-1");
+                queue.AddItem(Item("home-1", NodeStatusType.Pending, FileTransferWindow.DirectoryControlType.Remote));
+                Call(window, "RaiseResponseEvents", FileTransferWindow.ParseReply(message));
+                Application.DoEvents();
+
+                Assert.Equal("/srv/home", tree.Nodes[0].Name);
+                Assert.Equal("/srv/home/docs", tree.Nodes[0].Nodes[0].Name);
+            }
+        }
     }
 }

@@ -758,6 +758,9 @@ namespace com.torratia.eftp.client.controls
                 if (node == null)
                 {
                     this.treeFolder.Nodes.Clear();
+                    // Mono keeps a removed node as SelectedNode, and a listing loaded next would go
+                    // under it.
+                    this.treeFolder.SelectedNode = null;
                 }
                 else
                 {

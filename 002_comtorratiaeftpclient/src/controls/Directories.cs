@@ -157,7 +157,14 @@ namespace com.torratia.eftp.client.controls
 
         public string SelectedDirectory
         {
-            get { return cboPath.Text; }
+            get
+            {
+                // A folder chosen from the box is kept by its value (a special folder's name, or
+                // "HOME"), so that it can be opened again; a typed path is kept by its text.
+                foreach (com.torratia.common.controls.ComboBoxItem item in cboPath.Items)
+                    if (item.ItemDisplay == cboPath.Text) return item.ItemValue.ToString();
+                return cboPath.Text;
+            }
         }
 
         /// <summary>

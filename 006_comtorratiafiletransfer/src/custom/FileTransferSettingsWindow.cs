@@ -77,6 +77,8 @@ namespace com.torratia.filetransfer.custom
         {
             base.OnLoad(e);
             Permissions.LoadData();
+            // The same window is shown on each opening, so its address list is built anew.
+            addressPanel.Controls.Clear();
             foreach (PropertyData.EmailAddressRow row in Data.EmailAddress.Where(r => r.RowState != DataRowState.Deleted && r.EmailAccountID == SelectedEmailAccountID))
                 AddItem(row);
             if (Data.Settings.Count > 0)
