@@ -30,12 +30,13 @@ namespace com.torratia.filetransfer
         }
 
         /// <summary>
-        /// "HOME" stands for the address's home directory.
+        /// "HOME" stands for the address's home directory (it stays "HOME" when the address has none,
+        /// so the refusal names the path the client asked for).
         /// </summary>
         protected string ResolvePath(string path)
         {
             if (string.Equals(path, "HOME", StringComparison.OrdinalIgnoreCase))
-                return Permissions.GetHomeDirectory(FromEmailAddress);
+                return Permissions.GetHomeDirectory(FromEmailAddress) ?? path;
             return path;
         }
 
