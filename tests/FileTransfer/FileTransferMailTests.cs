@@ -58,17 +58,7 @@ namespace com.torratia.tests.filetransfer
             {
                 EmptyMailbox(SERVER);
 
-                // the server as the monitor starts it: packages installed, plug-ins loaded
-                foreach (string package in new[] { "EFTP_Server_CoreExtensions.eftp", "EFTP_Server_FileTransferExtensions.eftp" })
-                {
-                    bool restart;
-                    string error;
-                    Assert.True(PlugInHelper.InstallPlugin(Path.Combine(ExtensionHandlerBase.PlugInFolderPath, package), PRODUCT, out restart, out error), error);
-                }
-                ProcessEmail processEmail = new ProcessEmail();
-                processEmail.Initialize(PRODUCT);
-                // the licence state the monitor reports for the plug-in on a machine in its evaluation
-                processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
+                ProcessEmail processEmail = StartServer();
                 // a new account gets the default "*" row through the host's hook
                 object defaults;
                 string defaultsError;
@@ -176,18 +166,7 @@ namespace com.torratia.tests.filetransfer
             }
             finally
             {
-                // the install folders this test added go again
-                foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
-                {
-                    bool restart;
-                    string error;
-                    PlugInHelper.UnInstallPlugin(folder, PRODUCT, out restart, out error);
-                }
-                if (savedSettings != null)
-                    File.WriteAllText(Permissions.FileTransferSettings, savedSettings);
-                else
-                    File.Delete(Permissions.FileTransferSettings);
-                Permissions.LoadData();
+                StopServer(installRoot, foldersBefore, savedSettings);
                 Directory.Delete(root, true);
             }
         }
@@ -209,15 +188,7 @@ namespace com.torratia.tests.filetransfer
             try
             {
                 EmptyMailbox(SERVER);
-                foreach (string package in new[] { "EFTP_Server_CoreExtensions.eftp", "EFTP_Server_FileTransferExtensions.eftp" })
-                {
-                    bool restart;
-                    string error;
-                    Assert.True(PlugInHelper.InstallPlugin(Path.Combine(ExtensionHandlerBase.PlugInFolderPath, package), PRODUCT, out restart, out error), error);
-                }
-                ProcessEmail processEmail = new ProcessEmail();
-                processEmail.Initialize(PRODUCT);
-                processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
+                ProcessEmail processEmail = StartServer();
                 WritePermissions(home, root);
                 Persist data = new Persist();
                 Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
@@ -271,19 +242,45 @@ namespace com.torratia.tests.filetransfer
             }
             finally
             {
-                foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
-                {
-                    bool restart;
-                    string error;
-                    PlugInHelper.UnInstallPlugin(folder, PRODUCT, out restart, out error);
-                }
-                if (savedSettings != null)
-                    File.WriteAllText(Permissions.FileTransferSettings, savedSettings);
-                else
-                    File.Delete(Permissions.FileTransferSettings);
-                Permissions.LoadData();
+                StopServer(installRoot, foldersBefore, savedSettings);
                 Directory.Delete(root, true);
             }
+        }
+
+        /// <summary>
+        /// The server as the monitor starts it: packages installed, plug-ins loaded, and the licence
+        /// state the monitor reports for the plug-in on a machine in its evaluation.
+        /// </summary>
+        private static ProcessEmail StartServer()
+        {
+            foreach (string package in new[] { "EFTP_Server_CoreExtensions.eftp", "EFTP_Server_FileTransferExtensions.eftp" })
+            {
+                bool restart;
+                string error;
+                Assert.True(PlugInHelper.InstallPlugin(Path.Combine(ExtensionHandlerBase.PlugInFolderPath, package), PRODUCT, out restart, out error), error);
+            }
+            ProcessEmail processEmail = new ProcessEmail();
+            processEmail.Initialize(PRODUCT);
+            processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
+            return processEmail;
+        }
+
+        /// <summary>
+        /// The install folders a test added go again, and the permissions file is as it was.
+        /// </summary>
+        private static void StopServer(string installRoot, List<string> foldersBefore, string savedSettings)
+        {
+            foreach (string folder in (Directory.Exists(installRoot) ? Directory.GetDirectories(installRoot) : new string[0]).Except(foldersBefore))
+            {
+                bool restart;
+                string error;
+                PlugInHelper.UnInstallPlugin(folder, PRODUCT, out restart, out error);
+            }
+            if (savedSettings != null)
+                File.WriteAllText(Permissions.FileTransferSettings, savedSettings);
+            else
+                File.Delete(Permissions.FileTransferSettings);
+            Permissions.LoadData();
         }
 
         /// <summary>
