@@ -1638,14 +1638,20 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// The server type of the account with that email address (PersistData), or null.
+        /// The server type of the account with that email address (PersistData), as
+        /// EmailPlugInInstalled reads it; null when no account has that address.
         /// </summary>
         private ServerType AccountServerType(string emailAddress)
         {
             Persist persistData = PersistData;
             Persist.EmailAccountsRow account = persistData == null ? null
                 : persistData.EmailAccounts.FirstOrDefault(a => string.Equals(Text(a, "EmailAddress"), emailAddress, StringComparison.OrdinalIgnoreCase));
-            return account == null ? null : EmailSettingsFromAccount(account).EmailServerType;
+            ServerType serverType = null;
+            if (account != null)
+            {
+                EmailPlugInInstalled(persistData, account.ID, out serverType);
+            }
+            return serverType;
         }
         #endregion
 
