@@ -1422,8 +1422,8 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// Hands a reply (to the sender, with the received subject and body) to the reply
-        /// extensions; the one whose name is the template fills and saves it.
+        /// Hands a reply (to the sender, with the received subject) to the reply extensions; the
+        /// one whose name is the template writes its body and saves it.
         /// </summary>
         private void ReplyToMessage(Persist.EmailAccountsRow account, TorraTiaMailMessage message, string replyTemplateName)
         {
@@ -1432,8 +1432,7 @@ namespace com.torratia.emaillistener
                 RaiseNoActionExtensionSubscribed(ActionValues.ActionListEnum.Reply.ToString());
                 return;
             }
-            string html = message.GetHtmlBody();
-            TorraTiaMailMessage reply = new TorraTiaMailMessage(Text(account, "EmailAddress"), SenderAddress(message), message.Subject, message.Body, string.IsNullOrEmpty(html) ? message.Body : html);
+            TorraTiaMailMessage reply = new TorraTiaMailMessage(Text(account, "EmailAddress"), SenderAddress(message), message.Subject, null, null);
             ReplyArgs replyArgs = new ReplyArgs(reply, replyTemplateName);
             replyArgs.MultiPartID = message.MessageId;
             replyArgs.MaximumAttachmentSize = MaxAttachmentSize;
@@ -1595,7 +1594,13 @@ namespace com.torratia.emaillistener
 
         private void SendSavedMessages(string fromEmailAddress, SavedEmail[] savedEmails)
         {
-            EnsureProviderSubscribed(AccountServerType(fromEmailAddress));
+            // one saved for an account this listener does not know waits for a listener that knows it
+            ServerType serverType = AccountServerType(fromEmailAddress);
+            if (EmailDirector.Find(serverType) == null)
+            {
+                return;
+            }
+            EnsureProviderSubscribed(serverType);
             EventDelegates.SendSavedEmailsEvent handler = SendSavedEmailsAsync;
             if (handler == null)
             {

@@ -685,9 +685,7 @@ namespace OutlookProvider
 				string errorMessage;
 				try
 				{
-					Chilkat.Email email = new Chilkat.Email();
-					email.SetEmlContent(File.ReadAllText(savedEmail.MessagePath));
-					SendEmailMessage(savedEmail.ServerAddress, savedEmail.ServerPort, savedEmail.UseSSL, savedEmail.UserID, savedEmail.Password, new TorraTiaMailMessage(email), out errorMessage);
+					SendEmailMessage(savedEmail.ServerAddress, savedEmail.ServerPort, savedEmail.UseSSL, savedEmail.UserID, savedEmail.Password, savedEmail.Message, out errorMessage);
 				}
 				catch (System.Exception ex)
 				{

@@ -204,6 +204,39 @@ namespace com.torratia.tests.listener
         }
 
         [Fact]
+        public void AListenerStartedAsTheAccountWizardStartsItLeavesTheOutboxAlone()
+        {
+            string product = PRODUCT + " Wizard";
+            string plugIns = InstallCorePackage(product);
+            string outlookFolder = Path.Combine(Path.GetTempPath(), "h19outlook_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(outlookFolder);
+            string outlookBefore = Environment.GetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER");
+            Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookFolder);
+            try
+            {
+                // a support request waits in the outbox for the POP account
+                ProcessEmail saving = new ProcessEmail();
+                saving.Initialize(product);
+                string error;
+                saving.SaveEmailToDisk(ADDRESS, "127.0.0.1", 25, false, "", "", new TorraTiaMailMessage(ADDRESS, ADDRESS, "support", "help", null), out error);
+                Assert.Equal("", error);
+
+                // the wizard's own listener knows no account: the email stays for one that does
+                new ProcessEmail().Initialize(product);
+                System.Threading.Thread.Sleep(10000);
+                Assert.Single(saving.LoadEmailsFromDisk());
+                Assert.Empty(Directory.GetFiles(outlookFolder, "*.eml", SearchOption.AllDirectories));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OUTLOOK_STANDIN_FOLDER", outlookBefore);
+                Directory.Delete(plugIns, true);
+                Directory.Delete(outlookFolder, true);
+                Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TorraTia.com", product), true);
+            }
+        }
+
+        [Fact]
         public void CheckEmailReportsWhatStopsIt()
         {
             string plugIns = InstallPlugIns(PRODUCT, false);

@@ -158,9 +158,12 @@ namespace com.torratia.tests.plugins
             List<MimeMessage> replies = PlugInFixture.WaitForMessages("Reply-" + subject, 2, TimeSpan.FromSeconds(90));
             Assert.Equal(2, replies.Count);
             Assert.All(replies, r => Assert.Equal(PlugInFixture.ADDRESS, r.To.Mailboxes.Single().Address));
+            // each shows what its plug-in wrote in every part, none the received body
             MimeMessage generic = replies.Single(r => r.HtmlBody == null || !r.HtmlBody.Contains("<table"));
-            Assert.Equal("Email was received.", (generic.TextBody ?? generic.HtmlBody).Trim());
+            Assert.Equal("Email was received.", generic.TextBody.Trim());
+            Assert.Null(generic.HtmlBody);
             MimeMessage stats = replies.Single(r => r.HtmlBody != null && r.HtmlBody.Contains("<table"));
+            Assert.Null(stats.TextBody);
             // the template filled: counts and one row per action counter, no placeholder left
             Assert.Matches("Emails processed</strong></td><td>[0-9]+</td>", stats.HtmlBody);
             Assert.Matches("Errors</strong></td><td>[0-9]+</td>", stats.HtmlBody);
@@ -200,6 +203,14 @@ namespace com.torratia.tests.plugins
                 MimeMessage sent = MimeMessage.Load(Assert.Single(Directory.GetFiles(Path.Combine(fixture.OutlookFolder, "Sent Items"))));
                 Assert.Equal("Re: " + subject, sent.Subject);
                 Assert.Equal("eftpclient@localhost", sent.To.Mailboxes.Single().Address);
+
+                // a saved email of the account leaves by Outlook too, its body as it was written
+                fixture.Host.SaveEmailToDisk(PlugInFixture.ADDRESS, "", 0, false, "", "", new TorraTiaMailMessage(PlugInFixture.ADDRESS, "eftpclient@localhost", "Saved " + subject, "saved answer", null), out errorMessage);
+                Assert.Equal("", errorMessage);
+                string sentItems = Path.Combine(fixture.OutlookFolder, "Sent Items");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Directory.GetFiles(sentItems).Length == 2, TimeSpan.FromSeconds(30)));
+                MimeMessage saved = Directory.GetFiles(sentItems).Select(f => MimeMessage.Load(f)).Single(m => m.Subject == "Saved " + subject);
+                Assert.Equal("saved answer", saved.TextBody.Trim());
             }
             finally
             {

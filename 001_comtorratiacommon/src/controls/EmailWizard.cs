@@ -621,7 +621,7 @@ namespace com.torratia.common.controls
 			if (worker.CancellationPending) { e.Cancel = true; return; }
 
 			worker.ReportProgress(2, "Logging on to " + settings.ServerIncomingAddress + "...");
-			EmailDirector.Subscribe(settings.EmailServerType, this.processEmail, false);
+			EmailDirector.Subscribe(settings.EmailServerType, this.processEmail, true);
 			String errorMessage;
 			this.processEmail.AssignEmailAccount(settings.ServerIncomingAddress, settings.ServerIncomingPort, settings.UseSSL, settings.UserID, settings.Password, 30, settings.EmailRetrievalNumberOfDaysBack, out errorMessage);
 			bool settingsPassed = String.IsNullOrEmpty(errorMessage);
