@@ -96,9 +96,12 @@ namespace com.torratia.tests.common
                     mail.AddFileAttachment(file);
                 }
                 supportRequest.Close();
+                // a listener that knows the account (POP, this machine's server), as the programs start theirs
                 ProcessEmail processEmail = new ProcessEmail();
+                processEmail.PersistData = new Persist();
+                processEmail.PersistData.EmailAccounts.AddEmailAccountsRow("Common", "127.0.0.1", CommonTestHelper.MAILBOX, CommonTestHelper.MAILBOX + "1",
+                    "POP", 110, false, CommonTestHelper.ADDRESS, "127.0.0.1", 25, 0, false, "", "", "New", null, null);
                 processEmail.Initialize(product);
-                EmailDirector.Subscribe(new ServerType("POP", "POP"), processEmail, false);
                 processEmail.SaveEmailToDisk(CommonTestHelper.ADDRESS, "127.0.0.1", 25, false, "", "", mail, out string response);
                 Assert.Equal("", response);
                 processEmail.SendSavedMessagesAsync(processEmail.LoadEmailsFromDisk());
