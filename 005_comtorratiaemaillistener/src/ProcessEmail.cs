@@ -1594,9 +1594,9 @@ namespace com.torratia.emaillistener
 
         private void SendSavedMessages(string fromEmailAddress, SavedEmail[] savedEmails)
         {
-            // one saved for an account this listener does not know waits for a listener that knows it
+            // one saved for an account this listener does not know (or has no provider for) waits for one that does
             ServerType serverType = AccountServerType(fromEmailAddress);
-            if (EmailDirector.Find(serverType) == null)
+            if (serverType == null)
             {
                 return;
             }
@@ -1644,19 +1644,16 @@ namespace com.torratia.emaillistener
 
         /// <summary>
         /// The server type of the account with that email address (PersistData), as
-        /// EmailPlugInInstalled reads it; null when no account has that address.
+        /// EmailPlugInInstalled reads it; null when no account has that address or no provider
+        /// serves its type.
         /// </summary>
         private ServerType AccountServerType(string emailAddress)
         {
             Persist persistData = PersistData;
             Persist.EmailAccountsRow account = persistData == null ? null
                 : persistData.EmailAccounts.FirstOrDefault(a => string.Equals(Text(a, "EmailAddress"), emailAddress, StringComparison.OrdinalIgnoreCase));
-            ServerType serverType = null;
-            if (account != null)
-            {
-                EmailPlugInInstalled(persistData, account.ID, out serverType);
-            }
-            return serverType;
+            ServerType serverType;
+            return account != null && EmailPlugInInstalled(persistData, account.ID, out serverType) ? serverType : null;
         }
         #endregion
 

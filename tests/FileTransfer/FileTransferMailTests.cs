@@ -68,12 +68,6 @@ namespace com.torratia.tests.filetransfer
                 WritePermissions(home, open);
                 Assert.True(processEmail.FileTransferHandlerExist);
                 Assert.Contains(processEmail.PropertiesWindows, window => window is com.torratia.filetransfer.custom.FileTransferSettingsWindow);
-                Persist data = new Persist();
-                Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
-                    SERVER + "@localhost", "127.0.0.1", 25, 0, false, SERVER, SERVER + "1", "New", null, null);
-                Persist.FiltersRow filter = data.Filters.AddFiltersRow("File Transfer", account, true, (int)FilterMatchConditionType.MatchAll, 0);
-                data.FilterMatchChoices.AddFilterMatchChoicesRow(filter, (int)FilterListEnum.Subject, (int)ComparisonEnum.Equals, Constants.FileTransferSubject);
-                data.ActionMatchChoices.AddActionMatchChoicesRow(filter, (int)ActionValues.ActionListEnum.FileTransfer, "", "", 0);
 
                 // the client's requests: every kind, one outside the home directory
                 string id = Guid.NewGuid().ToString("N");
@@ -102,10 +96,7 @@ namespace com.torratia.tests.filetransfer
                 SendRequest("eftpserver", stranger, null);
 
                 WaitForMessages(SERVER, 2);
-                string checkError;
-                processEmail.CheckEmail(ref data, account.ID, true, true, out checkError);
-                Assert.True(string.IsNullOrEmpty(checkError), checkError);
-                processEmail.SendSavedMessagesAsync(processEmail.LoadEmailsFromDisk());
+                CheckServerAccount(processEmail);
 
                 List<ResponseHandler> replies = ReadReplies(id, 2);
                 Dictionary<string, RequestBase> results = replies.SelectMany(AllRequests).ToDictionary(r => r.ID);
@@ -190,12 +181,6 @@ namespace com.torratia.tests.filetransfer
                 EmptyMailbox(SERVER);
                 ProcessEmail processEmail = StartServer();
                 WritePermissions(home, root);
-                Persist data = new Persist();
-                Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
-                    SERVER + "@localhost", "127.0.0.1", 25, 0, false, SERVER, SERVER + "1", "New", null, null);
-                Persist.FiltersRow filter = data.Filters.AddFiltersRow("File Transfer", account, true, (int)FilterMatchConditionType.MatchAll, 0);
-                data.FilterMatchChoices.AddFilterMatchChoicesRow(filter, (int)FilterListEnum.Subject, (int)ComparisonEnum.Equals, Constants.FileTransferSubject);
-                data.ActionMatchChoices.AddActionMatchChoicesRow(filter, (int)ActionValues.ActionListEnum.FileTransfer, "", "", 0);
 
                 // a 2500-byte file asked for with at most 1000 bytes an email: three replies of one part each
                 string id = Guid.NewGuid().ToString("N");
@@ -203,10 +188,7 @@ namespace com.torratia.tests.filetransfer
                 requests.AddFileGetRequest(new FileRequest("big") { ID = id, SourcePath = Path.Combine(home, "big"), Destination = local, EmailAttachmentSizeInBytes = 1000 });
                 SendRequest(CLIENT, requests, null);
                 WaitForMessages(SERVER, 1);
-                string checkError;
-                processEmail.CheckEmail(ref data, account.ID, true, true, out checkError);
-                Assert.True(string.IsNullOrEmpty(checkError), checkError);
-                processEmail.SendSavedMessagesAsync(processEmail.LoadEmailsFromDisk());
+                CheckServerAccount(processEmail);
                 ResponseHandler[] replies = ReadReplies(id, 3).OrderByDescending(r => r.FileRequests.Single().PartNumber).ToArray();
                 Assert.Equal(new[] { 3, 2, 1 }, replies.Select(r => r.FileRequests[0].PartNumber).ToArray());
                 Assert.All(replies, r => Assert.Equal(3, r.FileRequests[0].NumberOfParts));
@@ -263,6 +245,24 @@ namespace com.torratia.tests.filetransfer
             processEmail.Initialize(PRODUCT);
             processEmail.LicenseComponentInitiated(null, new Licensing(LicenseStateEnum.Evaluation) { ComponentID = FileTransfer.ID });
             return processEmail;
+        }
+
+        /// <summary>
+        /// The server's account with the File Transfer rule, checked once; the replies leave
+        /// through the outbox.
+        /// </summary>
+        private static void CheckServerAccount(ProcessEmail processEmail)
+        {
+            Persist data = new Persist();
+            Persist.EmailAccountsRow account = data.EmailAccounts.AddEmailAccountsRow("Files", "127.0.0.1", SERVER, SERVER + "1", "POP", 110, false,
+                SERVER + "@localhost", "127.0.0.1", 25, 0, false, SERVER, SERVER + "1", "New", null, null);
+            Persist.FiltersRow filter = data.Filters.AddFiltersRow("File Transfer", account, true, (int)FilterMatchConditionType.MatchAll, 0);
+            data.FilterMatchChoices.AddFilterMatchChoicesRow(filter, (int)FilterListEnum.Subject, (int)ComparisonEnum.Equals, Constants.FileTransferSubject);
+            data.ActionMatchChoices.AddActionMatchChoicesRow(filter, (int)ActionValues.ActionListEnum.FileTransfer, "", "", 0);
+            string checkError;
+            processEmail.CheckEmail(ref data, account.ID, true, true, out checkError);
+            Assert.True(string.IsNullOrEmpty(checkError), checkError);
+            processEmail.SendSavedMessagesAsync(processEmail.LoadEmailsFromDisk());
         }
 
         /// <summary>
