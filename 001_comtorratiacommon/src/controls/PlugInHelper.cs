@@ -218,9 +218,11 @@ namespace com.torratia.common.controls
             {
                 foreach (String entry in Settings.Default.InstalledPlugInsByMicroTimeStamp)
                 {
-                    XmlDocument timedProcessXml = LoadTimedProcessDocument(entry, out _);
+                    XmlDocument timedProcessXml = LoadTimedProcessDocument(entry, out String loadError);
                     if (timedProcessXml == null)
                     {
+                        errorMessage = "Failed to refresh Monitored Assembly List";
+                        Log.AddAnnouncement("Failed to refresh Monitored Assembly List", entry + "\r\n" + loadError);
                         continue;
                     }
                     foreach (XmlNode node in timedProcessXml.GetElementsByTagName("Assembly"))
@@ -568,6 +570,7 @@ namespace com.torratia.common.controls
             catch (Exception ex)
             {
                 errorMessage = ex.Message + "\r\n";
+                xmlDocument = null;
             }
             return xmlDocument;
         }
