@@ -222,13 +222,18 @@ namespace com.torratia.eftp.client
                 try
                 {
                     // The in-memory rows hold plain passwords. They are encrypted only long enough
-                    // to write the file and then decrypted again. If WriteXml throws, the decrypt
-                    // step is skipped and the rows stay encrypted in memory.
+                    // to write the file and then decrypted again, even if WriteXml throws.
                     if (EmailData.HasChanges() || forced)
                     {
                         EncryptAccountPasswords();
-                        EmailData.EmailAccounts.WriteXml(EmailAccountsDataFile);
-                        DecryptAccountPasswords();
+                        try
+                        {
+                            EmailData.EmailAccounts.WriteXml(EmailAccountsDataFile);
+                        }
+                        finally
+                        {
+                            DecryptAccountPasswords();
+                        }
                     }
                 }
                 catch (Exception ex)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -337,5 +339,38 @@ namespace com.torratia.tests.client
                 Assert.Equal("/srv/home/docs", tree.Nodes[0].Nodes[0].Name);
             }
         }
+
+        [Fact]
+        public void SaveData_WhenTheAccountsFileCannotBeWritten_KeepsThePasswordsPlain()
+        {
+            Persist savedData = Program.EmailData;
+            string folder = Path.Combine(Path.GetTempPath(), "eftpclient-" + Guid.NewGuid().ToString("N"));
+            // a folder stands where the accounts file goes, so writing it fails
+            Directory.CreateDirectory(Path.Combine(folder, "Accounts.dat"));
+            FieldInfo[] files = new[] { "_dataFolder", "EmailAccountsDataFile", "QueueListStorageFile" }
+                .Select(name => typeof(Program).GetField(name, BindingFlags.Static | BindingFlags.NonPublic)).ToArray();
+            object[] savedFiles = files.Select(f => f.GetValue(null)).ToArray();
+            files[0].SetValue(null, folder);
+            files[1].SetValue(null, Path.Combine(folder, "Accounts.dat"));
+            files[2].SetValue(null, Path.Combine(folder, "QueueListStorage.dat"));
+            Program.EmailData = new Persist();
+            try
+            {
+                Persist.EmailAccountsRow row = Program.EmailData.EmailAccounts.AddEmailAccountsRow("client", "127.0.0.1", "eftpclient", "eftpclient1", "IMAP", 143, false,
+                    "eftpclient@localhost", "127.0.0.1", 25, 0, false, "", "", "New", null, null);
+
+                Program.SaveData(true);
+
+                Assert.Equal("eftpclient1", row.EmailPassword);
+            }
+            finally
+            {
+                for (int i = 0; i < files.Length; i++)
+                    files[i].SetValue(null, savedFiles[i]);
+                Program.EmailData = savedData;
+                Directory.Delete(folder, true);
+            }
+        }
+
     }
 }
