@@ -179,12 +179,14 @@ namespace com.torratia.eftp.client.controls
         private void expandDirectoryToolStripMenuItem_Click(object sender, EventArgs e)
         {
             TreeNode treeNodeSelectedByMouse;
-            // With no node under the mouse, the first root node is used. This indexes
-            // treeFolder.Nodes[0], so an empty tree throws here.
+            // With no node under the mouse, the first root node is used. An empty tree
+            // leaves nothing to expand, so the click does nothing.
             if (_treeNodeSelectedByMouseUpPosition != null)
                 treeNodeSelectedByMouse = _treeNodeSelectedByMouseUpPosition;
-            else
+            else if (treeFolder.Nodes.Count > 0)
                 treeNodeSelectedByMouse = treeFolder.Nodes[0];
+            else
+                return;
 
             string Folder = treeNodeSelectedByMouse.Name;
 
@@ -581,9 +583,9 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // One paste worker is created lazily and reused. RunWorkerAsync throws if a paste is
-            // still running.
-            if (pasteBackgroundWorker == null)
+            // One paste worker is created lazily and reused. While a paste is still running, a
+            // new worker takes the new paste, so RunWorkerAsync is never called on a busy worker.
+            if (pasteBackgroundWorker == null || pasteBackgroundWorker.IsBusy)
                 pasteBackgroundWorker = CreateNewPasteBackgroundWorker();
             
             pasteBackgroundWorker.RunWorkerAsync();
