@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using com.torratia.eftp.server;
@@ -65,6 +66,29 @@ namespace com.torratia.tests.servermonitor
             }
             finally
             {
+                monitor.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CountsGoOnPastAThousandUnderACultureThatGroupsWithDots()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            MonitorTestHelper.UseNewDataFolder();
+            Monitor monitor = new Monitor();
+            try
+            {
+                // "1.000" is how 1000 is shown here
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                MonitorTestHelper.Call(monitor, "LoadCounterControls");
+                for (int i = 0; i < 1001; i++)
+                    MonitorTestHelper.Call(monitor, "processEmail_FilterActionNotification", monitor, new FilterActionNotificationArgs(ActionValues.ActionListEnum.Save));
+
+                Assert.Equal(1001, Counter(monitor, ActionValues.ActionListEnum.Save));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
                 monitor.Dispose();
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 using com.torratia.eftp.server.windows;
@@ -36,7 +37,7 @@ namespace com.torratia.eftp.server.controls {
                 if (tmpCounter.Length == 0) {
                     SetLabelControl(lblActionCounter, "0");
                 }
-                return int.Parse(this.lblActionCounter.Text.Replace(",",""));
+                return int.Parse(this.lblActionCounter.Text.Replace(",",""), NumberStyles.AllowThousands, CultureInfo.CurrentCulture);
             }
             set {
                 SetLabelControl(lblActionCounter,value.ToString("#,##0"));
