@@ -22,7 +22,7 @@ namespace com.torratia.emaillibrary
         public static char[] SemiColonChars = { ';' };
         public static char[] WhiteSpaceChars = { ' ', '\t' };
         public static char[] NonValueChars = { ' ', '\t', ';', '=', '"' };
-        public static IFormatProvider culture = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
+        public static IFormatProvider culture = System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat;
         public static bool isCollectUnknowHeaderLines = false;
         public static string ATTACHMENT_FILENAME_SEPARATOR =@"_$$_";
 
@@ -168,7 +168,7 @@ namespace com.torratia.emaillibrary
         }
 
         /// <summary>
-        /// Parses the first 25 characters with a fixed day, date, time and zone pattern; on any
+        /// Parses the first 25 characters with a fixed day, date and time pattern; on any
         /// failure, including input shorter than 25 characters, the current local time is returned
         /// and the exception text is placed in warningMessage.
         /// </summary>
@@ -178,10 +178,10 @@ namespace com.torratia.emaillibrary
 
             try
             {
-                string datePart = date.Substring(0,25);
-                // The culture is the current one, so day and month names must match that culture
+                string datePart = date.Substring(0,25).Trim();
+                // The culture is the invariant one, so day and month names must be English
                 // for parsing to succeed.
-                returnDateTime = DateTime.ParseExact(datePart, "ddd, d MMM yyyy HH:mm:ss -0700", culture);
+                returnDateTime = DateTime.ParseExact(datePart, "ddd, d MMM yyyy HH:mm:ss", culture);
                 warningMessage = null;
             }
             catch (Exception e)
