@@ -90,15 +90,14 @@ namespace com.torratia.emaillistener
             }
             catch (Exception ex)
             {
-                // The target file name is taken as the second space-separated word of the
-                // exception message, with quotes stripped. This works only when the message has
-                // that shape. If no such file exists, the error is dropped silently.
+                // The target file name is taken from the name of the source file. If no such
+                // file exists, the error is dropped silently.
                 if (ex is IOException && !(ex is DirectoryNotFoundException))
                 {
                     //if target file already exists, delete it and try again
-                    if (File.Exists(Path.Combine(_processEmail.EmailBaseDirectory, Properties.Settings.Default.extensionReplyFolder, ex.Message.Split(' ')[1].Replace("'", ""))))
+                    if (File.Exists(Path.Combine(_processEmail.EmailBaseDirectory, Properties.Settings.Default.extensionReplyFolder, Path.GetFileName(source.ToString()))))
                     {
-                        File.Delete(Path.Combine(_processEmail.EmailBaseDirectory, Properties.Settings.Default.extensionReplyFolder, ex.Message.Split(' ')[1].Replace("'", "")));
+                        File.Delete(Path.Combine(_processEmail.EmailBaseDirectory, Properties.Settings.Default.extensionReplyFolder, Path.GetFileName(source.ToString())));
                         // The retry moves a file, not a directory, and its own failures are not
                         // caught.
                         File.Move(source.ToString(), Path.Combine(_processEmail.EmailBaseDirectory, Properties.Settings.Default.extensionReplyFolder, Path.GetFileName(source.ToString())));
