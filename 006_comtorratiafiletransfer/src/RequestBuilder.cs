@@ -361,8 +361,8 @@ namespace com.torratia.filetransfer
             // refers to the section (container) element the following requests are appended to.
             XmlNode root_element = null;
 
-            // One try covers every section. An exception anywhere is logged and the remaining
-            // sections are skipped, and the document is returned in whatever state it reached.
+            // One try covers every section. An exception anywhere is logged, the remaining
+            // sections are skipped, and the exception is passed on to the caller.
             try
             {
                 // Creates the DirectoryRequests container under the root; the request elements
@@ -999,6 +999,7 @@ namespace com.torratia.filetransfer
             catch (Exception ex)
             {
                 LogHandler.Log("CustomCode", "Error", ex.Message);
+                throw;
             }
 
             // Deletion entries go into their own Deletions container. Each entry repeats a
