@@ -244,7 +244,11 @@ namespace com.torratia.filetransfer
             {
                 // GetDirectoryName returns null for a root path, and the resulting exception is
                 // reported as an invalid path.
-                Path.GetFullPath(Path.GetDirectoryName(fileName));
+                string directoryName = Path.GetDirectoryName(fileName);
+                if (directoryName != "")
+                {
+                    Path.GetFullPath(directoryName);
+                }
             }
             catch (Exception ex)
             {
@@ -370,9 +374,10 @@ namespace com.torratia.filetransfer
 
         public static void DirectoryCopy(DirectoryInfo source, DirectoryInfo target)
         {
-            // Copying a folder onto itself would loop forever through its own new subfolders, so a
-            // case-insensitive match on full names returns at once.
-            if (source.FullName.ToLower() == target.FullName.ToLower())
+            // Copying a folder onto itself or into one of its subfolders would loop forever through
+            // its own new subfolders, so a case-insensitive match on full names returns at once.
+            string sourcePrefix = source.FullName.TrimEnd(Path.DirectorySeparatorChar).ToLower() + Path.DirectorySeparatorChar;
+            if (source.FullName.ToLower() == target.FullName.ToLower() || target.FullName.ToLower().StartsWith(sourcePrefix))
             {
                 return;
             }

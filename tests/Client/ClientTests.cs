@@ -372,5 +372,23 @@ namespace com.torratia.tests.client
             }
         }
 
+        [Fact]
+        public void LocalFolderCopiedIntoItsOwnSubfolder_IsLeftAsItWas()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "eftpcopy-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "a");
+            try
+            {
+                // as the local tree copies a folder dropped on its own subfolder
+                SystemIOHelper.DirectoryCopy(folder, Path.Combine(folder, "sub", Path.GetFileName(folder)));
+
+                Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(folder, "sub")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
