@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using com.torratia.emaillibrary;
@@ -59,6 +60,25 @@ namespace com.torratia.tests.servermonitor
 
                 // A new account gets an ID after the loaded ones.
                 Assert.True(MonitorTestHelper.AddAccount("Second") > accountID);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AFailedSaveLeavesThePasswordPlainInMemory()
+        {
+            string folder = MonitorTestHelper.UseNewDataFolder();
+            try
+            {
+                int accountID = MonitorTestHelper.AddAccount("Monitor");
+                // a folder stands where the accounts file goes, so writing it fails
+                Directory.CreateDirectory(Path.Combine(folder, "Accounts.dat"));
+
+                Assert.ThrowsAny<Exception>(() => Program.SaveData(true));
+                Assert.Equal(MonitorTestHelper.MAILBOX + "1", Program.EmailData.EmailAccounts.FindByID(accountID).EmailPassword);
             }
             finally
             {

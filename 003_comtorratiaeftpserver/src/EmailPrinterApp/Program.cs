@@ -353,15 +353,21 @@ namespace EmailPrinterApp
               // outside edit.
               if (EmailData.HasChanges() || forced)
               {
-                // Passwords are encrypted only for the write and then decrypted again. The file
-                // holds ciphertext and memory keeps plain text. Any code that reads the rows
-                // between these two calls sees ciphertext.
+                // Passwords are encrypted only for the write and then decrypted again, even if the
+                // write throws. The file holds ciphertext and memory keeps plain text. Any code
+                // that reads the rows between these two calls sees ciphertext.
                 EncryptAccountPasswords();
                 
                 // The whole data set is written: accounts with their filters, match choices and
                 // actions. Read-email data is not stored by this method.
-                EmailData.WriteXml(Program.EmailAccountsDataFile);
-                DecryptAccountPasswords();
+                try
+                {
+                  EmailData.WriteXml(Program.EmailAccountsDataFile);
+                }
+                finally
+                {
+                  DecryptAccountPasswords();
+                }
               }
             }
             catch (Exception ex)
