@@ -119,17 +119,17 @@ namespace EmailPrinterApp
                             }
                         }
 
-                        string result = "";
+                        string errorMessage = "";
                         // Pending plug-in work must run before anything below counts or loads
-                        // plug-ins. A true return with an empty result means the uninstall
+                        // plug-ins. A true return with an empty errorMessage means the uninstall
                         // finished. Non-empty text lists the files that could not be copied.
-                        bool plugInsRemoved = PlugInHelper.PerformRestartActions(Application.ProductName, out result);
+                        bool plugInsRemoved = PlugInHelper.PerformRestartActions(Application.ProductName, out errorMessage);
   
                         if (plugInsRemoved) 
                         {
-                          if (result.Length > 0)
+                          if (errorMessage.Length > 0)
                           {
-                            MessageBox.Show("Unable to copy pending plug-in files:" + "\r" + result, "Plug-in copy failed", MessageBoxButtons.OK, MessageBoxIcon.Information); 
+                            MessageBox.Show("Unable to copy pending plug-in files:" + "\r" + errorMessage, "Plug-in copy failed", MessageBoxButtons.OK, MessageBoxIcon.Information); 
                           }
                           else
                           {
@@ -137,7 +137,7 @@ namespace EmailPrinterApp
                           }
                         }
 
-                        string plugIn1 = Path.Combine(com.torratia.emaillistener.ExtensionHandlerBase.PlugInFolderPath, "EFTP_Server_CoreExtensions.eftp");
+                        string corePlugInPackage = Path.Combine(com.torratia.emaillistener.ExtensionHandlerBase.PlugInFolderPath, "EFTP_Server_CoreExtensions.eftp");
 
                         bool restartForPlugInsNeeded;
 
@@ -146,32 +146,32 @@ namespace EmailPrinterApp
                         {
                           // Installing is offered only when the core package file is on disk. With
                           // no plug-ins and no package, the user is only told to install them.
-                          if (PlugInHelper.NumberOfPlugs == 0 && File.Exists(plugIn1))
+                          if (PlugInHelper.NumberOfPlugs == 0 && File.Exists(corePlugInPackage))
                           {
                             if (MessageBox.Show("There are no plug-ins installed.\r\rWould you like to install the core plug-ins?", "No Plug-ins installed", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
                               // The core install sets this out value. The file-transfer step below
                               // can only raise it to true, never clear it.
                               restartForPlugInsNeeded = false;
-                              result = "";
+                              errorMessage = "";
                               // After a failed core install the file-transfer offer is never
                               // shown.
-                              if (!PlugInHelper.InstallPlugin(plugIn1, Application.ProductName, out restartForPlugInsNeeded, out result))
+                              if (!PlugInHelper.InstallPlugin(corePlugInPackage, Application.ProductName, out restartForPlugInsNeeded, out errorMessage))
                               {
-                                Logger.Write(result, com.torratia.logginghandler.Categories.EXCEPTION_CATEGORY, 0, 0, System.Diagnostics.TraceEventType.Error);
+                                Logger.Write(errorMessage, com.torratia.logginghandler.Categories.EXCEPTION_CATEGORY, 0, 0, System.Diagnostics.TraceEventType.Error);
                                 MessageBox.Show("Unable to intall all the plug-ins, please see exception log");
                               }
                               else
                               {
-                                string plugIn2 = Path.Combine(com.torratia.emaillistener.ExtensionHandlerBase.PlugInFolderPath, "EFTP_Server_FileTransferExtensions.eftp");
-                                if (File.Exists(plugIn2))
+                                string fileTransferPlugInPackage = Path.Combine(com.torratia.emaillistener.ExtensionHandlerBase.PlugInFolderPath, "EFTP_Server_FileTransferExtensions.eftp");
+                                if (File.Exists(fileTransferPlugInPackage))
                                 {
                                   if (MessageBox.Show("Would you like to install the File Transfer plug-ins?", "File Transfer Plug-in", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                                   {
                                     bool restartNeeded = false;
-                                    if (!PlugInHelper.InstallPlugin(plugIn2, Application.ProductName, out restartNeeded, out result))
+                                    if (!PlugInHelper.InstallPlugin(fileTransferPlugInPackage, Application.ProductName, out restartNeeded, out errorMessage))
                                     {
-                                      Logger.Write(result, com.torratia.logginghandler.Categories.EXCEPTION_CATEGORY, 0, 0, System.Diagnostics.TraceEventType.Error);
+                                      Logger.Write(errorMessage, com.torratia.logginghandler.Categories.EXCEPTION_CATEGORY, 0, 0, System.Diagnostics.TraceEventType.Error);
                                       MessageBox.Show("Unable to intall the File Transfer plugin, please see exception log");
                                     }
                                     else
