@@ -33,8 +33,8 @@ namespace com.torratia.eftp.server.controls {
         /// </summary>
         public int ActionCounterNumber {
             get {
-                string tmpCounter = GetLabelControlText(lblActionCounter);
-                if (tmpCounter.Length == 0) {
+                string counterText = GetLabelControlText(lblActionCounter);
+                if (counterText.Length == 0) {
                     SetLabelControl(lblActionCounter, "0");
                 }
                 return int.Parse(this.lblActionCounter.Text.Replace(",",""), NumberStyles.AllowThousands, CultureInfo.CurrentCulture);
