@@ -48,7 +48,7 @@ namespace com.torratia.eftp.server.controls {
             this.actionObject.Name = "actionObject";
             this.actionObject.Size = new System.Drawing.Size(207, 24);
             this.actionObject.TabIndex = 0;
-            this.actionObject.SelectionChangeCommitted += new System.EventHandler(this.ActionValue_SelectionChangeCommitted);
+            this.actionObject.SelectionChangeCommitted += new System.EventHandler(this.ActionObject_SelectionChangeCommitted);
             this.actionObject.SelectedIndexChanged += new System.EventHandler(this.ActionObject_SelectedIndexChanged);
             // 
             // actionValue
@@ -61,7 +61,7 @@ namespace com.torratia.eftp.server.controls {
             this.actionValue.Name = "actionValue";
             this.actionValue.Size = new System.Drawing.Size(207, 24);
             this.actionValue.TabIndex = 1;
-            this.actionValue.SelectedIndexChanged += new System.EventHandler(this.ActionObjectValue_SelectedIndexChanged);
+            this.actionValue.SelectedIndexChanged += new System.EventHandler(this.ActionValue_SelectedIndexChanged);
             // 
             // cmdAdd
             // 

@@ -20,7 +20,7 @@ namespace com.torratia.eftp.server.controls {
         /// While true, selection handlers do not overwrite the preset fields and FileTransfer skips
         /// its confirmation; Load clears it last.
         /// </summary>
-        private bool _intitialLoading = true;
+        private bool _initialLoading = true;
         private FilterRules _parent;
 
         public event AddActionEvent AddActionMatch;
@@ -102,7 +102,7 @@ namespace com.torratia.eftp.server.controls {
                 ComboBoxItem item = (ComboBoxItem)this.actionObject.Items[i];
                 if (item.ItemValue.ToString() == Enum.Parse(typeof(ActionListEnum), SelectedActionObjectID.ToString()).ToString()) {
                     // Setting SelectedIndex raises SelectedIndexChanged, which already runs
-                    // SetupControls; because _intitialLoading is true here, the preset fields are
+                    // SetupControls; because _initialLoading is true here, the preset fields are
                     // not overwritten.
                     this.actionObject.SelectedIndex = i;
                     break;
@@ -156,14 +156,14 @@ namespace com.torratia.eftp.server.controls {
         /// Clears both text boxes on every call, so switching action discards a typed path or
         /// address. Only FileTransfer hides the Add button again.
         /// </summary>
-        private void SetupControls(ActionListEnum actionObject) {
+        private void SetupControls(ActionListEnum action) {
             
             txtFilePath.Text = string.Empty;
             txtEmailAddress.Text = string.Empty;
           
             this.HiddenAddButton = false;
 
-            switch (actionObject) {
+            switch (action) {
                 case ActionListEnum.Print:
                     this.actionValue.Visible = true;
                     this.panelBrowse.Visible = false;
@@ -200,7 +200,7 @@ namespace com.torratia.eftp.server.controls {
                 case ActionListEnum.FileTransfer:
                     // On Cancel the method returns before changing visibility or notifying
                     // _parent; the action combo itself is not reset here.
-                    if (!_intitialLoading && MessageBox.Show("The File Transfer action will clear other actions " +
+                    if (!_initialLoading && MessageBox.Show("The File Transfer action will clear other actions " +
                                                               "\r Clicking 'OK' will remove other actions.",
                                                               "File Transfer Action",
                                                               MessageBoxButtons.OKCancel) == DialogResult.Cancel) {
@@ -215,7 +215,7 @@ namespace com.torratia.eftp.server.controls {
                     break;
             }
             // Reached for every action except a cancelled FileTransfer.
-            _parent.FilterActionItemChanged(actionObject);
+            _parent.FilterActionItemChanged(action);
         }
                 
         /// <summary>
@@ -275,8 +275,8 @@ namespace com.torratia.eftp.server.controls {
 
                 switch (action.ID) {
                     case ActionListEnum.Print:
-                        PrinterList p = new PrinterList();
-                        foreach (Printer item in p) {
+                        PrinterList printers = new PrinterList();
+                        foreach (Printer item in printers) {
                             this.actionValue.Items.Add(new ComboBoxItem(item.Name, item.Name));
                         }
                         if (this.actionValue.Items.Count > 0) {
@@ -356,14 +356,14 @@ namespace com.torratia.eftp.server.controls {
                 }
             }
 
-            _intitialLoading = false;
+            _initialLoading = false;
         }
 
         /// <summary>
         /// Wired to actionObject. SelectionChangeCommitted fires only when the user picks an item,
         /// not when SelectedIndex is set in code.
         /// </summary>
-        private void ActionValue_SelectionChangeCommitted(object sender, EventArgs e) {
+        private void ActionObject_SelectionChangeCommitted(object sender, EventArgs e) {
             LoadActionTargetControlData();
             LoadActionValueControlData();
         }
@@ -397,22 +397,22 @@ namespace com.torratia.eftp.server.controls {
         
            // The ID is stored only after load, so the selection changes made by Load keep the
            // preset. SetupControls still runs during load.
-           if(this.actionObject.SelectedIndex > -1 && !_intitialLoading){
+           if(this.actionObject.SelectedIndex > -1 && !_initialLoading){
               _selectedActionObjectID = actionItem.ItemValue;
            }
           
            SetupControls((ActionListEnum)actionItem.ItemValue);
         }
 
-        private void ActionObjectValue_SelectedIndexChanged(object sender, EventArgs e) {
-            if (this.actionValue.SelectedIndex > -1 && !_intitialLoading) {
+        private void ActionValue_SelectedIndexChanged(object sender, EventArgs e) {
+            if (this.actionValue.SelectedIndex > -1 && !_initialLoading) {
                 ComboBoxItem actionItem = (ComboBoxItem)this.actionValue.SelectedItem;
                 _selectedActionValue = actionItem.ItemValue;
             }
         }
 
         private void actionTarget_SelectedIndexChanged(object sender, EventArgs e) {
-            if (this.actionTarget.SelectedIndex > -1 && !_intitialLoading) {
+            if (this.actionTarget.SelectedIndex > -1 && !_initialLoading) {
                 ComboBoxItem actionItem = (ComboBoxItem)this.actionTarget.SelectedItem;
                 _selectedActionTarget = actionItem.ItemValue;
             }
