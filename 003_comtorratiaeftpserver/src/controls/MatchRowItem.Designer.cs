@@ -49,7 +49,7 @@ namespace com.torratia.eftp.server.controls
             this.matchObject.Name = "matchObject";
             this.matchObject.Size = new System.Drawing.Size(207, 24);
             this.matchObject.TabIndex = 0;
-            this.matchObject.SelectionChangeCommitted += new System.EventHandler(this.matchOperator_SelectionChangeCommitted);
+            this.matchObject.SelectionChangeCommitted += new System.EventHandler(this.matchObject_SelectionChangeCommitted);
             this.matchObject.SelectedIndexChanged += new System.EventHandler(this.matchObject_SelectedIndexChanged);
             // 
             // matchObjectOperator

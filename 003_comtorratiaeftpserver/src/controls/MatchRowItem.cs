@@ -28,7 +28,7 @@ namespace com.torratia.eftp.server.controls
         /// handlers. Without this flag, selecting index 0 in the operator or value list would
         /// overwrite the preset operator ID or match value before they are looked up.
         /// </summary>
-        Boolean _intitialLoading = true;
+        Boolean _initialLoading = true;
         ToolTip toolTipButton = new ToolTip();
         private Boolean _enabled = true;
         private com.torratia.eftp.server.windows.FilterRules _parent;
@@ -411,7 +411,7 @@ namespace com.torratia.eftp.server.controls
 
             FilterObject matchObjectFilter = FilterValues.FilterObjects.Find(id);
 
-            Int32 ageIsValid;
+            Int32 ageInDays;
             DateTime receiveDate;
 
             FilterListEnum matchObjectType = (FilterListEnum)matchObjectFilter.ID;
@@ -449,14 +449,14 @@ namespace com.torratia.eftp.server.controls
 
                 case FilterListEnum.AgeInDays:
 
-                    if (!Int32.TryParse(matchValue.Text, out ageIsValid))
+                    if (!Int32.TryParse(matchValue.Text, out ageInDays))
                     {
                         errorProviderMatchObject.SetError(matchValue, "Age in days value is invalid");
                         isValid = false;
                     }
 
                     // The box is rewritten with the parsed number, so "007" becomes "7".
-                    matchValue.Text = ageIsValid.ToString();
+                    matchValue.Text = ageInDays.ToString();
                     break;
 
                 case FilterListEnum.ReceiveDate:
@@ -533,7 +533,7 @@ namespace com.torratia.eftp.server.controls
             // The flag is cleared only after preset values are selected. From here on, every
             // selection change, whether made in code or by the user, is recorded in the stored
             // fields.
-            _intitialLoading = false;
+            _initialLoading = false;
         }
         #endregion
 
@@ -543,7 +543,7 @@ namespace com.torratia.eftp.server.controls
         /// <summary>
         /// Reload operators and values for the newly selected match object
         /// </summary>
-        private void matchOperator_SelectionChangeCommitted(object sender, EventArgs e)
+        private void matchObject_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // SelectionChangeCommitted fires only when the user picks from matchObject, not when
             // SelectedIndex is set in code. So this reload cannot repeat the loads done by Load.
@@ -610,7 +610,7 @@ namespace com.torratia.eftp.server.controls
         /// </summary>
         private void matchObject_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (matchObject.SelectedIndex > -1 && !_intitialLoading)
+            if (matchObject.SelectedIndex > -1 && !_initialLoading)
             {
                 ComboBoxItem selectedItem = (ComboBoxItem)matchObject.SelectedItem;
                 _selectedMatchObjectID = selectedItem.ItemValue;
@@ -619,7 +619,7 @@ namespace com.torratia.eftp.server.controls
 
         private void matchObjectOperator_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (matchObjectOperator.SelectedIndex > -1 && !_intitialLoading)
+            if (matchObjectOperator.SelectedIndex > -1 && !_initialLoading)
             {
                 ComboBoxItem selectedItem = (ComboBoxItem)matchObjectOperator.SelectedItem;
                 _selectedMatchObjectOperatorID = selectedItem.ItemValue;
@@ -628,7 +628,7 @@ namespace com.torratia.eftp.server.controls
 
         private void cboMatchValue_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cboMatchValue.SelectedIndex > -1 && !_intitialLoading)
+            if (cboMatchValue.SelectedIndex > -1 && !_initialLoading)
             {
                 ComboBoxItem selectedItem = (ComboBoxItem)cboMatchValue.SelectedItem;
                 
@@ -659,11 +659,11 @@ namespace com.torratia.eftp.server.controls
 
                     DatePicker calendar = new DatePicker();
 
-                    DateTime dateisValid;
+                    DateTime parsedDate;
                     // Empty or unparsable text leaves the picker's own starting date.
-                    if (matchValue.Text.Length > 0 && DateTime.TryParse(matchValue.Text, out dateisValid))
+                    if (matchValue.Text.Length > 0 && DateTime.TryParse(matchValue.Text, out parsedDate))
                     {
-                        calendar.SelectedDate = dateisValid;
+                        calendar.SelectedDate = parsedDate;
                     }
                     
                     // Cancelling the calendar leaves the typed text unchanged.
