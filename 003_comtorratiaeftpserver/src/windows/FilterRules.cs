@@ -220,14 +220,14 @@ namespace com.torratia.eftp.server.windows
             ar.SelectedActionValue = actionValue;
             ar.SelectedActionTargetID = actionTargetID;
             panelAction.Controls.Add(ar);
-            foreach (ActionRowItem matchRowItem in panelAction.Controls)
+            foreach (ActionRowItem actionRowItem in panelAction.Controls)
             {
-                matchRowItem.HiddenRemoveButton = panelAction.Controls.Count == 1;
+                actionRowItem.HiddenRemoveButton = panelAction.Controls.Count == 1;
                 // Enum.Parse accepts any numeric string, including values with no named member.
                 // When the row being added is a FileTransfer action, the add buttons are left
                 // unchanged.
                 if ((ActionValues.ActionListEnum)Enum.Parse(typeof(ActionValues.ActionListEnum), actionObjectID.ToString()) != ActionValues.ActionListEnum.FileTransfer)
-                    matchRowItem.HiddenAddButton = false;
+                    actionRowItem.HiddenAddButton = false;
             }
         }
 
@@ -250,10 +250,10 @@ namespace com.torratia.eftp.server.windows
             List<ActionRowItem> actionRowItems = new List<ActionRowItem>();
             for (int i = 0; i < panelAction.Controls.Count; i++)
             {
-                var para = (ActionRowItem)panelAction.Controls[i];
-                if ((ActionValues.ActionListEnum)para.SelectedActionObjectID != ActionValues.ActionListEnum.FileTransfer)
+                var actionRow = (ActionRowItem)panelAction.Controls[i];
+                if ((ActionValues.ActionListEnum)actionRow.SelectedActionObjectID != ActionValues.ActionListEnum.FileTransfer)
                 {
-                    actionRowItems.Add(para);
+                    actionRowItems.Add(actionRow);
                 }
             }
             foreach (ActionRowItem actionRowItem in actionRowItems)
@@ -375,21 +375,21 @@ namespace com.torratia.eftp.server.windows
 
         private void cmdOK_Click(object sender, EventArgs e)
         {
-            bool valid1 = true;
-            bool valid2 = true;
+            bool matchRowsValid = true;
+            bool actionRowsValid = true;
             // The row is validated before the && so that every row runs ValidateData and shows its
             // own errors. It does not stop at the first failure.
             foreach (ActionRowItem actionRowItem in panelAction.Controls)
             {
-                valid2 = actionRowItem.ValidateData() && valid2;
+                actionRowsValid = actionRowItem.ValidateData() && actionRowsValid;
             }
             foreach (MatchRowItem matchRowItem in panelMatch.Controls)
             {
-                valid1 = matchRowItem.ValidateData() && valid1;
+                matchRowsValid = matchRowItem.ValidateData() && matchRowsValid;
             }
 
             // Invalid rows, or a rule without a name, are not saved.
-            if (!valid1 || !valid2)
+            if (!matchRowsValid || !actionRowsValid)
                 return;
             CancelEventArgs nameCheck = new CancelEventArgs();
             txtFilterName_Validating(txtFilterName, nameCheck);
@@ -404,13 +404,13 @@ namespace com.torratia.eftp.server.windows
                 filtersRow = Program.EmailData.Filters.FindByID(FilterID);
                 // Editing replaces all stored conditions and actions. The old child rows are
                 // marked deleted and rebuilt from the panels below.
-                DataRow[] dr1 = filtersRow.GetChildRows("Filters_FilterMatchChoices");
-                foreach (DataRow dataRow in dr1)
+                DataRow[] oldMatchChoices = filtersRow.GetChildRows("Filters_FilterMatchChoices");
+                foreach (DataRow dataRow in oldMatchChoices)
                 {
                     dataRow.Delete();
                 }
-                DataRow[] dr2 = filtersRow.GetChildRows("Filters_ActionMatchChoices");
-                foreach (DataRow dataRow in dr2)
+                DataRow[] oldActionChoices = filtersRow.GetChildRows("Filters_ActionMatchChoices");
+                foreach (DataRow dataRow in oldActionChoices)
                 {
                     dataRow.Delete();
                 }
@@ -468,7 +468,7 @@ namespace com.torratia.eftp.server.windows
             foreach (ActionRowItem actionRowItem in panelAction.Controls)
             {
                 string actionObjectID = actionRowItem.SelectedActionObjectID.ToString();
-                string matchValue = actionRowItem.SelectedActionValue.ToString();
+                string actionValue = actionRowItem.SelectedActionValue.ToString();
                 string actionTargetID = actionRowItem.SelectedActionTargetID.ToString();
 
                 ActionMatchChoicesRow actionMatchChoices = Program.EmailData.ActionMatchChoices.NewActionMatchChoicesRow();
@@ -478,7 +478,7 @@ namespace com.torratia.eftp.server.windows
                 // integer value.
                 actionMatchChoices.FilterActionID = (int)Enum.Parse(typeof(ActionValues.ActionListEnum), actionObjectID);
                 actionMatchChoices.FilterActionTarget = actionTargetID;
-                actionMatchChoices.FilterActionValue = matchValue;
+                actionMatchChoices.FilterActionValue = actionValue;
 
                 actionMatchChoices.EndEdit();
 
