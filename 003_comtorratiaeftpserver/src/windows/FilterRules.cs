@@ -205,7 +205,7 @@ namespace com.torratia.eftp.server.windows
 
         private void AddMatchRowItem()
         {
-            AddMatchRowItem(0, 0, "");
+            AddMatchRowItem((int)FilterListEnum.Subject, (int)ComparisonEnum.Contains, "");
         }
 
         private void AddActionRowItem(int actionObjectID, object actionTargetID, string actionValue)
@@ -233,8 +233,8 @@ namespace com.torratia.eftp.server.windows
 
         private void AddActionRowItem()
         {
-            // New action rows start with action ID 1 and an empty value.
-            AddActionRowItem(1, 0, "");
+            // New action rows start with the Save action and an empty value.
+            AddActionRowItem((int)ActionValues.ActionListEnum.Save, 0, "");
         }
 
 
