@@ -84,72 +84,72 @@ namespace com.torratia.eftp.server.windows
                 MessageBox.Show(ListenerResources.NoEmailPlugin);
                 return;
             }
-            EmailWizard w = new EmailWizard(ApplicationTypeEnum.Server);
+            EmailWizard emailWizard = new EmailWizard(ApplicationTypeEnum.Server);
 
-            w.EmailAccountID = emailAccountID;
+            emailWizard.EmailAccountID = emailAccountID;
 
-            com.torratia.emaillibrary.Persist.EmailAccountsRow ear = Program.EmailData.EmailAccounts.FindByID(emailAccountID);
+            com.torratia.emaillibrary.Persist.EmailAccountsRow accountRow = Program.EmailData.EmailAccounts.FindByID(emailAccountID);
 
             // A missing row, including ID -1, means a new account; an existing row prefills the
             // wizard.
-            if (ear != null)
+            if (accountRow != null)
             {
-                w.EmailAccountID = emailAccountID;
-                w.EmailSettings.Name = ear.EmailAccountName;
-                w.EmailSettings.EmailAddress = ear.EmailAddress;
-                w.EmailSettings.EmailServerType = new ServerType(ear.EmailServerType, ear.EmailServerType);
-                w.EmailSettings.Password = ear.EmailPassword;
-                w.EmailSettings.ServerIncomingAddress = ear.EmailIncomingServerAddress;
-                w.EmailSettings.ServerIncomingPort = ear.EmailIncomingServerPort;
-                w.EmailSettings.ServerOutgoingAddress = ear.EmailOutgoingServerAddress;
-                w.EmailSettings.ServerOutgoingPort = ear.EmailOutgoingServerPort;
-                w.EmailSettings.UserID = ear.EmailUserName;
-                w.EmailSettings.UseSSL = ear.EmailServerUseSSL;
-                w.EmailSettings.EmailRetrievalNumberOfDaysBack = ear.EmailRetrievalNumberOfDaysBack;
-                w.EmailSettings.OutgoingUserID = ear.EmailServerOutgoingUserName;
-                w.EmailSettings.OutgoingPassword = ear.EmailServerOutgoingPassword;
-                w.EmailSettings.OutgoingUseSSL = ear.EmailServerOutgoingUserSSL;
-                w.EmailSettings.EmailReadStatus = (EmailExtensionBase.EmailReadStatusType)Enum.Parse(typeof(EmailExtensionBase.EmailReadStatusType), ear.EmailReadStatus);
+                emailWizard.EmailAccountID = emailAccountID;
+                emailWizard.EmailSettings.Name = accountRow.EmailAccountName;
+                emailWizard.EmailSettings.EmailAddress = accountRow.EmailAddress;
+                emailWizard.EmailSettings.EmailServerType = new ServerType(accountRow.EmailServerType, accountRow.EmailServerType);
+                emailWizard.EmailSettings.Password = accountRow.EmailPassword;
+                emailWizard.EmailSettings.ServerIncomingAddress = accountRow.EmailIncomingServerAddress;
+                emailWizard.EmailSettings.ServerIncomingPort = accountRow.EmailIncomingServerPort;
+                emailWizard.EmailSettings.ServerOutgoingAddress = accountRow.EmailOutgoingServerAddress;
+                emailWizard.EmailSettings.ServerOutgoingPort = accountRow.EmailOutgoingServerPort;
+                emailWizard.EmailSettings.UserID = accountRow.EmailUserName;
+                emailWizard.EmailSettings.UseSSL = accountRow.EmailServerUseSSL;
+                emailWizard.EmailSettings.EmailRetrievalNumberOfDaysBack = accountRow.EmailRetrievalNumberOfDaysBack;
+                emailWizard.EmailSettings.OutgoingUserID = accountRow.EmailServerOutgoingUserName;
+                emailWizard.EmailSettings.OutgoingPassword = accountRow.EmailServerOutgoingPassword;
+                emailWizard.EmailSettings.OutgoingUseSSL = accountRow.EmailServerOutgoingUserSSL;
+                emailWizard.EmailSettings.EmailReadStatus = (EmailExtensionBase.EmailReadStatusType)Enum.Parse(typeof(EmailExtensionBase.EmailReadStatusType), accountRow.EmailReadStatus);
             }
 
 
 
-            DialogResult dr = w.ShowDialog(this);
+            DialogResult dr = emailWizard.ShowDialog(this);
 
             // On Cancel the row is left untouched and nothing is saved.
             if (dr == System.Windows.Forms.DialogResult.OK)
             {
                 // A new row stays detached until it is added below; editing a row marks it
                 // modified by itself.
-                if (ear == null)
+                if (accountRow == null)
                 {
-                    ear = Program.EmailData.EmailAccounts.NewEmailAccountsRow();
+                    accountRow = Program.EmailData.EmailAccounts.NewEmailAccountsRow();
                 }
 
-                ear.EmailAccountName = w.EmailSettings.Name;
-                ear.EmailAddress = w.EmailSettings.EmailAddress;
-                ear.EmailServerType = w.EmailSettings.EmailServerType.ServerID;
-                ear.EmailPassword = w.EmailSettings.Password;
-                ear.EmailIncomingServerAddress = w.EmailSettings.ServerIncomingAddress;
-                ear.EmailIncomingServerPort = w.EmailSettings.ServerIncomingPort;
-                ear.EmailOutgoingServerAddress = w.EmailSettings.ServerOutgoingAddress;
-                ear.EmailOutgoingServerPort = w.EmailSettings.ServerOutgoingPort;
-                ear.EmailUserName = w.EmailSettings.UserID;
-                ear.EmailServerUseSSL = w.EmailSettings.UseSSL;
-                ear.EmailRetrievalNumberOfDaysBack = w.EmailSettings.EmailRetrievalNumberOfDaysBack;
-                ear.EmailServerOutgoingUserName = w.EmailSettings.OutgoingUserID;
-                ear.EmailServerOutgoingPassword = w.EmailSettings.OutgoingPassword;
-                ear.EmailServerOutgoingUserSSL = w.EmailSettings.OutgoingUseSSL;
-                ear.EmailReadStatus = w.EmailSettings.EmailReadStatus.ToString();
-                if (ear.RowState == DataRowState.Detached)
+                accountRow.EmailAccountName = emailWizard.EmailSettings.Name;
+                accountRow.EmailAddress = emailWizard.EmailSettings.EmailAddress;
+                accountRow.EmailServerType = emailWizard.EmailSettings.EmailServerType.ServerID;
+                accountRow.EmailPassword = emailWizard.EmailSettings.Password;
+                accountRow.EmailIncomingServerAddress = emailWizard.EmailSettings.ServerIncomingAddress;
+                accountRow.EmailIncomingServerPort = emailWizard.EmailSettings.ServerIncomingPort;
+                accountRow.EmailOutgoingServerAddress = emailWizard.EmailSettings.ServerOutgoingAddress;
+                accountRow.EmailOutgoingServerPort = emailWizard.EmailSettings.ServerOutgoingPort;
+                accountRow.EmailUserName = emailWizard.EmailSettings.UserID;
+                accountRow.EmailServerUseSSL = emailWizard.EmailSettings.UseSSL;
+                accountRow.EmailRetrievalNumberOfDaysBack = emailWizard.EmailSettings.EmailRetrievalNumberOfDaysBack;
+                accountRow.EmailServerOutgoingUserName = emailWizard.EmailSettings.OutgoingUserID;
+                accountRow.EmailServerOutgoingPassword = emailWizard.EmailSettings.OutgoingPassword;
+                accountRow.EmailServerOutgoingUserSSL = emailWizard.EmailSettings.OutgoingUseSSL;
+                accountRow.EmailReadStatus = emailWizard.EmailSettings.EmailReadStatus.ToString();
+                if (accountRow.RowState == DataRowState.Detached)
                 {
-                    Program.EmailData.EmailAccounts.Rows.Add(ear);
+                    Program.EmailData.EmailAccounts.Rows.Add(accountRow);
                 }
 
                 Program.SaveData();
                 // The list is rebuilt so a new or renamed account shows, and selected so its
                 // rules load.
-                EmailAccountID = ear.ID;
+                EmailAccountID = accountRow.ID;
                 LoadAccountsComboBox(EmailAccountID);
 
             }
@@ -180,9 +180,9 @@ namespace com.torratia.eftp.server.windows
         private void LoadAccountsComboBox(int selectedEmailID)
         {
             cboEmailAccounts.Items.Clear();
-            foreach (com.torratia.emaillibrary.Persist.EmailAccountsRow ear in Program.EmailData.EmailAccounts.Rows)
+            foreach (com.torratia.emaillibrary.Persist.EmailAccountsRow accountRow in Program.EmailData.EmailAccounts.Rows)
             {
-                cboEmailAccounts.Items.Add(new ComboBoxItem(ear.EmailAccountName, ear.ID));
+                cboEmailAccounts.Items.Add(new ComboBoxItem(accountRow.EmailAccountName, accountRow.ID));
             }
             // Index 0 is the add-account entry with value "-1", so real accounts start at index 1.
             // Its value is a string while account values are ints, which is why callers parse
@@ -298,7 +298,7 @@ namespace com.torratia.eftp.server.windows
 
         private void cmdCopyFilter_Click(object sender, EventArgs e)
         {
-            List<int> rows = new List<int>();
+            List<int> filterIDs = new List<int>();
             Persist.FiltersRow fvr;
             foreach (DataGridViewRow dgvr in this.filtersGrid.Rows)
             {
@@ -307,17 +307,17 @@ namespace com.torratia.eftp.server.windows
                 {
                     fvr = (com.torratia.emaillibrary.Persist.FiltersRow)((System.Data.DataRowView)(dgvr.DataBoundItem)).Row;
                     // IDs, not rows, go to the copy dialog.
-                    rows.Add(fvr.ID);
+                    filterIDs.Add(fvr.ID);
                 }
             }
-            if (rows.Count == 0)
+            if (filterIDs.Count == 0)
             {
                 MessageBox.Show("Please select filter(s) to copy");
                 return;
             }
             FilterCopyTo ft = new FilterCopyTo();
             ft.SourceEmailID = this.EmailAccountID;
-            ft.FilterIDs = rows;
+            ft.FilterIDs = filterIDs;
             DialogResult dr = ft.ShowDialog(this);
             // The grid reloads only when the dialog returns OK.
             if (dr == System.Windows.Forms.DialogResult.OK)
@@ -404,7 +404,7 @@ namespace com.torratia.eftp.server.windows
                 DataGridViewRow dgvr = this.filtersGrid.Rows[e.RowIndex];
                 DataGridViewCell ekpDGVC = dgvr.Cells[3];
 
-                com.torratia.emaillibrary.Persist.FiltersRow ecf = (com.torratia.emaillibrary.Persist.FiltersRow)((System.Data.DataRowView)(this.filtersGrid.Rows[0].DataBoundItem)).Row;
+                com.torratia.emaillibrary.Persist.FiltersRow filterRow = (com.torratia.emaillibrary.Persist.FiltersRow)((System.Data.DataRowView)(this.filtersGrid.Rows[0].DataBoundItem)).Row;
 
             }
         }
@@ -424,10 +424,10 @@ namespace com.torratia.eftp.server.windows
             if (e.ColumnIndex == 3)
             {
                 // Enabled Checkbox clicked
-                Persist.FiltersRow ecf = (com.torratia.emaillibrary.Persist.FiltersRow)((System.Data.DataRowView)(this.filtersGrid.Rows[e.RowIndex].DataBoundItem)).Row;
-                ecf.BeginEdit();
-                ecf.Enabled = Convert.ToBoolean(this.filtersGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                ecf.EndEdit();
+                Persist.FiltersRow filterRow = (com.torratia.emaillibrary.Persist.FiltersRow)((System.Data.DataRowView)(this.filtersGrid.Rows[e.RowIndex].DataBoundItem)).Row;
+                filterRow.BeginEdit();
+                filterRow.Enabled = Convert.ToBoolean(this.filtersGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                filterRow.EndEdit();
             }
         }
 
@@ -504,11 +504,11 @@ namespace com.torratia.eftp.server.windows
             string fileDateAdd = DateTime.Now.ToString("yyyyMMdd");
             FileInfo f = new FileInfo(Settings.Default.FilterLogPath);
             string filePath = Path.Combine(f.DirectoryName, f.Name.Replace(f.Extension, "") + fileDateAdd + f.Extension);
-            com.torratia.emaillibrary.Persist.EmailAccountsRow ear = Program.EmailData.EmailAccounts.FindByID(this.EmailAccountID);
+            com.torratia.emaillibrary.Persist.EmailAccountsRow accountRow = Program.EmailData.EmailAccounts.FindByID(this.EmailAccountID);
 
             FilterLog fl = new FilterLog(_parent);
             fl.LogPath = filePath;
-            fl.EmailAccountName = ear.EmailAccountName;
+            fl.EmailAccountName = accountRow.EmailAccountName;
             fl.ShowDialog(this);
 
         }
