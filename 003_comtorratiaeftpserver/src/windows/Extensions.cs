@@ -460,8 +460,8 @@ namespace com.torratia.eftp.server.windows
 
                 if (e.ColumnIndex == 0)
                 {
-                    string assembyName=this.PlugInGrid.Rows[e.RowIndex].Cells[4].Value.ToString();
-                    string[] pluginNames=GetPlugInsWithSameAssembly(assembyName);
+                    string assemblyName=this.PlugInGrid.Rows[e.RowIndex].Cells[4].Value.ToString();
+                    string[] pluginNames=GetPlugInsWithSameAssembly(assemblyName);
                     string msg="";
                     // Uninstall works on the whole assembly through its installer.xml, so every
                     // plug-in in it is removed. Their names are listed so the user can confirm.
@@ -495,7 +495,7 @@ namespace com.torratia.eftp.server.windows
                         // This path must stay built the same way as monitoredFile in
                         // LoadExtensionData, or the enabled buttons will not match what can be
                         // uninstalled.
-                        if (!PlugInHelper.UnInstallPlugin(System.IO.Path.Combine(ExtensionHandlerBase.PlugInFolderPath, assembyName + ".installer.xml"), Application.ProductName, out blnNeedsAppRestart, out errorMessage))
+                        if (!PlugInHelper.UnInstallPlugin(System.IO.Path.Combine(ExtensionHandlerBase.PlugInFolderPath, assemblyName + ".installer.xml"), Application.ProductName, out blnNeedsAppRestart, out errorMessage))
                         {
                             MessageBox.Show("Unable to Uninstall Plug-in", "Uninstall Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;
