@@ -484,18 +484,18 @@ namespace com.torratia.eftp.server.windows
                 EmailLogItem emailLogItem = new EmailLogItem();
 
                 //Prepare the subject
-                string tmpSubject;
+                string messageLabel;
 
                 if (message.MessageNum > 0)
                 {
-                    tmpSubject = message.MessageNum.ToString();
+                    messageLabel = message.MessageNum.ToString();
                 }
                 else
                 {
-                    tmpSubject = message.EmailDate.ToString("HH:mm");
+                    messageLabel = message.EmailDate.ToString("HH:mm");
                 }
 
-                emailLogItem.Subject = tmpSubject + "\t" + message.Subject;
+                emailLogItem.Subject = messageLabel + "\t" + message.Subject;
 
                 if (message.Subject.Trim().Length == 0)
                 {
@@ -1477,10 +1477,10 @@ namespace com.torratia.eftp.server.windows
 
             stats.ActionCounterDataList = counterList;
 
-            int noEmails = 0;
-            int.TryParse(this.toolStripEmailsReadCounter.Text, out noEmails);
+            int emailsRead = 0;
+            int.TryParse(this.toolStripEmailsReadCounter.Text, out emailsRead);
             stats.LogPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\TorraTia.com";
-            stats.NumberOfEmails = noEmails;
+            stats.NumberOfEmails = emailsRead;
             stats.NumberOfErrors = _totalExceptions;
 
             return stats;
@@ -1575,16 +1575,16 @@ namespace com.torratia.eftp.server.windows
 
                         foreach (PlugInAttribute plugin in updatedPlugins)
                         {
-                            bool addItem = false;
+                            bool alreadyListed = false;
                             foreach (PlugInAttribute item in plugins)
                             {
                                 if (plugin.Assembly == item.Assembly)
                                 {
-                                    addItem = true;
+                                    alreadyListed = true;
                                     break;
                                 }
                             }
-                            if (!addItem)
+                            if (!alreadyListed)
                             {
                                 plugins.Add(plugin);
                             }
@@ -1605,7 +1605,7 @@ namespace com.torratia.eftp.server.windows
         /// <param name="plugIns">The plugins.</param>
         private void GetPluginUpdates(List<PlugInAttribute> plugIns)
         {
-            bool checkForExtensionsOnLoad = false;
+            bool restartRequired = false;
             foreach (PlugInAttribute plugInAttribute in plugIns)
             {
                 try
@@ -1622,17 +1622,17 @@ namespace com.torratia.eftp.server.windows
                             break;
                         case DialogResult.OK:
                             {
-                                string data = "";
-                                bool fileTransferPlugin = false;
-                                if (!PlugInHelper.InstallPlugin(file, Application.ProductName, out fileTransferPlugin, out data))
+                                string errorMessage = "";
+                                bool pendingRestart = false;
+                                if (!PlugInHelper.InstallPlugin(file, Application.ProductName, out pendingRestart, out errorMessage))
                                 {
-                                    Logger.Write(data, Categories.EXTENSION_CATEGORY, 0, 0, TraceEventType.Error);
+                                    Logger.Write(errorMessage, Categories.EXTENSION_CATEGORY, 0, 0, TraceEventType.Error);
                                 }
                                 else
                                 {
-                                    if (fileTransferPlugin)
+                                    if (pendingRestart)
                                     {
-                                        checkForExtensionsOnLoad = fileTransferPlugin;
+                                        restartRequired = pendingRestart;
                                     }
                                 }
                             }
@@ -1650,7 +1650,7 @@ namespace com.torratia.eftp.server.windows
             //load the file transfer class if added
             processEmail.CheckForExtensions();
 
-            if (checkForExtensionsOnLoad)
+            if (restartRequired)
             {
                 //Restart the app
                 MessageBox.Show("Please re-start the application to complete installation.", "Application restart required", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1908,20 +1908,20 @@ namespace com.torratia.eftp.server.windows
                 IncrementProgressBarValue(0);
                 UpdateToolStripStatus("Checking Email...");
 
-                string retVal = "";
+                string errorMessage = "";
 
-                if (!processEmail.CheckEmail(ref Program.EmailData, Settings.Default.LastUsedEmailAccount, false, false, out retVal))
+                if (!processEmail.CheckEmail(ref Program.EmailData, Settings.Default.LastUsedEmailAccount, false, false, out errorMessage))
                 {
-                    e.Result = retVal;
-                    Logger.Write(retVal, Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Warning);
+                    e.Result = errorMessage;
+                    Logger.Write(errorMessage, Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Warning);
                     worker.CancelAsync();
                 }
                 else
                 {
-                    if (retVal.Length > 0)
+                    if (errorMessage.Length > 0)
                     {
-                        e.Result = retVal;
-                        Logger.Write(retVal, Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Warning);
+                        e.Result = errorMessage;
+                        Logger.Write(errorMessage, Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Warning);
                         worker.CancelAsync();
                     }
                 }
@@ -2510,10 +2510,10 @@ namespace com.torratia.eftp.server.windows
 
                 if (MessageBoxShow("Would you like to uninstall all of the plug-ins?", "Unintall Plugins", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    string data = "";
-                    if (!PlugInHelper.UnInstallAllPlugins(Application.ProductName, out showRestart, out data))
+                    string errorMessage = "";
+                    if (!PlugInHelper.UnInstallAllPlugins(Application.ProductName, out showRestart, out errorMessage))
                     {
-                        Logger.Write(string.Format("Uninstall All Plugins:{0}", data), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
+                        Logger.Write(string.Format("Uninstall All Plugins:{0}", errorMessage), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
                         MessageBox.Show("Unable to Uninstall Plug-ins, please see exception log.", "Uninstall Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     else if (showRestart)
@@ -2689,10 +2689,10 @@ namespace com.torratia.eftp.server.windows
             strBuilder.Append("<BR/>");
             strBuilder.Append("<BR/>");
 
-            string version = Environment.OSVersion.ToString();
+            string osVersion = Environment.OSVersion.ToString();
             string tempPath = ZipHelper.GetTempPath();
             string startupPath = Application.StartupPath;
-            strBuilder.Append(string.Format("<strong>Operating System:</strong> {0}<BR/>", version));
+            strBuilder.Append(string.Format("<strong>Operating System:</strong> {0}<BR/>", osVersion));
             strBuilder.Append(string.Format("<strong>Temp Path:</strong> {0}<BR/>", tempPath));
             strBuilder.Append(string.Format("<strong>Application Path:</strong> {0}<BR/>", startupPath));
 
@@ -2742,26 +2742,26 @@ namespace com.torratia.eftp.server.windows
         private void Monitor_DragDrop(object sender, DragEventArgs e)
         {
             string installMessage = "";
-            bool refreshApplication = false;
+            bool pendingRestart = false;
             bool successInstall = true;
 
             //Install the files from the files that were dragged onto the form
-            string[] eftp = (string[])e.Data.GetData(DataFormats.FileDrop);
-            foreach (string file in eftp)
+            string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+            foreach (string file in droppedFiles)
             {
                 if (File.Exists(file) && (string.Compare(new FileInfo(file).Extension, ".eftp", true) == 0))
                 {
-                    string data = "";
-                    if (!PlugInHelper.InstallPlugin(file, Application.ProductName, out refreshApplication, out data))
+                    string errorMessage = "";
+                    if (!PlugInHelper.InstallPlugin(file, Application.ProductName, out pendingRestart, out errorMessage))
                     {
                         successInstall = false;
                         installMessage += string.Format("Failed to install '{0}'\r", file);
-                        Logger.Write(data, Categories.EXTENSION_CATEGORY, 0, 0, TraceEventType.Error);
+                        Logger.Write(errorMessage, Categories.EXTENSION_CATEGORY, 0, 0, TraceEventType.Error);
                     }
                 }
             }
 
-            if (refreshApplication)
+            if (pendingRestart)
             {
                 MessageBox.Show("Please re-start the application to complete installation.", "Application restart required", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
