@@ -21,14 +21,14 @@ namespace com.torratia.common.controls
         /// </summary>
         public static bool PerformRestartActions(String clientID, out String errorMessage)
         {
-            bool flag2 = false;
+            bool monitoredListFailed = false;
             bool actionsPerformed = false;
             errorMessage = "";
             // The list itself is discarded; this call is made only for its error message.
             GetMonitoredAssemblies(null, out String listError);
             if (listError.Length > 0)
             {
-                flag2 = true;
+                monitoredListFailed = true;
             }
             foreach (String instructFile in Directory.GetFiles(ZipHelper.GetTempPath(clientID), "*.instruct"))
             {
@@ -51,11 +51,11 @@ namespace com.torratia.common.controls
                     File.WriteAllText(instructFile, failed.Replace("\r", Environment.NewLine));
                 }
             }
-            if (flag2)
+            if (monitoredListFailed)
             {
                 errorMessage += "Issues restarting (See logs for details)";
             }
-            return actionsPerformed || flag2;
+            return actionsPerformed || monitoredListFailed;
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace com.torratia.common.controls
         /// </summary>
         public static bool UnInstallAllPlugins(String clientID, out bool pendingRestart, out String errorMessage)
         {
-            bool flag = true;
+            bool allUninstalled = true;
             errorMessage = "";
             pendingRestart = false;
             // Works on a copy because UnInstallPlugin removes entries from this same collection
@@ -92,20 +92,20 @@ namespace com.torratia.common.controls
             Settings.Default.ListOfPromoterEmailPlugins.CopyTo(plugInPaths, 0);
             foreach (String plugInPath in plugInPaths)
             {
-                if (!UnInstallPlugin(plugInPath, clientID, out bool restartPending, out String errorMessage2))
+                if (!UnInstallPlugin(plugInPath, clientID, out bool restartPending, out String plugInError))
                 {
-                    flag = false;
+                    allUninstalled = false;
                 }
                 if (restartPending)
                 {
                     pendingRestart = true;
                 }
-                if (errorMessage2 != null && errorMessage2.Length > 0)
+                if (plugInError != null && plugInError.Length > 0)
                 {
-                    errorMessage += errorMessage2 + " ";
+                    errorMessage += plugInError + " ";
                 }
             }
-            return flag;
+            return allUninstalled;
         }
 
         /// <summary>
@@ -153,11 +153,11 @@ namespace com.torratia.common.controls
                 File.Delete(installerFile);
             }
             String[] files = Directory.Exists(plugInPath) ? Directory.GetFiles(plugInPath, "*.dll") : new String[0];
-            foreach (String text in files)
+            foreach (String dllPath in files)
             {
                 // Matching is by assembly simple name, so a timed-process file that lists the same
                 // name under another folder is also unregistered.
-                String name = AssemblyName.GetAssemblyName(text).Name;
+                String name = AssemblyName.GetAssemblyName(dllPath).Name;
                 // Copied first because matching entries are removed from the collection inside the
                 // inner loop.
                 String[] entries = new String[Settings.Default.InstalledPlugInsByMicroTimeStamp.Count];
@@ -173,9 +173,9 @@ namespace com.torratia.common.controls
                         {
                             Settings.Default.InstalledPlugInsByMicroTimeStamp.Remove(entry);
                         }
-                        catch (Exception ex3)
+                        catch (Exception ex)
                         {
-                            errorMessage += "Removal of Setting Entry Failed: " + name + " " + ex3.Message + " ";
+                            errorMessage += "Removal of Setting Entry Failed: " + name + " " + ex.Message + " ";
                         }
                     }
                 }
@@ -188,9 +188,9 @@ namespace com.torratia.common.controls
                     // flag asks the caller to try again after a restart.
                     Directory.Delete(plugInPath, true);
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    errorMessage += "Removal of Plugin failed:" + ex2.Message + " ";
+                    errorMessage += "Removal of Plugin failed:" + ex.Message + " ";
                     QueueRestartAction(clientID, queueName, plugInPath);
                     pendingRestart = true;
                 }
@@ -291,16 +291,16 @@ namespace com.torratia.common.controls
                 }
             }
             Directory.Delete(packageDirectory, true);
-            foreach (String text in Directory.GetFiles(destinationDirectory, "*.dll"))
+            foreach (String dllPath in Directory.GetFiles(destinationDirectory, "*.dll"))
             {
                 // Loads into this process, which locks the file until restart; that is why
                 // uninstall can need a restart.
-                Assembly assembly2;
+                Assembly assembly;
                 Type[] types;
                 try
                 {
-                    assembly2 = Assembly.LoadFrom(text);
-                    types = assembly2.GetTypes();
+                    assembly = Assembly.LoadFrom(dllPath);
+                    types = assembly.GetTypes();
                 }
                 catch (BadImageFormatException)
                 {
@@ -309,7 +309,7 @@ namespace com.torratia.common.controls
                 }
                 catch (Exception ex)
                 {
-                    errorMessage += "Loading of Plugin failed:" + Path.GetFileName(text) + "\r\n" + ex.Message + " ";
+                    errorMessage += "Loading of Plugin failed:" + Path.GetFileName(dllPath) + "\r\n" + ex.Message + " ";
                     result = false;
                     continue;
                 }
@@ -317,19 +317,19 @@ namespace com.torratia.common.controls
                 // attribute must sit on that type to be picked up.
                 Type type = types[0];
                 Object[] customAttributes = type.GetCustomAttributes(false);
-                foreach (Object obj in customAttributes)
+                foreach (Object customAttribute in customAttributes)
                 {
-                    TimedProcessAttribute attribute = obj as TimedProcessAttribute;
+                    TimedProcessAttribute attribute = customAttribute as TimedProcessAttribute;
                     if (attribute != null)
                     {
-                        Processworker.SetupWithTimedProcessInfo(attribute, assembly2);
+                        Processworker.SetupWithTimedProcessInfo(attribute, assembly);
                     }
                 }
                 foreach (Type plugInType in types)
                 {
                     if (plugInType.GetCustomAttributes(typeof(PlugInAttribute), false).Length > 0)
                     {
-                        WriteInstallerFile(assembly2.GetName().Name, destinationDirectory, text);
+                        WriteInstallerFile(assembly.GetName().Name, destinationDirectory, dllPath);
                         break;
                     }
                 }
@@ -421,10 +421,10 @@ namespace com.torratia.common.controls
             errorMessage = "Success";
             isCurrent = false;
             XmlNodeList xmlNodeList = timedProcessXml.GetElementsByTagName("Assembly");
-            for (Int32 num = 0; num < xmlNodeList.Count; num++)
+            for (Int32 i = 0; i < xmlNodeList.Count; i++)
             {
-                String type = xmlNodeList[num].FirstChild.Value;
-                if (String.Compare(type.Substring(type.LastIndexOf("\\") + 1), assemblyPath) == 0)
+                String storedAssemblyPath = xmlNodeList[i].FirstChild.Value;
+                if (String.Compare(storedAssemblyPath.Substring(storedAssemblyPath.LastIndexOf("\\") + 1), assemblyPath) == 0)
                 {
                     isCurrent = true;
                     return isCurrent;
@@ -467,42 +467,42 @@ namespace com.torratia.common.controls
         {
             errorMessage = "Success";
             promoted = false;
-            XmlNodeList xmlNodeList = clientXml.GetElementsByTagName("PromoteAssembly");
-            XmlNodeList xmlNodeList2 = bundleXml.GetElementsByTagName("PromoteAssembly");
+            XmlNodeList clientPromoteNodes = clientXml.GetElementsByTagName("PromoteAssembly");
+            XmlNodeList bundlePromoteNodes = bundleXml.GetElementsByTagName("PromoteAssembly");
             if (!String.IsNullOrEmpty(clientXmlPath))
             {
-                if (xmlNodeList.Count > 1)
+                if (clientPromoteNodes.Count > 1)
                 {
                     errorMessage = "Client xml contains more than 1 promote assembly entry. Not Supported";
                     return false;
                 }
-                if (xmlNodeList.Count == 0)
+                if (clientPromoteNodes.Count == 0)
                 {
                     errorMessage = "Client xml contains no bundle xml promote assembly, Invalid configuration";
                     return false;
                 }
-                String value = xmlNodeList[0].FirstChild.Value;
+                String clientAssemblyPath = clientPromoteNodes[0].FirstChild.Value;
                 // Assumes the bundle document has at least one PromoteAssembly entry.
-                String value2 = xmlNodeList2[0].FirstChild.Value;
-                String text = value.Substring(0, value.LastIndexOf("\\"));
-                String text2 = value2.Substring(0, value2.LastIndexOf("\\"));
-                if (String.Compare(text, text2) != 0)
+                String bundleAssemblyPath = bundlePromoteNodes[0].FirstChild.Value;
+                String clientFolder = clientAssemblyPath.Substring(0, clientAssemblyPath.LastIndexOf("\\"));
+                String bundleFolder = bundleAssemblyPath.Substring(0, bundleAssemblyPath.LastIndexOf("\\"));
+                if (String.Compare(clientFolder, bundleFolder) != 0)
                 {
                     promoted = true;
-                    FileInfo[] files = new DirectoryInfo(text2).GetFiles("*.dll");
+                    FileInfo[] files = new DirectoryInfo(bundleFolder).GetFiles("*.dll");
                     CompareFileInfo compare = new CompareFileInfo(CompareMetricTypes.CreationTime, CompareDirectionTypes.Ascending);
                     Array.Sort(files, compare);
                     FileInfo fileInfo = files[files.Length - 1];
                     // Compares the newest bundle DLL's base name with the last segment of the
                     // client's folder path, not with its file name.
-                    if (String.Compare(Path.GetFileNameWithoutExtension(fileInfo.Name), Path.GetFileNameWithoutExtension(text)) != 0)
+                    if (String.Compare(Path.GetFileNameWithoutExtension(fileInfo.Name), Path.GetFileNameWithoutExtension(clientFolder)) != 0)
                     {
                         errorMessage = "Bundle xml promote assembly is newer than vr path, Not Compatible";
                         promoted = false;
                         return promoted;
                     }
                     // Case-insensitive, unlike the folder comparison above.
-                    if (String.Compare(assemblyDirectory, text2, true) != 0)
+                    if (String.Compare(assemblyDirectory, bundleFolder, true) != 0)
                     {
                         errorMessage = "Paths for assemblies do not match";
                         promoted = false;
