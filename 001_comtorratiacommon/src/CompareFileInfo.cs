@@ -30,29 +30,29 @@ namespace com.torratia.common
 
         int System.Collections.Generic.IComparer<System.IO.FileInfo>.Compare(FileInfo f1, FileInfo f2)
 		{
-			int num = 0;
+			int result = 0;
 	
-			// A metric outside the three handled cases leaves num at 0, so all files compare equal
+			// A metric outside the three handled cases leaves result at 0, so all files compare equal
 			// and their order is not defined.
 			switch (compareMetric)
 				{															 
 					case CompareMetricTypes.CreationTime:
 					{
-						num = DateTime.Compare(f1.CreationTime, f2.CreationTime);
+						result = DateTime.Compare(f1.CreationTime, f2.CreationTime);
 						break;
 					}
 					case CompareMetricTypes.Length:
 					{
-						long num2 = f1.Length;
-						long value = f2.Length;
+						long length1 = f1.Length;
+						long length2 = f2.Length;
 
 						// Gives -1, 0 or 1. For example, lengths 10 and 300 give -1.
-						num = Math.Sign(num2 - value);
+						result = Math.Sign(length1 - length2);
 						break;
 					}
 					case CompareMetricTypes.Name:
 					{
-						num = String.CompareOrdinal(f1.Name, f2.Name);
+						result = String.CompareOrdinal(f1.Name, f2.Name);
 						break;
 					}
 				}
@@ -62,10 +62,10 @@ namespace com.torratia.common
             if ((compareDirection == CompareDirectionTypes.Descending)
                 || (compareDirection == CompareDirectionTypes.DescendingLessFileExt))
 			{
-				num *= -1;
+				result *= -1;
 			}
 
-			return num;
+			return result;
 		}
 	}
 }
