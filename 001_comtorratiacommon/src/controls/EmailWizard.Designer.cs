@@ -121,7 +121,7 @@ namespace com.torratia.common.controls
 			this.lblOutgoingPasswordHelp = new System.Windows.Forms.Label();
 			this.txtProxyPassword = new System.Windows.Forms.TextBox();
 			this.checkBox11 = new System.Windows.Forms.CheckBox();
-			this.smptlookupWorker = new System.ComponentModel.BackgroundWorker();
+			this.smtpLookupWorker = new System.ComponentModel.BackgroundWorker();
 			this.lblOutgoingSecurityHelp = new System.Windows.Forms.Label();
 			this.cbOutgoingSecurity = new System.Windows.Forms.ComboBox();
 			this.cbOutgoingAuthentication = new System.Windows.Forms.ComboBox();
@@ -474,9 +474,9 @@ namespace com.torratia.common.controls
 			this.poplookupWorker.WorkerSupportsCancellation = true;
 			this.poplookupWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.poplookupWorker_DoWork);
 			this.poplookupWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.poplookupWorker_RunWorkerCompleted);
-			this.smptlookupWorker.WorkerSupportsCancellation = true;
-			this.smptlookupWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.smtplookupWorker_DoWork);
-			this.smptlookupWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.smptlookupWorker_RunWorkerCompleted);
+			this.smtpLookupWorker.WorkerSupportsCancellation = true;
+			this.smtpLookupWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.smtplookupWorker_DoWork);
+			this.smtpLookupWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.smtpLookupWorker_RunWorkerCompleted);
 			this.testSettingWorker.WorkerReportsProgress = true;
 			this.testSettingWorker.WorkerSupportsCancellation = true;
 			this.testSettingWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.testSettingWorker_DoWork);
@@ -605,7 +605,7 @@ namespace com.torratia.common.controls
 		private System.Windows.Forms.Label lblOutgoingPasswordHelp;
 		private System.Windows.Forms.TextBox txtProxyPassword;
 		private System.Windows.Forms.CheckBox checkBox11;
-		private System.ComponentModel.BackgroundWorker smptlookupWorker;
+		private System.ComponentModel.BackgroundWorker smtpLookupWorker;
 		private System.Windows.Forms.Label lblOutgoingSecurityHelp;
 		private System.Windows.Forms.ComboBox cbOutgoingSecurity;
 		private System.Windows.Forms.ComboBox cbOutgoingAuthentication;

@@ -52,7 +52,7 @@ namespace com.torratia.common.controls
 		private bool cancelQueued = false;
 		public int EmailAccountID = -1;
 		public bool AllowAdvancedSettings = false;
-		private Assembly emailLibraryAssembly;
+		private Assembly listenerAssembly;
 		private ApplicationTypeEnum editorLaunch;
 		/// <summary>
 		/// The account the wizard edits: callers fill it before ShowDialog to edit an account and
@@ -306,7 +306,7 @@ namespace com.torratia.common.controls
 		private void shutdownEmailProcessing()
 		{
 			this.cancelQueued = true;
-			foreach (BackgroundWorker worker in new BackgroundWorker[] { this.poplookupWorker, this.smptlookupWorker, this.testSettingWorker })
+			foreach (BackgroundWorker worker in new BackgroundWorker[] { this.poplookupWorker, this.smtpLookupWorker, this.testSettingWorker })
 			{
 				if (worker.IsBusy && worker.WorkerSupportsCancellation)
 				{
@@ -420,7 +420,7 @@ namespace com.torratia.common.controls
 
 		private void startLookup()
 		{
-			if (this.poplookupWorker.IsBusy || this.smptlookupWorker.IsBusy) return;
+			if (this.poplookupWorker.IsBusy || this.smtpLookupWorker.IsBusy) return;
 			this.foundIncomingSettings = null;
 			this.foundOutgoingSettings = null;
 			this.txtOutput.Clear();
@@ -437,7 +437,7 @@ namespace com.torratia.common.controls
 			searchOutgoing.EmailAddress = search.EmailAddress;
 			searchOutgoing.UserID = search.UserID;
 			searchOutgoing.Password = search.Password;
-			this.smptlookupWorker.RunWorkerAsync(searchOutgoing);
+			this.smtpLookupWorker.RunWorkerAsync(searchOutgoing);
 		}
 
 		/// <summary>
@@ -445,7 +445,7 @@ namespace com.torratia.common.controls
 		/// </summary>
 		private void lookupCompleted()
 		{
-			if (this.poplookupWorker.IsBusy || this.smptlookupWorker.IsBusy) return;
+			if (this.poplookupWorker.IsBusy || this.smtpLookupWorker.IsBusy) return;
 			this.btnSave.Enabled = true;
 			this.Cursor = Cursors.Arrow;
 			if (this.foundIncomingSettings != null && this.foundOutgoingSettings != null)
@@ -572,7 +572,7 @@ namespace com.torratia.common.controls
 			e.Result = search;
 		}
 
-		private void smptlookupWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		private void smtpLookupWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			if (this.cancelQueued) return;
 			this.pBarOutgoingPort.Value = this.pBarOutgoingPort.Maximum;
@@ -877,7 +877,7 @@ namespace com.torratia.common.controls
 		{
 			com.torratia.emaillistener.ProcessEmail listener = new com.torratia.emaillistener.ProcessEmail();
 			listener.Initialize(Application.ProductName);
-			this.emailLibraryAssembly = typeof(com.torratia.emaillistener.ProcessEmail).Assembly;
+			this.listenerAssembly = typeof(com.torratia.emaillistener.ProcessEmail).Assembly;
 			this.processEmail = listener;
 		}
 
