@@ -31,7 +31,7 @@ namespace com.torratia.common.controls.windows
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvUpdatesAvailable = new System.Windows.Forms.DataGridView();
             this.chkUpdateSelected = new System.Windows.Forms.DataGridViewCheckBoxColumn();
-            this.FirstEnabled20130202 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.CurrentVersion = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.UpdateType = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Target = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Description = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -39,7 +39,7 @@ namespace com.torratia.common.controls.windows
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.lblVersionNum = new System.Windows.Forms.Label();
-            this.chkNotUsing = new System.Windows.Forms.CheckBox();
+            this.chkNoAutoDownload = new System.Windows.Forms.CheckBox();
             this.lblAvailableUpdates = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.dgvUpdatesAvailable)).BeginInit();
             this.SuspendLayout();
@@ -53,7 +53,7 @@ namespace com.torratia.common.controls.windows
             this.dgvUpdatesAvailable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvUpdatesAvailable.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.chkUpdateSelected,
-            this.FirstEnabled20130202,
+            this.CurrentVersion,
             this.UpdateType,
             this.Target,
             this.Description,
@@ -77,13 +77,13 @@ namespace com.torratia.common.controls.windows
             this.chkUpdateSelected.TrueValue = "1";
             this.chkUpdateSelected.Width = 30;
             // 
-            // FirstEnabled20130202
+            // CurrentVersion
             // 
-            this.FirstEnabled20130202.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
-            this.FirstEnabled20130202.HeaderText = "Current";
-            this.FirstEnabled20130202.Name = "FirstEnabled20130202";
-            this.FirstEnabled20130202.ReadOnly = true;
-            this.FirstEnabled20130202.Width = 80;
+            this.CurrentVersion.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
+            this.CurrentVersion.HeaderText = "Current";
+            this.CurrentVersion.Name = "CurrentVersion";
+            this.CurrentVersion.ReadOnly = true;
+            this.CurrentVersion.Width = 80;
             // 
             // UpdateType
             // 
@@ -149,16 +149,16 @@ namespace com.torratia.common.controls.windows
             this.lblVersionNum.TabIndex = 5;
             this.lblVersionNum.Text = "Version";
             // 
-            // chkNotUsing
+            // chkNoAutoDownload
             // 
-            this.chkNotUsing.AutoSize = true;
-            this.chkNotUsing.CheckAlign = System.Drawing.ContentAlignment.BottomLeft;
-            this.chkNotUsing.Location = new System.Drawing.Point(12, 187);
-            this.chkNotUsing.Name = "chkNotUsing";
-            this.chkNotUsing.Size = new System.Drawing.Size(185, 17);
-            this.chkNotUsing.TabIndex = 8;
-            this.chkNotUsing.Text = "Do not auto download new updates.";
-            this.chkNotUsing.UseVisualStyleBackColor = true;
+            this.chkNoAutoDownload.AutoSize = true;
+            this.chkNoAutoDownload.CheckAlign = System.Drawing.ContentAlignment.BottomLeft;
+            this.chkNoAutoDownload.Location = new System.Drawing.Point(12, 187);
+            this.chkNoAutoDownload.Name = "chkNoAutoDownload";
+            this.chkNoAutoDownload.Size = new System.Drawing.Size(185, 17);
+            this.chkNoAutoDownload.TabIndex = 8;
+            this.chkNoAutoDownload.Text = "Do not auto download new updates.";
+            this.chkNoAutoDownload.UseVisualStyleBackColor = true;
             // 
             // lblAvailableUpdates
             // 
@@ -175,7 +175,7 @@ namespace com.torratia.common.controls.windows
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(582, 228);
             this.Controls.Add(this.lblAvailableUpdates);
-            this.Controls.Add(this.chkNotUsing);
+            this.Controls.Add(this.chkNoAutoDownload);
             this.Controls.Add(this.lblVersionNum);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
@@ -197,13 +197,13 @@ namespace com.torratia.common.controls.windows
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.DataGridViewCheckBoxColumn chkUpdateSelected;
-        private System.Windows.Forms.DataGridViewTextBoxColumn FirstEnabled20130202;
+        private System.Windows.Forms.DataGridViewTextBoxColumn CurrentVersion;
         private System.Windows.Forms.DataGridViewTextBoxColumn UpdateType;
         private System.Windows.Forms.DataGridViewTextBoxColumn Target;
         private System.Windows.Forms.DataGridViewTextBoxColumn Description;
         private System.Windows.Forms.DataGridViewTextBoxColumn FullPath;
         private System.Windows.Forms.Label lblVersionNum;
-        private System.Windows.Forms.CheckBox chkNotUsing;
+        private System.Windows.Forms.CheckBox chkNoAutoDownload;
         private System.Windows.Forms.Label lblAvailableUpdates;
     }
 }
