@@ -299,17 +299,17 @@ namespace com.torratia.emaillibrary
             LoadFromEmail(email);
         }
 
-        private void LoadFromEmail(Chilkat.Email e)
+        private void LoadFromEmail(Chilkat.Email email)
         {
-            this.Charset = e.Charset;
-            this.SetHtmlBody(e.GetHtmlBody());
-            this.SetPlainTextAlt(e.GetPlainTextAlternative());
+            this.Charset = email.Charset;
+            this.SetHtmlBody(email.GetHtmlBody());
+            this.SetPlainTextAlt(email.GetPlainTextAlternative());
             // The EML content is loaded after the HTML and plain-text parts, so it may replace
             // what those two calls set.
-            this.SetEmlContent(e.GetEml());
+            this.SetEmlContent(email.GetEml());
             string body;
 
-            body = e.GetTextBody();
+            body = email.GetTextBody();
 
             // Prefixes a metadata block when the body lacks one, so the marker is never added
             // twice; a null or empty body leaves the body as the EML load set it.
@@ -327,17 +327,17 @@ namespace com.torratia.emaillibrary
             }            
             ParseBody();
 
-            if (e.NumMixedParts != 0)
+            if (email.NumMixedParts != 0)
             {
                 AttachmentFilePathList = new List<AttachmentFilePathObject>();
-                int numMixedParts = e.NumMixedParts;
+                int numMixedParts = email.NumMixedParts;
                 for (int i = 0; i < numMixedParts; i++)
                 {
                     try
                     {
                         int partIndex;
                         partIndex = i;
-                        Email part = e.GetMixedPart(partIndex);
+                        Email part = email.GetMixedPart(partIndex);
                         // One folder per day and part subject under the temp path, e.g. a short
                         // date "3/4/2024" and subject "Q1 report" give "3_4_2024_Q1_report".
                         string attachmentDirectory = Path.GetTempPath() + ToFileNameSegment(DateTime.Now.ToShortDateString().Replace("/", "_") + "_" + part.SubjectDecoded.Replace(" ", "_"));
