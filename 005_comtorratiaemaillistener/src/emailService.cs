@@ -91,7 +91,7 @@ namespace com.torratia.emaillistener
         /// True when the configuration (the accounts and filters the server monitor saved) could
         /// be loaded; otherwise the service creates nothing and stays idle.
         /// </summary>
-        static bool happyFace
+        static bool ConfigurationLoaded
         {
             get
             {
@@ -156,7 +156,7 @@ namespace com.torratia.emaillistener
         {
             // When this is false, no timer or processor is created, so the members used by
             // OnStart, OnStop, OnPause and OnContinue stay null.
-            if (happyFace)
+            if (ConfigurationLoaded)
             {
                 //Process incoming emails
                 tProcessEmails = new System.Timers.Timer(15000);
