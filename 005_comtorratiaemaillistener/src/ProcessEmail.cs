@@ -67,9 +67,9 @@ namespace com.torratia.emaillistener
         /// The outbox timer. A System.Timers timer raises Elapsed on a pool thread, so it also runs
         /// in the service and in processes without a display.
         /// </summary>
-        private System.Timers.Timer tmr;
+        private System.Timers.Timer outboxTimer;
         /// <summary>
-        /// Tracks whether tmr has been started, so the timer is not started twice.
+        /// Tracks whether outboxTimer has been started, so the timer is not started twice.
         /// </summary>
         private bool timerStarted = false;
         private readonly object _outboxLock = new object();
@@ -317,9 +317,9 @@ namespace com.torratia.emaillistener
             PropertiesWindows = new List<PropertiesWindowBase>();
             logger = new ExtensionLogger(this);
             ExtensionHandlerBase._logger = logger;
-            tmr = new System.Timers.Timer(OutboxInterval);
-            tmr.AutoReset = false;
-            tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
+            outboxTimer = new System.Timers.Timer(OutboxInterval);
+            outboxTimer.AutoReset = false;
+            outboxTimer.Elapsed += new System.Timers.ElapsedEventHandler(outboxTimer_Tick);
             // saves whole messages (Save › Email Message)
             _emailFolderWatcher = new EmailListenerCore.EmailFolderWatcher(this);
             AppDomain.CurrentDomain.AssemblyResolve -= ResolveLoadedAssembly;
@@ -388,10 +388,9 @@ namespace com.torratia.emaillistener
         }
 
         /// <summary>
-        /// Timer callback; the parameter names are swapped against the usual sender/e convention
-        /// but the types match EventHandler. Sends the saved emails of the outbox.
+        /// Timer callback. Sends the saved emails of the outbox.
         /// </summary>
-        private void tmr_Tick(object e, EventArgs a)
+        private void outboxTimer_Tick(object sender, EventArgs e)
         {
             bool failed = false;
             try
@@ -415,8 +414,8 @@ namespace com.torratia.emaillistener
                     // keep going while something is left to send; failures are retried later
                     if (LoadEmailsFromDisk().Length > 0)
                     {
-                        tmr.Interval = failed ? OutboxRetryInterval : OutboxInterval;
-                        tmr.Start();
+                        outboxTimer.Interval = failed ? OutboxRetryInterval : OutboxInterval;
+                        outboxTimer.Start();
                     }
                     else
                     {
@@ -433,8 +432,8 @@ namespace com.torratia.emaillistener
                 if (!timerStarted)
                 {
                     timerStarted = true;
-                    tmr.Interval = OutboxInterval;
-                    tmr.Start();
+                    outboxTimer.Interval = OutboxInterval;
+                    outboxTimer.Start();
                 }
             }
         }
@@ -1684,14 +1683,14 @@ namespace com.torratia.emaillistener
         /// <summary>
         /// Counts the actions taken (and filter matches) for the server statistics.
         /// </summary>
-        private void UpdateProcessHistory(ActionValues.ActionListEnum defaultActionType)
+        private void UpdateProcessHistory(ActionValues.ActionListEnum actionType)
         {
             lock (_processHistory)
             {
                 int count;
-                _processHistory.TryGetValue(defaultActionType, out count);
-                _processHistory[defaultActionType] = count + 1;
-                if (defaultActionType != ActionValues.ActionListEnum.FilterMatch)
+                _processHistory.TryGetValue(actionType, out count);
+                _processHistory[actionType] = count + 1;
+                if (actionType != ActionValues.ActionListEnum.FilterMatch)
                 {
                     _processHistory.TryGetValue(ActionValues.ActionListEnum.ActionTotalCounter, out count);
                     _processHistory[ActionValues.ActionListEnum.ActionTotalCounter] = count + 1;
@@ -1879,15 +1878,15 @@ namespace com.torratia.emaillistener
         public int ResetEmailsRead()
         {
             // The count starts at zero, so zero is what callers receive when no emails are reset.
-            int retInt = 0;
+            int resetCount = 0;
 
             ResetEmailsReadHandler handler = ResetEmailsReadEvent;
             if (handler != null)
             {
-                retInt = handler();
+                resetCount = handler();
             }
 
-            return retInt;
+            return resetCount;
         }
 
         public void UpdateStatusText(string text)
