@@ -343,11 +343,11 @@ namespace com.torratia.emaillistener
                 providerTable.WriteXml(writer);
                 System.IO.File.WriteAllText(filePath, Common.Encrypt(writer.ToString()));
             }
-            catch (Exception errmsg)
+            catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so callers cannot tell whether the file was
                 // saved.
-                Logger.Write("Email save settings error!" + "\r\n" + "error:" + "\r\n" + errmsg.ToString(), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
+                Logger.Write("Email save settings error!" + "\r\n" + "error:" + "\r\n" + ex.ToString(), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
             }
         }
 
