@@ -1,7 +1,7 @@
 namespace com.torratia.emaillistener
 {
     /// <summary>
-    ///     <para>Extension to ServiceHost to receive events.</para>
+    ///     <para>Extension to ProcessEmail to receive events.</para>
     /// </summary>
     /// <remarks>
     ///     <para>

@@ -4,8 +4,8 @@ using System.Xml;
 namespace com.torratia.emaillistener
 {
     /// <summary>
-    ///     <para>When a plugin is subscribed by the ServiceHost a new set of FileTransferReturnArgs are created for each
-    ///         FileTransfer.  The ServiceHost will subscribe to the FileTransferReturnComplete event when the plugin to receive
+    ///     <para>When a plugin is subscribed by the ProcessEmail a new set of FileTransferReturnArgs are created for each
+    ///         FileTransfer.  The ProcessEmail will subscribe to the FileTransferReturnComplete event when the plugin to receive
     ///         the FileTransferReturnArgs.  In most cases the first responder will cancel further propagation of the event. When
     ///         FileTransferReturnArgs.FileTransferBeingHandledElsewhere is set to true by the first responder the second will still
     ///         receive the event but the ReceiveString parameter will be empty.  This way a plugin, like a logging plugin can still

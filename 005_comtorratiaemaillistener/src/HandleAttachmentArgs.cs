@@ -18,18 +18,18 @@ namespace com.torratia.emaillistener
     ///   return false;    
     /// }
     /// 
-    /// void ListenerHost_OnHandleAttachment(object sender, HandleAttachmentArgs args)
+    /// void processEmail_EmailAttachmentHandling(object sender, HandleAttachmentArgs args)
     /// {
     ///   //Null data, error occurred.
     ///   if (args.AttachmentData == null)
     ///       return;
     /// 
-    ///   //ListenerHostHost.Config.Name is the config saved to "Listen.exe.config". Must be spaces use "_". 
+    ///   //ProcessEmail.Config.Name is the config saved to "com.torratia.emaillistener.exe.config". Must be spaces use "_". 
     ///   if (args.AttachmentName.EndsWith(".doc"))
     ///   {
     ///     //Save attachment to save for logging only.
     ///     //?configName=AutoSaveDoc&date={ReplacementString} where {ReplacementString} will allow for unique saving.
-    ///     args.SaveFilePath = "?configName=" + ListenerHostHost.Config.Name + "&date={ReplacementString}";
+    ///     args.SaveFilePath = "?configName=" + ProcessEmail.Config.Name + "&date={ReplacementString}";
     /// 
     ///     //Base64 encode all attachments.
     ///     args.AttachmentData = Helpers.Base64Encode(args.AttachmentData);        
@@ -41,7 +41,7 @@ namespace com.torratia.emaillistener
     ///       args.PrinterName = "Email_Spool_Printer";
     /// 
     ///       //Print PDF.
-    ///       args.AttachmentData = ContentHelpers.HandlePrintDocAsPrintPdf(ListenerHostHost, args.AttachmentData, args.AttachmentName);
+    ///       args.AttachmentData = ContentHelpers.HandlePrintDocAsPrintPdf(ProcessEmail, args.AttachmentData, args.AttachmentName);
     ///     }
     ///   }
     /// }
