@@ -34,7 +34,7 @@ namespace com.torratia.filetransfer
         public void FileCopy(string source, string destination)
         {
             File.Copy(source, destination, true);
-            RenameFile(source, destination);
+            RecordCopiedFile(source, destination);
         }
 
         public void FileMove(string source, string destination)
@@ -42,7 +42,7 @@ namespace com.torratia.filetransfer
             if (File.Exists(destination))
                 File.Delete(destination);
             File.Move(source, destination);
-            RenameDirectory(source, destination);
+            RecordMovedFile(source, destination);
         }
 
         /// <summary>
@@ -57,14 +57,14 @@ namespace com.torratia.filetransfer
             byte[] bytes = new byte[size];
             // FileMode.Create truncates an existing destination, and FileShare.None keeps other
             // readers out until the write finishes.
-            using (FileStream stream2 = new FileStream(destination, FileMode.Create, FileAccess.Write, FileShare.None))
+            using (FileStream output = new FileStream(destination, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 int count;
                 // Read may return fewer bytes than the buffer holds, so only count bytes are
                 // written; a zero return ends the copy.
                 while ((count = stream.Read(bytes, 0, size)) != 0)
                 {
-                    stream2.Write(bytes, 0, count);
+                    output.Write(bytes, 0, count);
                 }
             }
         }
@@ -145,7 +145,7 @@ namespace com.torratia.filetransfer
 
         #region Private Methods
 
-        internal void EnsureDirectory(string message)
+        internal void RecordError(string message)
         {
 
             // The list is recreated if null so the error entry is never lost.
@@ -176,7 +176,7 @@ namespace com.torratia.filetransfer
         {
             LogHandler.Log("FileTransfer", "Verbose", string.Format("Attachment Processing: {0}", values[0]));
         }
-        internal void RenameFile(string source, string destination)
+        internal void RecordCopiedFile(string source, string destination)
         {
             // An empty destination records the source path instead.
             if (destination == "")
@@ -196,7 +196,7 @@ namespace com.torratia.filetransfer
                 }
             }
         }
-        internal void RenameDirectory(string source, string destination)
+        internal void RecordMovedFile(string source, string destination)
         {
             if (destination == "")
                 destination = source;
@@ -215,7 +215,7 @@ namespace com.torratia.filetransfer
                 }
             }
         }
-        internal void ClearEntries(string directory)
+        internal void RecordCreatedDirectory(string directory)
         {
             // On a null list the entry recorded differs from the one recorded on an existing list.
             if (CopyandMoveResults == null)
@@ -439,17 +439,17 @@ namespace com.torratia.filetransfer
             {
                 for (int i = 0; i < itemsFound.Count; i++)
                 {
-                    var value = itemsFound[i];
+                    var filePath = itemsFound[i];
 
-                    Debug.WriteLine(value);
+                    Debug.WriteLine(filePath);
                     var directoryElement = xmlDocument.CreateElement("DirFilesFound");
-                    directoryElement.SetAttribute("value", value);
+                    directoryElement.SetAttribute("value", filePath);
 
                     if (includeSize == true)
                     {
                         // The size is read again at listing time, so a file removed in between
                         // throws here.
-                        directoryElement.SetAttribute("size", new FileInfo(value).Length.ToString());
+                        directoryElement.SetAttribute("size", new FileInfo(filePath).Length.ToString());
                     }
 
 

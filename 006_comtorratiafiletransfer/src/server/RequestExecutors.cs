@@ -473,7 +473,7 @@ namespace com.torratia.filetransfer
             {
                 SystemIOHelper helper = new SystemIOHelper();
                 Directory.CreateDirectory(request.Name);
-                helper.ClearEntries(request.Name);
+                helper.RecordCreatedDirectory(request.Name);
                 Succeed(request, helper, "Created");
             }
             catch (Exception ex)
