@@ -17,7 +17,7 @@ namespace com.torratia.filetransfer
     /// <summary>
     /// Child-node lookups used by XMLHelper.
     /// </summary>
-    internal static class Linq
+    internal static class XmlChildNodes
     {
         /// <summary>
         /// The child elements of node with the given name, or all descendants with it when

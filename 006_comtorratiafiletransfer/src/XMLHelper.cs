@@ -22,7 +22,7 @@ namespace com.torratia.filetransfer
             // none matches.
             return (from node in xmlNode.ChildNodes.OfType<XmlNode>()
                     where node.Name == childNodeName
-                    select node).FirstOrDefault() as XmlNode;
+                    select node).FirstOrDefault();
         }
 
 
@@ -39,41 +39,41 @@ namespace com.torratia.filetransfer
 
                 // A missing name attribute or an unparsable date throws here, and the outer catch
                 // then skips the rest of this level, including its files.
-                var foundDirs = (XmlNodeList)Linq.GetChildNodes(node, false, Constants.c_NODE_DIRECTORY);
+                var foundDirs = (XmlNodeList)XmlChildNodes.GetChildNodes(node, false, Constants.c_NODE_DIRECTORY);
                 //for each node found
                 if (foundDirs != null)
-                    foreach (XmlNode d in foundDirs)
+                    foreach (XmlNode directoryNode in foundDirs)
                     {
                         //populate for next level of recursion
-                        FileDirectoryInfo f = new FileDirectoryInfo(d.Attributes[Constants.c_XML_NAME].Value);
+                        FileDirectoryInfo directory = new FileDirectoryInfo(directoryNode.Attributes[Constants.c_XML_NAME].Value);
                         // The modified date is optional; without it the date stays at its default.
-                        if (d.Attributes[Constants.c_XML_MODIFIED] != null)
-                            f.LastModifiedDate = DateTime.Parse(d.Attributes[Constants.c_XML_MODIFIED].Value);
+                        if (directoryNode.Attributes[Constants.c_XML_MODIFIED] != null)
+                            directory.LastModifiedDate = DateTime.Parse(directoryNode.Attributes[Constants.c_XML_MODIFIED].Value);
                         // Added before recursing, so a failure deeper down still leaves this
                         // directory in the list.
-                        directories.Add(f);
+                        directories.Add(directory);
 
                         //recurse next level of XML
 
-                        ExtractDirectoryFilesfromXML(d, ref f.ChildDirectories, ref f.ChildFiles);
+                        ExtractDirectoryFilesfromXML(directoryNode, ref directory.ChildDirectories, ref directory.ChildFiles);
 
                     }// foreach directory
                 // A bad file entry ends the file loop only; directories already added stay.
                 try
                 {
-                    var foundFiles = (XmlNodeList)Linq.GetChildNodes(node, false, Constants.c_NODE_FILE);
+                    var foundFiles = (XmlNodeList)XmlChildNodes.GetChildNodes(node, false, Constants.c_NODE_FILE);
 
                     ///second recursion complete, now add files
                     if (foundFiles != null)
-                        foreach (XmlNode d in foundFiles)
+                        foreach (XmlNode fileNode in foundFiles)
                         {
-                            FileDirectoryInfo f = new FileDirectoryInfo(d.Attributes[Constants.c_XML_NAME].Value);
-                            if (d.Attributes[Constants.c_XML_MODIFIED] != null)
-                                f.LastModifiedDate = DateTime.Parse(d.Attributes[Constants.c_XML_MODIFIED].Value);
+                            FileDirectoryInfo file = new FileDirectoryInfo(fileNode.Attributes[Constants.c_XML_NAME].Value);
+                            if (fileNode.Attributes[Constants.c_XML_MODIFIED] != null)
+                                file.LastModifiedDate = DateTime.Parse(fileNode.Attributes[Constants.c_XML_MODIFIED].Value);
                             // Size is required on files: a missing size attribute throws and drops
                             // this and all later files at this level.
-                            f.Size = Int64.Parse(d.Attributes[Constants.c_XML_SIZE].Value);
-                            files.Add(f);
+                            file.Size = Int64.Parse(fileNode.Attributes[Constants.c_XML_SIZE].Value);
+                            files.Add(file);
                         }
                 }
                 catch
