@@ -191,7 +191,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region Directory Requests
                             case "directoryrequest":
-                                DirectoryList list = new DirectoryList();
                                 DirectoryRequest directoryRequest = new DirectoryRequest(Text(node, "Path"));
                                 ReadBase(node, directoryRequest, from);
                                 directoryRequest.ParentPath = Text(node, "ParentPath");
@@ -216,7 +215,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region DriveRequests
                             case "driverequest":
-                                DriveList drives = new DriveList();
                                 DriveRequest driveRequest = new DriveRequest(node.Attributes["ID"].Value);
                                 ReadBase(node, driveRequest, from);
                                 if (node["Drives"] != null)
@@ -243,7 +241,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region RenameRequests
                             case "rename":
-                                RenameFile ren = new RenameFile();
                                 RenameRequest renameRequest = new RenameRequest(Kind(Text(node, "RenameTargetType")), Text(node, "OldName"), Text(node, "NewName"));
                                 ReadBase(node, renameRequest, from);
                                 _RenameRequests.Add(renameRequest);
@@ -251,10 +248,9 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FileRequests
                             case "filerequest":
-                                FileList list2 = new FileList();
                                 FileRequest fileRequest = new FileRequest(Text(node, "FileName"));
                                 ReadBase(node, fileRequest, from);
-                                fileRequest.TransferType = Kind(node["FileName"] != null ? ((XmlElement)node["FileName"]).GetAttribute("FileFormat") : null);
+                                fileRequest.TransferType = Kind(node["FileName"] != null ? node["FileName"].GetAttribute("FileFormat") : null);
                                 fileRequest.Destination = Text(node, "Destination");
                                 fileRequest.SourcePath = Text(node, "SourcePath");
                                 fileRequest.IncludeSize = Flag(node, "IncludeSize");
@@ -273,7 +269,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FindRequests
                             case "filefindrequest":
-                                FindFileName find = new FindFileName();
                                 FileFindRequest fileFindRequest = new FileFindRequest(Text(node, "Regex"));
                                 ReadBase(node, fileFindRequest, from);
                                 fileFindRequest.StartingDirectory = Text(node, "Path");
@@ -285,7 +280,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FilePutRequests
                             case "fileputrequest":
-                                FilePut filePut = new FilePut();
                                 // the files come as attachments of the message, named in the request
                                 FilePutRequest filePutRequest = new FilePutRequest(Text(node, "FileName"));
                                 ReadBase(node, filePutRequest, from);
@@ -303,7 +297,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FileCopyRequests
                             case "filecopyrequest":
-                                FileCopy copy = new FileCopy();
                                 FileCopyRequest fileCopyRequest = new FileCopyRequest(Text(node, "FileName"));
                                 ReadBase(node, fileCopyRequest, from);
                                 fileCopyRequest.CopyType = Kind(Text(node, "FileFormat"));
@@ -325,7 +318,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region MakeDirectoryRequests
                             case "makedirectoryrequest":
-                                MakeDirectory mkdir = new MakeDirectory();
                                 MakeDirectoryRequest makeDirectoryRequest = new MakeDirectoryRequest(Text(node, "Path"));
                                 ReadBase(node, makeDirectoryRequest, from);
                                 _MakeDirectoryRequests.Add(makeDirectoryRequest);
@@ -333,7 +325,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region RemoveDirectoryRequests
                             case "removedirectoryrequest":
-                                RemoveDirectory rmdir = new RemoveDirectory();
                                 RemoveDirectoryRequest removeDirectoryRequest = new RemoveDirectoryRequest(Text(node, "Path"));
                                 ReadBase(node, removeDirectoryRequest, from);
                                 _RemoveDirectoryRequests.Add(removeDirectoryRequest);
@@ -341,7 +332,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FileDeleteRequests
                             case "delete":
-                                FileDelete fd = new FileDelete();
                                 FileDeleteRequest fileDeleteRequest = new FileDeleteRequest(Text(node, "FileName"));
                                 ReadBase(node, fileDeleteRequest, from);
                                 _FileDeleteRequests.Add(fileDeleteRequest);
@@ -349,7 +339,6 @@ namespace com.torratia.filetransfer
                             #endregion
                             #region FileMoveRequests
                             case "filemoverequest":
-                                FileMove move = new FileMove();
                                 FileMoveRequest fileMoveRequest = new FileMoveRequest(Text(node, "Name"));
                                 ReadBase(node, fileMoveRequest, from);
                                 fileMoveRequest.Destination = Text(node, "Destination");
