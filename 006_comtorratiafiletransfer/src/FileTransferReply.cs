@@ -65,7 +65,7 @@ namespace com.torratia.filetransfer
         {
             if (String.Compare(args.ReplyTemplateName, Name, true) != 0)
                 return;
-            Chilkat.Email reply = (Chilkat.Email)args.Message;
+            Chilkat.Email reply = args.Message;
             reply.Subject = String.Format("Reply-{0}", reply.Subject);
             reply.SetHtmlBody(string.Format(FileTransferResources.MessageBodyHTML, "Your email was received."));
             string errorMessage = "";

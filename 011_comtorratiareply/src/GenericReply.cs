@@ -53,7 +53,7 @@ namespace com.torratia.reply
             // replies this plug-in answers.
             if (String.Compare(args.ReplyTemplateName, this.Name, true) == 0)
             {
-                Chilkat.Email outboundEmail = (Chilkat.Email)args.Message;
+                Chilkat.Email outboundEmail = args.Message;
                 // Each pass prefixes again, so a subject "Hi" becomes "Reply-Hi", and replying to
                 // that gives "Reply-Reply-Hi".
                 outboundEmail.Subject = String.Format("Reply-{0}", outboundEmail.Subject);

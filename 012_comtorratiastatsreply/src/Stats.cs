@@ -86,7 +86,7 @@ namespace com.torratia.stats.reply
             string[] fileNames = Directory.GetFiles(logPath, searchPatern);
             foreach (string fileName in fileNames)
             {
-                ((Chilkat.Email)message).AddFileAttachment(fileName);
+                message.AddFileAttachment(fileName);
             }
         }
 
@@ -95,7 +95,7 @@ namespace com.torratia.stats.reply
             string searchPatern = "*Trace.log";
             string[] fileNames = Directory.GetFiles(logPath, searchPatern);
             foreach (string fileName in fileNames)
-            { ((Chilkat.Email)message).AddFileAttachment(fileName); }
+            { message.AddFileAttachment(fileName); }
         }
 
         private void processEmail_ReplyHandling(object source, ReplyArgs args)
@@ -103,7 +103,7 @@ namespace com.torratia.stats.reply
             if (string.Compare(args.ReplyTemplateName, Name, true) == 0)
             {
                 statsData = processEmail.GetServerStats();
-                ((Chilkat.Email)args.Message).Subject = string.Format("Reply-{0}", ((Chilkat.Email)args.Message).Subject);
+                args.Message.Subject = string.Format("Reply-{0}", args.Message.Subject);
                 args.Message.SetHtmlBody(CreateEmailBody(statsData));
                 AddExceptionFilesToMessage(ref args.Message, statsData.LogPath);
                 AddLoggingFilesToMessage(ref args.Message, statsData.LogPath);
