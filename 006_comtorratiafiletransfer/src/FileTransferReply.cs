@@ -47,7 +47,7 @@ namespace com.torratia.filetransfer
             try
             {
                 processEmail = (ProcessEmail)host;
-                processEmail.ReplyHandling += new EventDelegates.ReplyHandlingEvent(proccessRequest);
+                processEmail.ReplyHandling += new EventDelegates.ReplyHandlingEvent(processEmail_ReplyHandling);
                 return true;
             }
             catch (Exception ex)
@@ -61,7 +61,7 @@ namespace com.torratia.filetransfer
         /// A filter's reply action naming this template answers the sender (args.Message is the
         /// reply the host prepared) with the template.
         /// </summary>
-        void proccessRequest(object sender, ReplyArgs args)
+        void processEmail_ReplyHandling(object sender, ReplyArgs args)
         {
             if (String.Compare(args.ReplyTemplateName, Name, true) != 0)
                 return;
