@@ -155,7 +155,7 @@ namespace com.torratia.filetransfer
             }
             return flag;
         }
-        private static void copyDataFolder(int emailAccountID)
+        private static void MigrateLegacySettingsFile(int emailAccountID)
         {
             string strPlatform = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string strDataFile = strPlatform + @"\com.torratia\emaillistener\email accounts\" + emailAccountID + @"\Plugins\filetransfer\options\FileTransferSettings.xml";
@@ -189,8 +189,8 @@ namespace com.torratia.filetransfer
                 xdoc.Load(FileTransferSettings);
                 if (xdoc.OuterXml.Contains("xsi"))
                 {
-                    copyDataFolder(2);
-                    copyDataFolder(3);
+                    MigrateLegacySettingsFile(2);
+                    MigrateLegacySettingsFile(3);
                 }
                 permissionData.Clear();
                 permissionData.ReadXml(FileTransferSettings, XmlReadMode.ReadSchema);
@@ -199,7 +199,7 @@ namespace com.torratia.filetransfer
             foreach (TransferPermissionType permissionType in Enum.GetValues(typeof(TransferPermissionType)))
             {
                 if (permissionData.Permission.FindByID((int)permissionType) == null)
-                    permissionData.Permission.AddPermissionRow((int)permissionType, permissionType.ToString(), (int)permissionType < 10 ? FileDirectoryType.File.ToString() : FileDirectoryType.Directory.ToString());
+                    permissionData.Permission.AddPermissionRow((int)permissionType, permissionType.ToString(), permissionType < TransferPermissionType.Dir_Retrieve ? FileDirectoryType.File.ToString() : FileDirectoryType.Directory.ToString());
             }
             // The loaded rows are the saved state (Mono's ReadXml leaves them Added), so a cancelled
             // settings window (RejectChanges) keeps them.
