@@ -29,11 +29,11 @@ namespace com.torratia.jpeg.action
        public override List<string> SupportedMIMETypes()
        {
            //This extension will support Graphics JPEG and Non Standard PJPEG
-           List<string> retVal = new List<string>();
+           List<string> mimeTypes = new List<string>();
            // These strings must match the ones checked in processEmail_EmailAttachmentHandling.
-           retVal.Add("image/jpeg");
-           retVal.Add("image/pjpeg");
-           return retVal;
+           mimeTypes.Add("image/jpeg");
+           mimeTypes.Add("image/pjpeg");
+           return mimeTypes;
        }
 
        public override event ActionExtensionReplyEvent ActionExtensionReply;
@@ -87,7 +87,6 @@ namespace com.torratia.jpeg.action
        // http://msdn.microsoft.com/en-us/library/x4yd7889%28v=vs.80%29.aspx
        private void doc_BeginPrint(object sender, PrintEventArgs e)
        {
-           PrintAction doit = e.PrintAction;
        }
 
 
@@ -102,8 +101,8 @@ namespace com.torratia.jpeg.action
            Image jpegImage=Image.FromStream(printStream);
            // The image is drawn at its pixel size from the top-left margin, without scaling. A
            // large image runs past the page edge.
-           RectangleF x = new RectangleF(e.MarginBounds.Left,e.MarginBounds.Top,jpegImage.Width,jpegImage.Height);
-           e.Graphics.DrawImage(jpegImage, x);
+           RectangleF imageBounds = new RectangleF(e.MarginBounds.Left,e.MarginBounds.Top,jpegImage.Width,jpegImage.Height);
+           e.Graphics.DrawImage(jpegImage, imageBounds);
        }
 
         /// <summary>
