@@ -86,7 +86,7 @@ namespace com.torratia.pdf.action
             return mimeTypes;
         }
 
-        //we leverage the PDFSharp Framework
+        //we leverage PDFsharp
         //to provide the printing functionality
         //we can do other functions on file such as
         //displaying the file contents on a user form
@@ -116,12 +116,12 @@ namespace com.torratia.pdf.action
 
             }
 
-            System.IO.MemoryStream mst = new System.IO.MemoryStream(attachmentData);
+            System.IO.MemoryStream pdfStream = new System.IO.MemoryStream(attachmentData);
             // Opening through PdfSharp makes the data parse as a PDF before anything is saved, so
             // a broken attachment fails without writing a file.
-            PdfDocument pd = PdfSharp.Pdf.IO.PdfReader.Open(mst);
+            PdfDocument document = PdfSharp.Pdf.IO.PdfReader.Open(pdfStream);
 
-            pd.Save(filePath);
+            document.Save(filePath);
 
             // An empty printer name means save only, with no printing.
             if (printerName.Length > 0)
@@ -158,10 +158,10 @@ namespace com.torratia.pdf.action
             // printer instance in the process.
             PdfSharp.Pdf.Printing.PdfFilePrinter.AdobeReaderPath = Settings.Default.AdobePath;
 
-            PdfSharp.Pdf.Printing.PdfFilePrinter pdfp =
+            PdfSharp.Pdf.Printing.PdfFilePrinter printer =
                 new PdfSharp.Pdf.Printing.PdfFilePrinter(pdfFile, printerName);
 
-            pdfp.Print();
+            printer.Print();
         }
     }
 
