@@ -43,7 +43,7 @@ namespace OutlookProvider
 
 		private string outlookTempFolder;
 
-		private System.Timers.Timer aTimer;
+		private System.Timers.Timer inboxPollTimer;
 
 		private BackgroundWorker backgroundWorker;
 
@@ -158,7 +158,7 @@ namespace OutlookProvider
 			return emailAddressID;
 		}
 
-		private void OnTimedEvent(object source, ElapsedEventArgs e)
+		private void inboxPollTimer_Elapsed(object source, ElapsedEventArgs e)
 		{
 			// Polls the Inbox on the worker unless the previous poll is still running.
 			if (!backgroundWorker.IsBusy)
@@ -183,8 +183,8 @@ namespace OutlookProvider
 			backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(BackgroundWorker_ProgressChanged);
 			backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(BackgroundWorker_RunWorkerCompleted);
 
-			aTimer = new System.Timers.Timer(60000);
-			aTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
+			inboxPollTimer = new System.Timers.Timer(60000);
+			inboxPollTimer.Elapsed += new ElapsedEventHandler(inboxPollTimer_Elapsed);
 		}
 
 		private void ProcessMailItem(MailItem mailItem)
@@ -509,7 +509,7 @@ namespace OutlookProvider
 				{
 					InitializeHandler();
 				}
-				aTimer.Enabled = true;
+				inboxPollTimer.Enabled = true;
 				return true;
 			}
 			catch (System.Exception ex)
@@ -527,7 +527,7 @@ namespace OutlookProvider
 
 		public override void CloseCurrentConnection()
 		{
-			aTimer.Enabled = false;
+			inboxPollTimer.Enabled = false;
 		}
 
 		public override void CancelEmailProcessing()
