@@ -406,7 +406,7 @@ namespace com.torratia.eftp.client.controls
                                 // tn is assigned before the delete, so the catch below marks the
                                 // node that failed. Each item is attempted even when an earlier
                                 // one fails.
-                                tn = (TreeNode)treeNode;
+                                tn = treeNode;
                                 if (this.GetNodeFileDirectoryType(tn) == FileDirectoryType.File)
                                     File.Delete(tn.Name);
                                 else
@@ -464,15 +464,15 @@ namespace com.torratia.eftp.client.controls
         {
             foreach (MakeDirectoryRequest directory in args)
             {
-                if (this.IsInProcessIDs(((RequestBase)directory).ID, true))
+                if (this.IsInProcessIDs(directory.ID, true))
                 {
-                    TreeNode[] tns = this.treeFolder.Nodes.Find(((RequestBase)directory).Name.Trim(), true);
+                    TreeNode[] tns = this.treeFolder.Nodes.Find(directory.Name.Trim(), true);
                     if (tns.Length == 1)
-                        this.RemoveNodeProcessID(ref tns[0], ((RequestBase)directory).ID);
-                    if (((RequestBase)directory).Result == ResultType.Success)
+                        this.RemoveNodeProcessID(ref tns[0], directory.ID);
+                    if (directory.Result == ResultType.Success)
                     {
                         if (tns.Length == 1)
-                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], ((RequestBase)directory).Name, new NodeProperty(NodeStatusType.Clear));
+                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], directory.Name, new NodeProperty(NodeStatusType.Clear));
                     }
                     else
                     {
@@ -481,9 +481,9 @@ namespace com.torratia.eftp.client.controls
                         if (tns.Length == 1)
                             tns[0].Remove();
                         if (this._parentWindow.ShowResponseMessageBox)
-                            this._parentWindow.MessageBoxShow(string.Format("Make directory failed: {0}", ((RequestBase)directory).Response), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            this._parentWindow.MessageBoxShow(string.Format("Make directory failed: {0}", directory.Response), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    this._parentWindow.UpdateQueueItem(((RequestBase)directory).ID, ((RequestBase)directory).Result, ((RequestBase)directory).Response, ((RequestBase)directory).LicenseState);
+                    this._parentWindow.UpdateQueueItem(directory.ID, directory.Result, directory.Response, directory.LicenseState);
                 }
             }
         }
@@ -573,12 +573,12 @@ namespace com.torratia.eftp.client.controls
         {
             foreach (RemoveDirectoryRequest directory in args)
             {
-                if (this.IsInProcessIDs(((RequestBase)directory).ID, true))
+                if (this.IsInProcessIDs(directory.ID, true))
                 {
-                    TreeNode[] tns = this.treeFolder.Nodes.Find(((RequestBase)directory).Name.Trim(), true);
+                    TreeNode[] tns = this.treeFolder.Nodes.Find(directory.Name.Trim(), true);
                     if (tns.Length == 1)
-                        this.RemoveNodeProcessID(ref tns[0], ((RequestBase)directory).ID);
-                    if (((RequestBase)directory).Result == ResultType.Success)
+                        this.RemoveNodeProcessID(ref tns[0], directory.ID);
+                    if (directory.Result == ResultType.Success)
                     {
                         if (tns.Length == 1)
                             this.RemoveTreeViewNode(tns[0]);
@@ -586,11 +586,11 @@ namespace com.torratia.eftp.client.controls
                     else
                     {
                         if (tns.Length == 1)
-                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], ((RequestBase)directory).Name, new NodeProperty(NodeStatusType.Failed));
+                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], directory.Name, new NodeProperty(NodeStatusType.Failed));
                         if (this._parentWindow.ShowResponseMessageBox)
-                            this._parentWindow.MessageBoxShow(string.Format("Remove directory failed: {0}", ((RequestBase)directory).Response), @"Request Failed", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            this._parentWindow.MessageBoxShow(string.Format("Remove directory failed: {0}", directory.Response), @"Request Failed", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    this._parentWindow.UpdateQueueItem(((RequestBase)directory).ID, ((RequestBase)directory).Result, ((RequestBase)directory).Response, ((RequestBase)directory).LicenseState);
+                    this._parentWindow.UpdateQueueItem(directory.ID, directory.Result, directory.Response, directory.LicenseState);
                 }
             }
         }
@@ -603,12 +603,12 @@ namespace com.torratia.eftp.client.controls
 		{
             foreach (FileDeleteRequest file in args)
             {
-                if (this.IsInProcessIDs(((RequestBase)file).ID, true))
+                if (this.IsInProcessIDs(file.ID, true))
                 {
-                    TreeNode[] tns = this.treeFolder.Nodes.Find(((RequestBase)file).Name.Trim(), true);
+                    TreeNode[] tns = this.treeFolder.Nodes.Find(file.Name.Trim(), true);
                     if (tns.Length == 1)
-                        this.RemoveNodeProcessID(ref tns[0], ((RequestBase)file).ID);
-                    if (((RequestBase)file).Result == ResultType.Success)
+                        this.RemoveNodeProcessID(ref tns[0], file.ID);
+                    if (file.Result == ResultType.Success)
                     {
                         if (tns.Length == 1)
                             this.RemoveTreeViewNode(tns[0]);
@@ -616,11 +616,11 @@ namespace com.torratia.eftp.client.controls
                     else
                     {
                         if (tns.Length == 1)
-                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], ((RequestBase)file).Name, new NodeProperty(NodeStatusType.Failed));
+                            this.SetTreeViewNodeProperties(this.treeFolder, tns[0], file.Name, new NodeProperty(NodeStatusType.Failed));
                         if (this._parentWindow.ShowResponseMessageBox)
-                            this._parentWindow.MessageBoxShow(string.Format("Delete failed: {0}", ((RequestBase)file).Response), @"Request Failed", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            this._parentWindow.MessageBoxShow(string.Format("Delete failed: {0}", file.Response), @"Request Failed", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    this._parentWindow.UpdateQueueItem(((RequestBase)file).ID, ((RequestBase)file).Result, ((RequestBase)file).Response, ((RequestBase)file).LicenseState);
+                    this._parentWindow.UpdateQueueItem(file.ID, file.Result, file.Response, file.LicenseState);
                 }
             }
 		}
@@ -675,12 +675,12 @@ namespace com.torratia.eftp.client.controls
         {
             foreach (DirectoryRequest directory in args)
             {
-                if (this.IsInProcessIDs(((RequestBase)directory).ID, true))
+                if (this.IsInProcessIDs(directory.ID, true))
                 {
                     TreeNode[] tns = this.treeFolder.Nodes.Find(directory.Path.Trim(), true);
                     if (tns.Length == 1)
-                        this.RemoveNodeProcessID(ref tns[0], ((RequestBase)directory).ID);
-                    if (((RequestBase)directory).Result == ResultType.Success)
+                        this.RemoveNodeProcessID(ref tns[0], directory.ID);
+                    if (directory.Result == ResultType.Success)
                     {
                         this.UpdateStatus("Building Tree Nodes...");
                         this.SetLoadingImageVisible(true);
@@ -723,7 +723,7 @@ namespace com.torratia.eftp.client.controls
 						if(tns.Length == 1)
 							this.SetTreeViewNodeProperties(this.treeFolder, tns[0], directory.Path, new NodeProperty(NodeStatusType.Failed));
                     }
-                    this._parentWindow.UpdateQueueItem(((RequestBase)directory).ID, ((RequestBase)directory).Result, ((RequestBase)directory).Response, ((RequestBase)directory).LicenseState);
+                    this._parentWindow.UpdateQueueItem(directory.ID, directory.Result, directory.Response, directory.LicenseState);
                 }
             }
         }
@@ -743,18 +743,18 @@ namespace com.torratia.eftp.client.controls
 		{
             foreach (DriveRequest drive in args)
             {
-                if (this.IsInProcessIDs(((RequestBase)drive).ID, true))
+                if (this.IsInProcessIDs(drive.ID, true))
                 {
                     // A successful drive list replaces the whole tree and returns at once. The
                     // rest of the batch and the queue update for this entry are skipped. Failures
                     // only update the queue.
-                    if (((RequestBase)drive).Result == ResultType.Success)
+                    if (drive.Result == ResultType.Success)
                     {
                         this.treeFolder.Nodes.Clear();
                         this.LoadTree(drive.Drives);
                         return;
                     }
-                    this._parentWindow.UpdateQueueItem(((RequestBase)drive).ID, ((RequestBase)drive).Result, ((RequestBase)drive).Response, ((RequestBase)drive).LicenseState);
+                    this._parentWindow.UpdateQueueItem(drive.ID, drive.Result, drive.Response, drive.LicenseState);
                 }
             }
         }
