@@ -279,7 +279,7 @@ namespace com.torratia.eftp.client
                 row.BeginEdit();
                 row.FilterName = "Default Filter";
                 row.EmailAccountID = emailAccount.ID;
-                row.FilterMatchCondition = 0;
+                row.FilterMatchCondition = (int)emaillibrary.FilterMatchConditionType.MatchAll;
                 row.Enabled = true;
                 row.EmailAccountsRow = emailAccount;
                 row.EndEdit();
@@ -291,8 +291,8 @@ namespace com.torratia.eftp.client
                 emaillibrary.Persist.FilterMatchChoicesRow newChoice = EmailData.FilterMatchChoices.NewFilterMatchChoicesRow();
                 newChoice.BeginEdit();
                 newChoice.FilterID = filterID;
-                newChoice.FilterObjectID = 0;
-                newChoice.FilterObjectOperatorID = 0;
+                newChoice.FilterObjectID = (int)emaillibrary.FilterListEnum.Subject;
+                newChoice.FilterObjectOperatorID = (int)emaillibrary.ComparisonEnum.Contains;
                 newChoice.Value = emaillibrary.Constants.FileTransferReplySubject;
                 newChoice.FiltersRow = row;
                 newChoice.EndEdit();

@@ -405,7 +405,7 @@ namespace com.torratia.eftp.client.controls
             // For example, 100 MB with a 2 MB maximum gives 50 emails, which is above 20 and
             // triggers the warning. 30 MB gives 15 emails and proceeds without asking.
             float numberOfEmailsRequired = float.Parse(transferSize.ToString()) / float.Parse(maxPtr.ToString());
-            if (numberOfEmailsRequired > 20)
+            if (numberOfEmailsRequired > MAX_NUMBER_OF_EMAILS)
             {
                 // "##0" rounds the estimate to a whole number, so 50.4 is shown as "50".
                 string msg = string.Format("The number of emails required for this transfer is approximately '{0}'", numberOfEmailsRequired.ToString("##0")) + Environment.NewLine;
