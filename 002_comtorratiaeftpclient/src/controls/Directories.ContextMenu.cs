@@ -268,7 +268,7 @@ namespace com.torratia.eftp.client.controls
             // A refresh is offered only when the option is turned on, a path is present and this
             // is not the initial load. Turning the option off never reloads.
             if (!initialLoad && cbAlwaysRetrieveFullFolderStructure.Checked && cboPath.Text.Length > 0 && _parentWindow.MessageBoxShow("Do you want to refresh now?", "Refresh to show full structure", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                Refresh();
+                ReloadPathBox();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -699,7 +699,7 @@ namespace com.torratia.eftp.client.controls
                 if (DirectoryControl == FileTransferWindow.DirectoryControlType.Remote)
                     ResetAllNodesText(treeFolder.Nodes[0]);
                 else if (chkIncludeSize.Checked)
-                    Refresh();
+                    ReloadPathBox();
                 else
                     ResetAllNodesText(treeFolder.Nodes[0]);
             }

@@ -133,10 +133,10 @@ namespace com.torratia.eftp.client.controls
                             }
                             // The node gets a fresh process ID and Pending status before the
                             // directory request is sent, so the reply can be matched back to it.
-                            string processIDr = GetProcessGuid(true);
-                            SetNodeProcessID(ref tn, processIDr);
-                            SetNodeStatusProperty(tn, processIDr, new NodeProperty(NodeStatusType.Pending));
-                            _parentWindow.SendDirectoryRequest(dirName, processIDr, _parentWindow.IncludeSizesEnabled, cbAlwaysRetrieveFullFolderStructure.Checked);
+                            string processID = GetProcessGuid(true);
+                            SetNodeProcessID(ref tn, processID);
+                            SetNodeStatusProperty(tn, processID, new NodeProperty(NodeStatusType.Pending));
+                            _parentWindow.SendDirectoryRequest(dirName, processID, _parentWindow.IncludeSizesEnabled, cbAlwaysRetrieveFullFolderStructure.Checked);
                             break;
                         case FileTransferWindow.DirectoryControlType.Local:
                             String path = tn.Name;
@@ -163,9 +163,9 @@ namespace com.torratia.eftp.client.controls
             }
         }
 
-        private void Refresh()
+        private void ReloadPathBox()
         {
-            // Refresh re-validates the text in the path box and reloads it. An empty box does
+            // ReloadPathBox re-validates the text in the path box and reloads it. An empty box does
             // nothing.
             String errorMessage = "";
             if (this.cboPath.Text.Length == 0) return;
@@ -180,7 +180,7 @@ namespace com.torratia.eftp.client.controls
 
         private void cmdRefresh_Click(object sender, EventArgs e)
         {
-            Refresh();
+            ReloadPathBox();
         }
 
         /// <summary>
@@ -207,13 +207,13 @@ namespace com.torratia.eftp.client.controls
                             this._parentWindow.UpdateQueueItem(item.ProcessID, ResultType.Canceled, "Canceled due to another request", Licensing.LicenseStateEnum.FullAccess);
                             this._processIDs.Remove(item.ProcessID);
                         }
-                        string pick = GetProcessGuid(true);
+                        string processID = GetProcessGuid(true);
                         Environment.SpecialFolder specialPath = Environment.SpecialFolder.Personal;
                         // The special "My Computer" location asks the remote side for its drive
                         // list instead of a directory listing.
-                        if (WindowsHelper.ConvertToSpecialFolder(directoryPath, out specialPath) && specialPath == Environment.SpecialFolder.MyComputer) _parentWindow.SendDriveRequest(pick);
+                        if (WindowsHelper.ConvertToSpecialFolder(directoryPath, out specialPath) && specialPath == Environment.SpecialFolder.MyComputer) _parentWindow.SendDriveRequest(processID);
                         else
-                            this._parentWindow.SendDirectoryRequest(directoryPath, pick, _parentWindow.IncludeSizesEnabled, cbAlwaysRetrieveFullFolderStructure.Checked);
+                            this._parentWindow.SendDirectoryRequest(directoryPath, processID, _parentWindow.IncludeSizesEnabled, cbAlwaysRetrieveFullFolderStructure.Checked);
                         break;
                     case FileTransferWindow.DirectoryControlType.Local:
                         // An empty path lists the local drives.
@@ -255,9 +255,9 @@ namespace com.torratia.eftp.client.controls
                         break;
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                Logger.Write(x.ToString(), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
+                Logger.Write(ex.ToString(), Categories.EXCEPTION_CATEGORY, 0, 0, TraceEventType.Error);
             }
             finally
             {
@@ -334,8 +334,8 @@ namespace com.torratia.eftp.client.controls
             {
                 string partialName = e.Node.Text.ToString();
                 string fullName = CleanTreeNodeFullPath(partialName);
-                HandleRef r = new HandleRef(this.treeFolder, this.treeFolder.Handle);
-                int hwnd = SendMessage(r, TVM_GETEDITCONTROL, 0, IntPtr.Zero);
+                HandleRef treeHandle = new HandleRef(this.treeFolder, this.treeFolder.Handle);
+                int hwnd = SendMessage(treeHandle, TVM_GETEDITCONTROL, 0, IntPtr.Zero);
                 SendMessage(hwnd, WM_SETTEXT, 0, fullName);
             }
             catch { }
