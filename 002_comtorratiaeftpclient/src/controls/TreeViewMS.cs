@@ -19,9 +19,9 @@ namespace com.torratia.eftp.client.controls
             get { return _selectedNodes; }
             set
             {
-                RemovePaint();
+                ClearSelectionHighlight();
                 _selectedNodes = value ?? new ArrayList();
-                Paint();
+                HighlightSelection();
             }
         }
 
@@ -33,9 +33,9 @@ namespace com.torratia.eftp.client.controls
             if ((ModifierKeys & Keys.Control) == Keys.Control && e.Node != null && _selectedNodes.Contains(e.Node))
             {
                 e.Cancel = true;
-                RemovePaint();
+                ClearSelectionHighlight();
                 _selectedNodes.Remove(e.Node);
-                Paint();
+                HighlightSelection();
             }
         }
 
@@ -47,7 +47,7 @@ namespace com.torratia.eftp.client.controls
 
             if (node != null)
             {
-                RemovePaint();
+                ClearSelectionHighlight();
                 if (control)
                 {
                     if (!_selectedNodes.Contains(node))
@@ -69,13 +69,13 @@ namespace com.torratia.eftp.client.controls
                 }
                 if (!shift)
                     _lastNode = node;
-                Paint();
+                HighlightSelection();
             }
 
             base.OnAfterSelect(e);
         }
 
-        private void Paint()
+        private void HighlightSelection()
         {
             foreach (TreeNode n in _selectedNodes)
             {
@@ -86,7 +86,7 @@ namespace com.torratia.eftp.client.controls
             }
         }
 
-        private void RemovePaint()
+        private void ClearSelectionHighlight()
         {
             foreach (TreeNode n in _selectedNodes)
             {
