@@ -178,7 +178,7 @@ namespace com.torratia.eftp.client.controls
 
 
         /// <summary>
-        /// Holds labels of missing parts, used only by RefreshMultpartMessage; empty means no
+        /// Holds labels of missing parts, used only by RefreshMultipartMessage; empty means no
         /// missing list is shown.
         /// </summary>
         public string[] PartsMissing = new string[] {  };
@@ -266,7 +266,7 @@ namespace com.torratia.eftp.client.controls
 
         #region Public Functions
 
-        internal void RefreshMultpartMessage()
+        internal void RefreshMultipartMessage()
         {
             string message = "";
 

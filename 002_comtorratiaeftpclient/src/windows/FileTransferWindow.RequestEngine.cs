@@ -598,7 +598,7 @@ namespace com.torratia.eftp.client.windows
             item.PartsReceived = item.PartNumbersReceived.Count;
             item.NumberOfParts = args.NumberOfParts;
             item.PartsMissing = args.MissingParts ?? new string[0];
-            item.RefreshMultpartMessage();
+            item.RefreshMultipartMessage();
         }
 
         internal static NodeStatusType ToNodeStatus(ResultType result)
