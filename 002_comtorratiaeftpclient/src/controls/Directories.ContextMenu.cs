@@ -135,21 +135,21 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cmdLocalBrowse_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog fb = new FolderBrowserDialog();
-            fb.ShowNewFolderButton = true;
-            fb.Description = "Select Directory";
-            fb.RootFolder = Environment.SpecialFolder.MyComputer;
+            FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
+            folderBrowser.ShowNewFolderButton = true;
+            folderBrowser.Description = "Select Directory";
+            folderBrowser.RootFolder = Environment.SpecialFolder.MyComputer;
 
             // The dialog opens at the current path when one is typed, and at the user's Documents
             // folder when the box is empty.
             if (cboPath.Text.Length > 0)
-                fb.SelectedPath = cboPath.Text;
+                folderBrowser.SelectedPath = cboPath.Text;
             else
-                fb.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                folderBrowser.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
-            if (fb.ShowDialog(this) == DialogResult.OK)
+            if (folderBrowser.ShowDialog(this) == DialogResult.OK)
             {
-                cboPath.Text = fb.SelectedPath;
+                cboPath.Text = folderBrowser.SelectedPath;
                 PerformDirectoryChange(cboPath.Text);
             }            
         }
@@ -214,21 +214,21 @@ namespace com.torratia.eftp.client.controls
                     break;
                 case FileTransferWindow.DirectoryControlType.Local:
 
-                    string Directory = treeNodeSelectedByMouse.Name;
+                    string directoryPath = treeNodeSelectedByMouse.Name;
                     try
                     {
                         // A local root reloads the whole tree. Any other folder clears only its
                         // own children and reloads beneath the existing node.
-                        if (new DirectoryInfo(Directory).Parent == null)
+                        if (new DirectoryInfo(directoryPath).Parent == null)
                         {
                             treeFolder.Nodes.Clear();
-                            cboPath.Text = Directory;
-                            LoadTreeLocal(Directory, true, null, true);
+                            cboPath.Text = directoryPath;
+                            LoadTreeLocal(directoryPath, true, null, true);
                         }
                         else
                         {
                             treeNodeSelectedByMouse.Nodes.Clear();
-                            LoadTreeLocal(Directory, false, null, true);
+                            LoadTreeLocal(directoryPath, false, null, true);
                         }
                     }
                     catch (UnauthorizedAccessException)
@@ -324,17 +324,17 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartSearch(string startingDirectory, bool fullPathReceived)
         {
-            Search s = new Search();
-            s.LookInPath = CleanTreeNodeFullPath(startingDirectory);
+            Search searchDialog = new Search();
+            searchDialog.LookInPath = CleanTreeNodeFullPath(startingDirectory);
 
-            if (s.ShowDialog(this) == DialogResult.OK)
+            if (searchDialog.ShowDialog(this) == DialogResult.OK)
             {
                 // The name is wrapped in '*' for the request. The wildcards are stripped again
                 // before the local tree match, so "abc" is sent as "*abc*" and matched as "abc".
-                string searchFile = string.Format("*{0}*", s.SearchFileName);
-                startingDirectory = s.LookInPath;
+                string searchFile = string.Format("*{0}*", searchDialog.SearchFileName);
+                startingDirectory = searchDialog.LookInPath;
 
-                FileFindRequest ffr = new FileFindRequest(searchFile);
+                FileFindRequest findRequest = new FileFindRequest(searchFile);
 
                 List<TreeNode> nodesToSearchIn = new List<TreeNode>();
 
@@ -357,9 +357,9 @@ namespace com.torratia.eftp.client.controls
                     if (nodesToSearchIn.Count == 0)
                     {
                         if (fullPathReceived)
-                            _parentWindow.MessageBoxShow(string.Format("'{0}' was not found in '{1}' or subdirectories", ffr.Name.Replace("*", ""), startingDirectory), "File not found", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            _parentWindow.MessageBoxShow(string.Format("'{0}' was not found in '{1}' or subdirectories", findRequest.Name.Replace("*", ""), startingDirectory), "File not found", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         else
-                            _parentWindow.MessageBoxShow(string.Format("'{0}' was not found in '{1}' or subdirectories.\r\n\r\nThe full folder structure for '{1}' is not currently loaded.", ffr.Name.Replace("*", ""), startingDirectory), "File not found", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            _parentWindow.MessageBoxShow(string.Format("'{0}' was not found in '{1}' or subdirectories.\r\n\r\nThe full folder structure for '{1}' is not currently loaded.", findRequest.Name.Replace("*", ""), startingDirectory), "File not found", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         return;
                     }
@@ -373,21 +373,21 @@ namespace com.torratia.eftp.client.controls
                         {
                             // A file match is reported under its parent folder, and a folder match
                             // under itself, so the results list always names a directory.
-                            FileFindRequest.SearchObject so = new FileFindRequest.SearchObject(CleanTreeNodeFullPath(new FileInfo(tn.Name).Name), CleanTreeNodeFullPath(tn.Parent.Name), tn.Parent.FullPath);
-                            ffr.Directories.Add(so);
+                            FileFindRequest.SearchObject searchObject = new FileFindRequest.SearchObject(CleanTreeNodeFullPath(new FileInfo(tn.Name).Name), CleanTreeNodeFullPath(tn.Parent.Name), tn.Parent.FullPath);
+                            findRequest.Directories.Add(searchObject);
                         }
                         else
                         {
-                            FileFindRequest.SearchObject so = new FileFindRequest.SearchObject(CleanTreeNodeFullPath(new DirectoryInfo(tn.Name).Name), CleanTreeNodeFullPath(tn.Name), tn.FullPath);
-                            ffr.Directories.Add(so);
+                            FileFindRequest.SearchObject searchObject = new FileFindRequest.SearchObject(CleanTreeNodeFullPath(new DirectoryInfo(tn.Name).Name), CleanTreeNodeFullPath(tn.Name), tn.FullPath);
+                            findRequest.Directories.Add(searchObject);
                         }
                     }
 
-                    SearchResults sr = new SearchResults();
-                    sr.LoadData(ffr.Directories);
-                    if (sr.ShowDialog() == DialogResult.OK)
+                    SearchResults resultsDialog = new SearchResults();
+                    resultsDialog.LoadData(findRequest.Directories);
+                    if (resultsDialog.ShowDialog() == DialogResult.OK)
                     {
-                        string path = sr.SelectedDirectory;
+                        string path = resultsDialog.SelectedDirectory;
 
                         if (treeFolder.Nodes.Count > 0)
                         {
@@ -399,7 +399,7 @@ namespace com.torratia.eftp.client.controls
                             {
                                 ExpandTreeViewNode(treeFolder, startingNode, true);
 
-                                TreeNode findNode = FindNodeByText(sr.SelectedFile, startingNode);
+                                TreeNode findNode = FindNodeByText(resultsDialog.SelectedFile, startingNode);
                                 if (findNode != null)
                                     SetSelectTreeNode(treeFolder, findNode);
                                 else
@@ -505,7 +505,7 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string CleanTreeNodeFullPath(string fullPath)
         {
-            string workingDirectory = fullPath;
+            string cleanedText = fullPath;
             try
             {
                 // Size tags are removed only while sizes are shown. A bracket part is stripped
@@ -522,28 +522,28 @@ namespace com.torratia.eftp.client.controls
 
                         if (sizeInfo.IndexOf("Mb") > -1 || sizeInfo.IndexOf("Kb") > -1 || sizeInfo.IndexOf("Gb") > -1)
                         {
-                            workingDirectory = fullPath.Remove(startPosition, length).Trim();
-                            workingDirectory = CleanTreeNodeFullPath(workingDirectory);
+                            cleanedText = fullPath.Remove(startPosition, length).Trim();
+                            cleanedText = CleanTreeNodeFullPath(cleanedText);
                         }
                     }
                 }
 
                 // Only the Failed marker is removed together with its leading space, so "x
                 // (Pending)" is left as "x " with a trailing space.
-                workingDirectory = workingDirectory.Replace(" (" + NodeStatusType.Failed.ToString() + ")", "");
-                workingDirectory = workingDirectory.Replace("(" + NodeStatusType.Canceled.ToString() + ")", "");
-                workingDirectory = workingDirectory.Replace("(" + NodeStatusType.Pending.ToString() + ")", "");
+                cleanedText = cleanedText.Replace(" (" + NodeStatusType.Failed.ToString() + ")", "");
+                cleanedText = cleanedText.Replace("(" + NodeStatusType.Canceled.ToString() + ")", "");
+                cleanedText = cleanedText.Replace("(" + NodeStatusType.Pending.ToString() + ")", "");
             }
             catch { }
 
-            return workingDirectory;
+            return cleanedText;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cmdSearch_Click(object sender, EventArgs e)
         {
-            string startingDirectory = "";
-            string defaultStartingDirectory = "HOME";
+            string errorMessage = "";
+            string startingDirectory = "HOME";
             bool fullPathReceived = false ;
 
             // The search starts at the root node's path when a tree is loaded, at the typed path
@@ -552,14 +552,14 @@ namespace com.torratia.eftp.client.controls
             {
                 TreeNode tn = treeFolder.Nodes[0];
                 fullPathReceived = GetNodeFullPathReceived(tn);
-                defaultStartingDirectory = tn.FullPath;
+                startingDirectory = tn.FullPath;
             }
-            else if (SystemIOHelper.IsDirectoryValid(cboPath.Text, out startingDirectory))
+            else if (SystemIOHelper.IsDirectoryValid(cboPath.Text, out errorMessage))
             {
-                defaultStartingDirectory = cboPath.Text;
+                startingDirectory = cboPath.Text;
             }
 
-            StartSearch(defaultStartingDirectory, fullPathReceived);
+            StartSearch(startingDirectory, fullPathReceived);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
