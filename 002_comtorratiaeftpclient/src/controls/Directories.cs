@@ -365,12 +365,12 @@ namespace com.torratia.eftp.client.controls
                 // includeRoot is true only while the tree is still empty, so the first load adds
                 // the directory node itself and later loads add just its contents under the chosen
                 // node.
-                bool checkValidity = (this.treeFolder.Nodes.Count == 0) ? true : false;
+                bool includeRoot = (this.treeFolder.Nodes.Count == 0) ? true : false;
 
                 foreach (DirectoryRequest request in list)
                 {
                     if (request.Result == ResultType.Success)
-                        LoadTreeLocal(request, ref rootNode, checkValidity);
+                        LoadTreeLocal(request, ref rootNode, includeRoot);
                 }
             }
             catch (Exception ex)
@@ -394,82 +394,82 @@ namespace com.torratia.eftp.client.controls
         {
             try
             {
-                TreeNode n = new TreeNode((isRoot) ? directoryRequest.Path : new DirectoryInfo(directoryRequest.Path).Name);
+                TreeNode directoryNode = new TreeNode((isRoot) ? directoryRequest.Path : new DirectoryInfo(directoryRequest.Path).Name);
                 List<TreeNode> formattedNodes = new List<TreeNode>();
 
-                n.Name = directoryRequest.Path;
+                directoryNode.Name = directoryRequest.Path;
                 if (isRoot)
-                    SetNodeIsRoot(ref n, true);
-                SetNodeFileDirectoryType(ref n, com.torratia.filetransfer.FileDirectoryType.Directory);
-                SetNodeFullPathReceived(ref n, directoryRequest.IncludeChildDirectories);
-                n.ImageKey = "folder.jpg";
+                    SetNodeIsRoot(ref directoryNode, true);
+                SetNodeFileDirectoryType(ref directoryNode, com.torratia.filetransfer.FileDirectoryType.Directory);
+                SetNodeFullPathReceived(ref directoryNode, directoryRequest.IncludeChildDirectories);
+                directoryNode.ImageKey = "folder.jpg";
 
                 if (directoryRequest.IncludeSize)
                 {
-                    SetNodeSize(ref n, directoryRequest.Size);
-                    n.Text = BuildNodeText(n);
+                    SetNodeSize(ref directoryNode, directoryRequest.Size);
+                    directoryNode.Text = BuildNodeText(directoryNode);
                 }
 
-                TreeNode t;
-                TreeNode f;
+                TreeNode childDirectoryNode;
+                TreeNode fileNode;
                 foreach (DirectoryRequest d in directoryRequest.ChildDirectories)
                 {
-                    t = new TreeNode(new DirectoryInfo(d.Path).Name);
-                    t.ImageKey = "folder.jpg";
-                    t.Name = Path.Combine(directoryRequest.Path.Trim(), d.Path);
+                    childDirectoryNode = new TreeNode(new DirectoryInfo(d.Path).Name);
+                    childDirectoryNode.ImageKey = "folder.jpg";
+                    childDirectoryNode.Name = Path.Combine(directoryRequest.Path.Trim(), d.Path);
                     if (directoryRequest.IncludeSize)
                     {
-                        SetNodeSize(ref t, d.Size);
-                        t.Text = BuildNodeText(t);
+                        SetNodeSize(ref childDirectoryNode, d.Size);
+                        childDirectoryNode.Text = BuildNodeText(childDirectoryNode);
                     }
-                    SetNodeFileDirectoryType(ref t, com.torratia.filetransfer.FileDirectoryType.Directory);
-                    SetNodeFullPathReceived(ref t, directoryRequest.IncludeChildDirectories);
+                    SetNodeFileDirectoryType(ref childDirectoryNode, com.torratia.filetransfer.FileDirectoryType.Directory);
+                    SetNodeFullPathReceived(ref childDirectoryNode, directoryRequest.IncludeChildDirectories);
 
 
-                    // Grandchild directories are built by recursion onto t, which the recursive
-                    // call treats as its rootNode.
+                    // Grandchild directories are built by recursion onto childDirectoryNode, which the
+                    // recursive call treats as its rootNode.
                     foreach (DirectoryRequest dr in d.ChildDirectories)
-                        LoadTreeLocalNested(dr, ref t, false);
+                        LoadTreeLocalNested(dr, ref childDirectoryNode, false);
 
                     foreach (FileRequest fr in d.Files)
                     {
-                        f = new TreeNode(new DirectoryInfo(fr.Name).Name);
-                        f.ImageKey = "file.jpg";
-                        f.Name = Path.Combine(directoryRequest.Path.Trim(), fr.Name);
+                        fileNode = new TreeNode(new DirectoryInfo(fr.Name).Name);
+                        fileNode.ImageKey = "file.jpg";
+                        fileNode.Name = Path.Combine(directoryRequest.Path.Trim(), fr.Name);
                         if (directoryRequest.IncludeSize)
                         {
-                            SetNodeSize(ref f, fr.Size);
-                            f.Text = BuildNodeText(f);
+                            SetNodeSize(ref fileNode, fr.Size);
+                            fileNode.Text = BuildNodeText(fileNode);
                         }
-                        SetNodeFileDirectoryType(ref f, com.torratia.filetransfer.FileDirectoryType.File);
-                        SetNodeFullPathReceived(ref f, directoryRequest.IncludeChildDirectories);
-                        t.Nodes.Add(f);
+                        SetNodeFileDirectoryType(ref fileNode, com.torratia.filetransfer.FileDirectoryType.File);
+                        SetNodeFullPathReceived(ref fileNode, directoryRequest.IncludeChildDirectories);
+                        childDirectoryNode.Nodes.Add(fileNode);
                     }
 
-                    formattedNodes.Add(t);
+                    formattedNodes.Add(childDirectoryNode);
                 }
 
                 foreach (FileRequest fr in directoryRequest.Files)
                 {
-                    f = new TreeNode(new DirectoryInfo(fr.Name).Name);
-                    f.ImageKey = "file.jpg";
-                    f.Name = Path.Combine(directoryRequest.Path.Trim(), fr.Name);
+                    fileNode = new TreeNode(new DirectoryInfo(fr.Name).Name);
+                    fileNode.ImageKey = "file.jpg";
+                    fileNode.Name = Path.Combine(directoryRequest.Path.Trim(), fr.Name);
                     if (directoryRequest.IncludeSize)
                     {
-                        SetNodeSize(ref f, fr.Size);
-                        f.Text = BuildNodeText(f);
+                        SetNodeSize(ref fileNode, fr.Size);
+                        fileNode.Text = BuildNodeText(fileNode);
                     }
-                    SetNodeFileDirectoryType(ref f, com.torratia.filetransfer.FileDirectoryType.File);
-                    SetNodeFullPathReceived(ref f, directoryRequest.IncludeChildDirectories);
-                    formattedNodes.Add(f);
+                    SetNodeFileDirectoryType(ref fileNode, com.torratia.filetransfer.FileDirectoryType.File);
+                    SetNodeFullPathReceived(ref fileNode, directoryRequest.IncludeChildDirectories);
+                    formattedNodes.Add(fileNode);
                 }
 
                 // Children are collected first and added in one AddRange call, not one Add per
                 // node.
-                n.Nodes.AddRange(formattedNodes.ToArray());
+                directoryNode.Nodes.AddRange(formattedNodes.ToArray());
                 formattedNodes.Clear();
 
-                rootNode.Nodes.Add(n);
+                rootNode.Nodes.Add(directoryNode);
             }
             catch (Exception ex)
             {
@@ -489,8 +489,8 @@ namespace com.torratia.eftp.client.controls
             {
                 SetTreeViewBeginEndUpdate(TreeViewUpdateType.BeginUpdate);
 
-                TreeNode n = new TreeNode();
-                LoadTreeLocalNested(directoryRequest, ref n, true);
+                TreeNode container = new TreeNode();
+                LoadTreeLocalNested(directoryRequest, ref container, true);
 
                 TreeNode selectedNode;
                 // With no rootNode given, the new nodes go under the current selection. If there
@@ -503,8 +503,8 @@ namespace com.torratia.eftp.client.controls
                     selectedNode = rootNode;
 
 
-                TreeNode[] nodeArr = new TreeNode[n.Nodes.Count];
-                n.Nodes.CopyTo(nodeArr, 0);
+                TreeNode[] nodeArr = new TreeNode[container.Nodes.Count];
+                container.Nodes.CopyTo(nodeArr, 0);
 
                 if (selectedNode != null)
                 {
@@ -521,9 +521,9 @@ namespace com.torratia.eftp.client.controls
                     {
                         if (nodeArr.Length == 1)
                         {
-                            TreeNode[] tmpNode = new TreeNode[nodeArr[0].Nodes.Count];
-                            nodeArr[0].Nodes.CopyTo(tmpNode, 0);
-                            this.AddTreeViewNodes(this.treeFolder, selectedNode, tmpNode);
+                            TreeNode[] childNodes = new TreeNode[nodeArr[0].Nodes.Count];
+                            nodeArr[0].Nodes.CopyTo(childNodes, 0);
+                            this.AddTreeViewNodes(this.treeFolder, selectedNode, childNodes);
                         }
 
                         ExpandTreeViewNode(this.treeFolder, selectedNode, true);
