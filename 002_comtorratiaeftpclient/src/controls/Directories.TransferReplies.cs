@@ -29,7 +29,7 @@ namespace com.torratia.eftp.client.controls
         private void _parentWindow_FileRequestResponse(object source, System.Collections.Generic.List<com.torratia.filetransfer.requestobjects.FileRequest> args)
         {
             System.Windows.Forms.TreeNode[] nodes;
-            System.Windows.Forms.TreeNode objNode;
+            System.Windows.Forms.TreeNode newNode;
         
             foreach (FileRequest workerRequest in args)
             {
@@ -49,10 +49,10 @@ namespace com.torratia.eftp.client.controls
                         if (workerRequest.TransferType == FileDirectoryType.File)
                         {
                             string fileName = workerRequest.Name;
-                            objNode = new System.Windows.Forms.TreeNode(fileName);
+                            newNode = new System.Windows.Forms.TreeNode(fileName);
                             // load the node type into the tag
-                            SetNodeFileDirectoryType(ref objNode, FileDirectoryType.File);
-                            objNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
+                            SetNodeFileDirectoryType(ref newNode, FileDirectoryType.File);
+                            newNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
                             // AttachmentReceiving is raised so received attachment data can be written
                             // out. With no handler attached, no file is saved for a single-file get.
                             if (AttachmentReceiving != null)
@@ -143,14 +143,14 @@ namespace com.torratia.eftp.client.controls
                                         // and the user is shown them before a forced retry.
                                         if (!SystemIOHelper.SaveAttachments(workerRequest.AttachmentFilePathList, workerRequest.Destination, Settings.Default.AllowFileOverwriting, out failedWrite))
                                         {
-                                            string wildFileNameCharacter = "";
+                                            string failedFileList = "";
                                             foreach (string filePathName in failedWrite)
                                             {
-                                                if (wildFileNameCharacter.Length > 0)
-                                                    wildFileNameCharacter += "\r";
-                                                wildFileNameCharacter += filePathName;
+                                                if (failedFileList.Length > 0)
+                                                    failedFileList += "\r";
+                                                failedFileList += filePathName;
                                             }
-                                            if (_parentWindow.MessageBoxShow("Could not write:\r" + wildFileNameCharacter + "\r\rDo you want to overwrite existing file?", "Unable to Write File", MessageBoxButtons.YesNo,
+                                            if (_parentWindow.MessageBoxShow("Could not write:\r" + failedFileList + "\r\rDo you want to overwrite existing file?", "Unable to Write File", MessageBoxButtons.YesNo,
                                                    MessageBoxIcon.Question) == DialogResult.Yes)
                                             {
                                                 // The retry forces overwrite. A second failure marks
@@ -178,8 +178,8 @@ namespace com.torratia.eftp.client.controls
 
                                         if (nodes.Length == 1)
                                         {
-                                            objNode.ImageKey = "file.jpg";
-                                            AddTreeViewNode(treeFolder, nodes[0], objNode);
+                                            newNode.ImageKey = "file.jpg";
+                                            AddTreeViewNode(treeFolder, nodes[0], newNode);
                                             SetSelectTreeNode(treeFolder, nodes[0]);
                                             ExpandTreeViewNode(treeFolder, nodes[0], true);
                                         }
@@ -236,8 +236,8 @@ namespace com.torratia.eftp.client.controls
                             {
                                 // The list is copied out first because it is cleared and then
                                 // refilled with renamed entries while the copy is read.
-                                AttachmentFilePathObject[] tmpArray = new AttachmentFilePathObject[workerRequest.AttachmentFilePathList.Count];
-                                workerRequest.AttachmentFilePathList.CopyTo(tmpArray);
+                                AttachmentFilePathObject[] receivedAttachments = new AttachmentFilePathObject[workerRequest.AttachmentFilePathList.Count];
+                                workerRequest.AttachmentFilePathList.CopyTo(receivedAttachments);
                                 workerRequest.AttachmentFilePathList.Clear();
 
                                 // When SourcePath ends in a backslash, Destination gets one too,
@@ -245,7 +245,7 @@ namespace com.torratia.eftp.client.controls
                                 // the rest of the name.
                                 if (workerRequest.SourcePath.EndsWith("\\"))
                                     workerRequest.Destination += "\\";
-                                foreach (AttachmentFilePathObject attachment in tmpArray)
+                                foreach (AttachmentFilePathObject attachment in receivedAttachments)
                                 {
                                     // Maps a remote path onto the local tree with a plain text
                                     // replace. Example: SourcePath "D:\Src", Destination "C:\Dst";
@@ -327,14 +327,14 @@ namespace com.torratia.eftp.client.controls
                                     // overwrite retry below passes Destination instead.
                                     if (!SystemIOHelper.SaveAttachments(workerRequest.AttachmentFilePathList, "", Settings.Default.AllowFileOverwriting, out failedWrite))
                                     {
-                                        string wildFileNameCharacter = "";
+                                        string failedFileList = "";
                                         foreach (string filePathName in failedWrite)
                                         {
-                                            if (wildFileNameCharacter.Length > 0)
-                                                wildFileNameCharacter += "\r";
-                                            wildFileNameCharacter += filePathName;
+                                            if (failedFileList.Length > 0)
+                                                failedFileList += "\r";
+                                            failedFileList += filePathName;
                                         }
-                                        if (_parentWindow.MessageBoxShow("Could not write:\r" + wildFileNameCharacter + "\r\rDo you want to overwrite existing files?", "Unable to Write Files", MessageBoxButtons.YesNo,
+                                        if (_parentWindow.MessageBoxShow("Could not write:\r" + failedFileList + "\r\rDo you want to overwrite existing files?", "Unable to Write Files", MessageBoxButtons.YesNo,
                                                MessageBoxIcon.Question) == DialogResult.Yes)
                                         {
                                             if (!SystemIOHelper.SaveAttachments(workerRequest.AttachmentFilePathList, workerRequest.Destination, true, out failedWrite))
@@ -413,7 +413,7 @@ namespace com.torratia.eftp.client.controls
             )
         {
             System.Windows.Forms.TreeNode[] nodes;
-            System.Windows.Forms.TreeNode objNode;
+            System.Windows.Forms.TreeNode newNode;
 
             foreach (FileMoveRequest workerRequest in args)
             {
@@ -432,7 +432,7 @@ namespace com.torratia.eftp.client.controls
                             // DirectoryInfo.Name returns the final path segment for files as well
                             // as folders.
                             string fileName = new DirectoryInfo(workerRequest.Name).Name;
-                            objNode = new System.Windows.Forms.TreeNode(fileName);
+                            newNode = new System.Windows.Forms.TreeNode(fileName);
                             // delete the old node
                             TreeNode[] deleteNodes;
                             // The moved item's old node is found by its full source path and
@@ -442,16 +442,16 @@ namespace com.torratia.eftp.client.controls
                                 RemoveTreeViewNode(deleteNodes[0]);
                             if (workerRequest.MoveType == FileDirectoryType.File)
                             {
-                                SetNodeFileDirectoryType(ref objNode, FileDirectoryType.File);
-                                objNode.ImageKey = "file.jpg";
+                                SetNodeFileDirectoryType(ref newNode, FileDirectoryType.File);
+                                newNode.ImageKey = "file.jpg";
                             }
                             else
                             {
-                                SetNodeFileDirectoryType(ref objNode, FileDirectoryType.Directory);
-                                objNode.ImageKey = "folder.jpg";
+                                SetNodeFileDirectoryType(ref newNode, FileDirectoryType.Directory);
+                                newNode.ImageKey = "folder.jpg";
                             }
-                            objNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
-                            AddTreeViewNode(treeFolder, nodes[0], objNode);
+                            newNode.Name = System.IO.Path.Combine(workerRequest.Destination, fileName);
+                            AddTreeViewNode(treeFolder, nodes[0], newNode);
                             SetSelectTreeNode(treeFolder, nodes[0]);
                             ExpandTreeViewNode(treeFolder, nodes[0], true);
                         }
@@ -480,7 +480,7 @@ namespace com.torratia.eftp.client.controls
             )
         {
             System.Windows.Forms.TreeNode[] nodes;
-            System.Windows.Forms.TreeNode objNode;
+            System.Windows.Forms.TreeNode newNode;
 
             foreach (FileCopyRequest workerRequest in args)
             {
@@ -501,20 +501,20 @@ namespace com.torratia.eftp.client.controls
                             // destination.
                             SetTreeViewNodeProperties(treeFolder, nodes[0], null, new NodeProperty(NodeStatusType.Clear));
                             string fileName = new DirectoryInfo(workerRequest.Name).Name;
-                            objNode = new System.Windows.Forms.TreeNode(fileName);
+                            newNode = new System.Windows.Forms.TreeNode(fileName);
                             if (workerRequest.CopyType == FileDirectoryType.File)
                             {
-                                SetNodeFileDirectoryType(ref objNode, FileDirectoryType.File);
-                                objNode.ImageKey = "file.jpg";
+                                SetNodeFileDirectoryType(ref newNode, FileDirectoryType.File);
+                                newNode.ImageKey = "file.jpg";
                             }
                             else
                             {
-                                SetNodeFileDirectoryType(ref objNode, FileDirectoryType.Directory);
-                                objNode.ImageKey = "folder.jpg";
+                                SetNodeFileDirectoryType(ref newNode, FileDirectoryType.Directory);
+                                newNode.ImageKey = "folder.jpg";
                             }
                             // A copy's Destination is already the full path of the new item.
-                            objNode.Name = workerRequest.Destination;
-                            AddTreeViewNode(treeFolder, nodes[0], objNode);
+                            newNode.Name = workerRequest.Destination;
+                            AddTreeViewNode(treeFolder, nodes[0], newNode);
                             SetSelectTreeNode(treeFolder, nodes[0]);
                         }
                     }
@@ -542,7 +542,7 @@ namespace com.torratia.eftp.client.controls
             )
         {
             System.Windows.Forms.TreeNode[] nodes;
-            System.Windows.Forms.TreeNode objNode;
+            System.Windows.Forms.TreeNode newNode;
             System.Windows.Forms.TreeNode topDirNode;
 
             foreach (FilePutRequest workerRequest in args)
@@ -562,11 +562,11 @@ namespace com.torratia.eftp.client.controls
                         {
                             if (nodes.Length == 1)
                             {
-                                objNode = new System.Windows.Forms.TreeNode(workerRequest.Name);
-                                SetNodeFileDirectoryType(ref objNode, FileDirectoryType.File);
-                                objNode.Name = System.IO.Path.Combine(workerRequest.Destination, workerRequest.Name);
-                                objNode.ImageKey = "file.jpg";
-                                AddTreeViewNode(treeFolder, nodes[0], objNode);
+                                newNode = new System.Windows.Forms.TreeNode(workerRequest.Name);
+                                SetNodeFileDirectoryType(ref newNode, FileDirectoryType.File);
+                                newNode.Name = System.IO.Path.Combine(workerRequest.Destination, workerRequest.Name);
+                                newNode.ImageKey = "file.jpg";
+                                AddTreeViewNode(treeFolder, nodes[0], newNode);
                                 SetSelectTreeNode(treeFolder, nodes[0]);
                             }
                         }
@@ -627,11 +627,11 @@ namespace com.torratia.eftp.client.controls
                                 // request and any later requests are not updated.
                                 return;
                             }
-                            windows.SearchResults file = new windows.SearchResults();
-                            file.LoadData(workerRequest.Directories);
-                            if (file.ShowDialog() == DialogResult.OK)
+                            windows.SearchResults searchResults = new windows.SearchResults();
+                            searchResults.LoadData(workerRequest.Directories);
+                            if (searchResults.ShowDialog() == DialogResult.OK)
                             {
-                                var locateDirectory = file.SelectedDirectory;
+                                var locateDirectory = searchResults.SelectedDirectory;
                                 if (treeFolder.Nodes.Count > 0)
                                     if (GetNodeFullPathReceived(treeFolder.Nodes[0]))
                                     {
@@ -642,7 +642,7 @@ namespace com.torratia.eftp.client.controls
                                             // Looked up by display text among the folder's nodes.
                                             // When there is no match, the folder itself is
                                             // selected.
-                                            System.Windows.Forms.TreeNode fileNode = FindNodeByText(file.SelectedFile, directoryNode);
+                                            System.Windows.Forms.TreeNode fileNode = FindNodeByText(searchResults.SelectedFile, directoryNode);
                                             if (fileNode != null)
                                                 SetSelectTreeNode(treeFolder, fileNode);
                                             else
