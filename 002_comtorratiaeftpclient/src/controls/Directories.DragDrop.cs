@@ -400,16 +400,16 @@ namespace com.torratia.eftp.client.controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ConfirmSize(long transferSize)
         {
-            long maxPtr = _parentWindow.GetSelectedMaximumAttachmentSize();
+            long maxAttachmentSize = _parentWindow.GetSelectedMaximumAttachmentSize();
             // The size is divided by the maximum attachment size to estimate the number of emails.
             // For example, 100 MB with a 2 MB maximum gives 50 emails, which is above 20 and
             // triggers the warning. 30 MB gives 15 emails and proceeds without asking.
-            float numberOfEmailsRequired = float.Parse(transferSize.ToString()) / float.Parse(maxPtr.ToString());
+            float numberOfEmailsRequired = float.Parse(transferSize.ToString()) / float.Parse(maxAttachmentSize.ToString());
             if (numberOfEmailsRequired > MAX_NUMBER_OF_EMAILS)
             {
                 // "##0" rounds the estimate to a whole number, so 50.4 is shown as "50".
                 string msg = string.Format("The number of emails required for this transfer is approximately '{0}'", numberOfEmailsRequired.ToString("##0")) + Environment.NewLine;
-                msg += string.Format("You may increase the 'Maximum Attachment Size' of {0}", FormatSize(maxPtr)) + Environment.NewLine + Environment.NewLine;
+                msg += string.Format("You may increase the 'Maximum Attachment Size' of {0}", FormatSize(maxAttachmentSize)) + Environment.NewLine + Environment.NewLine;
                 msg += "Are you sure you want to proceed?";
                 // Only OK lets the transfer go ahead; Cancel or closing the dialog returns false.
                 if (_parentWindow.MessageBoxShow(msg, "Number of Emails Required Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
@@ -435,11 +435,11 @@ namespace com.torratia.eftp.client.controls
             try
             {
                 e.Effect = DragDropEffects.All;
-                ArrayList measureArrayList = (ArrayList)e.Data.GetData(typeof(ArrayList));
-                if (measureArrayList != null)
+                ArrayList draggedNodes = (ArrayList)e.Data.GetData(typeof(ArrayList));
+                if (draggedNodes != null)
                 {
-                    if (measureArrayList.Count > 0)
-                        if (DirectoryControl == FileTransferWindow.DirectoryControlType.Remote && ((com.torratia.eftp.client.controls.Directories)((TreeNode)measureArrayList[0]).TreeView.Parent.Parent).DirectoryControl == FileTransferWindow.DirectoryControlType.Local)
+                    if (draggedNodes.Count > 0)
+                        if (DirectoryControl == FileTransferWindow.DirectoryControlType.Remote && ((com.torratia.eftp.client.controls.Directories)((TreeNode)draggedNodes[0]).TreeView.Parent.Parent).DirectoryControl == FileTransferWindow.DirectoryControlType.Local)
                             e.Effect = DragDropEffects.Copy | DragDropEffects.Scroll;
                         else if ((e.KeyState & 8) == 8)
                             e.Effect = DragDropEffects.Copy | DragDropEffects.Scroll;
@@ -510,10 +510,10 @@ namespace com.torratia.eftp.client.controls
                     // The diagnostic "Get TreeNode Data" menu item is added only in diagnose mode.
                     if (_parentWindow.DiagnoseMode)
                     {
-                        ToolStripMenuItem groupsAndMachinesAddGroupToolStripMenuItem = new ToolStripMenuItem("Get TreeNode Data");
-                        groupsAndMachinesAddGroupToolStripMenuItem.Name = "GetTreeNodeData";
-                        groupsAndMachinesAddGroupToolStripMenuItem.Click += new System.EventHandler(treeNodeDataMenuItem_Click);
-                        remoteContextMenuStrip.Items.Add(groupsAndMachinesAddGroupToolStripMenuItem);
+                        ToolStripMenuItem getTreeNodeDataMenuItem = new ToolStripMenuItem("Get TreeNode Data");
+                        getTreeNodeDataMenuItem.Name = "GetTreeNodeData";
+                        getTreeNodeDataMenuItem.Click += new System.EventHandler(treeNodeDataMenuItem_Click);
+                        remoteContextMenuStrip.Items.Add(getTreeNodeDataMenuItem);
                     }
                     // The include-size box is shown in the remote panel only when the parent
                     // window enables sizes; otherwise it is also unchecked so it cannot take
