@@ -414,9 +414,9 @@ namespace com.torratia.eftp.client.controls
                         // is added.
                         if (nodes.Length == 1)
                         {
-                            TreeNode[] rtNodes = new TreeNode[nodes[0].Nodes.Count];
-                            nodes[0].Nodes.CopyTo(rtNodes, 0);
-                            AddTreeViewNodes(treeFolder, treeNode, rtNodes);
+                            TreeNode[] childNodes = new TreeNode[nodes[0].Nodes.Count];
+                            nodes[0].Nodes.CopyTo(childNodes, 0);
+                            AddTreeViewNodes(treeFolder, treeNode, childNodes);
                         }
 
                         ExpandTreeViewNode(treeFolder, treeNode, true);
@@ -903,8 +903,8 @@ namespace com.torratia.eftp.client.controls
                 GetTreeViewControlNodesCallback d = new GetTreeViewControlNodesCallback(GetTreeViewNodes);
                 // Unlike the other helpers, this one blocks on EndInvoke until the UI thread
                 // returns the collection.
-                IAsyncResult a = this.BeginInvoke(d, new object[] { control });
-                return (TreeNodeCollection)this.EndInvoke(a);
+                IAsyncResult result = this.BeginInvoke(d, new object[] { control });
+                return (TreeNodeCollection)this.EndInvoke(result);
             }
             else
             {
