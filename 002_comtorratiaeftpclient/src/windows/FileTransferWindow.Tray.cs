@@ -31,14 +31,14 @@ namespace com.torratia.eftp.client.windows
             // it is logged and an empty string is returned.
             try
             {
-                StringBuilder foo = new StringBuilder();
+                StringBuilder tooltipText = new StringBuilder();
 
                 // The blank line separates the title from the queue summary.
-                foo.Append("EFTP Client" + Environment.NewLine + Environment.NewLine);
+                tooltipText.Append("EFTP Client" + Environment.NewLine + Environment.NewLine);
 
-                foo.Append(queueList1.GetQueuedListStatusDescription());
+                tooltipText.Append(queueList1.GetQueuedListStatusDescription());
 
-                return foo.ToString();
+                return tooltipText.ToString();
             }
             catch (Exception ex)
             {

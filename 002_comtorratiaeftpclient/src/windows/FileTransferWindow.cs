@@ -732,11 +732,11 @@ namespace com.torratia.eftp.client.windows
 
             string osVersion = Environment.OSVersion.ToString();
             // The temp path comes from ZipHelper, the same helper the mail library uses.
-            string traceLoggingDirectory = com.torratia.emaillibrary.ZipHelper.GetTempPath();
+            string tempPath = com.torratia.emaillibrary.ZipHelper.GetTempPath();
             string applicationStartupPath = System.Windows.Forms.Application.StartupPath;
 
             sb.Append(String.Format("<strong>Operating System:</strong> {0}<BR/>", osVersion));
-            sb.Append(String.Format("<strong>Temp Path:</strong> {0}<BR/>", traceLoggingDirectory));
+            sb.Append(String.Format("<strong>Temp Path:</strong> {0}<BR/>", tempPath));
             sb.Append(String.Format("<strong>Application Path:</strong> {0}<BR/>", applicationStartupPath));
             sb.Append("<BR/>");
             sb.Append("</HTML>");
