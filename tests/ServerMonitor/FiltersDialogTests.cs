@@ -75,6 +75,31 @@ namespace com.torratia.tests.servermonitor
         }
 
         [Fact]
+        public void NewFilterWithNoAccountChosenAddsNoRule()
+        {
+            string folder = MonitorTestHelper.UseNewDataFolder();
+            Timer dismiss = MonitorTestHelper.DismissMessageBoxes();
+            try
+            {
+                MonitorTestHelper.AddAccount("Monitor");
+                // No last used account: the dialog opens with none chosen.
+                MainForm filters = new MainForm(null);
+                filters.Show();
+                MonitorTestHelper.Pump();
+
+                MonitorTestHelper.Call(filters, "cmdNewFilter_Click", filters, EventArgs.Empty);
+
+                Assert.Empty(Program.EmailData.Filters);
+                filters.Close();
+            }
+            finally
+            {
+                dismiss.Dispose();
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void TheFileTransferRuleOpenedAndSavedKeepsItsCondition()
         {
             string folder = MonitorTestHelper.UseNewDataFolder();

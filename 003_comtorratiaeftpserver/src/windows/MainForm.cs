@@ -218,7 +218,8 @@ namespace com.torratia.eftp.server.windows
 
         private void cmdEditAccount_Click(object sender, EventArgs e)
         {
-            if (cboEmailAccounts.SelectedIndex == 0)
+            // With no account chosen (-1) the wizard adds one, as the add-account entry does.
+            if (cboEmailAccounts.SelectedIndex < 1)
             {
                 EmailAccountEdit(-1);
             }
@@ -343,6 +344,12 @@ namespace com.torratia.eftp.server.windows
             if (cboEmailAccounts.Items.Count <= 1)
             {
                 MessageBox.Show("There are no email accounts configured, please configure an email account first", "No Email Accoungs");
+                return;
+            }
+            // A rule needs a real account: none chosen (-1) or the add-account entry has no ID.
+            if (cboEmailAccounts.SelectedIndex < 1)
+            {
+                MessageBox.Show("You must select an email account first.");
                 return;
             }
             FilterRules fr = new FilterRules();
