@@ -133,6 +133,34 @@ namespace com.torratia.tests.servermonitor
         }
 
         [Fact]
+        public void CancellingTheFileTransferActionLeavesTheRowAsItWas()
+        {
+            string folder = MonitorTestHelper.UseNewDataFolder();
+            // Closing the confirmation answers Cancel.
+            using (Timer dismiss = MonitorTestHelper.DismissMessageBoxes())
+            {
+                try
+                {
+                    FilterRules rules = OpenRule(MonitorTestHelper.AddAccount("Monitor"), -1);
+                    FillRule(rules, "Invoices", "invoice", folder);
+                    ActionRowItem row = ActionRow(rules);
+
+                    ChooseAction(row, ActionValues.ActionListEnum.FileTransfer);
+
+                    ComboBoxItem shown = (ComboBoxItem)MonitorTestHelper.Get<ComboBox>(row, "actionObject").SelectedItem;
+                    Assert.Equal(ActionValues.ActionListEnum.Save, (ActionValues.ActionListEnum)shown.ItemValue);
+                    Assert.Equal((int)ActionValues.ActionListEnum.Save, Convert.ToInt32(row.SelectedActionObjectID));
+                    Assert.Equal(folder, MonitorTestHelper.Get<TextBox>(row, "txtFilePath").Text);
+                    rules.Close();
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
         public void EditingARuleReplacesItsMatchAndAction()
         {
             string folder = MonitorTestHelper.UseNewDataFolder();

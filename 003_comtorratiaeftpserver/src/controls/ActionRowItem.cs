@@ -21,6 +21,11 @@ namespace com.torratia.eftp.server.controls {
         /// its confirmation; Load clears it last.
         /// </summary>
         private bool _initialLoading = true;
+        /// <summary>
+        /// Set when a File Transfer pick was cancelled, so the commit that follows the pick leaves
+        /// the lists alone; the next pick clears it.
+        /// </summary>
+        private bool _actionPickCancelled;
         private FilterRules _parent;
 
         public event AddActionEvent AddActionMatch;
@@ -198,14 +203,6 @@ namespace com.torratia.eftp.server.controls {
                     this.txtEmailAddress.Visible = false;
                     break;
                 case ActionListEnum.FileTransfer:
-                    // On Cancel the method returns before changing visibility or notifying
-                    // _parent; the action combo itself is not reset here.
-                    if (!_initialLoading && MessageBox.Show("The File Transfer action will clear other actions " +
-                                                              "\r Clicking 'OK' will remove other actions.",
-                                                              "File Transfer Action",
-                                                              MessageBoxButtons.OKCancel) == DialogResult.Cancel) {
-                        return;
-                    }
                     this.actionValue.Visible = false;
                     this.panelBrowse.Visible = false;
                     this.actionTarget.Visible = false;
@@ -214,7 +211,6 @@ namespace com.torratia.eftp.server.controls {
                     this.HiddenAddButton = true;
                     break;
             }
-            // Reached for every action except a cancelled FileTransfer.
             _parent.FilterActionItemChanged(action);
         }
                 
@@ -364,6 +360,11 @@ namespace com.torratia.eftp.server.controls {
         /// not when SelectedIndex is set in code.
         /// </summary>
         private void ActionObject_SelectionChangeCommitted(object sender, EventArgs e) {
+            // The pick was a File Transfer the user cancelled: the lists stay as they were.
+            if (_actionPickCancelled) {
+                _actionPickCancelled = false;
+                return;
+            }
             LoadActionTargetControlData();
             LoadActionValueControlData();
         }
@@ -394,6 +395,27 @@ namespace com.torratia.eftp.server.controls {
 
         private void ActionObject_SelectedIndexChanged(object sender, EventArgs e) {
            ComboBoxItem actionItem = (ComboBoxItem)this.actionObject.SelectedItem;
+           _actionPickCancelled = false;
+           // The combo put back on the stored action leaves the row as it is.
+           if (!_initialLoading && Convert.ToInt32(actionItem.ItemValue) == Convert.ToInt32(_selectedActionObjectID)) {
+              return;
+           }
+           // File Transfer is confirmed before anything is stored or cleared; Cancel puts the combo
+           // back on the stored action.
+           if (!_initialLoading && (ActionListEnum)actionItem.ItemValue == ActionListEnum.FileTransfer
+               && MessageBox.Show("The File Transfer action will clear other actions " +
+                                  "\r Clicking 'OK' will remove other actions.",
+                                  "File Transfer Action",
+                                  MessageBoxButtons.OKCancel) == DialogResult.Cancel) {
+              for (int i = 0; i < this.actionObject.Items.Count; i++) {
+                 if (Convert.ToInt32(((ComboBoxItem)this.actionObject.Items[i]).ItemValue) == Convert.ToInt32(_selectedActionObjectID)) {
+                    this.actionObject.SelectedIndex = i;
+                    break;
+                 }
+              }
+              _actionPickCancelled = true;
+              return;
+           }
         
            // The ID is stored only after load, so the selection changes made by Load keep the
            // preset. SetupControls still runs during load.
