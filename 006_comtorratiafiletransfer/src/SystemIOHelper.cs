@@ -409,12 +409,12 @@ namespace com.torratia.filetransfer
         {
             try
             {
-                // Any failure part way through is swallowed, leaving a partial copy and no signal
-                // to the caller.
+                // A failure part way through goes on to the caller, which reports the copy failed.
                 DirectoryCopy(new DirectoryInfo(sourcePath), new DirectoryInfo(targetPath));
             }
             catch (Exception)
             {
+                throw;
             }
 
         }

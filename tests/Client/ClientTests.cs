@@ -390,5 +390,21 @@ namespace com.torratia.tests.client
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void LocalCopyOfAFolderThatIsGone_IsReported()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "eftpcopy-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                // the local tree's paste or drop of a folder removed since it was copied
+                Assert.ThrowsAny<IOException>(() => SystemIOHelper.DirectoryCopy(Path.Combine(folder, "gone"), Path.Combine(folder, "copy")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

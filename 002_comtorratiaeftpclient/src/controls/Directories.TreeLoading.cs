@@ -306,7 +306,8 @@ namespace com.torratia.eftp.client.controls
                             try
                             {
                                 foreach (DirectoryInfo subDirectory in subDir.GetDirectories())
-                                    LoadTreeLocalNested(backgroundWorker, subDirectory.FullName, ref directoryNode, false);
+                                    try { LoadTreeLocalNested(backgroundWorker, subDirectory.FullName, ref directoryNode, false); }
+                                    catch (UnauthorizedAccessException) { /* its siblings still load */ }
                             }
                             catch (UnauthorizedAccessException) { /* sometimes get invalid handles with directories */}
 
@@ -461,7 +462,12 @@ namespace com.torratia.eftp.client.controls
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void paste_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { Cursor = Cursors.Default; }
+        private void paste_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            Cursor = Cursors.Default;
+            // A copy that failed part way (the drop reports it the same way) is not passed over.
+            if (e.Error != null) _parentWindow.MessageBoxShow(string.Format("Copy failed: {0}", e.Error.Message), "Failed Request", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void paste_DoWork(object sender, DoWorkEventArgs e)
